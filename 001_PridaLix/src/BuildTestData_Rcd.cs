@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+using Microsoft.Win32;
+using BTSPublicDataSet;
+using PridaLix;
+using OfficeOpenXml.Style;
+using OfficeOpenXml;
+
+public static partial class BuildTestData
+{
+ 
+    
+}

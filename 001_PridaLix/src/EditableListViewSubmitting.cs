@@ -1,0 +1,4 @@
+namespace PridaLix
+{
+	public delegate void EditableListViewSubmitting(object sender, EditableListViewSubmittingEventArgs e);
+}

@@ -1,0 +1,929 @@
+using System;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using System.Drawing;
+using BramedorSM;
+using BattSimulation;
+using OfficeOpenXml;
+namespace PridaLix
+{
+	public partial class winFormStepOtherParam : Form
+	{
+		private void getJumpTo()
+		{
+			// The jump options are rebuilt from the step type on every call. Step types not listed
+			// below get an empty combo box.
+			this.listJumpTo.Clear();
+			EnumStepType dwStepType = this.m_curritemSimple.dwStepType;
+			switch (dwStepType)
+			{
+			case EnumStepType.stChgCurr:
+			case EnumStepType.stDChgCurr:
+			case EnumStepType.stChgVolt:
+			case EnumStepType.stRest:
+			case EnumStepType.stCycle:
+			case EnumStepType.stChgCurrVolt:
+			case EnumStepType.stDChgPower:
+			case EnumStepType.stChgPower:
+			case EnumStepType.stDChgRes:
+			case EnumStepType.stChgRes:
+			case EnumStepType.stMeasureRes:
+			case EnumStepType.stCycVolt:
+			case EnumStepType.stLCCCCV:
+			case EnumStepType.stPulse:
+			case EnumStepType.stSim:
+			case EnumStepType.stPCCCV:
+			case EnumStepType.stDChgVolt:
+			case EnumStepType.stDChgCurrVolt:
+			case EnumStepType.stChgPowerVolt:
+			case EnumStepType.stDChgPowerVolt:
+			case EnumStepType.stConstom:
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_JUMP);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_NEXT_STEP);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_SUSPEND);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_STOP);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_PROTECT);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_COMPLETE);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_GET_CAP);
+				this.listJumpTo.Add(TagCondActType.ENUM_COND_ACT_AND);
+				break;
+			}
+			this.cbxJumpTo.Items.Clear();
+			for (int i = 0; i < this.listJumpTo.Count; i++)
+			{
+				// Combo box item i is for listJumpTo[i], so both lists must keep the same order.
+				this.cbxJumpTo.Items.Add(Misc.EnumCndStepJumpTypeToStr(this.listJumpTo[i]));
+			}
+		}
+
+		private void editJumpToItem(ListViewItem.ListViewSubItem subItem)
+		{
+			bool flag = subItem != null;
+			if (flag)
+			{
+				Rectangle bounds = subItem.Bounds;
+				// The combo box is placed over the clicked cell, nudged 1 pixel so it covers the
+				// grid line. Tag holds the sub-item so the chosen text can be written back to it.
+				this.cbxJumpTo.Bounds = new Rectangle(bounds.Left + 1, bounds.Top - 1, bounds.Width - 1, bounds.Height);
+				this.cbxJumpTo.Text = subItem.Text;
+				this.cbxJumpTo.Visible = true;
+				this.cbxJumpTo.Tag = subItem;
+				this.cbxJumpTo.Select();
+				this.cbxJumpTo.Focus();
+			}
+		}
+
+		private void editStepParamValueItem(ListViewItem.ListViewSubItem subItem, Color ckColor)
+		{
+			bool flag = subItem != null;
+			if (flag)
+			{
+				Rectangle bounds = subItem.Bounds;
+				this.txtStepParam.Bounds = new Rectangle(bounds.Left + 2, bounds.Top + 5, bounds.Width - 3, bounds.Height - 3);
+				this.txtStepParam.BorderStyle = BorderStyle.None;
+				this.txtStepParam.Text = subItem.Text;
+				this.txtStepParam.BackColor = ckColor;
+				this.txtStepParam.Visible = true;
+				this.txtStepParam.Tag = subItem;
+				this.txtStepParam.Select();
+				this.txtStepParam.Focus();
+				// The time this editor was shown is saved so that a quick second click within
+				// uTimerOut opens the variable picker.
+				this.u64TimeStepParam = this.GetCurrentTimeUnix();
+			}
+		}
+
+		private void itxtStepParam_Click(object sender, EventArgs e)
+		{
+			string text = "";
+			// The variable picker opens only when this click comes within uTimerOut of the moment
+			// the editor was shown. Resetting the time to 0 stops a later click from opening it
+			// again.
+			if (this.GetCurrentTimeUnix() - this.u64TimeStepParam <= this.uTimerOut)
+			{
+				this.u64TimeStepParam = 0UL;
+				// Each step's rows are stored from its first row's dwLineID, counted from one. So
+				// the row's entry in m_stepTCfg is at dwLineID - 1 + row.
+				StepInfoT item = this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + this.m_currRow];
+				byte b = 0;
+				this.parentForm.GetVarDBCMode(ref b);
+				winFromSelConstom winFromSelConstom = new winFromSelConstom(this.msgPackAddS, this.addConstomVarS, b, 1);
+				winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
+				DialogResult dialogResult = winFromSelConstom.ShowDialog();
+				bool flag = dialogResult == DialogResult.OK && !this.m_bReadOnly && winFromSelConstom.m_bSelSta;
+				if (flag)
+				{
+					bool flag2 = !winFromSelConstom.m_bAuxVar;
+					if (flag2)
+					{
+						bool flag3 = winFromSelConstom.m_btMode == 1;
+						if (flag3)
+						{
+							ConstomVar constomSel = winFromSelConstom.m_ConstomSel;
+							bool flag4 = !this.m_bReadOnly;
+							if (flag4)
+							{
+								// The sub-item for the column may not exist yet, so it is added
+								// instead of overwritten. This assumes m_currClm is at most one
+								// past the last sub-item.
+								bool flag5 = this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm;
+								if (flag5)
+								{
+									this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(constomSel.m_vcchName);
+								}
+								else
+								{
+									this.listView_ModeArg.Items[this.m_currRow].SubItems.Add(new string(constomSel.m_vcchName));
+								}
+								this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].ForeColor = Color.FromArgb(255, 0, 0);
+							}
+						}
+						else
+						{
+							bool flag6 = winFromSelConstom.m_btMode == 2;
+							if (flag6)
+							{
+								MsgSubPackT msgSubPack = winFromSelConstom.m_MsgSubPack;
+								bool flag7 = !this.m_bReadOnly;
+								if (flag7)
+								{
+									bool flag8 = this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm;
+									if (flag8)
+									{
+										this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(msgSubPack.m_vcchName);
+									}
+									else
+									{
+										this.listView_ModeArg.Items[this.m_currRow].SubItems.Add(new string(msgSubPack.m_vcchName));
+									}
+									this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].ForeColor = Color.FromArgb(255, 0, 0);
+								}
+							}
+						}
+						bool flag9 = !this.m_bReadOnly;
+						if (flag9)
+						{
+							ITEM_VALUE_SINGLE item_VALUE_SINGLE = this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow];
+							ListViewItem.ListViewSubItem listViewSubItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
+							// Only column 2 holds the control value. Picking a variable sets the
+							// value to 0 and marks it as a variable, then stores the variable's ID
+							// in dwCtlParam.
+							bool flag10 = 2 == this.m_currClm;
+							if (flag10)
+							{
+								item_VALUE_SINGLE.modeArgValue = 0.0;
+								item_VALUE_SINGLE.m_bModeArgValueSetVar = true;
+								// ITEM_VALUE_SINGLE is written back after it changes, so the copy
+								// is stored in the list again.
+								this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow] = item_VALUE_SINGLE;
+								item.dwCtlParam = 0U;
+								item.boCtlParamValType = true;
+								item.dwCtlParam = this.parentForm.gGetParamNameIDBywinSel(ref winFromSelConstom, ref text);
+								// The editor is reopened over the cell so the picked name stays
+								// visible for editing. The early return skips the rest of the
+								// handler.
+								this.editStepParamValueItem(listViewSubItem, this.m_clkTxtBackColor);
+								return;
+							}
+						}
+					}
+					else
+					{
+						this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = winFromSelConstom.strAuxName;
+						ListViewItem.ListViewSubItem listViewSubItem2 = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
+						bool flag11 = 2 == this.m_currClm;
+						if (flag11)
+						{
+							this.editStepParamValueItem(listViewSubItem2, this.m_clkTxtBackColor);
+						}
+					}
+				}
+			}
+		}
+
+		private void strSaveARG_VALUE(int line, int column, ref ITEM_VALUE_SINGLE clickedItem, ref string value)
+		{
+			// Only column 2 is saved, and only when the row's bitMap has pos_modePara set. Other
+			// cells are left unchanged.
+			bool flag = column == 2 && (clickedItem.bitMap & bts_single_new.pos_modePara) != 0;
+			if (flag)
+			{
+				bool visible = this.txtStepParam.Visible;
+				if (visible)
+				{
+					this.txtStepParam.Visible = false;
+					// Hiding the editor also clears the shared bound row, so no other row stays
+					// marked as being edited.
+					winFormStepOtherParam.m_btCtrlBindRow = -1;
+				}
+				// For a numeric value, a unit is chosen for each unit kind: the user's unit
+				// setting when it is above 0, otherwise the row's own modeArg unit.
+				bool flag2 = Misc.IsMinusNumber(value);
+				if (flag2)
+				{
+					double num = 0.0;
+					bool flag3 = EnumUnitType.eUnit_Curr == clickedItem.modeArg;
+					if (flag3)
+					{
+						bool flag4 = this.mParamUnit.CurUnit > 0;
+						if (flag4)
+						{
+							num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
+						}
+						else
+						{
+							num = Misc.ChangeToValue(value, clickedItem.modeArg);
+						}
+					}
+					else
+					{
+						bool flag5 = EnumUnitType.eUnit_Volt == clickedItem.modeArg;
+						if (flag5)
+						{
+							bool flag6 = this.mParamUnit.VolUnit > 0;
+							if (flag6)
+							{
+								num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
+							}
+							else
+							{
+								num = Misc.ChangeToValue(value, clickedItem.modeArg);
+							}
+						}
+						else
+						{
+							bool flag7 = EnumUnitType.eUnit_Cap == clickedItem.modeArg;
+							if (flag7)
+							{
+								bool flag8 = this.mParamUnit.CapUnit > 0;
+								if (flag8)
+								{
+									num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
+								}
+								else
+								{
+									num = Misc.ChangeToValue(value, clickedItem.modeArg);
+								}
+							}
+							else
+							{
+								bool flag9 = EnumUnitType.eUnit_Power == clickedItem.modeArg;
+								if (flag9)
+								{
+									bool flag10 = this.mParamUnit.PowerUnit > 0;
+									if (flag10)
+									{
+										num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.PowerUnit);
+									}
+									else
+									{
+										num = Misc.ChangeToValue(value, clickedItem.modeArg);
+									}
+								}
+								else
+								{
+									bool flag11 = EnumUnitType.eUnit_IR == clickedItem.modeArg;
+									if (flag11)
+									{
+										bool flag12 = this.mParamUnit.IRUnit > 0;
+										if (flag12)
+										{
+											num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.IRUnit);
+										}
+										else
+										{
+											num = Misc.ChangeToValue(value, clickedItem.modeArg);
+										}
+									}
+									else
+									{
+										num = Misc.ChangeToValue(value, clickedItem.modeArg);
+									}
+								}
+							}
+						}
+					}
+					clickedItem.m_bModeArgValueSetVar = false;
+					clickedItem.modeArgValue = num;
+					// A typed number replaces any variable, so the value-type flag and the
+					// variable ID in the step settings are both cleared.
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].boCtlParamValType = false;
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = 0U;
+					value = num.ToString();
+				}
+				else
+				{
+					// Per-sub-item colours show only when the item style is turned off. Black
+					// means a known variable; red means an unknown name, which is then looked up
+					// with type 1.
+					this.listView_ModeArg.Items[line].UseItemStyleForSubItems = false;
+					int num2 = 0;
+					bool flag13 = this.parentForm.CheckIsVar(value, ref num2);
+					if (flag13)
+					{
+						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Black;
+					}
+					else
+					{
+						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Red;
+						this.listView_ModeArg.Items[line].SubItems[column].Text = value;
+						num2 = 1;
+					}
+					clickedItem.modeArgValue = 0.0;
+					clickedItem.m_bModeArgValueSetVar = true;
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dCtlParamValue = 0.0;
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].boCtlParamValType = true;
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = this.parentForm.gGetVarIDByVarNameType(value, num2);
+				}
+				// The value flag in bitMap tracks whether the cell has text. An empty entry clears
+				// it even after the branches above have run.
+				bool flag14 = value.Length > 0;
+				if (flag14)
+				{
+					clickedItem.bitMap |= bts_single_new.pos_modeParaValue;
+				}
+				else
+				{
+					clickedItem.bitMap &= ~bts_single_new.pos_modeParaValue;
+				}
+			}
+		}
+
+		private void cmboxStepParam_DrawItem(object sender, DrawItemEventArgs e)
+		{
+			bool flag = this.cbxStepParam.Items.Count > 0;
+			if (flag)
+			{
+				// The brushes made here are not disposed on each draw.
+				Brush brush = new SolidBrush(Color.White);
+				Brush brush2 = new SolidBrush(Color.Black);
+				e.Graphics.FillRectangle(brush, e.Bounds);
+				bool flag2 = e.Index >= 0;
+				if (flag2)
+				{
+					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+				}
+			}
+		}
+
+		private void editPrtRecParamValueItem(ListViewItem.ListViewSubItem subItem, Color ckColor)
+		{
+			bool flag = subItem != null;
+			if (flag)
+			{
+				Rectangle bounds = subItem.Bounds;
+				this.txtPrtRecCond.Bounds = new Rectangle(bounds.Left + 2, bounds.Top + 5, bounds.Width - 3, bounds.Height - 3);
+				this.txtPrtRecCond.BorderStyle = BorderStyle.None;
+				this.txtPrtRecCond.Text = subItem.Text;
+				this.txtPrtRecCond.BackColor = ckColor;
+				this.txtPrtRecCond.Visible = true;
+				this.txtPrtRecCond.Tag = subItem;
+				this.txtPrtRecCond.Select();
+				this.txtPrtRecCond.Focus();
+			}
+		}
+
+		private void getPrtRecCond()
+		{
+			this.listPrtRecParam.Clear();
+			EnumStepType dwStepType = this.m_curritemSimple.dwStepType;
+			switch (dwStepType)
+			{
+			case EnumStepType.stChgCurr:
+			case EnumStepType.stDChgCurr:
+			case EnumStepType.stChgVolt:
+			case EnumStepType.stRest:
+			case EnumStepType.stCycle:
+			case EnumStepType.stChgCurrVolt:
+			case EnumStepType.stDChgPower:
+			case EnumStepType.stChgPower:
+			case EnumStepType.stDChgRes:
+			case EnumStepType.stChgRes:
+			case EnumStepType.stMeasureRes:
+			case EnumStepType.stCycVolt:
+			case EnumStepType.stLCCCCV:
+			case EnumStepType.stPulse:
+			case EnumStepType.stSim:
+			case EnumStepType.stPCCCV:
+			case EnumStepType.stDChgVolt:
+			case EnumStepType.stDChgCurrVolt:
+			case EnumStepType.stChgPowerVolt:
+			case EnumStepType.stDChgPowerVolt:
+			case EnumStepType.stConstom:
+			{
+				// Types 19, 20 and 21 are always offered for these step types. The other types
+				// depend on m_dictPrtParam, and type 34 is the chamber entry.
+				this.listPrtRecParam.Add((EnumStepTPrmPos)19);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)20);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)21);
+				// Each optional protection type is offered only while its m_dictPrtParam flag is
+				// false. Keys 10 to 22 are read directly, so each key must be present in the
+				// dictionary.
+				bool flag4 = !this.m_dictPrtParam[10];
+				if (flag4)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)6);
+				}
+				bool flag5 = !this.m_dictPrtParam[11];
+				if (flag5)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)7);
+				}
+				bool flag6 = !this.m_dictPrtParam[12];
+				if (flag6)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)4);
+				}
+				bool flag7 = !this.m_dictPrtParam[13];
+				if (flag7)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)5);
+				}
+				bool flag8 = !this.m_dictPrtParam[14];
+				if (flag8)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)8);
+				}
+				bool flag9 = !this.m_dictPrtParam[15];
+				if (flag9)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)9);
+				}
+				bool flag10 = !this.m_dictPrtParam[16];
+				if (flag10)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)10);
+				}
+				bool flag11 = !this.m_dictPrtParam[17];
+				if (flag11)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)11);
+				}
+				bool flag12 = !this.m_dictPrtParam[18];
+				if (flag12)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)12);
+				}
+				bool flag13 = !this.m_dictPrtParam[19];
+				if (flag13)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)13);
+				}
+				bool flag14 = !this.m_dictPrtParam[20];
+				if (flag14)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)14);
+				}
+				bool flag15 = !this.m_dictPrtParam[21];
+				if (flag15)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)17);
+				}
+				bool flag16 = !this.m_dictPrtParam[22];
+				if (flag16)
+				{
+					this.listPrtRecParam.Add((EnumStepTPrmPos)18);
+				}
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				// The same list is offered to every row, so a type already used by another row is
+				// dropped here. Only one copy is removed per other row, which is why eight
+				// ePos_ChamberParam entries are added above: one can be used up per row that holds
+				// a chamber item.
+				for (int k = 0; k < this.m_prtAndRecParams.Count; k++)
+				{
+					bool flag17 = k != this.m_currRow;
+					if (flag17)
+					{
+						for (int l = 0; l < this.listPrtRecParam.Count; l++)
+						{
+							bool flag18 = this.listPrtRecParam[l] == this.m_prtAndRecParams[k].dwParamType;
+							if (flag18)
+							{
+								this.listPrtRecParam.RemoveAt(l);
+								break;
+							}
+						}
+					}
+				}
+				break;
+			}
+			// A pause step offers only one chamber entry. It is dropped if another row already
+			// uses that type.
+			case EnumStepType.stPause:
+				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				for (int i = 0; i < this.m_prtAndRecParams.Count; i++)
+				{
+					bool flag2 = i != this.m_currRow;
+					if (flag2)
+					{
+						for (int j = 0; j < this.listPrtRecParam.Count; j++)
+						{
+							bool flag3 = this.listPrtRecParam[j] == this.m_prtAndRecParams[i].dwParamType;
+							if (flag3)
+							{
+								this.listPrtRecParam.RemoveAt(j);
+								break;
+							}
+						}
+					}
+				}
+				break;
+			}
+			this.cbxPrtRecParam.Items.Clear();
+			string text = "";
+			int num3 = 0;
+			int num4 = 0;
+			// Each ePos_ChamberParam entry asks GetChamberParam for the next chamber bit (num4)
+			// and its running count (num3). Once the count reaches 8, the loop stops, so no more
+			// items are listed after that.
+			for (int m = 0; m < this.listPrtRecParam.Count; m++)
+			{
+				bool flag19 = this.listPrtRecParam[m] == EnumStepTPrmPos.ePos_ChamberParam;
+				if (flag19)
+				{
+					this.GetChamberParam(ref num4, ref num3);
+					bool flag20 = num3 == 8;
+					if (flag20)
+					{
+						break;
+					}
+					num3++;
+				}
+				// A pause step whose only remaining option is one chamber entry is always shown
+				// with bit 128, whatever GetChamberParam returned.
+				bool flag21 = this.m_curritemSimple.dwStepType == EnumStepType.stPause && this.listPrtRecParam.Count == 1;
+				if (flag21)
+				{
+					num4 = 128;
+				}
+				text = this.EnumStepTPrmPosToStr(this.listPrtRecParam[m], num4);
+				this.cbxPrtRecParam.Items.Add(text);
+				// A chamber entry is picked only when its bit matches the row's nChamberParam,
+				// because all chamber entries share one type value. That bit is then cleared from
+				// nChamberParamIndex.
+				bool flag22 = this.listPrtRecParam[m] == this.m_prtAndRecParams[this.m_currRow].dwParamType;
+				if (flag22)
+				{
+					bool flag23 = this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam;
+					if (flag23)
+					{
+						bool flag24 = num4 == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam;
+						if (flag24)
+						{
+							this.cbxPrtRecParam.SelectedIndex = m;
+							this.nChamberParamIndex &= ~num4;
+						}
+					}
+					else
+					{
+						this.cbxPrtRecParam.SelectedIndex = m;
+					}
+				}
+			}
+		}
+
+		private void selectPrtRecCondItem(ListViewItem.ListViewSubItem subItem)
+		{
+			bool flag = subItem != null;
+			if (flag)
+			{
+				Rectangle bounds = subItem.Bounds;
+				this.cbxPrtRecParam.Bounds = new Rectangle(bounds.Left + 1, bounds.Top - 1, bounds.Width - 1, bounds.Height);
+				this.cbxPrtRecParam.Text = subItem.Text;
+				this.cbxPrtRecParam.Visible = true;
+				this.cbxPrtRecParam.Tag = subItem;
+				this.cbxPrtRecParam.Select();
+				this.cbxPrtRecParam.Focus();
+			}
+		}
+
+		private string EnumStepTPrmPosToStr(EnumStepTPrmPos eStepPrmPos, int nChamberParam = 0)
+		{
+			string result = "";
+			switch (eStepPrmPos)
+			{
+			case EnumStepTPrmPos.ePos_PrtVoltUpper:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtVoltUper);
+				break;
+			case EnumStepTPrmPos.ePos_PrtVoltLower:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtVoltLower);
+				break;
+			case EnumStepTPrmPos.ePos_PrtCurrUpper:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtCurrUper);
+				break;
+			case EnumStepTPrmPos.ePos_PrtCurrLower:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtCurrLower);
+				break;
+			case EnumStepTPrmPos.ePos_PrtCapUpper:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtCapUper);
+				break;
+			case EnumStepTPrmPos.ePos_PrtEngUpper:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtEngUper);
+				break;
+			case EnumStepTPrmPos.ePos_PrtVoltInspect:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtVoltInspect);
+				break;
+			case EnumStepTPrmPos.ePos_PrtTemptureUpper:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtTemptureUpper);
+				break;
+			case EnumStepTPrmPos.ePos_PrtTemptureLower:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtTemptureLower);
+				break;
+			case EnumStepTPrmPos.ePos_PrtSingleVoltUpper:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtSingleVoltUpper);
+				break;
+			case EnumStepTPrmPos.ePos_PrtSingleVoltLower:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtSingleVoltLower);
+				break;
+			case EnumStepTPrmPos.ePos_PrtVoltDiff:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtVoltDiff);
+				break;
+			case EnumStepTPrmPos.ePos_PrtCurrDiff:
+				result = multLangMng.GetLangStr(EnumLangID.BuildTest_PrtCurrDiff);
+				break;
+			case EnumStepTPrmPos.ePos_RcrTime:
+				result = multLangMng.GetLangStr(EnumLangID.Arb_RcrTimeInterval);
+				break;
+			case EnumStepTPrmPos.ePos_RcrVolt:
+				result = multLangMng.GetLangStr(EnumLangID.Arb_RcrVoltChange);
+				break;
+			case EnumStepTPrmPos.ePos_RcrCurr:
+				result = multLangMng.GetLangStr(EnumLangID.Arb_RcrCurrChange);
+				break;
+			case EnumStepTPrmPos.ePos_ChamberParam:
+				// nChamberParam is a single bit from 1 to 128. Any other value gives an empty
+				// label.
+				if (nChamberParam == 1)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_WorkTempture);
+				}
+				else if (nChamberParam == 2)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_PrtTemptureUpper);
+				}
+				else if (nChamberParam == 4)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_PrtTemptureLower);
+				}
+				else if (nChamberParam == 8)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_WorkHumidity);
+				}
+				else if (nChamberParam == 16)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_HumidityUp);
+				}
+				else if (nChamberParam == 32)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_HumidityDown);
+				}
+				else if (nChamberParam == 64)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_Settlingtime);
+				}
+				else if (nChamberParam == 128)
+				{
+					result = multLangMng.GetLangStr(EnumLangID.BuildTest_Inc);
+					result += multLangMng.GetLangStr(EnumLangID.BuildTest_TimeOut);
+				}
+				break;
+			default:
+				// An unknown type is shown with the invalid-position text followed by its value in
+				// hex, for example 0x00000022 for 34.
+				result = multLangMng.GetLangStr(EnumLangID.Include_StepPrmt_InvalidPrmtPos) + string.Format("(0x{0:X8})", (uint)eStepPrmPos);
+				break;
+			}
+			return result;
+		}
+
+		private void cmboxPrtRecParam_DrawItem(object sender, DrawItemEventArgs e)
+		{
+			bool flag = this.cbxPrtRecParam.Items.Count > 0;
+			if (flag)
+			{
+				Brush brush = new SolidBrush(Color.White);
+				Brush brush2 = new SolidBrush(Color.Black);
+				e.Graphics.FillRectangle(brush, e.Bounds);
+				bool flag2 = e.Index >= 0;
+				if (flag2)
+				{
+					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+				}
+			}
+		}
+
+		private void strSavePrtRec_VALUE(int line, int column, ref string value)
+		{
+			bool flag = column == 2;
+			if (flag)
+			{
+				bool visible = this.txtPrtRecCond.Visible;
+				if (visible)
+				{
+					this.txtPrtRecCond.Visible = false;
+					winFormStepOtherParam.m_btCtrlBindRow = -1;
+				}
+				// A row past the end of m_prtAndRecParams has no entry to update, so the edit is
+				// dropped once the editor box is hidden.
+				bool flag2 = line >= this.m_prtAndRecParams.Count;
+				if (flag2)
+				{
+					return;
+				}
+				bool flag3 = Misc.IsMinusNumber(value);
+				if (flag3)
+				{
+					double num = 0.0;
+					// The entry is copied into value2 and written back only at the end, because a
+					// changed copy is not stored into the list by itself.
+					PrtAndRecParam value2 = this.m_prtAndRecParams[line];
+					switch (this.m_prtAndRecParams[line].dwParamType)
+					{
+					case EnumStepTPrmPos.ePos_RcrTime:
+						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Time);
+						break;
+					case EnumStepTPrmPos.ePos_PrtVoltUpper:
+					case EnumStepTPrmPos.ePos_PrtVoltLower:
+					case EnumStepTPrmPos.ePos_PrtVoltInspect:
+					case EnumStepTPrmPos.ePos_PrtSingleVoltUpper:
+					case EnumStepTPrmPos.ePos_PrtSingleVoltLower:
+					case EnumStepTPrmPos.ePos_RcrVolt:
+					{
+						bool flag14 = this.mParamUnit.VolUnit > 0;
+						if (flag14)
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
+						}
+						else
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+						}
+						break;
+					}
+					case EnumStepTPrmPos.ePos_PrtCurrUpper:
+					case EnumStepTPrmPos.ePos_PrtCurrLower:
+					case EnumStepTPrmPos.ePos_RcrCurr:
+					{
+						bool flag13 = this.mParamUnit.CurUnit > 0;
+						if (flag13)
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
+						}
+						else
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+						}
+						break;
+					}
+					case EnumStepTPrmPos.ePos_PrtCapUpper:
+					{
+						bool flag15 = this.mParamUnit.CapUnit > 0;
+						if (flag15)
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
+						}
+						else
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
+						}
+						break;
+					}
+					case EnumStepTPrmPos.ePos_PrtEngUpper:
+					{
+						bool flag16 = this.mParamUnit.EngUnit > 0;
+						if (flag16)
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.EngUnit);
+						}
+						else
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Eng);
+						}
+						break;
+					}
+					case EnumStepTPrmPos.ePos_PrtTemptureUpper:
+					case EnumStepTPrmPos.ePos_PrtTemptureLower:
+						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+						break;
+					case EnumStepTPrmPos.ePos_PrtVoltDiff:
+					{
+						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+						// Only a positive difference sets bDefaultType; zero or a negative value
+						// leaves the flag as it was and never clears it.
+						bool flag4 = value2.dParamValue > 0.0;
+						if (flag4)
+						{
+							value2.bDefaultType = true;
+						}
+						break;
+					}
+					case EnumStepTPrmPos.ePos_PrtCurrDiff:
+					{
+						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+						bool flag18 = value2.dParamValue > 0.0;
+						if (flag18)
+						{
+							value2.bDefaultType = true;
+						}
+						break;
+					}
+					// Bits 64 and 128 are converted as eUnit_CycleID and bits 1 to 32 as
+					// temperature. Any other nChamberParam leaves dParamValue unchanged.
+					case EnumStepTPrmPos.ePos_ChamberParam:
+					{
+						bool flag5 = value2.nChamberParam == 1;
+						if (flag5)
+						{
+							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+						}
+						else
+						{
+							bool flag6 = value2.nChamberParam == 2;
+							if (flag6)
+							{
+								value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+							}
+							else
+							{
+								bool flag7 = value2.nChamberParam == 4;
+								if (flag7)
+								{
+									value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+								}
+								else
+								{
+									bool flag8 = value2.nChamberParam == 8;
+									if (flag8)
+									{
+										value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+									}
+									else
+									{
+										bool flag9 = value2.nChamberParam == 16;
+										if (flag9)
+										{
+											value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+										}
+										else
+										{
+											bool flag10 = value2.nChamberParam == 32;
+											if (flag10)
+											{
+												value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+											}
+											else
+											{
+												bool flag11 = value2.nChamberParam == 64;
+												if (flag11)
+												{
+													value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
+												}
+												else
+												{
+													bool flag12 = value2.nChamberParam == 128;
+													if (flag12)
+													{
+														value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+						break;
+					}
+					}
+					// Only the unit-converted dParamValue is stored for the row; the value handed
+					// back here is taken from num, which this method never changes from 0.0.
+					value = num.ToString();
+					this.m_prtAndRecParams[line] = value2;
+					return;
+				}
+				// When the text is not a number, only an empty string is acted on: it removes the
+				// row's entry, so later indices in m_prtAndRecParams shift down by one. Other
+				// non-numeric text leaves the entry as it was.
+				bool flag17 = value == "";
+				if (flag17)
+				{
+					this.m_prtAndRecParams.RemoveAt(line);
+				}
+			}
+		}
+	}
+}
