@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
 using System.Collections.Generic;
-using BTSPublicDataSet;
 using OfficeOpenXml;
 using OfficeOpenXml.DataValidation;
 using OfficeOpenXml.DataValidation.Contracts;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Microsoft.Win32;
-using BTSPublicDataSet;
 using PridaLix;
 using OfficeOpenXml.Style;
 using OfficeOpenXml;

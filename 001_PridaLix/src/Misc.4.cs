@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using BramedorAFT;
 using System.Windows.Forms;
 
 namespace PridaLix

@@ -1,9 +1,3 @@
-using Bramedor;  
-using Bramedor.Common;
-using Bramedor.Protocol;
-using Bramedor.DBOperate;
-using Bramedor.Yj.ICD;
-using Bramedor.ToolKit.Common;
 
 
 

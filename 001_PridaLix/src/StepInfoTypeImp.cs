@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Common;
 namespace PridaLix
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Collections.Generic;
-using BTSPublicDataSet;
 using PridaLix;
 using OfficeOpenXml;
 using OfficeOpenXml.Table;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using EnumUnitType = PridaLix.bts90StepDefines.EnumUnitType;
 
 namespace PridaLix {
     public partial class winFormProtectParam : Form {

@@ -12,11 +12,8 @@ using System.Text;
 
 
 
-using NBTDefines;
 
-using LightDataMan;
 
-using IniNames;
 
 
 using System.Linq;

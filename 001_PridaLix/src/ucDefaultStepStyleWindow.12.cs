@@ -4,16 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
 
-using ES3xBTSEndFile;
-using ES3xBuildStep;
-using ES3xBuildStep.Public.NumericalStability;
-using ES3xBinReadWrite;
-using ES3xBuildStep.Public.XmlHelp;
-using ES3xBuildStep.Public.SerialPotHelp;
-using ES3xBTSUserEasyhIWatch.Public.ExcuteCodeSHelp;
-using ES3xBTSUserEasyhIWatch.Public.CfShuaHelper;
-using PridaLix.PUBLIC._31AsAndSampleCurve;
-using Bramedor_Reflection.Excel;
 
 namespace PridaLix
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
 

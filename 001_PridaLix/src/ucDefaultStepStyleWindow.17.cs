@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Linq;
-using Bramedor.DataInfo;
-using Bramedor.FineOperate.Step;
 
 namespace PridaLix
 {

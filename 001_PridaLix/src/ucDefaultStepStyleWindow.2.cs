@@ -6,50 +6,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
-using _3rd_Lib.BarCodeBox;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 
-using My;
-using SrvBoards;
-using CaliT;
-using PUBLIC;
-using BramedorCommonCtrol;
-using BramedorLogin;
-using BramedorMultiLanguage;
-using BramedorPOSCContainer;
-using FMultiLogSelect;
-using BramedorClear;
-using WordPro;
-using ExcelPro;
-using BramedorTest;
-using BramedorSensorParam;
-using BramedorSensorStop;
-using BramedorNormalSensor;
-using BramedorNegSensor;
-using BramedorUnitTemp;
-using POPUP_FORM;
-using BramedorExportToExcel;
-using BramedorCapacityAbnormalCtrl;
-using BramedorLowAbnormalCtrl;
-using FormConfirmationClose.Views;
-using FormConfirmationClose.Presenters;
-using FormConfirmationClose.Models;
-using TransferCCR;
-using BramedorBatchTestPicProc;
-using BramedorPrintBarDataManagement;
-using AddPrintDevice;
-using BramedorLoopIntervalProc;
-using BramedorReviseTPV;
-using BramedorCalcChannelIR;
-using BramedorInputTestState;
-using _3rd_Lib_Tray;
-using BramedorJPGViewer;
-using BramedorBatteryCount;
-using ComCard;
-using NEWARECAMERACAPTURE2;
-using BramedorControlTest;
-using BramedorReadyFunction;
 
 namespace PridaLix
 {

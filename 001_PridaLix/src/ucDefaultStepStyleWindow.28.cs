@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace PridaLix
 {
-    public class ucDefaultStepStyleWindow : UserControl
+    public partial class ucDefaultStepStyleWindow : UserControl
     {
         /// <summary>
         /// Validates cycle, jump and cut-off rules for every step and appends one error record per

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Text;
 using OfficeOpenXml;
-using BTS.Types;
 
 namespace PridaLix
 {

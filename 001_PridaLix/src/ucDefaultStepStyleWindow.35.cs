@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MyStruct;
 namespace PridaLix
 {
     public partial class ucDefaultStepStyleWindow : UserControl

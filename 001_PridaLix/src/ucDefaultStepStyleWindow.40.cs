@@ -1,4 +1,3 @@
-using ScriptSMBus;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

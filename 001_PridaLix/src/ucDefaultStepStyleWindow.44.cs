@@ -1,16 +1,9 @@
-using ChartDotNet;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using System.Xml.Schema;
-using GlobalCtrlControl;
-using MyControl;
 using PridaLix;
-using BramedorMObject;
-using OfflineAnalyserLibrary;
-using PaintLineCtrl;
-using PublicControl;
 
 namespace PridaLix {
     public partial class ucDefaultStepStyleWindow : UserControl {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BramedorWheelTest.Language;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 

@@ -4,7 +4,6 @@ namespace PridaLix
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
-    using BramedorProfessionalPrint;
     using OfficeOpenXml;
     using OfficeOpenXml.FormulaParsing;
     using OfficeOpenXml.Style;

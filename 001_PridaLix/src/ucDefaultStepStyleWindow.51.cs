@@ -9,7 +9,6 @@
  * the end-condition text for a step, and every entry point does nothing when
  * mainForm.m_btStepStyle is at or below STEP_CFG_BASIC_WIDE.
  */
-using Bramedor2008.Software.BaseType;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Collections.Generic;
 using OfficeOpenXml;
 using PridaLix.Properties;
-using ExcelExportFunc;
 
 namespace PridaLix
 {

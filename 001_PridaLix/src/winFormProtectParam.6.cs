@@ -1,5 +1,3 @@
-using PridaLix.Entity;
-using PridaLix.Function;
 using System.Windows.Forms;
 
 namespace PridaLix

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing;
-using BramedorSM;
-using BattSimulation;
 using OfficeOpenXml;
 namespace PridaLix
 {

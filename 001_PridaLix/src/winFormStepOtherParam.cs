@@ -2,7 +2,6 @@ using System;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using ns_MyToolControls;
 
 namespace PridaLix
 {
