@@ -5,11 +5,14 @@ set -eu
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build tests/PridaLix.Tests.csproj -c Release -nologo -v:q
-runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The runner sits beside the tests, so that Application.StartupPath is the folder that holds
+# the editor's data files.
+bin=tests/bin/Release/net48
+cp "$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')"/xunit.runner.console/2.9.3/tools/net48/* "$bin"/
 out=$(mktemp)
 status=0
 if [ -z "${DISPLAY:-}" ]; then x="xvfb-run -a"; else x=""; fi
-$x mono "$runner" tests/bin/Release/net48/PridaLix.Tests.dll -parallel none 2>&1 | tee "$out" || status=$?
+$x mono "$bin"/xunit.console.exe "$bin"/PridaLix.Tests.dll -parallel none 2>&1 | tee "$out" || status=$?
 line=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$out" | tail -1)
 if [ -z "$line" ]; then echo "0 passed, 1 failed"; exit 1; fi
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line")
