@@ -33,7 +33,7 @@ namespace DownLoadFile
             Ping pingSender = new Ping();
             try
             {
-                PingReply reply = pingSender.Send("203.0.113.56",120);
+                PingReply reply = pingSender.Send(Properties.Settings.Default.ServerIP,120);
                             
                 if( reply.Status!= IPStatus.Success )
                 {

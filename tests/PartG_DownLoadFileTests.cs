@@ -1,0 +1,61 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DownLoadFile;
+using Xunit;
+
+namespace PridaLix.Tests
+{
+    // These run with build-and-test.sh's servers up on 127.0.0.1 (002_DownLoadFile/with-servers.sh):
+    // the SQL Server stand-in over stubs/sqlserver/seed.sql and an FTP server over 002_DownLoadFile/ftproot.
+    public class PartG_DownLoadFileTests
+    {
+        static string NewDir()
+        {
+            return Path.Combine(Path.GetTempPath(), "partg-" + Guid.NewGuid().ToString("N"));
+        }
+
+        [Fact]
+        public void DialogFirstListHoldsTheSeededTestFiles()
+        {
+            using (var frm = new frmDownloadFile_Lab(NewDir()))
+            {
+                frm.Show();
+                var table = (DataTable)((ComboBox)frm.Controls["cboSupplier"]).DataSource;
+                Assert.Equal(2, table.Rows.Count);
+                Assert.Equal("/TestFile/LAA160Y318EF/LAA160Y318EF_CV.refdes", table.Rows[0]["BCMC"]);
+                Assert.Equal("/ICConfig/LAA213Y24ELN/LAA213Y24ELN_ICConfig.ini", table.Rows[1]["COPFile"]);
+            }
+        }
+
+        // LoadFile pings the ServerIP setting, then runs its given SQL, which names BarCode.BarCode
+        // where the table is aliased bc: the server refuses it for any barcode (SQL Server would too).
+        [Fact]
+        public void LoadFileReachesTheDatabaseWhichRefusesItsQuery()
+        {
+            string msg;
+            var ex = Assert.Throws<SqlException>(() => new CDownLoadFile().LoadFile("BC160Y318EF0001", NewDir(), NewDir(), out msg));
+            Assert.Contains("BarCode.BarCode", ex.Message);
+        }
+
+        // The download that LoadFile makes of each path it finds: directory and name split at '/'
+        // (the first part is left out), fetched by FTP into the local folder.
+        [Fact]
+        public void AnalysisFetchesTheServerFileAndReportsAMissingOne()
+        {
+            MethodInfo analysis = typeof(CDownLoadFile).GetMethod("Analysis", BindingFlags.NonPublic | BindingFlags.Instance);
+            string dir = NewDir();
+            object[] args = { "/TestFile/LAA160Y318EF/LAA160Y318EF", dir, null };
+            Assert.True((bool)analysis.Invoke(new CDownLoadFile(), args));
+            Assert.StartsWith("Test file of product LAA160Y318EF", File.ReadAllText(Path.Combine(dir, "LAA160Y318EF")));
+
+            args = new object[] { "/TestFile/LAA160Y318EF/LAA000", dir, null };
+            Assert.False((bool)analysis.Invoke(new CDownLoadFile(), args));
+            Assert.Contains("550", (string)args[2]);
+            Assert.False(File.Exists(Path.Combine(dir, "LAA000")));
+        }
+    }
+}
