@@ -12,10 +12,6 @@ namespace PridaLix
 {
     public partial class ucDefaultStepStyleWindow : UserControl
     {
-        private const int NEW_COL_PRT_CAPUP = 14;
-
-        private mainWindow mainForm;
-
         private UInt32 WriteStepPulse(
             ref StepInfoExcute stepInfoExcuteTmp,
             ref StepInfoT stepT,

@@ -9,51 +9,6 @@ namespace PridaLix
 {
     public partial class ucDefaultStepStyleWindow : UserControl
     {
-        bool m_bResetStep = false;
-        bool m_bReadOnly = false;
-
-        private ListView listDftStyleStepCfg;
-        private TextBox itxtStartStepIdx;
-        private TextBox itxtBatteryModel;
-        private TextBox itxtBatteryBatch;
-        private TextBox itxtTestName;
-        private TextBox itxtActiveMaterial;
-        private ImageList imgListHight;
-        private TextBox itxtNominalCapacity;
-        private Button btnBindStepFile;
-        private Label label3;
-        private Label label2;
-        private mainWindow mainForm;
-        private ComboBox cbxStepName;
-        private List<EnumStepType> listStepName;
-        private ComboBox cbxStepParam;
-        private List<EnumUnitType> listStepParam;
-        private TextBox txtStepParam;
-        private ComboBox cbxStopCond;
-        private List<EnumUnitType> listStopCond;
-        private TextBox txtStopCond;
-        private ComboBox cbxStopOpr;
-        private List<EnumCndStep_Operator> listStopOpr;
-        private TextBox txtStopOpr;
-        private TextBox txtEndTime;
-        private ComboBox cbxJumpTo;
-        private List<TagCondActType> listJumpTo;
-        private ComboBox cbxUpdateVar;
-        private List<UInt32> listUpdateVarID;
-
-        private Component1 CpnCtrlParam;                                       // 控制条件复合控件
-        private Component2 CpnRecordParam;                                    // 记录条件复合控件
-        private Component3 CpnDiffParam;                                    // 差值条件复合控件
-                                                                            // 列索引
-        private const int NEW_COL_SET_VALUE = 10;
-        private const int NEW_COL_INIT_STEP = 11;
-        private const int NEW_COL_OPTION = 12;
-        private const int NEW_COL_REC_PARAM = 13;
-        private const int NEW_COL_PRT_AUXTEMPLW = 20;
-        private const int NEW_COL_PRT_VOLTDIFF = 21;
-        private Color m_clkCbxBackColor;
-        private Color m_clkTxtBackColor;
-
         #region 控件初始化
 
         /// <summary>

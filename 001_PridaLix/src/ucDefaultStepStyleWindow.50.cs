@@ -6,24 +6,6 @@ namespace PridaLix
 {
     public partial class ucDefaultStepStyleWindow : UserControl
     {
-        private const int NEW_COL_SET_VALUE = 10;
-        private const int NEW_COL_INIT_STEP = 11;
-        private const int NEW_COL_OPTION = 12;
-        private const int NEW_COL_REC_PARAM = 13;
-        private const int NEW_COL_PRT_CAPUP = 14;
-        private const int NEW_COL_PRT_ENGUP = 15;
-        private const int NEW_COL_PRT_AUXVOLTUP = 17;
-        private const int NEW_COL_PRT_AUXVOLTLW = 18;
-        private const int NEW_COL_PRT_AUXTEMPUP = 19;
-        private const int NEW_COL_PRT_AUXTEMPLW = 20;
-        private const int NEW_COL_PRT_VOLTDIFF = 21;
-
-        private mainWindow mainForm;
-        public double fDefaultValue;
-        private List<StepInfoT> m_stepTCfg;
-        private List<ITEM_VALUE_SIMPLE_STEP> m_dataAdvSimple;
-        private Dictionary<int, bool> dictPrtParamOnShow;
-
         /// <summary>
         /// Builds the hover text for row nrow of the simple step list and writes it to strToopTip,
         /// replacing whatever the caller passed in. Each entry is a localized label, the unit in
