@@ -26,6 +26,9 @@ namespace PridaLix
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetScrollPos")]
         public static extern int GetScrollPos(IntPtr hwnd, int nBar);
+        //GetScrollPos的nBar
+        public const int SB_HORZ = 0;
+        public const int SB_VERT = 1;
 
         [DllImport("user32.dll", EntryPoint = "SetCursorPos")]
         public static extern bool SetCursorPos(int X, int Y);
@@ -92,6 +95,25 @@ namespace PridaLix
         /// WndProc receives msgBTSC_SendPopedom on it.
         /// </summary>
         public UInt32 WM_BTSCBTCMT = RegisterWindowMessage("BTSBulidCmt");
+
+        /// <summary>
+        /// Codes posted to the host on WM_COMMUNICATION when the steps are handed over: the
+        /// request for the launch mode (start for modes 1, 4, 5 and 6, jump for mode 2, channel
+        /// info for mode 3, the codes the host answers with Msg_TCP_ReStart, ReJump and ReChlInfo),
+        /// then SET_LPARM, after which the editor exits.
+        /// </summary>
+        public class ComWParam
+        {
+            public readonly int SET_WPARAM = (int)EnumMsgType.msgStart;
+            public readonly int JUMPTO_WPARAM = (int)EnumMsgType.msgJump;
+            public readonly int SET_AND_STARTWORK = (int)EnumMsgType.msgChlInfo;
+        }
+        public class ComLParam
+        {
+            public readonly int SET_LPARM = (int)EnumMsgType.msgexit;
+        }
+        public ComWParam COM_WPARAM = new ComWParam();
+        public ComLParam COM_LPARAM = new ComLParam();
 
         /// <summary>
         /// This form's own handle, found by window title in Load and passed as lParam so the host
