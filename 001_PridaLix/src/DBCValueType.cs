@@ -3,6 +3,7 @@ namespace PridaLix
 	public enum DBCValueType : byte
 	{
 		eDBCValType_UnSigned = 0,
+		eDBCValType_Unsigned = eDBCValType_UnSigned,
 		eDBCValType_Signed = 1,
 		eDBCValType_Float = 2,
 		eDBCValType_Double = 3,
