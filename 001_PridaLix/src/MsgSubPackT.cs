@@ -150,7 +150,7 @@ namespace PridaLix
         }
 
         //// 解码过程: 与 Encode 同序，返回读取的字节数，0 表示失败
-        public uint Decode(BinaryReader binStream, TagBusType btDBCMode, EnumVerSWJ eVerSWJ, ref string strError, bool bForName)
+        public int Decode(BinaryReader binStream, TagBusType btDBCMode, EnumVerSWJ eVerSWJ, ref string strError, bool bForName)
         {
             long lngStart = binStream.BaseStream.Position;
             try
@@ -185,7 +185,7 @@ namespace PridaLix
                 strError = "MsgSubPackT解包失败";
                 return 0;
             }
-            return (uint)(binStream.BaseStream.Position - lngStart);
+            return (int)(binStream.BaseStream.Position - lngStart);
         }
 
         private static void WriteBytes(BinaryWriter binStream, byte[] vcbt, int nLen)

@@ -23,6 +23,7 @@ namespace PridaLix
         public byte btVerifyAddr;           // 回读地址
         public byte btVerifyBytes;          // 回读字节数
         public uint dwReadMask;             // 回读掩码
+        public uint dwReadbackID;           // 回读值的变量ID
         public bool bVerifyVar;             // 校验值为变量
         public uint dwVerifyVarID;
         public byte btVerifyDataSrc;
@@ -58,6 +59,7 @@ namespace PridaLix
             dst.btVerifyAddr = btVerifyAddr;
             dst.btVerifyBytes = btVerifyBytes;
             dst.dwReadMask = dwReadMask;
+            dst.dwReadbackID = dwReadbackID;
             dst.bVerifyVar = bVerifyVar;
             dst.dwVerifyVarID = dwVerifyVarID;
             dst.btVerifyDataSrc = btVerifyDataSrc;
@@ -91,6 +93,7 @@ namespace PridaLix
             binStream.Write(btVerifyAddr);
             binStream.Write(btVerifyBytes);
             binStream.Write(dwReadMask);
+            binStream.Write(dwReadbackID);
             binStream.Write(bVerifyVar);
             binStream.Write(dwVerifyVarID);
             binStream.Write(btVerifyDataSrc);
@@ -120,6 +123,7 @@ namespace PridaLix
                 btVerifyAddr = binStream.ReadByte();
                 btVerifyBytes = binStream.ReadByte();
                 dwReadMask = binStream.ReadUInt32();
+                dwReadbackID = binStream.ReadUInt32();
                 bVerifyVar = binStream.ReadBoolean();
                 dwVerifyVarID = binStream.ReadUInt32();
                 btVerifyDataSrc = binStream.ReadByte();

@@ -65,6 +65,7 @@ namespace PridaLix
         public DBCFilePros m_StDBCPros = new DBCFilePros(); // 标量文件属性
 
         public DBCFilePros m_StDBCProsTmp = new DBCFilePros(); // 标量文件属性
+        private DBCFilePros m_StDBCProsShown = null; // 界面上显示的那一份
 
         public TagBusType m_btsmbusdbcMode = TagBusType.eModeI2C; // 显示模式：I2C或SMBus
 
@@ -690,6 +691,667 @@ namespace PridaLix
             #endregion
         }
 
+        #endregion
+    
+        #region 标量文件的加载、保存与绑定
+        /// <summary>
+        /// Reads a DBC file into the dialog's working list, with its bus settings, and shows it.
+        /// </summary>
+        public bool LoadDBCFile(string strFile)
+        {
+            hideDynamicCtrls();
+            MsgPackS msgPackS = new MsgPackS();
+            if (!msgPackS.LoadFromDBCFile(ref strFile))
+            {
+                return false;
+            }
+            m_MsgPackSTmp = msgPackS;
+            m_StDBCProsTmp = msgPackS.m_StDBCFilePros;
+            m_StDBCProsTmp.chDBCFilePath = strFile.ToArray();
+            m_btsmbusdbcModeTmp = msgPackS.m_btTrafMode;
+            strDBCPathTmp = strFile;
+            strDBCFullPathTmp = strFile;
+            bHasLoadDBCFileTmp = true;
+            TransMsgPackSToVector();
+            m_vcRowCtrl.Clear();
+            m_currRow = -1;
+            m_bDBCFileEdit = false;
+            FreshFormMangeDBCList();
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the working list and the bus settings as a DBC file that LoadDBCFile reads back.
+        /// With eMenuCmd_SaveDbcAs, or without a .dbc path, the file is chosen in a dialog opened
+        /// at strRootPath. Returns false when the check fails, the dialog is cancelled or the file
+        /// cannot be written.
+        /// </summary>
+        public bool SaveDBCFile(byte btAction, bool bCheckParam, string strFilePath, string strRootPath, ref string strFullPathOut)
+        {
+            hideDynamicCtrls();
+            if (bCheckParam && !CheckParam())
+            {
+                return false;
+            }
+            string strPath = strFilePath;
+            if (btAction == (byte)EnumMenuCmd.eMenuCmd_SaveDbcAs || !strPath.EndsWith(".dbc"))
+            {
+                SaveFileDialog saveDlg = new SaveFileDialog();
+                saveDlg.Filter = "DBC(*.dbc)|*.dbc";
+                saveDlg.InitialDirectory = strRootPath;
+                saveDlg.FileName = System.IO.Path.GetFileName(strPath);
+                if (saveDlg.ShowDialog() != DialogResult.OK)
+                {
+                    return false;
+                }
+                strPath = saveDlg.FileName;
+            }
+            GetDBCProsFromCtrls();
+            try
+            {
+                System.IO.File.WriteAllLines(strPath, TransVectorToDBCLines());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return false;
+            }
+            strDBCPathTmp = strPath;
+            strDBCFullPathTmp = strPath;
+            bHasLoadDBCFileTmp = true;
+            m_StDBCProsTmp.chDBCFilePath = strPath.ToArray();
+            textDBCPath.Text = strPath;
+            m_bDBCFileEdit = false;
+            strFullPathOut = strPath;
+            return true;
+        }
+
+        /// <summary>
+        /// Binds the watched signals to the step file, or unbinds them when they are bound.
+        /// </summary>
+        public void BindToStepFile()
+        {
+            hideDynamicCtrls();
+            if (!m_bBindMode)
+            {
+                if (BindToStepSession())
+                {
+                    m_bBindMode = true;
+                }
+            }
+            else
+            {
+                m_MsgPackAddS.m_vcMsgSubPackTAdds.Clear();
+                mvcDBCVirSwitchS.m_vcVirtualDBCSwitchS.Clear();
+                bHasLoadDBCFile = false;
+                strDBCPath = "";
+                strDBCFullPath = "";
+                m_bBindMode = false;
+            }
+        }
+
+        /// <summary>
+        /// Puts the watched signals, the bus mode and settings and the file path into the step's
+        /// (the caller's) objects. Returns false, changing nothing, when a watched row has no name.
+        /// </summary>
+        public bool BindToStepSession()
+        {
+            hideDynamicCtrls();
+            GetDBCProsFromCtrls();
+            if (!TransMsgToMsgPackAdd())
+            {
+                return false;
+            }
+            m_MsgPackAddSTmp.CopyDeep(ref m_MsgPackAddS);
+            m_btsmbusdbcMode = m_btsmbusdbcModeTmp;
+            m_StDBCPros = m_StDBCProsTmp;
+            strDBCPath = strDBCPathTmp;
+            strDBCFullPath = strDBCFullPathTmp;
+            bHasLoadDBCFile = m_MsgPackAddS.m_vcMsgSubPackTAdds.Count > 0;
+            return true;
+        }
+
+        /// <summary>
+        /// Shows again what is bound to the step: its signals, bus mode, settings and path.
+        /// </summary>
+        public void FresshDBCVarSession()
+        {
+            hideDynamicCtrls();
+            m_MsgPackAddS.CopyDeep(ref m_MsgPackAddSTmp);
+            m_btsmbusdbcModeTmp = m_btsmbusdbcMode;
+            m_StDBCProsTmp = m_StDBCPros;
+            strDBCPathTmp = strDBCPath;
+            strDBCFullPathTmp = strDBCFullPath;
+            bHasLoadDBCFileTmp = bHasLoadDBCFile;
+            TransDataToDlgVector();
+            m_vcRowCtrl.Clear();
+            m_currRow = -1;
+            FreshFormMangeDBCList();
+        }
+
+        /// <summary>
+        /// Empties the list and forgets the file shown; what is bound to the step stays.
+        /// </summary>
+        public void ClearCurrDBCList()
+        {
+            hideDynamicCtrls();
+            m_vcMsgSubPack.Clear();
+            m_vcRowCtrl.Clear();
+            m_currRow = -1;
+            m_MsgPackSTmp = new MsgPackS();
+            m_StDBCProsTmp = new DBCFilePros();
+            m_btsmbusdbcModeTmp = TagBusType.eModeInvalid;
+            strDBCPathTmp = "";
+            strDBCFullPathTmp = "";
+            bHasLoadDBCFileTmp = false;
+            FreshFormMangeDBCList();
+        }
+
+        /// <summary>
+        /// The number of watched signal rows.
+        /// </summary>
+        public int GetWatchCount()
+        {
+            return m_vcMsgSubPack.Count(p => !p.m_bSpaceRow && p.m_bWatch);
+        }
+
+        // 界面上的总线参数存入新的 m_StDBCProsTmp (不改动已绑定到工步的那一份)
+        private void GetDBCProsFromCtrls()
+        {
+            DBCFilePros stDBCPros = new DBCFilePros();
+            stDBCPros.m_StDBCPros = m_StDBCProsTmp.m_StDBCPros;
+            stDBCPros.chDBCFilePath = m_StDBCProsTmp.chDBCFilePath;
+            stDBCPros.m_StDBCPros.m_btTrafMode = m_btsmbusdbcModeTmp;
+            uint u32 = 0;
+            if (uint.TryParse(textBoxPort.Text.Trim(), out u32))
+            {
+                stDBCPros.m_StDBCPros.m_btPortNo = (byte)u32;
+            }
+            if (uint.TryParse(textBoxNominalRate.Text.Trim(), out u32))
+            {
+                stDBCPros.m_StDBCPros.dwNominalRate = u32;
+            }
+            if (uint.TryParse(textBoxFlexibleRate.Text.Trim(), out u32))
+            {
+                stDBCPros.m_StDBCPros.dwFlexibleRate = u32;
+            }
+            if (uint.TryParse(textBoxInterval.Text.Trim(), out u32))
+            {
+                stDBCPros.m_StDBCPros.m_btInterval = (byte)u32;
+            }
+            if (cBxPortVolt.SelectedIndex >= 0)
+            {
+                stDBCPros.m_StDBCPros.m_btPortVolt = (byte)cBxPortVolt.SelectedIndex;
+            }
+            stDBCPros.m_StDBCPros.m_btPullRes = (cBxPullRes.SelectedIndex >= 0) ? (byte)cBxPullRes.SelectedIndex : (byte)TagBusResPullType.ePullInvalid;
+            if (CombCRCSel.SelectedIndex >= 0)
+            {
+                stDBCPros.m_StDBCPros.m_btCRCType = (byte)CombCRCSel.SelectedIndex;
+            }
+            m_StDBCProsTmp = stDBCPros;
+        }
+
+        // 总线参数显示到界面: 只在换了一份参数时写入，界面上正在改的值不被刷新掉
+        private void UpdateToShowDBCPros(bool bHasLoad, DBCFilePros stDBCPros)
+        {
+            // 下拉项在 Load 里才填入
+            if (ReferenceEquals(stDBCPros, m_StDBCProsShown) || CombTrafMode.Items.Count < 3)
+            {
+                return;
+            }
+            m_StDBCProsShown = stDBCPros;
+            DBCPros stPros = stDBCPros.m_StDBCPros;
+            // 下拉框只有 SMBus 和 I2C, 其他总线不选, 以免改掉总线类型
+            if (m_btsmbusdbcModeTmp == TagBusType.eModeSMBus)
+            {
+                CombTrafMode.SelectedIndex = 1;
+            }
+            else if (m_btsmbusdbcModeTmp == TagBusType.eModeI2C)
+            {
+                CombTrafMode.SelectedIndex = 2;
+            }
+            else
+            {
+                CombTrafMode.SelectedIndex = -1;
+            }
+            textBoxPort.Text = stPros.m_btPortNo.ToString();
+            textBoxNominalRate.Text = stPros.dwNominalRate.ToString();
+            textBoxFlexibleRate.Text = stPros.dwFlexibleRate.ToString();
+            textBoxInterval.Text = stPros.m_btInterval.ToString();
+            cBxPortVolt.SelectedIndex = (stPros.m_btPortVolt < cBxPortVolt.Items.Count) ? stPros.m_btPortVolt : -1;
+            cBxPullRes.SelectedIndex = (stPros.m_btPullRes < cBxPullRes.Items.Count) ? stPros.m_btPullRes : -1;
+            CombCRCSel.SelectedIndex = (stPros.m_btCRCType < CombCRCSel.Items.Count) ? stPros.m_btCRCType : -1;
+        }
+
+        // 列表转为 DBC 文件的各行: 报文和信号, 总线属性, 信号的扩展属性
+        private List<string> TransVectorToDBCLines()
+        {
+            List<string> vcLines = new List<string>();
+            List<string> vcBA = new List<string>();
+            List<string> vcValType = new List<string>();
+            List<string> vcCM = new List<string>();
+            vcLines.Add("VERSION \"\"");
+            vcLines.Add("");
+            vcLines.Add("NS_ :");
+            vcLines.Add("");
+            vcLines.Add("BS_:");
+            vcLines.Add("");
+            vcLines.Add("BU_:");
+
+            // 同一报文ID、名称和字节数的信号写在同一个 BO_ 下
+            List<MsgSubPack> vcData = m_vcMsgSubPack.Where(p => !p.m_bSpaceRow).ToList();
+            List<bool> vcDone = vcData.Select(p => false).ToList();
+            for (int i = 0; i < vcData.Count; i++)
+            {
+                if (vcDone[i])
+                {
+                    continue;
+                }
+                MsgSubPack msgHead = vcData[i];
+                string strMsgName = new string(msgHead.m_vcchMsgName).Trim('\0');
+                vcLines.Add("");
+                vcLines.Add("BO_ " + msgHead.m_dwMsgID + " " + strMsgName + ": " + msgHead.m_btMsgByteCount + " Vector__XXX");
+                for (int j = i; j < vcData.Count; j++)
+                {
+                    MsgSubPack msg = vcData[j];
+                    if (vcDone[j] || msg.m_dwMsgID != msgHead.m_dwMsgID || msg.m_btMsgByteCount != msgHead.m_btMsgByteCount
+                        || !new string(msg.m_vcchMsgName).Trim('\0').Equals(strMsgName))
+                    {
+                        continue;
+                    }
+                    vcDone[j] = true;
+                    // 唯一名称为 "行号_名称"，读回时去掉数字前缀得到名称
+                    string strSigID = msg.m_dwMsgID + " " + (j + 1) + "_" + new string(msg.m_vcchName).Trim('\0');
+                    string strMux = "";
+                    if (msg.m_bIsSwitch)
+                    {
+                        strMux = "M ";
+                    }
+                    else if (msg.m_bHasSwitch)
+                    {
+                        strMux = "m" + msg.m_dwMultiPlexValue + " ";
+                        vcBA.Add("BA_ \"RefSwitch\" SG_ " + strSigID + " \"" + new string(msg.m_vcSwitchName).Trim('\0') + "\";");
+                    }
+                    vcLines.Add(" SG_ " + (j + 1) + "_" + new string(msg.m_vcchName).Trim('\0') + " " + strMux + ": "
+                        + msg.m_dwStartBit + "|" + msg.m_dwBisCount + "@" + ((msg.m_btDataMode == 1) ? "0" : "1")
+                        + ((msg.m_btDataType == DBCValueType.eDBCValType_Signed) ? "-" : "+")
+                        + " (" + msg.m_dFactor + "," + msg.m_dOffset + ") [" + msg.m_dMin + "|" + msg.m_dMax + "] \""
+                        + new string(msg.m_vcchUnitName).Trim('\0') + "\" Vector__XXX");
+
+                    if (msg.m_btDataType == DBCValueType.eDBCValType_Float || msg.m_btDataType == DBCValueType.eDBCValType_Double)
+                    {
+                        vcValType.Add("SIG_VALTYPE_ " + strSigID + " : " + ((msg.m_btDataType == DBCValueType.eDBCValType_Float) ? "1" : "2") + ";");
+                    }
+                    else if ((byte)msg.m_btDataType >= 4)
+                    {
+                        vcBA.Add("BA_ \"ExtendType\" SG_ " + strSigID + " " + (byte)msg.m_btDataType + ";");
+                    }
+                    vcBA.Add("BA_ \"Address\" SG_ " + strSigID + " " + msg.m_btAddress + ";");
+                    vcBA.Add("BA_ \"UpdateRate\" SG_ " + strSigID + " " + msg.m_btUpdateRate + ";");
+                    vcBA.Add("BA_ \"FixPoint\" SG_ " + strSigID + " " + msg.m_btFixPoint + ";");
+                    vcBA.Add("BA_ \"ShowType\" SG_ " + strSigID + " " + msg.m_btShowType + ";");
+                    vcBA.Add("BA_ \"ToWrite\" SG_ " + strSigID + " " + msg.m_btToWrite + ";");
+                    if (msg.m_btToWrite == 1)
+                    {
+                        string strWrite = "";
+                        for (int k = 0; k < msg.m_btMsgByteCount && k < msg.m_vcbtFullMsgWrite.Length; k++)
+                        {
+                            strWrite += ((k > 0) ? "_" : "") + msg.m_vcbtFullMsgWrite[k].ToString("X2");
+                        }
+                        vcBA.Add("BA_ \"WriteMsg\" SG_ " + strSigID + " \"" + strWrite + "\";");
+                    }
+                    string strComment = new string(msg.m_vcchComment).Trim('\0');
+                    if (strComment != "")
+                    {
+                        vcCM.Add("CM_ SG_ " + strSigID + " \"" + strComment + "\";");
+                    }
+                }
+            }
+
+            vcLines.Add("");
+            vcLines.AddRange(vcCM);
+            vcLines.Add("BA_DEF_  \"BusType\" STRING ;");
+            foreach (string strName in new string[] { "NominalRate", "FlexibleRate", "PortNo", "PortVolt", "PullRes", "InterVal", "CRCFlag" })
+            {
+                vcLines.Add("BA_DEF_  \"" + strName + "\" INT 0 2147483647;");
+            }
+            foreach (string strName in new string[] { "ExtendType", "Address", "UpdateRate", "FixPoint", "ShowType", "ToWrite" })
+            {
+                vcLines.Add("BA_DEF_ SG_  \"" + strName + "\" INT 0 255;");
+            }
+            vcLines.Add("BA_DEF_ SG_  \"WriteMsg\" STRING ;");
+            vcLines.Add("BA_DEF_ SG_  \"RefSwitch\" STRING ;");
+
+            DBCPros stPros = m_StDBCProsTmp.m_StDBCPros;
+            string strBusType = "";
+            switch (m_btsmbusdbcModeTmp)
+            {
+                case TagBusType.eModeCanBus: strBusType = "CAN"; break;
+                case TagBusType.eModeSMBus: strBusType = "SMBUS"; break;
+                case TagBusType.eModeI2C: strBusType = "I2C"; break;
+                case TagBusType.eModeHDQ: strBusType = "HDQ"; break;
+                case TagBusType.eModeRS485: strBusType = "RS485"; break;
+                case TagBusType.eModeEthernet: strBusType = "Ethernet"; break;
+            }
+            vcLines.Add("BA_ \"BusType\" \"" + strBusType + "\";");
+            vcLines.Add("BA_ \"NominalRate\" " + stPros.dwNominalRate + ";");
+            vcLines.Add("BA_ \"FlexibleRate\" " + stPros.dwFlexibleRate + ";");
+            vcLines.Add("BA_ \"PortNo\" " + stPros.m_btPortNo + ";");
+            vcLines.Add("BA_ \"PortVolt\" " + stPros.m_btPortVolt + ";");
+            vcLines.Add("BA_ \"PullRes\" " + stPros.m_btPullRes + ";");
+            vcLines.Add("BA_ \"InterVal\" " + stPros.m_btInterval + ";");
+            vcLines.Add("BA_ \"CRCFlag\" " + stPros.m_btCRCType + ";");
+            vcLines.AddRange(vcBA);
+            vcLines.AddRange(vcValType);
+            return vcLines;
+        }
+        #endregion
+    
+        #region 表格的动态下拉框与单元格编辑
+        // 各下拉列的显示字符串，下标即存储值
+        private string[] getCmboxStrList(int nCol)
+        {
+            switch (nCol)
+            {
+                case NEW_COL_UPDATE_RATE:
+                    return new string[] { multLangMng.GetLangStr(EnumLangID.BuildTest_FreshOnce), multLangMng.GetLangStr(EnumLangID.BuildTest_FreshLow), multLangMng.GetLangStr(EnumLangID.BuildTest_FreshHigh) };
+                case NEW_COL_ENDIAN:
+                    return new string[] { multLangMng.GetLangStr(EnumLangID.BuildTest_LittleEnDian), multLangMng.GetLangStr(EnumLangID.BuildTest_BigEnDian) };
+                case NEW_COL_DATA_TYPE:
+                    return strDataTypeList;
+                case NEW_COL_SHOW_TYPE:
+                    return strShowTypeList;
+            }
+            return new string[0];
+        }
+
+        private string getCmboxStrByIndex(int nIndex, int nCol)
+        {
+            string[] vcStr = getCmboxStrList(nCol);
+            return (nIndex >= 0 && nIndex < vcStr.Length) ? vcStr[nIndex] : "";
+        }
+
+        // 下拉框盖在单元格上显示当前值；设定当前值时不触发选择事件
+        private void showCmboxOnCell(ComboBox cbx, DataGridViewCell tc, string[] vcItems, int nSel, EventHandler selChanged)
+        {
+            if (tc.RowIndex >= m_vcMsgSubPack.Count || m_vcMsgSubPack[tc.RowIndex].m_bSpaceRow)
+            {
+                return;
+            }
+            cbx.SelectedIndexChanged -= selChanged;
+            cbx.Items.Clear();
+            cbx.Items.AddRange(vcItems);
+            cbx.SelectedIndex = (nSel >= 0 && nSel < vcItems.Length) ? nSel : -1;
+            cbx.SelectedIndexChanged += selChanged;
+            cbx.Bounds = dataGridView.GetCellDisplayRectangle(tc.ColumnIndex, tc.RowIndex, false);
+            cbx.Visible = true;
+            cbx.BringToFront();
+            cbx.Focus();
+        }
+
+        // 标量开关列: 空 = 无开关, √ = 本信号是开关, 其余为作为开关的信号名
+        private void editCombxSwitchItem(int nRow, DataGridViewCell tc)
+        {
+            if (nRow < 0 || nRow >= m_vcMsgSubPack.Count)
+            {
+                return;
+            }
+            MsgSubPack msg = m_vcMsgSubPack[nRow];
+            m_vccomboxSwitchName.Clear();
+            for (int i = 0; i < m_vcMsgSubPack.Count; i++)
+            {
+                string strName = new string(m_vcMsgSubPack[i].m_vcchName).Trim('\0');
+                if (i != nRow && m_vcMsgSubPack[i].m_bIsSwitch && !m_vcMsgSubPack[i].m_bSpaceRow && !m_vccomboxSwitchName.Contains(strName))
+                {
+                    m_vccomboxSwitchName.Add(strName);
+                }
+            }
+            List<string> vcItems = new List<string> { "", "√" };
+            vcItems.AddRange(m_vccomboxSwitchName);
+            int nSel = 0;
+            if (msg.m_bIsSwitch)
+            {
+                nSel = 1;
+            }
+            else if (msg.m_bHasSwitch)
+            {
+                nSel = m_vccomboxSwitchName.IndexOf(new string(msg.m_vcSwitchName).Trim('\0')) + 2;
+            }
+            showCmboxOnCell(combxSwitch, tc, vcItems.ToArray(), nSel, ComboxSwitch_SelectedIndexChanged);
+        }
+
+        private void editCbxFreshRateItem(DataGridViewCell tc)
+        {
+            int nSel = (tc.RowIndex < m_vcMsgSubPack.Count) ? m_vcMsgSubPack[tc.RowIndex].m_btUpdateRate : -1;
+            showCmboxOnCell(cbxFreshRate, tc, getCmboxStrList(NEW_COL_UPDATE_RATE), nSel, ComboxFreshRate_SelectedIndexChanged);
+        }
+
+        private void editCbxEndianItem(DataGridViewCell tc)
+        {
+            int nSel = (tc.RowIndex < m_vcMsgSubPack.Count) ? m_vcMsgSubPack[tc.RowIndex].m_btDataMode : -1;
+            showCmboxOnCell(cbxEndian, tc, getCmboxStrList(NEW_COL_ENDIAN), nSel, ComboxEndian_SelectedIndexChanged);
+        }
+
+        private void editCbxDataTypeItem(DataGridViewCell tc)
+        {
+            int nSel = (tc.RowIndex < m_vcMsgSubPack.Count) ? (int)m_vcMsgSubPack[tc.RowIndex].m_btDataType : -1;
+            showCmboxOnCell(cbxDataType, tc, getCmboxStrList(NEW_COL_DATA_TYPE), nSel, ComboxDataType_SelectedIndexChanged);
+        }
+
+        private void editCbxShowTypeItem(DataGridViewCell tc)
+        {
+            int nSel = (tc.RowIndex < m_vcMsgSubPack.Count) ? m_vcMsgSubPack[tc.RowIndex].m_btShowType : -1;
+            showCmboxOnCell(cbxShowType, tc, getCmboxStrList(NEW_COL_SHOW_TYPE), nSel, ComboxShowType_SelectedIndexChanged);
+        }
+
+        private void ComboxSwitch_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ComboBox cmb = (ComboBox)sender;
+            if (m_btCtrlBindRow >= 0 && m_btCtrlBindRow < m_vcMsgSubPack.Count && cmb.SelectedIndex >= 0)
+            {
+                MsgSubPack msg = m_vcMsgSubPack[m_btCtrlBindRow];
+                bool bIsSwitch = (cmb.SelectedIndex == 1);
+                bool bHasSwitch = (cmb.SelectedIndex >= 2);
+                string strSwitchName = bHasSwitch ? m_vccomboxSwitchName[cmb.SelectedIndex - 2] : "";
+                if (msg.m_bIsSwitch != bIsSwitch || msg.m_bHasSwitch != bHasSwitch || !new string(msg.m_vcSwitchName).Trim('\0').Equals(strSwitchName))
+                {
+                    m_bDBCFileEdit = true;
+                }
+                msg.m_bIsSwitch = bIsSwitch;
+                msg.m_bHasSwitch = bHasSwitch;
+                msg.m_vcSwitchName = strSwitchName.ToArray();
+                dataGridView.Rows[m_btCtrlBindRow].Cells[NEW_COL_MULTI_SWITCH].Value = bIsSwitch ? "√" : strSwitchName;
+            }
+            hideDynamicCtrls();
+            dataGridView.Focus();
+        }
+
+        private void ComboxCtrl_Leave(object sender, EventArgs e)
+        {
+            ((ComboBox)sender).Visible = false;
+        }
+
+        private void drawCmboxItem(ComboBox cbx, DrawItemEventArgs e)
+        {
+            e.Graphics.FillRectangle(new SolidBrush(Color.White), e.Bounds);
+            if (e.Index >= 0 && e.Index < cbx.Items.Count)
+            {
+                e.Graphics.DrawString(cbx.Items[e.Index].ToString(), e.Font, new SolidBrush(Color.Black), e.Bounds);
+            }
+        }
+
+        private void cmboxSwitch_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            drawCmboxItem(combxSwitch, e);
+        }
+
+        private void cmboxFreshRate_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            drawCmboxItem(cbxFreshRate, e);
+        }
+
+        private void cmboxEndian_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            drawCmboxItem(cbxEndian, e);
+        }
+
+        private void cmboxDataType_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            drawCmboxItem(cbxDataType, e);
+        }
+
+        private void cmboxShowType_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            drawCmboxItem(cbxShowType, e);
+        }
+
+        // 空白行: 记录表里的一条空白项和表格中的一行，供输入新信号
+        private void AddSpaceDataItem()
+        {
+            MsgSubPack spaceMsg = new MsgSubPack();
+            spaceMsg.m_bSpaceRow = true;
+            m_vcMsgSubPack.Add(spaceMsg);
+            UpdateSpaceDataItem();
+        }
+
+        private void UpdateSpaceDataItem()
+        {
+            int nRow = dataGridView.Rows.Add();
+            dataGridView.Rows[nRow].Cells[NEW_COL_WATCH].Value = false;
+            dataGridView.Rows[nRow].Cells[NEW_COL_WRITE].Value = false;
+            dataGridView.Rows[nRow].Cells[NEW_COL_WRITE_MSG].ReadOnly = true;
+        }
+
+        /// <summary>
+        /// Stores the text typed into a cell in the row's signal. Text that does not parse leaves
+        /// the signal as it was and the list is shown again. Typing into the blank row makes it a
+        /// signal (factor 1) and a new blank row follows.
+        /// </summary>
+        private void strCtrl_Leave(int nCol, int nRow, string str)
+        {
+            m_bEditStatus = false;
+            if (nRow < 0 || nRow >= m_vcMsgSubPack.Count)
+            {
+                return;
+            }
+            MsgSubPack msg = m_vcMsgSubPack[nRow];
+            str = str.Trim();
+            bool bNewRow = msg.m_bSpaceRow;
+            if (bNewRow && str == "")
+            {
+                return;
+            }
+            System.Globalization.NumberStyles hex = System.Globalization.NumberStyles.HexNumber;
+            uint u32 = 0;
+            double dValue = 0;
+            bool bOk = true;
+            string strOld = "";
+            switch (nCol)
+            {
+                case NEW_COL_ADDRESS:
+                    bOk = uint.TryParse(str, hex, null, out u32) && u32 <= 0xFF;
+                    strOld = msg.m_btAddress.ToString();
+                    if (bOk) msg.m_btAddress = (byte)u32;
+                    break;
+                case NEW_COL_CMDID:
+                    bOk = uint.TryParse(str, hex, null, out u32);
+                    strOld = msg.m_dwMsgID.ToString();
+                    if (bOk) msg.m_dwMsgID = u32;
+                    break;
+                case NEW_COL_MSG_NAME:
+                    strOld = new string(msg.m_vcchMsgName).Trim('\0');
+                    msg.m_vcchMsgName = str.ToArray();
+                    break;
+                case NEW_COL_SIG_NAME:
+                    strOld = new string(msg.m_vcchName).Trim('\0');
+                    msg.m_vcchName = str.ToArray();
+                    break;
+                case NEW_COL_MSG_BYTE:
+                    bOk = uint.TryParse(str, out u32) && u32 <= 64;
+                    strOld = msg.m_btMsgByteCount.ToString();
+                    if (bOk)
+                    {
+                        msg.m_btMsgByteCount = (byte)u32;
+                        if (msg.m_btToWrite == 1)
+                        {
+                            msg.m_dwBisCount = u32 * 8;
+                        }
+                    }
+                    break;
+                case NEW_COL_SWITCH_VAL:
+                    bOk = uint.TryParse(str, hex, null, out u32);
+                    strOld = msg.m_dwMultiPlexValue.ToString();
+                    if (bOk) msg.m_dwMultiPlexValue = u32;
+                    break;
+                case NEW_COL_START_BIT:
+                    bOk = uint.TryParse(str, out u32) && u32 < 512;
+                    strOld = msg.m_dwStartBit.ToString();
+                    if (bOk) msg.m_dwStartBit = u32;
+                    break;
+                case NEW_COL_VALID_BIT:
+                    bOk = uint.TryParse(str, out u32) && u32 < 512;
+                    strOld = msg.m_dwBisCount.ToString();
+                    if (bOk) msg.m_dwBisCount = u32;
+                    break;
+                case NEW_COL_UNIT:
+                    strOld = new string(msg.m_vcchUnitName).Trim('\0');
+                    msg.m_vcchUnitName = str.ToArray();
+                    break;
+                case NEW_COL_FACTOR:
+                    bOk = double.TryParse(str, out dValue);
+                    strOld = msg.m_dFactor.ToString();
+                    if (bOk) msg.m_dFactor = dValue;
+                    break;
+                case NEW_COL_OFFSET:
+                    bOk = double.TryParse(str, out dValue);
+                    strOld = msg.m_dOffset.ToString();
+                    if (bOk) msg.m_dOffset = dValue;
+                    break;
+                case NEW_COL_WRITE_MSG:
+                    // 以空格分开的十六进制字节，最多为报文字节数
+                    string[] vcItem = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    byte[] vcbtWrite = new byte[msg.m_vcbtFullMsgWrite.Length];
+                    bOk = vcItem.Length <= msg.m_btMsgByteCount;
+                    for (int i = 0; bOk && i < vcItem.Length; i++)
+                    {
+                        bOk = vcItem[i].Length <= 2 && uint.TryParse(vcItem[i], hex, null, out u32);
+                        vcbtWrite[i] = (byte)u32;
+                    }
+                    strOld = BitConverter.ToString(msg.m_vcbtFullMsgWrite);
+                    if (bOk)
+                    {
+                        msg.m_vcbtFullMsgWrite = vcbtWrite;
+                        Array.Copy(vcbtWrite, msg.m_vcbtWriteMsg, Math.Min(vcbtWrite.Length, msg.m_vcbtWriteMsg.Length));
+                    }
+                    break;
+                default:
+                    return;
+            }
+            if (bOk && bNewRow)
+            {
+                msg.m_bSpaceRow = false;
+                if (nCol != NEW_COL_FACTOR)
+                {
+                    msg.m_dFactor = 1.0;
+                }
+            }
+            if (bOk && (bNewRow || !strOld.Equals(str)))
+            {
+                m_bDBCFileEdit = true;
+            }
+            if (!bOk || bNewRow)
+            {
+                // 表格在结束编辑的事件中不能重建，稍后刷新
+                if (IsHandleCreated)
+                {
+                    BeginInvoke(new MethodInvoker(FreshFormMangeDBCList));
+                }
+                else
+                {
+                    FreshFormMangeDBCList();
+                }
+            }
+        }
         #endregion
     }
 }
