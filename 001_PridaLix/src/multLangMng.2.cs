@@ -243,6 +243,11 @@ namespace PridaLix
             return empty;
         }
 
+        public static string GetLangStr(int nLangID)
+        {
+            return GetLangStr((EnumLangID)nLangID);
+        }
+
         public static multLangMng.EnumLangType GetLangTypeFromFile(string strPath, ref string strError)
         {
             XmlDocument xmlDocument = new XmlDocument();

@@ -50,7 +50,7 @@ namespace PridaLix
 
             // In advanced mode the jump target follows the checked start step. This indexes
             // m_dataAdv even when the list is empty, so it needs at least one row.
-            if (mainForm.m_mode == RunMode.mode_adv)
+            if (mainForm.m_mode == (int)RunMode.mode_adv)
             {
                 string str3 = itxtStartStepIdx.Text;
                 int nStartStepId = int.Parse(str3);

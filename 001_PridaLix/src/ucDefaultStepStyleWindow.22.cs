@@ -675,7 +675,7 @@ namespace PridaLix
 
                 itemInfo.bitMap |= bts_single_new.pos_jumpStepNo;
                 itemInfo.dwJumpNo   = (UInt32)stepInfo.m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo;       //get jump step no
-                itemInfo.dwJumpType = (UInt32)stepInfo.m_vcStopParamS.m_vcStopCondParam[0].dwJumpType;     //get jump type
+                itemInfo.dwJumpType = stepInfo.m_vcStopParamS.m_vcStopCondParam[0].dwJumpType;     //get jump type
 
                 itemInfo.m_bCallPrm = stepInfo.m_vcStopParamS.m_vcStopCondParam[0].m_bCallPrm;    //set call prm enable or unable
                 itemInfo.dwCallPrm  = (UInt32)stepInfo.m_vcStopParamS.m_vcStopCondParam[0].dwCallPrm;      //set call prm  no

@@ -186,7 +186,7 @@ namespace PridaLix
                 ConstomVarS cs          = mainForm.m_AddConstomVarS;
 
                 //step_type = 1
-                int step_type           = 1;
+                byte step_type          = 1;
 
                 winFromSelConstom fromSelS = new winFromSelConstom(mainForm.m_MsgSubPackTAddS, cs, mainForm.m_btVarDBCMode, step_type);
                 StepInfoT msgT          = m_stepTCfg[m_currRow];

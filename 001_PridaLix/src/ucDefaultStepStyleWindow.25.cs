@@ -1979,7 +1979,7 @@ namespace PridaLix
                             // The top byte selects the address type. Only parameter addresses can
                             // be resolved.
                             uiCallPrmType &= 0xff000000;
-                            if ((uint)EnumAddrType.eADDRTYPE_PARAM == uiCallPrmType)
+                            if ((uint)EnumTypeVarID.eCustomerVarTypeID == uiCallPrmType)
                             {
                                 strItem = getParamNameByID(dataItem.dwCallPrm);
                                 if (!strItem.Equals("") && dataItem.dwCallPrm > 0x00010000)
@@ -2030,7 +2030,7 @@ namespace PridaLix
                         if (dataItem.m_bSetSMB && pDataSetSMBST.m_vcSetSMBStS.Count > (long)dataItem.dwSetSMBID)
                         {
                             SetSMBSt pSetSMBSt = pDataSetSMBST.m_vcSetSMBStS[(int)dataItem.dwSetSMBID];
-                            if (pSetSMBSt.btReadWrite == (byte)EnumSMBReadAndWriteType.eSMBTYPE_WRITEIO)
+                            if (pSetSMBSt.btReadWrite == (byte)TagSetSMBOper.eSetSMBOper_SetGPO)
                             {
                                 if (pSetSMBSt.btActionAddr == (byte)EnumSmbIOType.eIO1_LOW)
                                 {
@@ -2133,7 +2133,7 @@ namespace PridaLix
                             {
                                 uint uiCallPrmType = dataItem.dwInitStep;
                                 uiCallPrmType &= 0xff000000;
-                                if ((uint)EnumAddrType.eADDRTYPE_PARAM == uiCallPrmType)
+                                if ((uint)EnumTypeVarID.eCustomerVarTypeID == uiCallPrmType)
                                 {
                                     strItem = getParamNameByID(dataItem.dwInitStep);
                                     if (!strItem.Equals("") && dataItem.dwInitStep > 0x00010000)

@@ -625,8 +625,8 @@ namespace PridaLix
             // the limit is rejected too.
             if ((this.m_stepsCopy.Count + this.m_dataAdv.Count) >= this.m_nCurMaxLine)
             {
-                string text = this.multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
-                string caption = this.multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
+                string text = multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
+                string caption = multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
                 MessageBox.Show(text, caption);
                 return;
             }
@@ -765,8 +765,8 @@ namespace PridaLix
                 // needed.
                 if ((2 + this.m_dataAdv.Count) >= this.m_nCurMaxLine)
                 {
-                    string text = this.multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
-                    string caption = this.multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
+                    string text = multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
+                    string caption = multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
                     MessageBox.Show(text, caption);
                     return;
                 }
@@ -797,8 +797,8 @@ namespace PridaLix
             {
                 if ((2 + this.m_dataAdv.Count) >= this.m_nCurMaxLine)
                 {
-                    string str4 = this.multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
-                    string str5 = this.multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
+                    string str4 = multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
+                    string str5 = multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
                     MessageBox.Show(str4, str5);
                     return;
                 }
@@ -977,7 +977,7 @@ namespace PridaLix
         /// </summary>
         private void menuItemCleanSteps_Click(object sender, EventArgs e)
         {
-            DialogResult res = System.Windows.Forms.MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ResData), this.multLangMng.GetLangStr(EnumLangID.Include_Log_WARN), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            DialogResult res = System.Windows.Forms.MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ResData), multLangMng.GetLangStr(EnumLangID.Include_Log_WARN), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             if (DialogResult.OK != res)
             {
                 return;

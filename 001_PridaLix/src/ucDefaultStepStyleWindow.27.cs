@@ -655,7 +655,7 @@ namespace PridaLix
                             // Column 4 is used for control-value errors, column 5 for the
                             // stop-condition subject and column 7 for the stop-condition value.
                             err.strStepCol = (byte)4;
-                            err.strError = this.multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
+                            err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
                             bUsefull = false;
                             vcstrError.Add(err);
                         }
@@ -675,7 +675,7 @@ namespace PridaLix
                             err.strErrType = (byte)1;
                             err.strStepRow = (byte)(i + 1);
                             err.strStepCol = (byte)4;
-                            err.strError = this.multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
+                            err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
                             bUsefull = false;
                             vcstrError.Add(err);
                         }
@@ -694,7 +694,7 @@ namespace PridaLix
                             err.strErrType = (byte)1;
                             err.strStepRow = (byte)(i + 1);
                             err.strStepCol = (byte)4;
-                            err.strError = this.multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
+                            err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
                             bUsefull = false;
                             vcstrError.Add(err);
                         }
@@ -722,7 +722,7 @@ namespace PridaLix
                                     err.strErrType = (byte)1;
                                     err.strStepRow = (byte)(i + 1);
                                     err.strStepCol = (byte)5;
-                                    err.strError = this.multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
+                                    err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
                                     bUsefull = false;
                                     vcstrError.Add(err);
                                 }
@@ -743,7 +743,7 @@ namespace PridaLix
                                     err.strErrType = (byte)1;
                                     err.strStepRow = (byte)(i + 1);
                                     err.strStepCol = (byte)7;
-                                    err.strError = this.multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
+                                    err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_VarNameError) + " : " + paramName;
                                     bUsefull = false;
                                     vcstrError.Add(err);
                                 }
@@ -787,7 +787,7 @@ namespace PridaLix
                                     err.strErrType = (byte)1;
                                     err.strStepRow = (byte)(i + 1);
                                     err.strStepCol = (byte)4;
-                                    err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
+                                    err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
                                     bUsefull = false;
                                     vcstrError.Add(err);
                                 }
@@ -798,7 +798,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -813,7 +813,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -833,7 +833,7 @@ namespace PridaLix
                                     err.strErrType = (byte)1;
                                     err.strStepRow = (byte)(i + 1);
                                     err.strStepCol = (byte)4;
-                                    err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
+                                    err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
                                     bUsefull = false;
                                     vcstrError.Add(err);
                                 }
@@ -844,7 +844,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -854,7 +854,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -870,7 +870,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -887,7 +887,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -904,7 +904,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_VoltOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
@@ -915,7 +915,7 @@ namespace PridaLix
                                 err.strErrType = (byte)1;
                                 err.strStepRow = (byte)(i + 1);
                                 err.strStepCol = (byte)4;
-                                err.strError = this.multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
+                                err.strError = multLangMng.GetLangStr(EnumLangID.BuidTest_CurrOverRang);
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }

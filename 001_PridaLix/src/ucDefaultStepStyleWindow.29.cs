@@ -29,7 +29,7 @@ namespace PridaLix
             {
                 StepInfoT stepInfo = stepInfoTs.m_vcStep[i];
 
-                if (stepInfo.btStepType == (byte)EnumStepType.stSim)
+                if (stepInfo.btStepType == EnumStepType.stSim)
                 {
                     // The simulation file name is a fixed-size byte buffer decoded with the system
                     // default code page. The trailing NUL padding is trimmed so that an
@@ -53,7 +53,7 @@ namespace PridaLix
                     }
                 }
 
-                if (stepInfo.btStepType == (byte)EnumStepType.stPulse)
+                if (stepInfo.btStepType == EnumStepType.stPulse)
                 {
                     if (stepInfo.stPulsePrm.dwPulseCount <= 0 || stepInfo.stPulsePrm.dwCycle <= 0)
                     {
@@ -68,7 +68,7 @@ namespace PridaLix
 
                     }
                 }
-                if (stepInfo.btStepType == (byte)EnumStepType.stMeasureRes)
+                if (stepInfo.btStepType == EnumStepType.stMeasureRes)
                 {
                     // The first DCR pulse width is rejected only when both its seconds and
                     // nanoseconds parts are zero.
@@ -85,7 +85,7 @@ namespace PridaLix
 
                     }
                 }
-                if (stepInfo.btStepType == (byte)EnumStepType.stCycVolt)
+                if (stepInfo.btStepType == EnumStepType.stCycVolt)
                 {
                     if (stepInfo.stCVPrm.uScanSpeedCnt <= 0u)
                     {
@@ -100,8 +100,8 @@ namespace PridaLix
                     }
                 }
                 // 恒流充放
-                if (stepInfo.btStepType == (Byte)EnumStepType.stChgCurr || stepInfo.btStepType == (Byte)EnumStepType.stDChgCurr
-                    || stepInfo.btStepType == (Byte)EnumStepType.stChgCurrVolt || stepInfo.btStepType == (Byte)EnumStepType.stDChgCurrVolt)
+                if (stepInfo.btStepType == EnumStepType.stChgCurr || stepInfo.btStepType == EnumStepType.stDChgCurr
+                    || stepInfo.btStepType == EnumStepType.stChgCurrVolt || stepInfo.btStepType == EnumStepType.stDChgCurrVolt)
                 {
                     if (stepInfo.boCtlParamValType == false) //当控制参数为实际值时与控制参数进行比较
                     {
@@ -211,7 +211,7 @@ namespace PridaLix
                     }
                 }
                 // R
-                if (stepInfo.btStepType == (Byte)EnumStepType.stDChgRes || stepInfo.btStepType == (Byte)EnumStepType.stChgRes)
+                if (stepInfo.btStepType == EnumStepType.stDChgRes || stepInfo.btStepType == EnumStepType.stChgRes)
                 {
                     if (stepInfo.boCtlParamValType == false && stepInfo.dCtlParamValue <= 0)
                     {
@@ -226,8 +226,8 @@ namespace PridaLix
                     }
                 }
                 // 恒功率充放
-                if (stepInfo.btStepType == (Byte)EnumStepType.stChgPower || stepInfo.btStepType == (Byte)EnumStepType.stDChgPower
-                    || stepInfo.btStepType == (Byte)EnumStepType.stChgPowerVolt || stepInfo.btStepType == (Byte)EnumStepType.stDChgPowerVolt)
+                if (stepInfo.btStepType == EnumStepType.stChgPower || stepInfo.btStepType == EnumStepType.stDChgPower
+                    || stepInfo.btStepType == EnumStepType.stChgPowerVolt || stepInfo.btStepType == EnumStepType.stDChgPowerVolt)
                 {
                     if (stepInfo.boCtlParamValType == false) // 控制参数为百分比时，无须检查
                     {
@@ -257,8 +257,8 @@ namespace PridaLix
                         }
                     }
                 }
-                if (stepInfo.btStepType == (Byte)EnumStepType.stChgCurrVolt || stepInfo.btStepType == (Byte)EnumStepType.stDChgCurrVolt
-                    || stepInfo.btStepType == (Byte)EnumStepType.stChgPowerVolt || stepInfo.btStepType == (Byte)EnumStepType.stDChgPowerVolt)
+                if (stepInfo.btStepType == EnumStepType.stChgCurrVolt || stepInfo.btStepType == EnumStepType.stDChgCurrVolt
+                    || stepInfo.btStepType == EnumStepType.stChgPowerVolt || stepInfo.btStepType == EnumStepType.stDChgPowerVolt)
                 {
                     // The voltage limit of current-then-voltage and power-then-voltage steps is
                     // checked against the voltage protection limits and the charge voltage range.
@@ -323,7 +323,7 @@ namespace PridaLix
                 }
 
                 // 恒压充放
-                if (stepInfo.btStepType == (byte)EnumStepType.stChgVolt || stepInfo.btStepType == (byte)EnumStepType.stDChgVolt)
+                if (stepInfo.btStepType == EnumStepType.stChgVolt || stepInfo.btStepType == EnumStepType.stDChgVolt)
                 {
                     if (stepInfo.boCtlParamValType == false) // 控制参数为百分比时，无须检查
                     {
@@ -385,7 +385,7 @@ namespace PridaLix
                     }
                 }
                 // 循环扫描充放
-                if (stepInfo.btStepType == (Byte)EnumStepType.stCycVolt)
+                if (stepInfo.btStepType == EnumStepType.stCycVolt)
                 {
                     // Only the charge mode of a cyclic voltammetry scan checks its limits. The
                     // upper scan voltage must be positive and strictly above the lower.
@@ -406,7 +406,7 @@ namespace PridaLix
                     }
                 }
                 // 除了Stop以外的电压 电流上下限值的检查
-                if (stepInfo.btStepType != (Byte)EnumStepType.stStop && stepInfo.btStepType != (Byte)EnumStepType.stPause)
+                if (stepInfo.btStepType != EnumStepType.stStop && stepInfo.btStepType != EnumStepType.stPause)
                 {
                     if (stepInfo.boPrtCurrUpperType == false && stepInfo.dPrtCurrUpperValue != fDefaultValue)
                     {
@@ -484,7 +484,7 @@ namespace PridaLix
 
 
                 // 截止条件上下限值检查
-                if (stepInfo.btStepType != (Byte)EnumStepType.stStop && stepInfo.btStepType != (Byte)EnumStepType.stPause)
+                if (stepInfo.btStepType != EnumStepType.stStop && stepInfo.btStepType != EnumStepType.stPause)
                 {
                     for (int j = 0; j < stepInfo.m_vcStopParamS.m_vcStopCondParam.Length; j++)
                     {
@@ -494,7 +494,7 @@ namespace PridaLix
                         // as is every condition of a conditional-add step.
                         if (stepInfo.IsEnableStopCondPrmBit(j) == false) continue;
 
-                        if (stepInfo.btStepType == (Byte)EnumStepType.stConditionAdd) continue;
+                        if (stepInfo.btStepType == EnumStepType.stConditionAdd) continue;
 
                         if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCond == (Byte)EnumCndStep_EndCond.CND_TIME) // 时间
                         {
@@ -556,13 +556,13 @@ namespace PridaLix
                             // A current stop on these discharge steps must use less-than or
                             // less-or-equal, because the step ends when the current falls. A
                             // discharge-power step instead needs greater-than.
-                            if (stepInfo.btStepType == (Byte)EnumStepType.stDChgVolt 
-                                || stepInfo.btStepType == (Byte)EnumStepType.stDChgCurrVolt
-                                || stepInfo.btStepType == (Byte)EnumStepType.stDChgPowerVolt 
-                                || stepInfo.btStepType == (Byte)EnumStepType.stDChgRes)
+                            if (stepInfo.btStepType == EnumStepType.stDChgVolt 
+                                || stepInfo.btStepType == EnumStepType.stDChgCurrVolt
+                                || stepInfo.btStepType == EnumStepType.stDChgPowerVolt 
+                                || stepInfo.btStepType == EnumStepType.stDChgRes)
                             {
-                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LESS
-                                    && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LESS_EQUEL)
+                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LESS
+                                    && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LESS_EQUEL)
                                 {
                                     st_ErrorRcr st_Err = new st_ErrorRcr(); ;
                                     st_Err.strErrType = (byte)1;
@@ -577,10 +577,10 @@ namespace PridaLix
                                     vcstrError.Add(st_Err);
                                 }
                             }
-                            else if (stepInfo.btStepType == (Byte)EnumStepType.stDChgPower)
+                            else if (stepInfo.btStepType == EnumStepType.stDChgPower)
                             {
-                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE
-                                   && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE
+                                   && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE_EQUEL)
                                     {
                                         st_ErrorRcr st_Err = new st_ErrorRcr(); ;
                                         st_Err.strErrType = (byte)1;
@@ -633,8 +633,8 @@ namespace PridaLix
                         // 上限容量
                         if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCond == (Byte)EnumCndStep_EndCond.CND_CAP)
                         {
-                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE
-                                && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE
+                                && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE_EQUEL)
                             {
                                 st_ErrorRcr st_Err = new st_ErrorRcr(); ;
                                 st_Err.strErrType = (byte)1;
@@ -647,8 +647,8 @@ namespace PridaLix
                                 bRet = true;
                                 vcstrError.Add(st_Err);
                             }
-                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == (Byte)EnumCndStep_Operator.CMP_LARGE
-                                || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
+                                || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE_EQUEL)
                             {
                                 if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].m_bEndCondValueType == false)
                                 {
@@ -693,8 +693,8 @@ namespace PridaLix
                         // 上限能量
                         if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCond == (Byte)EnumCndStep_EndCond.CND_ENG)
                         {
-                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE
-                                && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE
+                                && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE_EQUEL)
                             {
                                 st_ErrorRcr st_Err = new st_ErrorRcr(); ;
                                 st_Err.strErrType = (byte)1;
@@ -709,8 +709,8 @@ namespace PridaLix
                                 vcstrError.Add(st_Err);
                             }
 
-                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == (Byte)EnumCndStep_Operator.CMP_LARGE
-                                || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                            if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
+                                || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE_EQUEL)
                             {
                                 if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].m_bEndCondValueType == false)
                                 {
@@ -768,8 +768,8 @@ namespace PridaLix
                             if (0x01700031 == id || 0x0170002F == id
                                 || 0x01700034 == id || 0x01700032 == id)
                             {
-                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE
-                                    && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE
+                                    && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp != EnumCndStep_Operator.CMP_LARGE_EQUEL)
                                 {
                                     st_ErrorRcr st_Err = new st_ErrorRcr(); ;
                                     st_Err.strErrType = (byte)1;
@@ -782,8 +782,8 @@ namespace PridaLix
                                     bRet = true;
                                     vcstrError.Add(st_Err);
                                 }
-                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == (Byte)EnumCndStep_Operator.CMP_LARGE
-                                    || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == (Byte)EnumCndStep_Operator.CMP_LARGE_EQUEL)
+                                if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
+                                    || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE_EQUEL)
                                 {
                                     if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].m_bEndCondValueType == false)
                                     {
@@ -819,7 +819,7 @@ namespace PridaLix
 
                 // Pulse and cycle steps skip the recording-interval check, the upper/lower checks
                 // and all climate-chamber checks.
-                if (stepInfo.btStepType != (Byte)EnumStepType.stPulse && stepInfo.btStepType != (Byte)EnumStepType.stCycle)
+                if (stepInfo.btStepType != EnumStepType.stPulse && stepInfo.btStepType != EnumStepType.stCycle)
                 {
 
                     if (stepInfo.boRcrTimeType == false && stepInfo.dRcrTimeValue != fDefaultValue)

@@ -44,7 +44,7 @@ namespace PridaLix
         {
             string text = "";
             // The title reads as label, colon, padding, step ID, then the type name.
-            text = this.multLangMng.GetLangStr(EnumLangID.BuildTest_gpbCurrStep) + ":     " + stepInfo.dwStepID.ToString() + " ";
+            text = multLangMng.GetLangStr(EnumLangID.BuildTest_gpbCurrStep) + ":     " + stepInfo.dwStepID.ToString() + " ";
             text += Misc.EnumStepTypeToStr(stepInfo.btStepType);
             this.gpbParam.Text = text;
         }

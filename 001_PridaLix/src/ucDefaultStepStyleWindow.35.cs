@@ -37,10 +37,10 @@ namespace PridaLix
                 // A positive VolUnit is cast straight to EnumUnitType and used as the display
                 // unit. When VolUnit is zero, the value falls back to plain volts.
                 if (unit.VolUnit > 0)
-                    name = MyStruct.Misc.ChangeToString(stepInfo.dPrtVoltUpperValue, (EnumUnitType)unit.VolUnit);
+                    name = Misc.ChangeToString(stepInfo.dPrtVoltUpperValue, (EnumUnitType)unit.VolUnit);
                 else
-                    name = MyStruct.Misc.ChangeToString(stepInfo.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
-                name = MyStruct.Misc.TrimFloatStr(ref name);
+                    name = Misc.ChangeToString(stepInfo.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
+                name = Misc.TrimFloatStr(ref name);
             }
             else if (stepInfo.boPrtVoltUpperType == false && stepInfo.dPrtVoltUpperValue == fDefaultValue)
             {

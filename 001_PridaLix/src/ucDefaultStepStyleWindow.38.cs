@@ -1022,11 +1022,11 @@ namespace PridaLix
                 // when there are none.
                 if (litMsgAddS.m_vcMsgSubPackTAdds.Count > 0)
                 {
-                    btnBindStepFile.Text = this.multLangMng.GetLangStr(EnumLangID.BuildTest_UnBindStepFile);
+                    btnBindStepFile.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_UnBindStepFile);
                 }
                 else
                 {
-                    btnBindStepFile.Text = this.multLangMng.GetLangStr(EnumLangID.BuildTest_BindStepFile);
+                    btnBindStepFile.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_BindStepFile);
                 }
 
                 // The file properties, message set, transfer mode and virtual switches are passed

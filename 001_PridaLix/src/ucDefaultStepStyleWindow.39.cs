@@ -420,7 +420,7 @@ namespace PridaLix
             if (tabControlMain.SelectedIndex == 2)
             {
                 winFormManageDBC tmpWin = (winFormManageDBC)winLastForm;
-                DBCPros_structure stDBCpros = new DBCPros_structure();
+                DBCFilePros stDBCpros = new DBCFilePros();
 
                 if (tmpWin.GetWatchCount() > 0)
                 {

@@ -150,7 +150,7 @@ namespace PridaLix
 				{
 					m_nRowCnt++;
 					flag2 = true;
-					data_AddItem(m_nRowCnt, bCtrlStep: false);
+					data_AddItem(m_nRowCnt, false);
 					flag = true;
 				}
 				// Steps with an ID of 255 or more are not edited here. This return leaves
@@ -162,9 +162,9 @@ namespace PridaLix
 				if (flag2 && !m_bReadOnly)
 				{
 					m_nRowCnt++;
-					data_AddItem(m_nRowCnt, bCtrlStep: true);
+					data_AddItem(m_nRowCnt, true);
 					m_nRowCnt++;
-					data_AddItem(m_nRowCnt, bCtrlStep: false);
+					data_AddItem(m_nRowCnt, false);
 					flag = true;
 				}
 				bool flag3 = false;
@@ -256,7 +256,7 @@ namespace PridaLix
 				{
 					// The inline editor is tried first; the dialogs below open only when the cell
 					// has no inline editor.
-					m_bEditing = EditSubLabel(m_currRow, m_currClm, bShowCtrl: true);
+					m_bEditing = EditSubLabel(m_currRow, m_currClm, true);
 					if (m_currRow >= 0 && m_currRow < listDftStyleStepCfg.Items.Count)
 					{
 						bCopyCtrlRows(m_currRow);
@@ -284,7 +284,7 @@ namespace PridaLix
 								if (dCRConfWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 								{
 									stepInfoT.ClearCtrlPrmBit();
-									stepInfoT.SetCtrlPrmBit(3, bPrmEnable: true);
+									stepInfoT.SetCtrlPrmBit(3, true);
 									stepInfoT.stDCRPrm = dCRConfWindow.m_stDCRPrm;
 								}
 							}
@@ -311,7 +311,7 @@ namespace PridaLix
 							if (pulseConfWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
 								stepInfoT2.ClearCtrlPrmBit();
-								stepInfoT2.SetCtrlPrmBit(4, bPrmEnable: true);
+								stepInfoT2.SetCtrlPrmBit(4, true);
 								stepInfoT2.stPulsePrm = pulseConfWindow.m_stPulse;
 							}
 						}
@@ -333,7 +333,7 @@ namespace PridaLix
 							if (cVConfWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
 								stepInfoT3.ClearCtrlPrmBit();
-								stepInfoT3.SetCtrlPrmBit(9, bPrmEnable: true);
+								stepInfoT3.SetCtrlPrmBit(9, true);
 								cVConfWindow.m_stCV.DeepClone(ref stepInfoT3.stCVPrm);
 							}
 						}
@@ -675,11 +675,11 @@ namespace PridaLix
 		public void AddDefaultSteps()
 		{
 			m_nRowCnt++;
-			data_AddItem(m_nRowCnt, bCtrlStep: false);
+			data_AddItem(m_nRowCnt, false);
 			m_nRowCnt++;
-			data_AddItem(m_nRowCnt, bCtrlStep: true);
+			data_AddItem(m_nRowCnt, true);
 			m_nRowCnt++;
-			data_AddItem(m_nRowCnt, bCtrlStep: false);
+			data_AddItem(m_nRowCnt, false);
 			listDftStyleStepTCfg_DrawAllItems();
 			m_currRow = 0;
 			if (m_currRow < m_dataAdv.Count && m_currRow >= 0 && listDftStyleStepCfg.Items.Count > m_currRow)

@@ -327,7 +327,7 @@ namespace PridaLix
                     ITEM_VALUE_SINGLE tStepIDInfo = new ITEM_VALUE_SINGLE(0x0); //同一测试步public UInt32 lineID 和dwStepType之间自动对齐填充0字节
                     // Line IDs are 1-based, so row 4 gets dwLineID 5. The new row takes the
                     // placeholder's step ID, so it stays in the same step.
-                    tStepIDInfo.dwLineID = (UInt32)m_currRow + 1;
+                    tStepIDInfo.dwLineID = m_currRow + 1;
                     tStepIDInfo.dwStepID = m_dataAdv[m_currRow].dwStepID;
                     tStepIDInfo.dwStepType = EnumStepType.stCondition;
                     tStepIDInfo.dwJumpType = TagCondActType.ENUM_COND_ACT_NEXT_STEP;
@@ -870,7 +870,7 @@ namespace PridaLix
                                         // functions by name only.
                                         for (int i = 0; i < AddConstomVarS.m_vcConstomVar.Count(); i++)
                                         {
-                                            if (AddConstomVarS.m_vcConstomVar[i].m_btUpdateTime == (byte)EnumVarUpdateTime.eVarUpdateTime_Call)
+                                            if (AddConstomVarS.m_vcConstomVar[i].m_btUpdateTime == EnumVarUpdateTime.eVarUpdateTime_Call)
                                             {
                                                 string szVarName = "";    //替代var[i]
                                                 szVarName = new string(AddConstomVarS.m_vcConstomVar[i].m_vcchName);
@@ -880,11 +880,11 @@ namespace PridaLix
                                                     continue;
                                                 }
                                                 string szItem = "";//初始值
-                                                if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerVar)//变量
+                                                if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)//变量
                                                 {
                                                     szItem = szVarName + " = " + strVarExpStr;
                                                 }
-                                                else if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerFun)//函数
+                                                else if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)//函数
                                                 {
                                                     szItem = szVarName;
                                                 }
@@ -982,7 +982,7 @@ namespace PridaLix
 
                                 for (int i = 0; i < AddConstomVarS.m_vcConstomVar.Count(); i++)
                                 {
-                                    if (AddConstomVarS.m_vcConstomVar[i].m_btUpdateTime == (byte)EnumVarUpdateTime.eVarUpdateTime_Call)
+                                    if (AddConstomVarS.m_vcConstomVar[i].m_btUpdateTime == EnumVarUpdateTime.eVarUpdateTime_Call)
                                     {
                                         string szVarName = "";    //替代var[i]
                                         szVarName = new string(AddConstomVarS.m_vcConstomVar[i].m_vcchName);
@@ -992,11 +992,11 @@ namespace PridaLix
                                             continue;
                                         }
                                         string szItem = "";//初始值
-                                        if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerVar)//变量
+                                        if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)//变量
                                         {
                                             szItem = szVarName + " = " + strVarExpStr;
                                         }
-                                        else if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerFun)//函数
+                                        else if (AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)//函数
                                         {
                                             szItem = szVarName;
                                         }

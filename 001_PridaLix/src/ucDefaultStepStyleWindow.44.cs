@@ -16,7 +16,7 @@ namespace PridaLix {
         /// </summary>
         private int GetStepOtherPrtParamNum(StepInfoT stepInfo) {
             int ret = 0;
-            String strValueUnit = mainForm.m_ParamUnit;
+            ChlParamUnitVal strValueUnit = mainForm.m_ParamUnit;
             // A pause step counts only the chamber timeout (bit 7, timeout above 0) and returns at
             // once, so no protection column and no other chamber bit is counted for it.
             if (stepInfo.btStepType == EnumStepType.stPause) {

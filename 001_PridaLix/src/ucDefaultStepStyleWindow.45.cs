@@ -196,7 +196,7 @@ namespace PridaLix
 
 					if (m_currClm == 0)
 					{
-						if (EnumStepType.stStop != m_currStepType && mainForm.m_type != WINDOW_TYPE.TOOL)
+						if (EnumStepType.stStop != m_currStepType && mainForm.m_type != (int)WINDOW_TYPE.TOOL)
 						{
 							itxtStartStepIdx.Text = "";
 						}
@@ -273,7 +273,7 @@ namespace PridaLix
 
 					if (m_currClm == 0)
 					{
-						if (EnumStepType.stStop != m_currStepType && mainForm.m_type != WINDOW_TYPE.TOOL)
+						if (EnumStepType.stStop != m_currStepType && mainForm.m_type != (int)WINDOW_TYPE.TOOL)
 						{
 							itxtStartStepIdx.Text = "";
 						}
@@ -304,7 +304,7 @@ namespace PridaLix
 				}
 
 				//jump select
-				if (mainForm.m_mode == DataFilterMode.GROUP)
+				if (mainForm.m_mode == (int)RunMode.mode_adv)
 				{
 					// In group mode the clicked step ID becomes the jump target. It is shown only
 					// when it is positive.
