@@ -1066,11 +1066,11 @@ namespace PridaLix
         private string getCombineSetSMB(SetSMBSt SMBst)
         {
             string setSMBStr = "";
-            if (SMBst.btReadWrite == (byte)TagSetSMBOper.eSetSMBOper_Read)
+            if (SMBst.btReadWrite == (byte)EnumSMBFlag.Read)
             {
                 setSMBStr = "Read 0x";
             }
-            else if (SMBst.btReadWrite == (byte)TagSetSMBOper.eSetSMBOper_Write || SMBst.btReadWrite == (byte)TagSetSMBOper.eSetSMBOper_Verify)
+            else if (SMBst.btReadWrite == (byte)EnumSMBFlag.Write || SMBst.btReadWrite == (byte)EnumSMBFlag.WriteWord)
             {
                 setSMBStr = "Write 0x";
             }
@@ -1084,7 +1084,7 @@ namespace PridaLix
             {
                 setSMBStr += new string(SMBst.m_vcWriteVarName);
             }
-            else if (SMBst.btReadWrite ==(byte)TagSetSMBOper.eSetSMBOper_Write || SMBst.btReadWrite == (byte)TagSetSMBOper.eSetSMBOper_Verify)
+            else if (SMBst.btReadWrite ==(byte)EnumSMBFlag.Write || SMBst.btReadWrite == (byte)EnumSMBFlag.WriteWord)
             {
                 string actionHexStr = "";
                 for (int i = 0; i < SMBst.btActionBytes; i++)
