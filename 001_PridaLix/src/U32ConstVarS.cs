@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+
+namespace PridaLix
+{
+    /// <summary>
+    /// Table of uint constants: a value gets one entry and one ID, and adding the same value again
+    /// gives back the same ID. SetU32ConstVarID hands out the final IDs, 0x0B000000 | type &lt;&lt; 20 |
+    /// counter, from the running counter, which advances by 1 (the value's size in 32-bit words),
+    /// and lists the values in vcSysVar in the same order for WriteConstVarID.
+    /// </summary>
+    public class U32ConstVarS
+    {
+        public List<SysVar> m_vcConstVar;
+
+        public U32ConstVarS()
+        {
+            m_vcConstVar = new List<SysVar>();
+        }
+
+        /// <summary>
+        /// Returns the ID of the constant holding this value, or 0 when there is none.
+        /// </summary>
+        public uint gGetIDByValue(uint value)
+        {
+            for (int t = 0; t < m_vcConstVar.Count; t++)
+            {
+                if (m_vcConstVar[t].m_uValue == value)
+                {
+                    return m_vcConstVar[t].m_dwVarID;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Until SetU32ConstVarID runs, a new constant's ID carries its place in the table.
+        /// </summary>
+        public uint AddU32ConstVarID(uint value)
+        {
+            uint dwVarID = gGetIDByValue(value);
+            if (dwVarID != 0)
+            {
+                return dwVarID;
+            }
+            SysVar constVar = new SysVar();
+            constVar.mVarType = TagValueType.eValue_u32;
+            constVar.m_uValue = value;
+            constVar.m_dwVarID = (uint)EnumTypeVarID.eConstTypeID | ((uint)TagValueType.eValue_u32 << 20) | (uint)m_vcConstVar.Count;
+            m_vcConstVar.Add(constVar);
+            return constVar.m_dwVarID;
+        }
+
+        public void SetU32ConstVarID(ref uint dwGlIDIn, ref List<SysVar> vcSysVar)
+        {
+            for (int t = 0; t < m_vcConstVar.Count; t++)
+            {
+                m_vcConstVar[t].m_dwVarID = (uint)EnumTypeVarID.eConstTypeID | ((uint)TagValueType.eValue_u32 << 20) | dwGlIDIn;
+                dwGlIDIn += 1;
+                vcSysVar.Add(m_vcConstVar[t]);
+            }
+        }
+    }
+}
