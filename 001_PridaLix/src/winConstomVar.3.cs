@@ -614,7 +614,7 @@ namespace PridaLix
                         {
                             // In SMBUS mode no signal is looked up, and the signal panel keeps
                             // whatever it showed before.
-                            if (m_btsmbusdbcMode != TagBusType.eBus_SMBUS)
+                            if (m_btsmbusdbcMode != TagBusType.eModeSMBus)
                             {
                                 MsgSubPackT ms = new MsgSubPackT();
                                 ms = m_MsgPackAddS.gGetMsgSubPackTByName(value);
@@ -771,7 +771,7 @@ namespace PridaLix
                 return;
             }
             string s = this.cmb_SelFun.SelectedItem.ToString();
-            EnumConstomFunType en = Misc.StrToEnumConstomFun(s);
+            EnumConstomFun en = Misc.StrToEnumConstomFun(s);
             // The menu text is turned into the function's template before it is inserted at the
             // caret. Position and length are kept in m_nAddVarPos and m_nAddVarNameLen.
             s = Misc.EnumConstomFunToModeStr(en);
@@ -815,7 +815,7 @@ namespace PridaLix
                 return;
             }
             string s = this.cmb_SelFun1.SelectedItem.ToString();
-            EnumConstomFunType en = Misc.StrToEnumConstomFun(s);
+            EnumConstomFun en = Misc.StrToEnumConstomFun(s);
             s = Misc.EnumConstomFunToModeStr(en);
             m_bAddConstomFun = true;
             // These two handlers feed the function box and keep their own position and length

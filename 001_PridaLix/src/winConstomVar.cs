@@ -10,6 +10,400 @@ namespace PridaLix
 	public partial class winConstomVar : Form
 	{
 		/// <summary>
+		/// The variable table, drawn with double buffering so that it does not flicker.
+		/// </summary>
+		private class DoubleBufferListView : DataGridView
+		{
+			public DoubleBufferListView()
+			{
+				// 开启双缓冲
+				this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.DoubleBuffer, true);
+				this.UpdateStyles();
+			}
+		}
+
+		/// <summary>
+		/// Set once a variable or function is saved or deleted; the step window reads it when the
+		/// tab is left, to mark the step file as changed.
+		/// </summary>
+		public bool m_bEdited = false;
+		private ConstomVarS m_AddConstomVarS;           //步骤的自定义变量表
+		private PtrVarS m_PtrVarS;
+		private MsgSubPackTAddS m_MsgPackAddS;          //绑定到步骤的总线信号
+		/// <summary>
+		/// Copy of the bound signals for CheckExprValid, which gives them IDs; the step's own signals
+		/// keep theirs.
+		/// </summary>
+		private MsgSubPackTAddS CheckMsgPackAddS = new MsgSubPackTAddS();
+		private CertainAssistData mCertainAssist;
+		private TagBusType m_btsmbusdbcMode;            //总线信号传输模式
+		private string strDBCPath;
+		private bool m_bResetStepMode;
+		private bool m_bReadOnly;
+		private ConstomVarS m_CtrlConstomVarS = new ConstomVarS();  //Ctrl 多选的变量
+		private ConstomVar m_sessionCustomVar = new ConstomVar();
+		private bool m_bHasSession = false;
+		private List<string> m_vcStringMsgName = new List<string>(); //信号名，不重复
+		private List<string> m_vcFunStr = new List<string>();       //系统函数名
+		private List<TagValueType> m_vcValueType = new List<TagValueType>();
+		private List<EnumUnitType> m_vcUnit = new List<EnumUnitType>();
+		private List<Color> m_vcColor = new List<Color>();          //括号按层次的颜色
+		private string m_strLastExpression = "";
+		private string strCurrTip = "";
+		private bool bEditMode = false;
+		private bool m_bChanged = false;
+		private bool m_bExpressionEdit = false;
+		private bool m_bAddVar = false;
+		private int m_nAddVarPos = 0;
+		private int m_nAddVarNameLen = 0;
+		private bool m_bAddConstomFun = false;
+		private int m_nAddConstomFunPos = 0;
+		private int m_nAddConstomFunNameLen = 0;
+		/// <summary>
+		/// What the editor holds: 0 a predefined variable or a signal, 1 a custom variable, 2 a
+		/// custom function.
+		/// </summary>
+		private byte m_btCurEditVarType = 0;
+		private bool m_bCtrl = false;
+		private int m_nRow = -1;
+		private int m_nCol = -1;
+		private int m_nRealRowCount = 0;
+		private int m_nClick = 0;                       //0 无，1 单击，2 双击
+		private MouseButtons m_MouseButton;
+		private System.Timers.Timer m_Timer1;
+
+		[DllImport("user32.dll")]
+		public static extern int GetDoubleClickTime();
+
+		/// <summary>
+		/// The variable table and the signals are the step's own, so saving and deleting change
+		/// them directly.
+		/// </summary>
+		public winConstomVar(MsgSubPackTAddS msgPackAddS, ref ConstomVarS addConstomVarS, ref PtrVarS ptrVarS, ref RecordDataStS recordDataStS, string strShowPath, bool bHasLoadDBCFile, bool bResetStep, TagBusType btDBCMode, CertainAssistData certainAssist, bool bReadOnly)
+		{
+			InitializeComponent();
+			this.m_MsgPackAddS = msgPackAddS;
+			msgPackAddS.CopyDeep(ref this.CheckMsgPackAddS);
+			this.m_AddConstomVarS = addConstomVarS;
+			this.m_PtrVarS = ptrVarS;
+			this.strDBCPath = strShowPath;
+			this.m_bResetStepMode = bResetStep;
+			this.m_btsmbusdbcMode = btDBCMode;
+			this.mCertainAssist = certainAssist;
+			this.m_bReadOnly = bReadOnly;
+			// Each signal name once, in the order met.
+			for (int i = 0; i < msgPackAddS.m_vcMsgSubPackTAdds.Count; i++)
+			{
+				for (int j = 0; j < msgPackAddS.m_vcMsgSubPackTAdds[i].m_vcMsgSubPackT.Count; j++)
+				{
+					string strName = new string(msgPackAddS.m_vcMsgSubPackTAdds[i].m_vcMsgSubPackT[j].m_vcchName).Trim('\0');
+					if (!this.m_vcStringMsgName.Contains(strName))
+					{
+						this.m_vcStringMsgName.Add(strName);
+					}
+				}
+			}
+		}
+
+		private void winConstomVar_Load(object sender, EventArgs e)
+		{
+			// A single click acts only when no second click follows within the double-click time;
+			// dataGridView_CellMouseDown restarts the timer.
+			int nMills = GetDoubleClickTime();
+			if (nMills > 950 || nMills < 200)
+			{
+				nMills = 450;
+			}
+			this.m_Timer1 = new System.Timers.Timer(nMills);
+			this.m_Timer1.Elapsed += new System.Timers.ElapsedEventHandler(this.Timer_Out);
+			this.m_Timer1.AutoReset = false;
+
+			for (EnumConstomFun eFun = EnumConstomFun.eFun_IF; eFun <= EnumConstomFun.eFun_Pow; eFun++)
+			{
+				string strFun = Misc.EnumConstomFunToStr(eFun);
+				this.m_vcFunStr.Add(strFun);
+				this.cmb_SelFun.Items.Add(strFun);
+				this.cmb_SelFun1.Items.Add(strFun);
+			}
+			string[] vcOpt = new string[] { "+", "-", "*", "/", "%", "=", ">", "<", "==", ">=", "<=", "!=", "&&", "||", "&", "|", "!", "^" };
+			this.cmb_SelOp.Items.AddRange(vcOpt);
+			this.cmb_SelOp1.Items.AddRange(vcOpt);
+			// The order is the one getCmbVarTypeIndex gives.
+			this.m_vcValueType.AddRange(new TagValueType[] { TagValueType.eValue_u8, TagValueType.eValue_s16, TagValueType.eValue_u16, TagValueType.eValue_s32,
+				TagValueType.eValue_u32, TagValueType.eValue_u64, TagValueType.eValue_float, TagValueType.eValue_double, TagValueType.eValue_sRTC,
+				TagValueType.eValue_sz16, TagValueType.eValue_sz32, TagValueType.eValue_sz64 });
+			for (int i = 0; i < this.m_vcValueType.Count; i++)
+			{
+				this.cmb_SetVarType.Items.Add(Misc.EnumVarValueTypeToStr(this.m_vcValueType[i]));
+			}
+			this.m_vcUnit.AddRange(new EnumUnitType[] { EnumUnitType.eUnit_None, EnumUnitType.eUnit_Volt_V, EnumUnitType.eUnit_Volt_mV, EnumUnitType.eUnit_Curr_A,
+				EnumUnitType.eUnit_Curr_mA, EnumUnitType.eUnit_Curr_uA, EnumUnitType.eUnit_Time_S, EnumUnitType.eUnit_Time_MillS, EnumUnitType.eUnit_Time_MicrS,
+				EnumUnitType.eUnit_Cap_Ah, EnumUnitType.eUnit_Cap_mAh, EnumUnitType.eUnit_Cap_mAS, EnumUnitType.eUnit_Eng_Wh, EnumUnitType.eUnit_Eng_mWh,
+				EnumUnitType.eUnit_Eng_mWS, EnumUnitType.eUnit_Power_W, EnumUnitType.eUnit_Power_mW, EnumUnitType.eUnit_IR_OHM, EnumUnitType.eUnit_IR_mOHM,
+				EnumUnitType.eUnit_Tempture_C, EnumUnitType.eUnit_Tempture_F, EnumUnitType.eUnit_Pressure_kPa, EnumUnitType.eUnit_Pressure_Pa, EnumUnitType.eUnit_PER });
+			for (int i = 0; i < this.m_vcUnit.Count; i++)
+			{
+				this.comboBox_SetVarUnit.Items.Add(Misc.EnumUnitTypeToUnitStr(this.m_vcUnit[i]));
+			}
+			// Signal panel: index 1 of the write and read lists means allowed, the mode list follows
+			// MsgSubPack.m_btDataMode and the type list DBCValueType.
+			this.comboBox_MsgWrite.Items.AddRange(new string[] { multLangMng.GetLangStr(EnumLangID.BuildTest_NoWrite), multLangMng.GetLangStr(EnumLangID.BuildTest_CanWrite) });
+			this.comboBox_MsgRead.Items.AddRange(new string[] { multLangMng.GetLangStr(EnumLangID.BuildTest_NoRead), multLangMng.GetLangStr(EnumLangID.BuildTest_CanRead) });
+			this.comboBox_MsgMode.Items.AddRange(new string[] { multLangMng.GetLangStr(EnumLangID.BuildTest_LittleEnDian), multLangMng.GetLangStr(EnumLangID.BuildTest_BigEnDian) });
+			this.comboBox_MsgDataType.Items.AddRange(new string[] { "unsigned", "signed", "float", "double", "fixpoint", "string", "binary" });
+
+			this.Col1.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+			this.Col2.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+			this.Col3.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+			this.Col4.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+			this.Col5.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVar);
+			this.Col6.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomFun);
+			this.Col7.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_DBCVar);
+			this.Col8.HeaderText = multLangMng.GetLangStr(EnumLangID.BuildTest_DBCVar);
+			this.FreshUIConstomVarList();
+		}
+
+		//定时器的定时已到：执行单击或双击
+		private void Timer_Out(object source, System.Timers.ElapsedEventArgs e)
+		{
+			if (this.m_nClick == 2)
+			{
+				this.Invoke(new MethodInvoker(this.dataGridView_CellDoubleClick));
+			}
+			else if (this.m_nClick == 1)
+			{
+				this.Invoke(new MethodInvoker(this.dataGridView_CellClick));
+			}
+			this.m_nClick = 0;
+		}
+
+		private void btn_Save_Click(object sender, EventArgs e)
+		{
+			this.SaveConstomVar();
+		}
+
+		/// <summary>
+		/// Saves the variable in the editor as SaveConstomFun saves a function, reading the fields
+		/// as saveSessionVar does. A numeric variable's formula must pass CheckVarSetValue and
+		/// compile; a string variable keeps its text as its value. A custom variable of the same name
+		/// is replaced and keeps its ID; a new one is appended with ID 0.
+		/// </summary>
+		private bool SaveConstomVar()
+		{
+			string strName = this.textBox_SetVarName.Text;
+			string strErrItem = "";
+			if (strName.Length <= 0)
+			{
+				MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+				return false;
+			}
+			for (int i = 0; i <= 9; i++)
+			{
+				if (strName.StartsWith(i.ToString()))
+				{
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+					return false;
+				}
+			}
+			ConstomVar hasVar = this.m_AddConstomVarS.gGetConstomVarByName(strName);
+			if (this.m_vcStringMsgName.Contains(strName) || (hasVar != null && hasVar.m_btVarSrc != EnumConstomType.eConstomType_ConstomerVar))
+			{
+				MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSetVarName) + " \"" + strName + "\" " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
+				this.textBox_SetVarName.Focus();
+				return false;
+			}
+			ConstomVar constomVar = new ConstomVar();
+			constomVar.m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar;
+			constomVar.m_btDefineStatus = EnumVarDefineType.eVarDefineStatus_HasDefine;
+			constomVar.m_btUpdateTime = this.checkBoxAutoUpdate.Checked ? EnumVarUpdateTime.eVarUpdateTime_Auto : EnumVarUpdateTime.eVarUpdateTime_Call;
+			constomVar.m_btValueType = TagValueType.eValue_float;
+			if (this.cmb_SetVarType.SelectedIndex >= 0)
+			{
+				constomVar.m_btValueType = this.m_vcValueType[this.cmb_SetVarType.SelectedIndex];
+			}
+			string strExp = this.richTextBox_SetVarValue.Text;
+			string strUnit = this.comboBox_SetVarUnit.Text;
+			constomVar.m_dwUnit = 255U;
+			bool bString = constomVar.m_btValueType == TagValueType.eValue_sz16 || constomVar.m_btValueType == TagValueType.eValue_sz32 || constomVar.m_btValueType == TagValueType.eValue_sz64;
+			if (bString)
+			{
+				int nWidth = (constomVar.m_btValueType == TagValueType.eValue_sz16) ? 16 : ((constomVar.m_btValueType == TagValueType.eValue_sz32) ? 32 : 64);
+				if (strExp.Length > nWidth)
+				{
+					strExp = strExp.Substring(0, nWidth);
+				}
+				strUnit = Misc.EnumUnitTypeToUnitStr(EnumUnitType.eUnit_None);
+			}
+			else
+			{
+				strExp = strExp.Replace(" ", "");
+				if (Misc.IsMinusNumber(this.textBox_StartValue.Text))
+				{
+					constomVar.m_dValue = (float)Convert.ToDouble(this.textBox_StartValue.Text);
+				}
+				for (int i = 0; i < this.m_vcUnit.Count; i++)
+				{
+					if (Misc.EnumUnitTypeToUnitStr(this.m_vcUnit[i]) == strUnit)
+					{
+						constomVar.m_dwUnit = (uint)this.m_vcUnit[i];
+						break;
+					}
+				}
+				string strCheck = strExp;
+				this.PreFixZeroToExpr(ref strCheck);
+				if (!this.CheckVarSetValue(strName, ref strCheck, ref strErrItem))
+				{
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + strErrItem + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+					return false;
+				}
+			}
+			if (strUnit.Length > 8)
+			{
+				strUnit = strUnit.Substring(0, 8);
+			}
+			constomVar.m_vcchUnit = strUnit.ToArray<char>();
+			constomVar.m_vcchName = strName.ToArray<char>();
+			constomVar.m_vcchExpStr = strExp.ToArray<char>();
+			constomVar.m_vcchComment = constomVar.m_vcchName;
+			if (!bString && !this.CheckExprValid(constomVar))
+			{
+				return false;
+			}
+			if (hasVar != null)
+			{
+				constomVar.m_dwVarID = hasVar.m_dwVarID;
+				this.m_AddConstomVarS.m_vcConstomVar[this.m_AddConstomVarS.m_vcConstomVar.IndexOf(hasVar)] = constomVar;
+			}
+			else
+			{
+				this.m_AddConstomVarS.m_vcConstomVar.Add(constomVar);
+			}
+			this.m_strLastExpression = "";
+			this.m_bExpressionEdit = false;
+			this.bEditMode = false;
+			this.m_bChanged = false;
+			this.m_bEdited = true;
+			this.FreshUIConstomVarList();
+			return true;
+		}
+
+		/// <summary>
+		/// Checks a formula before it is compiled: its brackets must pair up, and each name in it must
+		/// be a system function, the variable being defined, a variable of the table or a bound
+		/// signal. strErrItem gets the bracket error or the unknown name.
+		/// </summary>
+		private bool CheckVarSetValue(string strName, ref string strExpr, ref string strErrItem)
+		{
+			List<char> vcOpen = new List<char>();
+			foreach (char c in strExpr)
+			{
+				if (c == '(' || c == '[' || c == '{')
+				{
+					vcOpen.Add(c);
+				}
+				else if (c == ')' || c == ']' || c == '}')
+				{
+					char chOpen = (c == ')') ? '(' : ((c == ']') ? '[' : '{');
+					if (vcOpen.Count == 0 || vcOpen[vcOpen.Count - 1] != chOpen)
+					{
+						strErrItem = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSyntaxErrorBrackets);
+						return false;
+					}
+					vcOpen.RemoveAt(vcOpen.Count - 1);
+				}
+			}
+			if (vcOpen.Count > 0)
+			{
+				strErrItem = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSyntaxErrorBrackets);
+				return false;
+			}
+			string[] vcItems = strExpr.Split(new string[] { "(", ")", "[", "]", "{", "}", "+", "-", "*", "/", ">", "<", "=", "&", "|", "!", "^", ",", " ", "%", ";", "\n", "\r", "\t" }, StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < vcItems.Length; i++)
+			{
+				string strItem = vcItems[i].Trim('\0');
+				// RunTimer and FlowTimer are the formula spellings of the two timers (see ReversePolish).
+				if (strItem.Length == 0 || Misc.IsNumber(strItem) || this.m_vcFunStr.Contains(strItem) || strItem == strName
+					|| strItem == "RunTimer" || strItem == "FlowTimer"
+					|| this.m_AddConstomVarS.bFindVarByName(strItem) || this.m_MsgPackAddS.gGetMsgSubPackTByName(strItem) != null)
+				{
+					continue;
+				}
+				strErrItem = strItem;
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Writes a 0 before a sign that opens the formula, a statement, a bracket or an argument, as
+		/// ReversePolish does before compiling, so "-a" reads "0-a".
+		/// </summary>
+		private void PreFixZeroToExpr(ref string strExpr)
+		{
+			for (int k = 0; k < strExpr.Length; k++)
+			{
+				char ch = strExpr[k];
+				if (k == 0 && (ch == '+' || ch == '-'))
+				{
+					strExpr = strExpr.Insert(k, "0");
+				}
+				if ((ch == '(' || ch == '=' || ch == ',' || ch == ';') && k + 1 < strExpr.Length)
+				{
+					if (strExpr[k + 1] == '+' || strExpr[k + 1] == '-')
+					{
+						strExpr = strExpr.Insert(k + 1, "0");
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Fills the 64 compiler intermediates of inMediateVarS, as mainWindow.SetInterMediateVarID
+		/// fills the step's: float, IDs from dwGlbalIDNoMemIn on.
+		/// </summary>
+		private void SetInterMediateVarID(ref uint dwGlbalIDNoMemIn, ref InterMediateVarS inMediateVarS)
+		{
+			for (int i = 0; i < inMediateVarS.m_vcInterMediateVars.Length; i++)
+			{
+				Var var = new Var();
+				var.m_dwVarID = (uint)EnumTypeVarID.eInterMediateVarTypeID | ((uint)TagValueType.eValue_float << 20) | dwGlbalIDNoMemIn;
+				dwGlbalIDNoMemIn++;
+				var.m_btVarType = TagValueType.eValue_float;
+				var.m_dwUnit = 2;
+				var.m_vcchName = Misc.EnumInterMediateVarTypeToEStr((EnumeInterMediateVarType)i).ToArray<char>();
+				var.m_vcchComment = var.m_vcchName;
+				var.m_btStatus = 0;
+				inMediateVarS.m_vcInterMediateVars[i] = var;
+			}
+		}
+
+		/// <summary>
+		/// The unit is kept in 8 characters (ConstomVar.m_vcchUnit), so a longer one is cut.
+		/// </summary>
+		private void comboBox_SetVarUnit_Learve(object sender, EventArgs e)
+		{
+			if (this.comboBox_SetVarUnit.Text.Length > 8)
+			{
+				this.comboBox_SetVarUnit.Text = this.comboBox_SetVarUnit.Text.Substring(0, 8);
+			}
+		}
+
+		/// <summary>
+		/// A variable name takes letters, digits and '_' only, since the other characters are
+		/// operators in a formula; backspace and Ctrl+A/C/V/X pass.
+		/// </summary>
+		private void itxtstringVarNameControl_KeyPress(object sender, KeyPressEventArgs e)
+		{
+			char c = e.KeyChar;
+			if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '_'
+				|| c == (char)8 || c == (char)1 || c == (char)3 || c == (char)22 || c == (char)24)
+			{
+				return;
+			}
+			e.Handled = true;
+		}
+
+		/// <summary>
 		/// Returns false on the first pair of sub-packs with the same name after showing an error;
 		/// O(n^2) over the list.
 		/// </summary>
@@ -25,7 +419,7 @@ namespace PridaLix
 					string otherName = new string(busSubPackTS.m_vcMsgSubPackT[j].m_vcchName);
 					if (name.Equals(otherName))
 					{
-						MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_SetDBCIDError));
+						MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_SetDBCIDError));
 						return false;
 					}
 				}
@@ -168,14 +562,14 @@ namespace PridaLix
 			text3 = this.itxtConstomFunName.Text;
 			if (text3.Length <= 0)
 			{
-				MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+				MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
 				return false;
 			}
 			for (int i = 0; i <= 9; i++)
 			{
 				if (text3.StartsWith(i.ToString()))
 				{
-					MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
 					return false;
 				}
 			}
@@ -195,7 +589,7 @@ namespace PridaLix
 			{
 				if (this.m_vcStringMsgName[k] == text3)
 				{
-					MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSetVarName) + " \"" + text3 + "\" DBC " + this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSetVarName) + " \"" + text3 + "\" DBC " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
 					this.textBox_SetVarName.Focus();
 					return false;
 				}
@@ -237,7 +631,7 @@ namespace PridaLix
 									{
 										if (c != '_')
 										{
-											MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + text5 + " : " + this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+											MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + text5 + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 											return false;
 										}
 									}
@@ -270,7 +664,7 @@ namespace PridaLix
 				}
 				else
 				{
-					MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + text2 + ", " + this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + text2 + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 					return false;
 				}
 			}
@@ -305,7 +699,7 @@ namespace PridaLix
 									{
 										if (c2 != '_')
 										{
-											MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + text6 + " : " + this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+											MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + text6 + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 											return false;
 										}
 									}
@@ -334,7 +728,7 @@ namespace PridaLix
 				}
 				else
 				{
-					MessageBox.Show(this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + text2 + ", " + this.multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + text2 + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 					return false;
 				}
 			}
@@ -490,7 +884,7 @@ namespace PridaLix
 					{
 						flag = true;
 						string value;
-						if (this.multLangMng.GetLangType() == EnumLangType.LangType_CN)
+						if (multLangMng.GetLangType() == multLangMng.EnumLangType.eLang_Ch)
 						{
 							value = "辅助电压_?";
 						}
@@ -516,7 +910,7 @@ namespace PridaLix
 					{
 						flag2 = true;
 						string value;
-						if (this.multLangMng.GetLangType() == EnumLangType.LangType_CN)
+						if (multLangMng.GetLangType() == multLangMng.EnumLangType.eLang_Ch)
 						{
 							value = "辅助温度_?";
 						}
@@ -541,7 +935,7 @@ namespace PridaLix
 					if (this.m_AddConstomVarS.m_vcConstomVar[n].m_btVarSrc == EnumConstomType.eConstomType_Certain)
 					{
 						string value;
-						if (this.multLangMng.GetLangType() == EnumLangType.LangType_CN)
+						if (multLangMng.GetLangType() == multLangMng.EnumLangType.eLang_Ch)
 						{
 							value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchNameCN);
 						}

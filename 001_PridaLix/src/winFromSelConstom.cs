@@ -498,7 +498,7 @@ namespace PridaLix
                 nRowIndex = nConstomFunIndex;
             }
             // Message names fill two per row, so 5 names need 3 rows.
-            if(this.btVarDBCMode == EnumMsgDBCMode.eMsg_ComplexDBC)
+            if(this.btVarDBCMode == (byte)EnumMsgDBCMode.eMsg_ComplexDBC)
             {
                 int nMsgNameIndex = 0;
                 nMsgNameIndex = this.m_vcStringMsgName.Count();
@@ -626,7 +626,7 @@ namespace PridaLix
             }
 
             //SET DBC message.
-            if (this.btVarDBCMode == EnumMsgDBCMode.eMsg_ComplexDBC)
+            if (this.btVarDBCMode == (byte)EnumMsgDBCMode.eMsg_ComplexDBC)
             {
                 // Message names fill columns 6 and 7 row by row; for example, names 0 to 4 land at
                 // (0,6), (0,7), (1,6), (1,7) and (2,6).
@@ -988,7 +988,7 @@ namespace PridaLix
                 strAuxName = "";
 
                 str = itemChild.Text;
-                if (btVarDBCMode == EnumMsgDBCMode.eMsg_ComplexDBC)  // match DBC item
+                if (btVarDBCMode == (byte)EnumMsgDBCMode.eMsg_ComplexDBC)  // match DBC item
                 {
                     MsgSubPackT msgTmpSub = new MsgSubPackT();
                     msgTmpSub = m_MsgPackAddS.gGetMsgSubPackTByName(str);
@@ -1289,7 +1289,7 @@ namespace PridaLix
                 strAuxName = "";
 
                 str = itemChild.Text;
-                if (btVarDBCMode == EnumMsgDBCMode.eMsg_ComplexDBC)  // match DBC item
+                if (btVarDBCMode == (byte)EnumMsgDBCMode.eMsg_ComplexDBC)  // match DBC item
                 {
                     MsgSubPackT msgTmpSub = new MsgSubPackT();
                     msgTmpSub = m_MsgPackAddS.gGetMsgSubPackTByName(str);
