@@ -17,13 +17,13 @@ public static partial class BuildTestData
         // a full grid.
         rngSet.Style.Font.Color.SetColor(Color.Black); // 黑色
 
-        rngSet.Style.Border.Bottom.Style = ExcelBorderStyle.Continuous; //实线
+        rngSet.Style.Border.Bottom.Style = ExcelBorderStyle.Thin; //实线
         rngSet.Style.Border.Bottom.Color.SetColor(Color.Black); // 黑色
-        rngSet.Style.Border.Left.Style = ExcelBorderStyle.Continuous; //实线
+        rngSet.Style.Border.Left.Style = ExcelBorderStyle.Thin; //实线
         rngSet.Style.Border.Left.Color.SetColor(Color.Black); // 黑色
-        rngSet.Style.Border.Right.Style = ExcelBorderStyle.Continuous; //实线
+        rngSet.Style.Border.Right.Style = ExcelBorderStyle.Thin; //实线
         rngSet.Style.Border.Right.Color.SetColor(Color.Black); // 黑色
-        rngSet.Style.Border.Top.Style = ExcelBorderStyle.Continuous; //实线
+        rngSet.Style.Border.Top.Style = ExcelBorderStyle.Thin; //实线
         rngSet.Style.Border.Top.Color.SetColor(Color.Black); // 黑色
 
         // "G" is the general number format, so numbers show as stored without a fixed decimal

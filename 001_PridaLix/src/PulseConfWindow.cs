@@ -547,7 +547,7 @@ namespace PridaLix
                 string strTemp = "";
                 // Rows at or after dwPulseCount get seven empty subitems. The click handlers read
                 // an empty value or width cell as an unfilled row.
-                if (i < m_stPulse.dwPulseCount)
+                if (i < (Int32)m_stPulse.dwPulseCount)
                 {
                     if (m_stPulse.pulseProfile[i].bfValueType)//参数变量
                     {

@@ -304,7 +304,6 @@ namespace PridaLix
             {
                 FileInfo existingFile = new FileInfo(strPathName);
                 // Open and read the XlsX file.
-                ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 // The using block releases the workbook file when the sheet is done or an early
                 // return fires.
                 using (ExcelPackage package = new ExcelPackage(existingFile))
@@ -1084,7 +1083,6 @@ namespace PridaLix
         public List<string> ExcelSheetName(string filePath, bool hasTitle = false)
         {
             FileInfo existingFile = new FileInfo(filePath);
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;//plugin
             using (ExcelPackage package = new ExcelPackage(existingFile))
             {
                 ExcelWorkbook workbook = package.Workbook;

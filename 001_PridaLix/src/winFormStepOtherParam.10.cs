@@ -352,6 +352,34 @@ namespace PridaLix
 
         #endregion
 
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.TabControl tabControl1;
+        private System.Windows.Forms.TabPage tabPage1;
+        private System.Windows.Forms.TabPage tabPage2;
+        private System.Windows.Forms.TabPage tabPage3;
+        private System.Windows.Forms.ListView listView_EndCond;
+        private System.Windows.Forms.ListView listView_ModeArg;
+        private System.Windows.Forms.ListView listView_PrtRecParam;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
+        private System.Windows.Forms.ColumnHeader columnHeader2;
+        private System.Windows.Forms.ColumnHeader columnHeader3;
+        private System.Windows.Forms.ColumnHeader columnHeader4;
+        private System.Windows.Forms.ColumnHeader columnHeader5;
+        private System.Windows.Forms.ColumnHeader columnHeader6;
+        private System.Windows.Forms.ColumnHeader columnHeader7;
+        private System.Windows.Forms.ColumnHeader columnHeader8;
+        private System.Windows.Forms.ColumnHeader columnHeader9;
+        private System.Windows.Forms.ColumnHeader columnHeader10;
+        private System.Windows.Forms.ColumnHeader columnHeader11;
+        private System.Windows.Forms.ColumnHeader columnHeader12;
+        private System.Windows.Forms.ColumnHeader columnHeader13;
+        private System.Windows.Forms.ColumnHeader columnHeader14;
+        private System.Windows.Forms.ImageList imgListHight;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Button button_OK;
+        private System.Windows.Forms.Button button_Cancel;
+        private System.Windows.Forms.ComboBox comboBox_SaveType;
+
         #region 变量
         
         /// <summary>
@@ -359,9 +387,309 @@ namespace PridaLix
         /// openings; it starts at -1.
         /// </summary>
         private static int m_btCtrlBindRow = -1;
+
+        /// <summary>
+        /// Column indexes of the three lists; column 0 of each is a zero-width spacer.
+        /// </summary>
+        enum EnumEndCond_Clm
+        {
+            eEnd_Items = 0,
+            eEnd_StopCond = 1,
+            eEnd_StopOpr = 2,
+            eEnd_EndTime = 4,
+            eEnd_JumpWhere = 5,
+        }
+        enum EnumModeArgv_Clm
+        {
+            eStepParam_Value = 2,
+        }
+        enum EnumParamRecoardCond_Clm
+        {
+            eParamRec_Param = 1,
+            eParamRec_Condition = 2,
+        }
+
+        /// <summary>
+        /// The caller's step list, written back on OK; m_stepTCfg is the deep copy the dialog edits,
+        /// so Cancel leaves the caller's steps as they were. m_nItemSimpleRow is the index of the
+        /// edited step in it, and m_curritemSimple its rows (the step and its condition lines).
+        /// </summary>
+        private List<StepInfoT> m_stepTCfgSrc;
+        private List<StepInfoT> m_stepTCfg = new List<StepInfoT>();
+        private int m_nItemSimpleRow;
+        private ITEM_VALUE_SIMPLE_STEP m_curritemSimple = new ITEM_VALUE_SIMPLE_STEP(0);
+        /// <summary>
+        /// Offsets (from m_nItemSimpleRow) of the rows listed on the end-condition tab, and the
+        /// rows of the protection/recording tab.
+        /// </summary>
+        private List<int> m_listboEndCondRow = new List<int>();
+        private List<PrtAndRecParam> m_prtAndRecParams = new List<PrtAndRecParam>();
+        private int nChamberParamIndex = 0;
+
+        private ucDefaultStepStyleWindow parentForm;
+        private MsgSubPackTAddS msgPackAddS;
+        private ConstomVarS addConstomVarS;
+        private byte btVarMode;
+        private ChlParamUnitVal mParamUnit;
+        private CDefPrmPrt m_defPrmPrt;
+        private SetSMBStS m_setSMBsts;
+        /// <summary>
+        /// Protection columns (keys 10 to 22, as the step list numbers them) that the step list
+        /// shows itself; a true entry keeps that protection out of this dialog.
+        /// </summary>
+        private Dictionary<int, bool> m_dictPrtParam;
+        private bool m_bReadOnly;
+        public bool m_bStepFileEdit = false;
+        private double fDefaultValue;
+        private float fDefPrmVal;
+
+        private int m_currRow = -1;
+        private int m_currClm = -1;
+        private int m_lastRow = -1;
+        private int m_nRowCnt;
+        private bool m_bEditing;
+        private bool bStopCondCtrl = false;
+        private List<Point> m_vptSelected = new List<Point>();
+        private Point m_PointMouse;
+        private MouseButtons m_MouseButton;
+        private ulong u64TimeStepParam = 0;
+        private uint uTimerOut = 500;
+
+        //Components
+        private ComboBox cbxStepParam = new ComboBox();
+        private TextBox txtStepParam = new TextBox();
+        private ComboBox cbxStopCond = new ComboBox();
+        private List<EnumUnitType> listStopCond = new List<EnumUnitType>(0);
+        private TextBox txtStopCond = new TextBox();
+        private ComboBox cbxStopOpr = new ComboBox();
+        private List<EnumCndStep_Operator> listStopOpr = new List<EnumCndStep_Operator>(0);
+        private TextBox txtStopOpr = new TextBox();
+        private TextBox txtEndTime = new TextBox();
+        private ComboBox cbxJumpTo = new ComboBox();
+        private List<TagCondActType> listJumpTo = new List<TagCondActType>(0);
+        private ComboBox cbxPrtRecParam = new ComboBox();
+        private List<EnumStepTPrmPos> listPrtRecParam = new List<EnumStepTPrmPos>(0);
+        private TextBox txtPrtRecCond = new TextBox();
+
+        private Color m_clkCbxBackColor = Color.FromArgb(152, 251, 152);
+        private Color m_clkTxtBackColor = Color.FromArgb(144, 238, 144);
+        private Color m_defRowBackColor;
         #endregion
 
         #region 函数
+        /// <summary>
+        /// Edits the step at nItemSimpleRow of stepTCfg: its end conditions, its output values and
+        /// its protection/recording limits. The dialog works on a deep copy of the steps and puts
+        /// it back into stepTCfg on OK.
+        /// </summary>
+        public winFormStepOtherParam(MsgSubPackTAddS msgPackAddS, ConstomVarS addConstomVarS, byte btVarMode,
+            List<StepInfoT> stepTCfg, ChlParamUnitVal prmUnit, CDefPrmPrt defPrmPrt, bool bReadOnly, int nItemSimpleRow,
+            SetSMBStS setSMBsts, ucDefaultStepStyleWindow parent, Dictionary<int, bool> dictPrtParam)
+        {
+            InitializeComponent();
+            this.msgPackAddS = msgPackAddS;
+            this.addConstomVarS = addConstomVarS;
+            this.btVarMode = btVarMode;
+            m_stepTCfgSrc = stepTCfg;
+            for (int i = 0; i < stepTCfg.Count; i++)
+            {
+                StepInfoT stepT = null;
+                stepTCfg[i].DeepCloneBySelf(ref stepT);
+                m_stepTCfg.Add(stepT);
+            }
+            mParamUnit = prmUnit;
+            m_defPrmPrt = defPrmPrt;
+            m_bReadOnly = bReadOnly;
+            m_nItemSimpleRow = nItemSimpleRow;
+            m_setSMBsts = setSMBsts;
+            parentForm = parent;
+            m_dictPrtParam = dictPrtParam;
+            fDefaultValue = parent.fDefaultValue;
+            fDefPrmVal = parent.fDefPrmVal;
+        }
+
+        private void winFormStepOtherParam_Load(object sender, EventArgs e)
+        {
+            Text = multLangMng.GetLangStr(EnumLangID.Include_eUnit_OtherVar);
+            tabPage1.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CutCon);
+            tabPage2.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_OutPutParam);
+            tabPage3.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Protect) + "/" + multLangMng.GetLangStr(EnumLangID.BuildTest_Record);
+            columnHeader2.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CutCon);
+            columnHeader14.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_OpeSym);
+            columnHeader3.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Val);
+            columnHeader4.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_DelayTime);
+            columnHeader5.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Jump);
+            columnHeader7.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_StepPrmt);
+            columnHeader8.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Val);
+            columnHeader10.Text = tabPage3.Text;
+            columnHeader11.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Val);
+            button_OK.Text = multLangMng.GetLangStr(EnumLangID.SysCnfg_Curr_Cofm);
+            button_Cancel.Text = multLangMng.GetLangStr(EnumLangID.SysCnfg_Curr_Cancle);
+            comboBox_SaveType.Items.Add(multLangMng.GetLangStr(EnumLangID.BuildTest_ApplyToCurrStep));
+            comboBox_SaveType.SelectedIndex = 0;
+            groupBox1.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_gpbCurrStep) + m_stepTCfg[m_nItemSimpleRow].dwStepID
+                + " " + Misc.EnumStepTypeToStr(m_stepTCfg[m_nItemSimpleRow].btStepType);
+            m_defRowBackColor = listView_EndCond.BackColor;
+
+            initDynamicCtrls();
+            setSelectTSubItemDftValue();
+            GetEndCondParamNum();
+            GetPrtAndRecParamNum();
+            listView_EndCond_DrawAllItems();
+            listView_ModeArg_DrawAllItems();
+            listView_PrtRecParam_DrawAllItems();
+        }
+
+        /// <summary>
+        /// Writes the protection/recording rows into the step and hands the edited steps back to
+        /// the caller's list.
+        /// </summary>
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+            hideDynamicCtrls();
+            if (!m_bReadOnly)
+            {
+                StepInfoT stepT = m_stepTCfg[m_nItemSimpleRow];
+                SetPrtParam(ref stepT);
+                m_stepTCfgSrc.Clear();
+                m_stepTCfgSrc.AddRange(m_stepTCfg);
+            }
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        private void button_Cancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        /// <summary>
+        /// The only save type is the current step, so there is nothing to switch.
+        /// </summary>
+        private void comboBox_SaveType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
+        {
+            hideDynamicCtrls();
+        }
+
+        /// <summary>
+        /// Row and column state belongs to one list, so it starts over on the newly shown tab.
+        /// </summary>
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            m_currRow = -1;
+            m_currClm = -1;
+            m_lastRow = -1;
+            m_btCtrlBindRow = -1;
+        }
+
+        /// <summary>
+        /// Number of output values of the step: one for single-setpoint steps, two (the step and
+        /// its following condition line) for CC-CV, CP-CV and cycle steps.
+        /// </summary>
+        private int GetModeParamNum()
+        {
+            int nParamNum = 0;
+            switch (m_curritemSimple.dwStepType)
+            {
+                case EnumStepType.stChgCurr:
+                case EnumStepType.stDChgCurr:
+                case EnumStepType.stChgVolt:
+                case EnumStepType.stDChgVolt:
+                case EnumStepType.stDChgPower:
+                case EnumStepType.stChgPower:
+                case EnumStepType.stDChgRes:
+                case EnumStepType.stChgRes:
+                    nParamNum = 1;
+                    break;
+                case EnumStepType.stCycle:
+                case EnumStepType.stChgCurrVolt:
+                case EnumStepType.stDChgCurrVolt:
+                case EnumStepType.stChgPowerVolt:
+                case EnumStepType.stDChgPowerVolt:
+                    nParamNum = 2;
+                    break;
+            }
+            return Math.Min(nParamNum, m_curritemSimple.m_ListSINGLEStep.Count);
+        }
+
+        private ListViewItem AddEmptyItem(ListView listView)
+        {
+            ListViewItem listItem = listView.Items.Add("");
+            for (int j = 1; j < listView.Columns.Count; j++)
+            {
+                listItem.SubItems.Add("");
+            }
+            listItem.UseItemStyleForSubItems = false;
+            return listItem;
+        }
+
+        private void listView_EndCond_DrawAllItems()
+        {
+            listView_EndCond.BeginUpdate();
+            listView_EndCond.Items.Clear();
+            for (int i = 0; i < m_listboEndCondRow.Count; i++)
+            {
+                ITEM_VALUE_SINGLE dataItem = m_curritemSimple.m_ListSINGLEStep[m_listboEndCondRow[i]];
+                ListViewItem listItem = AddEmptyItem(listView_EndCond);
+                RefreshStepTText_ADV(ref dataItem, ref listItem, m_listboEndCondRow[i]);
+                m_curritemSimple.m_ListSINGLEStep[m_listboEndCondRow[i]] = dataItem;
+            }
+            listView_EndCond.EndUpdate();
+        }
+
+        private void listView_ModeArg_DrawAllItems()
+        {
+            listView_ModeArg.BeginUpdate();
+            listView_ModeArg.Items.Clear();
+            int nParamNum = GetModeParamNum();
+            for (int i = 0; i < nParamNum; i++)
+            {
+                ITEM_VALUE_SINGLE dataItem = m_curritemSimple.m_ListSINGLEStep[i];
+                ListViewItem listItem = AddEmptyItem(listView_ModeArg);
+                EnumUnitType eUnit = dataItem.modeArg;
+                if (EnumUnitType.eUnit_Curr == dataItem.modeArg && mParamUnit.CurUnit > 0)
+                    eUnit = (EnumUnitType)mParamUnit.CurUnit;
+                else if (EnumUnitType.eUnit_Volt == dataItem.modeArg && mParamUnit.VolUnit > 0)
+                    eUnit = (EnumUnitType)mParamUnit.VolUnit;
+                else if (EnumUnitType.eUnit_Power == dataItem.modeArg && mParamUnit.PowerUnit > 0)
+                    eUnit = (EnumUnitType)mParamUnit.PowerUnit;
+                else if (EnumUnitType.eUnit_IR == dataItem.modeArg && mParamUnit.IRUnit > 0)
+                    eUnit = (EnumUnitType)mParamUnit.IRUnit;
+                listItem.SubItems[1].Text = Misc.EnumUnitTypeToStr(dataItem.modeArg) + Misc.UnitStrWithTag(eUnit);
+                string strValue = "";
+                if (dataItem.m_bModeArgValueSetVar)
+                {
+                    strValue = parentForm.getParamNameByID(m_stepTCfg[m_nItemSimpleRow + i].dwCtlParam);
+                }
+                else if ((dataItem.bitMap & bts_single_new.pos_modeParaValue) != 0)
+                {
+                    strValue = Misc.ChangeToString(dataItem.modeArgValue, eUnit);
+                    strValue = Misc.TrimFloatStr(ref strValue);
+                }
+                listItem.SubItems[(int)EnumModeArgv_Clm.eStepParam_Value].Text = strValue;
+            }
+            listView_ModeArg.EndUpdate();
+        }
+
+        private void listView_PrtRecParam_DrawAllItems()
+        {
+            listView_PrtRecParam.BeginUpdate();
+            listView_PrtRecParam.Items.Clear();
+            StepInfoT stepT = m_stepTCfg[m_nItemSimpleRow];
+            for (int i = 0; i < m_prtAndRecParams.Count; i++)
+            {
+                ListViewItem listItem = AddEmptyItem(listView_PrtRecParam);
+                listItem.SubItems[(int)EnumParamRecoardCond_Clm.eParamRec_Param].Text = GetStepTPrmPosName(m_prtAndRecParams[i].dwParamType, m_prtAndRecParams[i].nChamberParam);
+                listItem.SubItems[(int)EnumParamRecoardCond_Clm.eParamRec_Condition].Text = GetStepTPrmPosValue(m_prtAndRecParams[i].dwParamType, ref stepT, m_prtAndRecParams[i]);
+            }
+            listView_PrtRecParam.EndUpdate();
+        }
+
         /// <summary>
         /// Builds a fresh StepInfoT from the protection/recording rows, then copies selected groups
         /// into the caller's step. Values that no row supplies keep whatever a new StepInfoT holds,

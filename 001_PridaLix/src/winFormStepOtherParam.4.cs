@@ -53,7 +53,7 @@ namespace PridaLix
                         // The cast to float drops precision beyond single precision before
                         // TrimFloatStr trims the trailing zeros.
                         text = ((float)nPrtAndRecParam.dParamValue).ToString();
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else//如果参数值为空并且参数类型为默认参数类型
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -95,13 +95,13 @@ namespace PridaLix
                         {
                             // The unit code is cast through uint into EnumUnitType, so
                             // mParamUnit.VolUnit must hold a value that exists in that enum.
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -128,13 +128,13 @@ namespace PridaLix
                         // unit, otherwise eUnit_Curr.
                         if (mParamUnit.CurUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -159,13 +159,13 @@ namespace PridaLix
                         stepInfoT.dwPrtCurrLower = 0;
                         if (mParamUnit.CurUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -179,7 +179,7 @@ namespace PridaLix
                                 // default even if another check would also match. Discharge is
                                 // tried next, and only an exact stRest match gets the rest
                                 // default. Any other step type gets no default and stays blank.
-                                if (Lornedex.NewPro.Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
+                                if (Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
                                 {
                                     //充电有默认值
                                     if (Math.Abs(m_defPrmPrt.m_sCCPrmPrt.dCurrLower) > fDefPrmVal)
@@ -196,17 +196,17 @@ namespace PridaLix
                                         stepInfoT.dPrtCurrLowerValue = m_defPrmPrt.m_sCCPrmPrt.dCurrLower;
                                         if (mParamUnit.CurUnit > 0)
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                                         }
                                         else//默认单位
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, EnumUnitType.eUnit_Curr);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, EnumUnitType.eUnit_Curr);
                                         }
-                                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                        text = Misc.TrimFloatStr(ref text);
                                     }
                                 }
                                 else
-                                    if (Lornedex.NewPro.Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
+                                    if (Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
                                     {
                                         //放电有默认值
                                         if (Math.Abs(m_defPrmPrt.m_sDCPrmPrt.dCurrLower) > fDefPrmVal)
@@ -215,13 +215,13 @@ namespace PridaLix
                                             stepInfoT.dPrtCurrLowerValue = m_defPrmPrt.m_sDCPrmPrt.dCurrLower;
                                             if (mParamUnit.CurUnit > 0)
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                                             }
                                             else//默认单位
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, EnumUnitType.eUnit_Curr);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, EnumUnitType.eUnit_Curr);
                                             }
-                                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                            text = Misc.TrimFloatStr(ref text);
                                         }
                                     }
                                     else
@@ -234,13 +234,13 @@ namespace PridaLix
                                                 stepInfoT.dPrtCurrLowerValue = m_defPrmPrt.m_sRestPrmPrt.dCurrLower;
                                                 if (mParamUnit.CurUnit > 0)
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                                                 }
                                                 else//默认单位
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, EnumUnitType.eUnit_Curr);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtCurrLowerValue, EnumUnitType.eUnit_Curr);
                                                 }
-                                                text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                                text = Misc.TrimFloatStr(ref text);
                                             }
                                         }
                             }
@@ -298,7 +298,7 @@ namespace PridaLix
                         // braces produce literal braces, and the outer Format applies it to temp.
                         // The current culture's decimal separator is used.
                         text = String.Format(String.Format("{{0:{0}}}", tempStr), temp);
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -323,9 +323,9 @@ namespace PridaLix
                         stepInfoT.dwPrtTemptureUpper = 0;
                         // Temperature limits always use eUnit_Tempture; no user unit setting is
                         // consulted for them.
-                        text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                        text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
 
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -348,9 +348,9 @@ namespace PridaLix
                     if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue != fDefaultValue)
                     {
                         stepInfoT.dwPrtTemptureLower = 0;
-                        text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                        text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
 
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -375,13 +375,13 @@ namespace PridaLix
                         stepInfoT.dwPrtVoltInspect = 0;
                         if (mParamUnit.VolUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -406,13 +406,13 @@ namespace PridaLix
                         stepInfoT.dwPrtCurrUpper = 0;
                         if (mParamUnit.CurUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -422,7 +422,7 @@ namespace PridaLix
                             text = "";
                             if (!m_bReadOnly)//非只读
                             {
-                                if (Lornedex.NewPro.Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
+                                if (Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
                                 {
                                     //充电有默认值
                                     if (Math.Abs(m_defPrmPrt.m_sCCPrmPrt.dCurrUpper) > fDefPrmVal)
@@ -431,17 +431,17 @@ namespace PridaLix
                                         stepInfoT.dPrtCurrUpperValue = m_defPrmPrt.m_sCCPrmPrt.dCurrUpper;
                                         if (mParamUnit.CurUnit > 0)
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                                         }
                                         else//默认单位
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, EnumUnitType.eUnit_Curr);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, EnumUnitType.eUnit_Curr);
                                         }
-                                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                        text = Misc.TrimFloatStr(ref text);
                                     }
                                 }
                                 else
-                                    if (Lornedex.NewPro.Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
+                                    if (Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
                                     {
                                         //放电有默认值
                                         if (Math.Abs(m_defPrmPrt.m_sDCPrmPrt.dCurrUpper) > fDefPrmVal)
@@ -450,13 +450,13 @@ namespace PridaLix
                                             stepInfoT.dPrtCurrUpperValue = m_defPrmPrt.m_sDCPrmPrt.dCurrUpper;
                                             if (mParamUnit.CurUnit > 0)
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                                             }
                                             else//默认单位
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, EnumUnitType.eUnit_Curr);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, EnumUnitType.eUnit_Curr);
                                             }
-                                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                            text = Misc.TrimFloatStr(ref text);
                                         }
                                     }
                                     else
@@ -469,13 +469,13 @@ namespace PridaLix
                                                 stepInfoT.dPrtCurrUpperValue = m_defPrmPrt.m_sRestPrmPrt.dCurrUpper;
                                                 if (mParamUnit.CurUnit > 0)
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                                                 }
                                                 else//默认单位
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, EnumUnitType.eUnit_Curr);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtCurrUpperValue, EnumUnitType.eUnit_Curr);
                                                 }
-                                                text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                                text = Misc.TrimFloatStr(ref text);
                                             }
                                         }
                             }
@@ -497,13 +497,13 @@ namespace PridaLix
                         stepInfoT.dwPrtVoltUpper = 0;
                         if (mParamUnit.VolUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -514,7 +514,7 @@ namespace PridaLix
                             text = "";
                             if (!m_bReadOnly)//非只读
                             {
-                                if (Lornedex.NewPro.Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
+                                if (Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
                                 {
                                     //充电有默认值
                                     if (Math.Abs(m_defPrmPrt.m_sCCPrmPrt.dVoltUpper) > fDefPrmVal)
@@ -523,17 +523,17 @@ namespace PridaLix
                                         stepInfoT.dPrtVoltUpperValue = m_defPrmPrt.m_sCCPrmPrt.dVoltUpper;
                                         if (mParamUnit.VolUnit > 0)
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                                         }
                                         else//默认单位
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
                                         }
-                                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                        text = Misc.TrimFloatStr(ref text);
                                     }
                                 }
                                 else
-                                    if (Lornedex.NewPro.Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
+                                    if (Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
                                     {
                                         //放电有默认值
                                         if (Math.Abs(m_defPrmPrt.m_sDCPrmPrt.dVoltUpper) > fDefPrmVal)
@@ -542,13 +542,13 @@ namespace PridaLix
                                             stepInfoT.dPrtVoltUpperValue = m_defPrmPrt.m_sDCPrmPrt.dVoltUpper;
                                             if (mParamUnit.VolUnit > 0)
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                                             }
                                             else//默认单位
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
                                             }
-                                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                            text = Misc.TrimFloatStr(ref text);
                                         }
                                     }
                                     else
@@ -561,13 +561,13 @@ namespace PridaLix
                                                 stepInfoT.dPrtVoltUpperValue = m_defPrmPrt.m_sRestPrmPrt.dVoltUpper;
                                                 if (mParamUnit.VolUnit > 0)
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                                                 }
                                                 else//默认单位
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtVoltUpperValue, EnumUnitType.eUnit_Volt);
                                                 }
-                                                text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                                text = Misc.TrimFloatStr(ref text);
                                             }
                                         }
                             }
@@ -589,13 +589,13 @@ namespace PridaLix
                         stepInfoT.dwPrtVoltLower = 0;
                         if (mParamUnit.VolUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -605,7 +605,7 @@ namespace PridaLix
                             text = "";
                             if (!m_bReadOnly)//非只读
                             {
-                                if (Lornedex.NewPro.Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
+                                if (Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
                                 {
                                     //充电有默认值
                                     if (Math.Abs(m_defPrmPrt.m_sCCPrmPrt.dVoltLower) > fDefPrmVal)
@@ -614,17 +614,17 @@ namespace PridaLix
                                         stepInfoT.dPrtVoltLowerValue = m_defPrmPrt.m_sCCPrmPrt.dVoltLower;
                                         if (mParamUnit.VolUnit > 0)
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                                         }
                                         else//默认单位
                                         {
-                                            text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, EnumUnitType.eUnit_Volt);
+                                            text = Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, EnumUnitType.eUnit_Volt);
                                         }
-                                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                        text = Misc.TrimFloatStr(ref text);
                                     }
                                 }
                                 else
-                                    if (Lornedex.NewPro.Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
+                                    if (Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
                                     {
                                         //放电有默认值
                                         if (Math.Abs(m_defPrmPrt.m_sDCPrmPrt.dVoltLower) > fDefPrmVal)
@@ -633,13 +633,13 @@ namespace PridaLix
                                             stepInfoT.dPrtVoltLowerValue = m_defPrmPrt.m_sDCPrmPrt.dVoltLower;
                                             if (mParamUnit.VolUnit > 0)
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                                             }
                                             else//默认单位
                                             {
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, EnumUnitType.eUnit_Volt);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, EnumUnitType.eUnit_Volt);
                                             }
-                                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                            text = Misc.TrimFloatStr(ref text);
                                         }
                                     }
                                     else
@@ -652,13 +652,13 @@ namespace PridaLix
                                                 stepInfoT.dPrtVoltLowerValue = m_defPrmPrt.m_sRestPrmPrt.dVoltLower;
                                                 if (mParamUnit.VolUnit > 0)
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                                                 }
                                                 else//默认单位
                                                 {
-                                                    text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, EnumUnitType.eUnit_Volt);
+                                                    text = Misc.ChangeToString(stepInfoT.dPrtVoltLowerValue, EnumUnitType.eUnit_Volt);
                                                 }
-                                                text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                                text = Misc.TrimFloatStr(ref text);
                                             }
                                         }
                             }
@@ -705,7 +705,7 @@ namespace PridaLix
                             tempStr = "0.0";
                         text = String.Format(String.Format("{{0:{0}}}", tempStr), temp);
                         {
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         
                     }
@@ -718,7 +718,7 @@ namespace PridaLix
                             text = "";
                             if (!m_bReadOnly)//非只读
                             {
-                                if (Lornedex.NewPro.Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
+                                if (Misc.IsChgStep(stepInfoT.btStepType))//如果步骤类型属于充电步骤
                                 {
                                     //充电有默认值
                                     if (Math.Abs(m_defPrmPrt.m_sCCPrmPrt.dCapUpper) > fDefPrmVal)
@@ -749,12 +749,12 @@ namespace PridaLix
                                             tempStr = "0.0";
                                         text = String.Format(String.Format("{{0:{0}}}", tempStr), temp);
                                         {
-                                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                            text = Misc.TrimFloatStr(ref text);
                                         }
                                     }
                                 }
                                 else
-                                    if (Lornedex.NewPro.Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
+                                    if (Misc.IsDChgStep(stepInfoT.btStepType))//如果步骤类型属于放电步骤
                                     {
                                         //放电有默认值
                                         if (Math.Abs(m_defPrmPrt.m_sDCPrmPrt.dCapUpper) > fDefPrmVal)
@@ -783,7 +783,7 @@ namespace PridaLix
                                                 tempStr = "0.0";
                                             text = String.Format(String.Format("{{0:{0}}}", tempStr), temp);
                                             {
-                                                text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                                text = Misc.TrimFloatStr(ref text);
                                             }
                                         }
                                     }
@@ -798,7 +798,7 @@ namespace PridaLix
                                                 // This unit-converted string is overwritten a few
                                                 // lines below. Only the scaled and formatted text
                                                 // built from temp reaches the caller.
-                                                text = Lornedex.NewPro.Misc.ChangeToString(stepInfoT.dPrtCapUpperValue, EnumUnitType.eUnit_Cap);
+                                                text = Misc.ChangeToString(stepInfoT.dPrtCapUpperValue, EnumUnitType.eUnit_Cap);
                                                 
                                                 float temp = (float)stepInfoT.dPrtCapUpperValue * 1.0f / 3600.0f; ;
                                                 if (mParamUnit.CapUnit > 0)
@@ -823,7 +823,7 @@ namespace PridaLix
                                                 text = String.Format(String.Format("{{0:{0}}}", tempStr), temp);
 
                                                 {
-                                                    text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                                                    text = Misc.TrimFloatStr(ref text);
                                                 }
                                             }
                                         }
@@ -850,13 +850,13 @@ namespace PridaLix
                         stepInfoT.dwPrtSingleVoltUpper = 0;
                         if (mParamUnit.VolUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -881,13 +881,13 @@ namespace PridaLix
                         stepInfoT.dwPrtSingleVoltLower = 0;
                         if (mParamUnit.VolUnit > 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else//默认单位
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
                         }
-                        text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                        text = Misc.TrimFloatStr(ref text);
                     }
                     else
                         if (!nPrtAndRecParam.bDefaultType && nPrtAndRecParam.dParamValue == fDefaultValue)
@@ -918,8 +918,8 @@ namespace PridaLix
                         {
                             // Always formatted in eUnit_Volt; the user's voltage unit is not
                             // applied to the difference.
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Volt);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -932,8 +932,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Curr);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -947,8 +947,8 @@ namespace PridaLix
                         // For the temperature selectors, zero means unset and shows blank.
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -957,8 +957,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -967,8 +967,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -977,8 +977,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -987,8 +987,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -997,8 +997,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue != 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_Tempture);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -1011,8 +1011,8 @@ namespace PridaLix
                         {
                             // Cycle values are formatted with eUnit_CycleID instead of a
                             // temperature unit.
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_CycleID);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_CycleID);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";
@@ -1021,8 +1021,8 @@ namespace PridaLix
                     {
                         if (nPrtAndRecParam.dParamValue >= 0)
                         {
-                            text = Lornedex.NewPro.Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_CycleID);
-                            text = Lornedex.NewPro.Misc.TrimFloatStr(ref text);
+                            text = Misc.ChangeToString(nPrtAndRecParam.dParamValue, EnumUnitType.eUnit_CycleID);
+                            text = Misc.TrimFloatStr(ref text);
                         }
                         else
                             text = "";

@@ -33,8 +33,8 @@ namespace PridaLix
             int Point_Y = m_PointMouse.Y;
 
             ///鼠标是否位于Item
-            int scrollPosX = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)EnumListView_ScrollBar.SB_HORZ);
-            int scrollPosY = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)EnumListView_ScrollBar.SB_VERT);
+            int scrollPosX = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)ScrollBarType.SbHorz);
+            int scrollPosY = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)ScrollBarType.SbVert);
             Point mousePoint = new Point(Point_X, Point_Y);
             ListViewItem listItem = this.listView_EndCond.HitTest(mousePoint).Item;
             int ItemIndex = -1;
@@ -219,8 +219,8 @@ namespace PridaLix
             int Point_Y = m_PointMouse.Y;
 
             ///鼠标是否位于Item
-            int scrollPosX = mainWindow.GetScrollPos(this.listView_PrtRecParam.Handle, (int)EnumListView_ScrollBar.SB_HORZ);
-            int scrollPosY = mainWindow.GetScrollPos(this.listView_PrtRecParam.Handle, (int)EnumListView_ScrollBar.SB_VERT);
+            int scrollPosX = mainWindow.GetScrollPos(this.listView_PrtRecParam.Handle, (int)ScrollBarType.SbHorz);
+            int scrollPosY = mainWindow.GetScrollPos(this.listView_PrtRecParam.Handle, (int)ScrollBarType.SbVert);
             Point mousePoint = new Point(Point_X, Point_Y);
             ListViewItem listItem = this.listView_PrtRecParam.HitTest(mousePoint).Item;
             int ItemIndex = -1;
@@ -402,8 +402,8 @@ namespace PridaLix
             int Point_Y = m_PointMouse.Y;
 
             ///鼠标是否位于Item
-            int scrollPosX = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)EnumListView_ScrollBar.SB_HORZ);
-            int scrollPosY = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)EnumListView_ScrollBar.SB_VERT);
+            int scrollPosX = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)ScrollBarType.SbHorz);
+            int scrollPosY = mainWindow.GetScrollPos(this.listView_EndCond.Handle, (int)ScrollBarType.SbVert);
             Point mousePoint = new Point(Point_X, Point_Y);
             ListViewItem listItem = this.listView_ModeArg.HitTest(mousePoint).Item;
             int ItemIndex = -1;

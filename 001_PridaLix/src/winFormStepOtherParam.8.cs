@@ -704,11 +704,11 @@ namespace PridaLix
                     clickedItem.m_bEndCondValueSetVar = false;
                     // After parsing, the value is formatted back into the text, so the cell shows
                     // the normalized form.
-                    Bramedor.Misc.CheckTimeStyle(ref value);
-                    clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, EnumUnitType.eUnit_Time_HMSMillS);
-                    value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, EnumUnitType.eUnit_Time_HMSMillS);
+                    Misc.CheckTimeStyle(ref value);
+                    clickedItem.endCondValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Time_HMSMillS);
+                    value = Misc.ChangeToString(clickedItem.endCondValue, EnumUnitType.eUnit_Time_HMSMillS);
                 }
-                else if (Bramedor.Misc.IsMinusNumber(value))  //判断是否是负数
+                else if (Misc.IsMinusNumber(value))  //判断是否是负数
                 {
                     clickedItem.endCondValVarID = 0;
                     clickedItem.m_bEndCondValueSetVar = false;
@@ -719,20 +719,20 @@ namespace PridaLix
                     {
                         if (mParamUnit.CurUnit > 0)
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.CurUnit);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, (EnumUnitType)(uint)mParamUnit.CurUnit);
                             }
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
                             }
                         }
                     }
@@ -740,31 +740,31 @@ namespace PridaLix
                     {
                         if (mParamUnit.VolUnit > 0)
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.VolUnit);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.VolUnit);
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                         }
                     }
                     else if (EnumUnitType.eUnit_Cap == clickedItem.endCond)
                     {
                         if (mParamUnit.CapUnit > 0)
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.CapUnit);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.CapUnit);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, (EnumUnitType)(uint)mParamUnit.CapUnit);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, (EnumUnitType)(uint)mParamUnit.CapUnit);
                             }
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
                             }
                         }
                     }
@@ -772,42 +772,42 @@ namespace PridaLix
                     {
                         if (mParamUnit.PowerUnit > 0)
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.PowerUnit);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.PowerUnit);
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                         }
                     }
                     else if (EnumUnitType.eUnit_IR == clickedItem.endCond)
                     {
                         if (mParamUnit.IRUnit > 0)
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.IRUnit);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.IRUnit);
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                         }
                     }
                     else if (EnumUnitType.eUnit_Eng == clickedItem.endCond)
                     {
                         if (mParamUnit.EngUnit > 0)
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.EngUnit);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, (EnumUnitType)(uint)mParamUnit.EngUnit);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, (EnumUnitType)(uint)mParamUnit.EngUnit);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, (EnumUnitType)(uint)mParamUnit.EngUnit);
                             }
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
                             }
                         }
                     }
@@ -830,22 +830,22 @@ namespace PridaLix
                         // capacity and energy.
                         if (IsCapOrEngVar(varNameId))
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                             if (clickedItem.endCondValue < 0)
                             {
                                 clickedItem.endCondValue = System.Math.Abs(clickedItem.endCondValue);
-                                value = Bramedor.Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
+                                value = Misc.ChangeToString(clickedItem.endCondValue, clickedItem.endCond);
                             }
                         }
                         else
                         {
-                            clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                            clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                         }
 
                     }
                     else
                     {
-                        clickedItem.endCondValue = Bramedor.Misc.ChangeToValue(value, clickedItem.endCond);
+                        clickedItem.endCondValue = Misc.ChangeToValue(value, clickedItem.endCond);
                     }
 
                 }

@@ -455,22 +455,22 @@ namespace PridaLix
 				bool flag11 = !this.m_dictPrtParam[17];
 				if (flag11)
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)11);
+					this.listPrtRecParam.Add((EnumStepTPrmPos)13);
 				}
 				bool flag12 = !this.m_dictPrtParam[18];
 				if (flag12)
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)12);
+					this.listPrtRecParam.Add((EnumStepTPrmPos)14);
 				}
 				bool flag13 = !this.m_dictPrtParam[19];
 				if (flag13)
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)13);
+					this.listPrtRecParam.Add((EnumStepTPrmPos)11);
 				}
 				bool flag14 = !this.m_dictPrtParam[20];
 				if (flag14)
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)14);
+					this.listPrtRecParam.Add((EnumStepTPrmPos)12);
 				}
 				bool flag15 = !this.m_dictPrtParam[21];
 				if (flag15)

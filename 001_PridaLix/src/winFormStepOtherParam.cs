@@ -225,7 +225,7 @@ namespace PridaLix
                 stepTItem.btStepType != EnumStepType.stStop)
             {
                 // 记录参数辅助记录
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtCurrUpper])
+                if (!m_dictPrtParam[10])
                 {
                     // Every protection limit below follows the same rule as the recording values:
                     // a real value if it is unflagged and non-default, the default value if it is
@@ -242,7 +242,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtCurrUpper, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtCurrLower])
+                if (!m_dictPrtParam[11])
                 {
                     if (!stepTItem.boPrtCurrLowerType && stepTItem.dPrtCurrLowerValue != fDefaultValue)
                     {
@@ -257,7 +257,7 @@ namespace PridaLix
                     }
                 }
 
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtVoltUpper])
+                if (!m_dictPrtParam[12])
                 {
                     if (!stepTItem.boPrtVoltUpperType && stepTItem.dPrtVoltUpperValue != fDefaultValue)
                     {
@@ -271,7 +271,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtVoltUpper, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtVoltLower])
+                if (!m_dictPrtParam[13])
                 {
                     if (!stepTItem.boPrtVoltLowerType && stepTItem.dPrtVoltLowerValue != fDefaultValue)
                     {
@@ -285,7 +285,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtVoltLower, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtCapUpper])
+                if (!m_dictPrtParam[14])
                 {
                     if (!stepTItem.boPrtCapUpperType && stepTItem.dPrtCapUpperValue != fDefaultValue)
                     {
@@ -299,7 +299,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtCapUpper, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtEngUpper])
+                if (!m_dictPrtParam[15])
                 {
                     if (!stepTItem.boPrtEngUpperType && stepTItem.dPrtEngUpperValue != fDefaultValue)
                     {
@@ -313,7 +313,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtEngUpper, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtVoltInspect])
+                if (!m_dictPrtParam[16])
                 {
                     if (!stepTItem.boPrtVoltInspectType && stepTItem.dPrtVoltInspectValue != fDefaultValue)
                     {
@@ -327,7 +327,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtVoltInspect, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtSingleVoltUpper])
+                if (!m_dictPrtParam[17])
                 {
                     if (!stepTItem.boPrtSingleVoltUpperType && stepTItem.dPrtSingleVoltUpperValue != fDefaultValue)
                     {
@@ -341,7 +341,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtSingleVoltUpper, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtSingleVoltLower])
+                if (!m_dictPrtParam[18])
                 {
                     if (!stepTItem.boPrtSingleVoltLowerType && stepTItem.dPrtSingleVoltLowerValue != fDefaultValue)
                     {
@@ -355,7 +355,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtSingleVoltLower, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtTemptureUpper])
+                if (!m_dictPrtParam[19])
                 {
                     if (!stepTItem.boPrtTemptureUpperType && stepTItem.dPrtTemptureUpperValue != fDefaultValue)
                     {
@@ -369,7 +369,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtTemptureUpper, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtTemptureLower])
+                if (!m_dictPrtParam[20])
                 {
                     if (!stepTItem.boPrtTemptureLowerType && stepTItem.dPrtTemptureLowerValue != fDefaultValue)
                     {
@@ -383,7 +383,7 @@ namespace PridaLix
                         AddPrtOrRecParam(EnumStepTPrmPos.ePos_PrtTemptureLower, fDefaultValue);
                     }
                 }
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtVoltDiff])
+                if (!m_dictPrtParam[21])
                 {
                     // Voltage-difference protection counts when it is enabled and either the
                     // absolute or the percentage limit is positive, but only the absolute value is
@@ -398,7 +398,7 @@ namespace PridaLix
                     }
                 }
 
-                if (!m_dictPrtParam[(int)EnumStepTPrmPos.ePos_PrtCurrDiff])
+                if (!m_dictPrtParam[22])
                 {
                     // Current-difference protection works the same way: a percentage alone is
                     // enough to add an entry, but the entry value is the absolute limit.
