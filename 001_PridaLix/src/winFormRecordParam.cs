@@ -322,7 +322,7 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Saves the edited step, then calls CopyStepPrtParam for each step whose type is not 0,
+        /// Saves the edited step, then calls CopyStepRecordParam for each step whose type is not 0,
         /// stStop, stCondition or stConditionAdd. Unlike the by-type button, the source step's own
         /// type does not limit the targets.
         /// </summary>
@@ -339,7 +339,7 @@ namespace PridaLix
                     && m_stepTCfg[i].btStepType != EnumStepType.stConditionAdd)
                 {
                     StepInfoT step2 = m_stepTCfg[i];
-                    step1.CopyStepPrtParam(ref step2);
+                    step1.CopyStepRecordParam(ref step2);
                 }
             }
             DialogResult = DialogResult.OK;//设为OK
