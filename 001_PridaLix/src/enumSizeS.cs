@@ -1,0 +1,10 @@
+namespace PridaLix
+{
+    /// <summary>
+    /// Buffer sizes.
+    /// </summary>
+    public enum enumSizeS
+    {
+        SIZE256 = 256,
+    }
+}
