@@ -25,7 +25,7 @@ namespace PridaLix {
                 StepInfoT rStepInfo = null;
                 rStepInfo = stepInfoTs.m_vcStep[j];
 
-                if (rStepInfo.btStepType == (byte)EnumStepType.stCycle)
+                if (rStepInfo.btStepType == EnumStepType.stCycle)
                 {
                     //计数器值 是 不可修改的变量Value->U32ReadOnly
                     if (rStepInfo.dCtlParamValue != 0)
@@ -44,7 +44,7 @@ namespace PridaLix {
                     {
                         //进行float解析
                         mainForm.m_FConstVarS.AddFConstVarID((float)rStepInfo.dCtlParamValue);
-                        if (bChgMaxEnable && rStepInfo.btStepType == (byte)EnumStepType.stChgVolt)
+                        if (bChgMaxEnable && rStepInfo.btStepType == EnumStepType.stChgVolt)
                         {
                             if (rStepInfo.dCtlParamValue > fStepChgMaxVolt)
                             {
@@ -58,8 +58,8 @@ namespace PridaLix {
                         mainForm.m_FConstVarS.AddFConstVarID((float)rStepInfo.dCtlVoltValue);
                         if (bChgMaxEnable)
                         {
-                            if (rStepInfo.btStepType == (byte)EnumStepType.stChgCurrVolt
-                               || rStepInfo.btStepType == (byte)EnumStepType.stChgPowerVolt
+                            if (rStepInfo.btStepType == EnumStepType.stChgCurrVolt
+                               || rStepInfo.btStepType == EnumStepType.stChgPowerVolt
                                )
                             {
                                 if (rStepInfo.dCtlVoltValue > fStepChgMaxVolt)
@@ -182,12 +182,12 @@ namespace PridaLix {
                 uint dwLoopStepRecoder = 0;
                 dwLoopStepRecoder = ConvertByteCycle(rStepInfo.btCycleStackID);
                 mainForm.m_U32ConstVarS.AddU32ConstVarID(dwLoopStepRecoder);
-                if (rStepInfo.btStepType == (byte)EnumStepType.stPulse)
+                if (rStepInfo.btStepType == EnumStepType.stPulse)
                 {
                     st_PulsePrmExCode mPulsePrm = new st_PulsePrmExCode(0x10);
                     mPulsePrm.PulseToExCode(rStepInfo.stPulsePrm, ref mainForm.m_FConstVarS);
                 }
-                if (rStepInfo.btStepType == (byte)EnumStepType.stMeasureRes)
+                if (rStepInfo.btStepType == EnumStepType.stMeasureRes)
                 {
                     st_DCRPrm_ExCode mstDCRPrm = new st_DCRPrm_ExCode(0x00);
                     mstDCRPrm.tmRest = rStepInfo.stDCRPrm.tmRest;
@@ -220,16 +220,16 @@ namespace PridaLix {
                         }
                     }
                 }
-                if (rStepInfo.btStepType != (byte)EnumStepType.stStop
-                    && rStepInfo.btStepType != (byte)EnumStepType.stPause
+                if (rStepInfo.btStepType != EnumStepType.stStop
+                    && rStepInfo.btStepType != EnumStepType.stPause
                     && bOtherDefineVar == false)
                 {
                     for (var nConstomVarIdx = 0; nConstomVarIdx < mainForm.m_AddConstomVarS.m_vcConstomVar.Count; nConstomVarIdx++)
                     {
-                        if (mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerVar
-                            || mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerTransVir)
+                        if (mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar
+                            || mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btVarSrc == EnumConstomType.eConstomType_ConstomerTransVir)
                         {
-                            if (mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btDefineStatus == (byte)EnumVarDefineType.eVarDefineStatus_HasDefine)
+                            if (mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btDefineStatus == EnumVarDefineType.eVarDefineStatus_HasDefine)
                             {
                                 PtrVarS ptrVarList = mainForm.m_PtrVarS;
                                 FConstVarS fConstVarList = mainForm.m_FConstVarS;
@@ -259,9 +259,9 @@ namespace PridaLix {
                                 }
                             }
                         }
-                        else if(mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btVarSrc == (byte)EnumConstomType.eConstomType_ConstomerFun )
+                        else if(mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun )
                         {
-                            if (mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btDefineStatus == (byte)EnumVarDefineType.eVarDefineStatus_HasDefine)
+                            if (mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_btDefineStatus == EnumVarDefineType.eVarDefineStatus_HasDefine)
                             {
                                 PtrVarS ptrVarList = mainForm.m_PtrVarS;
                                 FConstVarS fConstVarList = mainForm.m_FConstVarS;
@@ -307,8 +307,8 @@ namespace PridaLix {
                     if (rStepInfo.IsEnableStopCondPrmBit(i_StopCondParam) == false)
                         continue;
                     //stop,cont step don't save condition params which isn't USED !!! 
-                    if ((rStepInfo.btStepType == (byte)EnumStepType.stStop) ||
-                        (rStepInfo.btStepType == (byte)EnumStepType.stConditionAdd))
+                    if ((rStepInfo.btStepType == EnumStepType.stStop) ||
+                        (rStepInfo.btStepType == EnumStepType.stConditionAdd))
                         continue;
                     //将条件中时间完全和电压类条件的变量放到常量表
                     bool bModifyUint64Param2 = false;
@@ -342,12 +342,12 @@ namespace PridaLix {
                             if (24117295u == nStopVarID
                                 || 24117298u == nStopVarID)
                         {
-                            if ((rStepInfo.btStepType == (byte)EnumStepType.stDChgCurr)
-                                || (rStepInfo.btStepType == (byte)EnumStepType.stDChgPower)
-                                || (rStepInfo.btStepType == (byte)EnumStepType.stDChgVolt)
-                                || (rStepInfo.btStepType == (byte)EnumStepType.stDChgRes)
-                                || (rStepInfo.btStepType == (byte)EnumStepType.stDChgCurrVolt)
-                                || (rStepInfo.btStepType == (byte)EnumStepType.stDChgPowerVolt)
+                            if ((rStepInfo.btStepType == EnumStepType.stDChgCurr)
+                                || (rStepInfo.btStepType == EnumStepType.stDChgPower)
+                                || (rStepInfo.btStepType == EnumStepType.stDChgVolt)
+                                || (rStepInfo.btStepType == EnumStepType.stDChgRes)
+                                || (rStepInfo.btStepType == EnumStepType.stDChgCurrVolt)
+                                || (rStepInfo.btStepType == EnumStepType.stDChgPowerVolt)
                                 )
                             {
                                 if (rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].m_bEndCondValueType == false
@@ -361,7 +361,7 @@ namespace PridaLix {
                                     mainForm.m_FConstVarS.AddFConstVarID((float)rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].endCondValue);
                                 }
                             }
-                            else if (rStepInfo.btStepType == (byte)EnumStepType.stPulse)
+                            else if (rStepInfo.btStepType == EnumStepType.stPulse)
                             {
                                 if (bPulseIsDisChg(rStepInfo))
                                 {
@@ -400,12 +400,12 @@ namespace PridaLix {
                             if ((rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)
                                 || (rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].dwJumpType == TagCondActType.ENUM_COND_ACT_NEXT_STEP))
                             {
-                                if ((rStepInfo.btStepType == (byte)EnumStepType.stChgCurr)
-                                  || (rStepInfo.btStepType == (byte)EnumStepType.stChgVolt)
-                                  || (rStepInfo.btStepType == (byte)EnumStepType.stChgCurrVolt)
-                                  || (rStepInfo.btStepType == (byte)EnumStepType.stChgPower)
-                                  || (rStepInfo.btStepType == (byte)EnumStepType.stChgPowerVolt)
-                                  || (rStepInfo.btStepType == (byte)EnumStepType.stChgRes)
+                                if ((rStepInfo.btStepType == EnumStepType.stChgCurr)
+                                  || (rStepInfo.btStepType == EnumStepType.stChgVolt)
+                                  || (rStepInfo.btStepType == EnumStepType.stChgCurrVolt)
+                                  || (rStepInfo.btStepType == EnumStepType.stChgPower)
+                                  || (rStepInfo.btStepType == EnumStepType.stChgPowerVolt)
+                                  || (rStepInfo.btStepType == EnumStepType.stChgRes)
                                   )
                                 {
                                     if (rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].m_bEndCondValueType == false
@@ -427,12 +427,12 @@ namespace PridaLix {
                         else if ((5 == rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].endCond)
                         || (6 == rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].endCond))
                         {
-                            if ((rStepInfo.btStepType == (byte)EnumStepType.stDChgCurr)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgPower)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgVolt)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgRes)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgCurrVolt)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgPowerVolt)
+                            if ((rStepInfo.btStepType == EnumStepType.stDChgCurr)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgPower)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgVolt)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgRes)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgCurrVolt)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgPowerVolt)
                                )
                             {
                                 if (rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].m_bEndCondValueType == false
@@ -446,7 +446,7 @@ namespace PridaLix {
                                     mainForm.m_FConstVarS.AddFConstVarID((float)rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].endCondValue);
                                 }
                             }
-                            else if (rStepInfo.btStepType == (byte)EnumStepType.stPulse)
+                            else if (rStepInfo.btStepType == EnumStepType.stPulse)
                             {
                                 if (bPulseIsDisChg(rStepInfo))
                                 {
@@ -475,10 +475,10 @@ namespace PridaLix {
                         }
                         else if (2 == rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].endCond)
                         {
-                            if ((rStepInfo.btStepType == (byte)EnumStepType.stDChgVolt)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgCurrVolt)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgPowerVolt)
-                               || (rStepInfo.btStepType == (byte)EnumStepType.stDChgRes)
+                            if ((rStepInfo.btStepType == EnumStepType.stDChgVolt)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgCurrVolt)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgPowerVolt)
+                               || (rStepInfo.btStepType == EnumStepType.stDChgRes)
                                )
                             {
                                 if (rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].m_bEndCondValueType == false
@@ -493,7 +493,7 @@ namespace PridaLix {
                                 }
 
                             }
-                            else if (rStepInfo.btStepType == (byte)EnumStepType.stDChgPower)
+                            else if (rStepInfo.btStepType == EnumStepType.stDChgPower)
                             {
                                 if (rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].m_bEndCondValueType == false
                                     && rStepInfo.m_vcStopParamS.m_vcStopCondParam[i_StopCondParam].endCondValue > 0)
@@ -507,7 +507,7 @@ namespace PridaLix {
                                 }
                             }
                             else if (
-                                    rStepInfo.btStepType == (byte)EnumStepType.stPulse
+                                    rStepInfo.btStepType == EnumStepType.stPulse
                                 )
                             {
                                 if (bPulseIsDisChg(rStepInfo))
