@@ -120,7 +120,7 @@ namespace PridaLix
                                         stepInfoTPlus.dCtlVoltValue = 0.0000;
                                         stepInfoTPlus.boCtlVoltValType = false;
                                         stepInfoTPlus.ClearCtrlPrmBit();
-                                        stepInfoTPlus.SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_VOLT, true);
+                                        stepInfoTPlus.SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT, true);
                                         // The condition line goes directly under the main line.
                                         // This makes it the first follow-up row of the step.
                                         m_stepTCfg.Insert(this.m_currRow + 1, stepInfoTPlus);
@@ -157,7 +157,7 @@ namespace PridaLix
                                         stepInfoTPlus.dCtlVoltValue = 0.0000;
                                         stepInfoTPlus.boCtlVoltValType = false;
                                         stepInfoTPlus.ClearCtrlPrmBit();
-                                        stepInfoTPlus.SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_VOLT, true);
+                                        stepInfoTPlus.SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT, true);
                                         m_stepTCfg.Insert(this.m_currRow + 1, stepInfoTPlus);
 
                                         int wStepLineIDSort = m_stepTCfg[this.m_currRow].wStepLineID + 1;
@@ -209,7 +209,7 @@ namespace PridaLix
                                         stepInfoTPlus.dCtlVoltValue = 0.0000;
                                         stepInfoTPlus.boCtlVoltValType = false;
                                         stepInfoTPlus.ClearCtrlPrmBit();
-                                        stepInfoTPlus.SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_CYCLC, true);
+                                        stepInfoTPlus.SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CYCLE_END, true);
                                         m_stepTCfg.Insert(this.m_currRow + 1, stepInfoTPlus);
 
                                         stepInfoT.boRcrTimeType = false;
@@ -417,40 +417,40 @@ namespace PridaLix
                             if (nowStepType == EnumStepType.stChgCurrVolt || nowStepType == EnumStepType.stDChgCurrVolt)
                             {
                                 m_stepTCfg[m_currRow].ClearCtrlPrmBit();
-                                m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_VOLT, true);
+                                m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT, true);
                             }
                             else if (nowStepType == EnumStepType.stChgPowerVolt || nowStepType == EnumStepType.stDChgPowerVolt)
                             {
                                 m_stepTCfg[m_currRow].ClearCtrlPrmBit();
-                                m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_VOLT, true);
+                                m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT, true);
                             }
                             else if (nowStepType == EnumStepType.stCycle)
                             {
                                 m_stepTCfg[m_currRow].ClearCtrlPrmBit();
-                                m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_CYCLC, true);
+                                m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CYCLE_END, true);
                             }
                             else if (nowStepType == EnumStepType.stConstom)
                             {
                                 m_stepTCfg[m_currRow].ClearCtrlPrmBit();
                                 if (listStepParam[itemIndex] == EnumUnitType.eUnit_Volt)//Volt
                                 {
-                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_VOLT, true);
+                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT, true);
                                 } 
                                 else if (listStepParam[itemIndex] == EnumUnitType.eUnit_Power) //Power
                                 {
-                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_POW, true);
+                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CP, true);
                                 }
                                 else if (listStepParam[itemIndex] == EnumUnitType.eUnit_Curr) //Curr
                                 {
-                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_CURR, true);
+                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_CUR, true);
                                 }
                                 else if (listStepParam[itemIndex] == EnumUnitType.eUnit_RateStatic) //RateStatic
                                 {
-                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_RSTATIC, true);
+                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_STATIC, true);
                                 }
                                 else if (listStepParam[itemIndex] == EnumUnitType.eUnit_RateDynamic) //RateDynamic
                                 {
-                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)ENUM_OTHER_U8_CTRLPARAM.ENUM_CTRLPRM_RDYNAMIC, true);
+                                    m_stepTCfg[m_currRow].SetCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_DYNATIC, true);
                                 }
                             }
                         }
