@@ -221,8 +221,8 @@ namespace PridaLix
             uint dwVarID = 0;
 
             bool readOk = true;
-            BusSubPackTS mBusSubPackTS = mainForm.m_BusSubPackTS;
-            AddConstomVarS mAddConstomVarS = mainForm.m_AddConstomVarS;
+            MsgSubPackTS mBusSubPackTS = mainForm.m_BusSubPackTS;
+            ConstomVarS mAddConstomVarS = mainForm.m_AddConstomVarS;
             List<ParamName> mvcParamNameS = mainForm.m_vcParamNameS;
             NGParameterStS mNGParameters = mainForm.m_NGParameters;
             SetSMBStS mSetSMBsts = mainForm.m_SetSMBsts;
