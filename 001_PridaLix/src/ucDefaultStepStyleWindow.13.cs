@@ -49,7 +49,7 @@ namespace PridaLix
         void TransStepTPrtParam(ref StepInfoT stepInfoT, ref StepInfoExcute stepInfoExcuteTmp)
         {
             UInt32 nID = 0;
-            BramedorParamStS paramS = mainForm.m_vcParamNameS;
+            List<ParamName> paramS = mainForm.m_vcParamNameS;
 
             //先转换保护参数
             if (stepInfoT.dPrtVoltUpperValue != fDefaultValue)
