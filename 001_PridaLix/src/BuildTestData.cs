@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using PridaLix;
 using System.Xml;
 using Microsoft.Win32;
 using System.Collections.Generic;

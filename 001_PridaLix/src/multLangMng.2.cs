@@ -7,9 +7,6 @@ namespace PridaLix
 {
     public partial class multLangMng
     {
-        private static multLangMng.EnumLangType m_eLang;
-        private static string m_strLangPath;
-
         public enum EnumLangType : byte
         {
             eLang_Invld = 255,

@@ -1,0 +1,9 @@
+namespace PridaLix
+{
+    /// <summary>
+    /// The channel record file that BuildTestData holds (channelRecordFile).
+    /// </summary>
+    public class ChannelRecordFile
+    {
+    }
+}

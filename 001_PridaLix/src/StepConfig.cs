@@ -1,0 +1,9 @@
+namespace PridaLix
+{
+    /// <summary>
+    /// The step configuration file that BuildTestData holds (file_StepConfig).
+    /// </summary>
+    public class StepConfig
+    {
+    }
+}
