@@ -27,7 +27,7 @@ namespace PridaLix
 
             // Only the first 16 profiles have their IDs resolved, to match the 16 slots of the
             // exchange code. Profiles beyond that are still passed on inside stPulsePrm unchanged.
-            for (int nIndex = 0; nIndex < stepT.stPulsePrm.dwPulseCount; ++nIndex)
+            for (int nIndex = 0; (ulong)nIndex < stepT.stPulsePrm.dwPulseCount; ++nIndex)
             {
                 if (nIndex < 16)
                 {

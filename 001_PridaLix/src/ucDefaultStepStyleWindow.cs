@@ -130,8 +130,8 @@ namespace PridaLix
         /// Both bounds start at the same initial line count, so the range is empty until one of
         /// them is moved.
         /// </summary>
-        uint m_nCurMaxLine = NBTDefines.MAX_LINE_COUNTS_ADV_INIT;
-        uint m_nCurMinLine = NBTDefines.MAX_LINE_COUNTS_ADV_INIT;
+        uint m_nCurMaxLine = (uint)NBTDefines.MAX_LINE_COUNTS_ADV_INIT;
+        uint m_nCurMinLine = (uint)NBTDefines.MAX_LINE_COUNTS_ADV_INIT;
 
         EnumStepType m_currStepType;
         bool m_bEditing;
