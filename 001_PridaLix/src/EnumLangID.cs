@@ -4098,6 +4098,9 @@ namespace PridaLix
         BREAK_POINTS_CROSS_CNT,
         BREAK_POINTS_SET,
         TIPS_HASFLAG,
-        TIPS_NOFLAG
+        TIPS_NOFLAG,
+        BuildTest_StepCheckOk,
+        BuildTest_StepFileRst,
+        BuildTest_VoltDesc
     }
 }

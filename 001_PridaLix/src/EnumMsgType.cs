@@ -23,5 +23,20 @@ namespace PridaLix
         msgGetChlInfoResp = 14,
         msgGetCurrStepID = 15,
         msgGetCurrStepIDResp = 16,
+
+        /// <summary>
+        /// The names mainWindow sends and handles the same messages by (WM_COMMUNICATION wParam).
+        /// </summary>
+        Msg_TCP_StartRes = msgStart,
+        Msg_TCP_ReStart = msgReStart,
+        Msg_TCP_ReJump = msgReJump,
+        Msg_TCP_ReChlInfo = msgReChlInfo,
+        Msg_TCP_ReadRTData = msgGetRtData,
+        Msg_WinConnect = msgHwnd,
+        Msg_WindowClose = msgexit,
+        Msg_TCP_BuildTest = msgGetChlInfo,
+        Msg_RetCode = msgGetChlInfoResp,
+        Msg_ResetStepCurr = msgGetCurrStepIDResp,
+        Msg_TCP_ReSetOver = msgReResetStep,
     }
 }

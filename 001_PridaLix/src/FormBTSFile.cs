@@ -24,6 +24,15 @@ namespace PridaLix
         eValue_sz16,
         eValue_sz32,
         eValue_sz64,
+        /// <summary>
+        /// Other names of the types above: signed 16/32 bit, 64 bit (kept in the u64 table),
+        /// double, and time (seconds and nanoseconds, a u32 pair).
+        /// </summary>
+        eValue_i16 = eValue_s16,
+        eValue_i32 = eValue_s32,
+        eValue_i64 = eValue_u64,
+        eValue_d = eValue_double,
+        eValue_uTim = eValue_u32u32,
     };
 
     /// <summary>
@@ -171,6 +180,14 @@ namespace PridaLix
         eID_Certain_fARate,
         eID_Certain_fRRate,
         eID_Certain_fFading,
+        /// <summary>
+        /// The names the aux-channel variables use for the largest and smallest cell voltage and
+        /// for their channel indexes; the temperature pair sits at the next IDs.
+        /// </summary>
+        eID_Certain_fBMSCellVoltMax = eID_Certain_fMaxVoltValue,
+        eID_Certain_fBMSCellVoltMin = eID_Certain_fMinVoltValue,
+        eID_Certain_nIdleLocChl = eID_Certain_nMaxVoltIndex,
+        eID_Certain_nIdleManualResumeEn = eID_Certain_nMinVoltIndex,
         /// <summary>
         /// Set explicitly so that it follows fFading, which is 0x01700353.
         /// </summary>
@@ -492,6 +509,30 @@ namespace PridaLix
         pos_single = 0x00008000,
 
         /// <summary>
+        /// Flags of a step row (ITEM_VALUE_SINGLE.bitMap) beside those above. A rest row's step
+        /// type, time, operator and end are the mode and end-condition flags; the others take
+        /// the bits above pos_single.
+        /// </summary>
+        pos_stepType = pos_mode,
+        pos_stepTime = pos_endCond,
+        pos_stepTimeOp = pos_endCondOp,
+        pos_end = pos_endCondValue,
+        pos_endCondValueOther = 0x00010000,
+        pos_endCondValueV2 = 0x00020000,
+        pos_endCondValueHide = 0x00040000,
+        pos_endCondAux = 0x00080000,
+        pos_control1Type = 0x00100000,
+        pos_control2Type = 0x00200000,
+        pos_reportInterval = 0x00400000,
+        pos_recordTmpHum = 0x00800000,
+        pos_tmptJudge = 0x01000000,
+        pos_reJudge = 0x02000000,
+        pos_recordStart = 0x04000000,
+        pos_worktempRang = 0x08000000,
+        pos_soc = 0x10000000,
+        pos_energyLimit = 0x20000000,
+
+        /// <summary>
         /// A new group begins here, and its bits restart at 0x1.
         /// </summary>
         pos_stepMsg = 0x00000001,
@@ -657,6 +698,23 @@ namespace PridaLix
         eMIDDLETYPE_BTS75 = 16,
         eMIDDLETYPE_BTS76 = 17,
         eDevTypeNone = 0,
+        /// <summary>
+        /// The device names Misc.EnumDevTypeToStr shows, on the middle types above.
+        /// </summary>
+        eDevTypeInvalid = eDevTypeNone,
+        eDevTypeBgs = eMIDDLETYPE_BGS,
+        eDevTypeBts = eMIDDLETYPE_BTS,
+        eDevTypeBts8 = eMIDDLETYPE_BTS8,
+        eDevTypeBts67 = eMIDDLETYPE_BTS67,
+        eDevTypeBts612 = eMIDDLETYPE_BTS612,
+        eDevTypeBts613 = eMIDDLETYPE_BTS613,
+        eDevTypeBts70 = eMIDDLETYPE_BTS70,
+        eDevTypeBts71 = eMIDDLETYPE_BTS71,
+        eDevTypeBts72 = eMIDDLETYPE_BTS72,
+        eDevTypeBts73 = eMIDDLETYPE_BTS73,
+        eDevTypeBts74 = eMIDDLETYPE_BTS74,
+        eDevTypeBts75 = eMIDDLETYPE_BTS75,
+        eDevTypeBts76 = eMIDDLETYPE_BTS76,
         eDevTypeBts9 = 129, // 0x81
         eDevTypeBts6 = 130, // 0x82
         eDevTypeAux5 = 131, // 0x83

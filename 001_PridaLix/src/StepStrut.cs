@@ -418,7 +418,32 @@ namespace PridaLix
         /// </summary>
         stStepType_COUNT,
         stCondition = 0xF0,			//	跳转步
-        stConditionAdd = 0xF1	    //	带跳转条件附加数据
+        stConditionAdd = 0xF1,	    //	带跳转条件附加数据
+        stThreshold = 0xF2,         //  阈值步, 只在客户端使用
+        stBaseEnd = 0xF3,           //  基本工步结束
+
+        /// <summary>
+        /// Other names of the types above: constant-current charge and discharge, the power steps
+        /// with a voltage limit, the pre-charge CCCV step.
+        /// </summary>
+        stCCCharge = stChgCurr,
+        stCCDischarge = stDChgCurr,
+        stCCPwrPrChg = stChgPowerVolt,
+        stCCPwrPrDChg = stDChgPowerVolt,
+        stCCPreCCVChg = stPCCCV,
+
+        /// <summary>
+        /// Step types of other devices that this editor builds no step of; values of their own,
+        /// after the markers.
+        /// </summary>
+        stCVChgNOCutoff = 0xF4,
+        stChgCC_CV_Chg,
+        stChgCC_CV_DChgCC,
+        stChgCC_CV_DChgCC_Chg,
+        stChgPulse,
+        stDChgPulse,
+        stMixPulse,
+        stDCR,
     }
 
     public enum EnumStepOptins : uint 
@@ -512,7 +537,73 @@ namespace PridaLix
         eVarType_Var63 ,
         eVarType_Var64 ,
 
-        eVarInterMediate_Count
+        eVarInterMediate_Count,
+
+        // INTERMEDIATEVAR_TYPE_BASE_nn: the intermediate variable nn (0-based), eVarType_Var(nn+1)
+        INTERMEDIATEVAR_TYPE_BASE_00 = eVarType_Var1,
+        INTERMEDIATEVAR_TYPE_BASE_01 = eVarType_Var2,
+        INTERMEDIATEVAR_TYPE_BASE_02 = eVarType_Var3,
+        INTERMEDIATEVAR_TYPE_BASE_03 = eVarType_Var4,
+        INTERMEDIATEVAR_TYPE_BASE_04 = eVarType_Var5,
+        INTERMEDIATEVAR_TYPE_BASE_05 = eVarType_Var6,
+        INTERMEDIATEVAR_TYPE_BASE_06 = eVarType_Var7,
+        INTERMEDIATEVAR_TYPE_BASE_07 = eVarType_Var8,
+        INTERMEDIATEVAR_TYPE_BASE_08 = eVarType_Var9,
+        INTERMEDIATEVAR_TYPE_BASE_09 = eVarType_Var10,
+        INTERMEDIATEVAR_TYPE_BASE_10 = eVarType_Var11,
+        INTERMEDIATEVAR_TYPE_BASE_11 = eVarType_Var12,
+        INTERMEDIATEVAR_TYPE_BASE_12 = eVarType_Var13,
+        INTERMEDIATEVAR_TYPE_BASE_13 = eVarType_Var14,
+        INTERMEDIATEVAR_TYPE_BASE_14 = eVarType_Var15,
+        INTERMEDIATEVAR_TYPE_BASE_15 = eVarType_Var16,
+        INTERMEDIATEVAR_TYPE_BASE_16 = eVarType_Var17,
+        INTERMEDIATEVAR_TYPE_BASE_17 = eVarType_Var18,
+        INTERMEDIATEVAR_TYPE_BASE_18 = eVarType_Var19,
+        INTERMEDIATEVAR_TYPE_BASE_19 = eVarType_Var20,
+        INTERMEDIATEVAR_TYPE_BASE_20 = eVarType_Var21,
+        INTERMEDIATEVAR_TYPE_BASE_21 = eVarType_Var22,
+        INTERMEDIATEVAR_TYPE_BASE_22 = eVarType_Var23,
+        INTERMEDIATEVAR_TYPE_BASE_23 = eVarType_Var24,
+        INTERMEDIATEVAR_TYPE_BASE_24 = eVarType_Var25,
+        INTERMEDIATEVAR_TYPE_BASE_25 = eVarType_Var26,
+        INTERMEDIATEVAR_TYPE_BASE_26 = eVarType_Var27,
+        INTERMEDIATEVAR_TYPE_BASE_27 = eVarType_Var28,
+        INTERMEDIATEVAR_TYPE_BASE_28 = eVarType_Var29,
+        INTERMEDIATEVAR_TYPE_BASE_29 = eVarType_Var30,
+        INTERMEDIATEVAR_TYPE_BASE_30 = eVarType_Var31,
+        INTERMEDIATEVAR_TYPE_BASE_31 = eVarType_Var32,
+        INTERMEDIATEVAR_TYPE_BASE_32 = eVarType_Var33,
+        INTERMEDIATEVAR_TYPE_BASE_33 = eVarType_Var34,
+        INTERMEDIATEVAR_TYPE_BASE_34 = eVarType_Var35,
+        INTERMEDIATEVAR_TYPE_BASE_35 = eVarType_Var36,
+        INTERMEDIATEVAR_TYPE_BASE_36 = eVarType_Var37,
+        INTERMEDIATEVAR_TYPE_BASE_37 = eVarType_Var38,
+        INTERMEDIATEVAR_TYPE_BASE_38 = eVarType_Var39,
+        INTERMEDIATEVAR_TYPE_BASE_39 = eVarType_Var40,
+        INTERMEDIATEVAR_TYPE_BASE_40 = eVarType_Var41,
+        INTERMEDIATEVAR_TYPE_BASE_41 = eVarType_Var42,
+        INTERMEDIATEVAR_TYPE_BASE_42 = eVarType_Var43,
+        INTERMEDIATEVAR_TYPE_BASE_43 = eVarType_Var44,
+        INTERMEDIATEVAR_TYPE_BASE_44 = eVarType_Var45,
+        INTERMEDIATEVAR_TYPE_BASE_45 = eVarType_Var46,
+        INTERMEDIATEVAR_TYPE_BASE_46 = eVarType_Var47,
+        INTERMEDIATEVAR_TYPE_BASE_47 = eVarType_Var48,
+        INTERMEDIATEVAR_TYPE_BASE_48 = eVarType_Var49,
+        INTERMEDIATEVAR_TYPE_BASE_49 = eVarType_Var50,
+        INTERMEDIATEVAR_TYPE_BASE_50 = eVarType_Var51,
+        INTERMEDIATEVAR_TYPE_BASE_51 = eVarType_Var52,
+        INTERMEDIATEVAR_TYPE_BASE_52 = eVarType_Var53,
+        INTERMEDIATEVAR_TYPE_BASE_53 = eVarType_Var54,
+        INTERMEDIATEVAR_TYPE_BASE_54 = eVarType_Var55,
+        INTERMEDIATEVAR_TYPE_BASE_55 = eVarType_Var56,
+        INTERMEDIATEVAR_TYPE_BASE_56 = eVarType_Var57,
+        INTERMEDIATEVAR_TYPE_BASE_57 = eVarType_Var58,
+        INTERMEDIATEVAR_TYPE_BASE_58 = eVarType_Var59,
+        INTERMEDIATEVAR_TYPE_BASE_59 = eVarType_Var60,
+        INTERMEDIATEVAR_TYPE_BASE_60 = eVarType_Var61,
+        INTERMEDIATEVAR_TYPE_BASE_61 = eVarType_Var62,
+        INTERMEDIATEVAR_TYPE_BASE_62 = eVarType_Var63,
+        INTERMEDIATEVAR_TYPE_BASE_63 = eVarType_Var64,
     }
     public enum StepParaID : uint
     {
@@ -938,6 +1029,21 @@ namespace PridaLix
         eUnit_Pressure_Pa = eUnit_Pressure << 8,
         eUnit_Pressure_kPa,
         #endregion 第三类型单位
+
+        /// <summary>
+        /// Short names of display units above (ChlParamUnitVal), and the end conditions of a stop
+        /// condition that a step's relative time and control value stand for.
+        /// </summary>
+        eUnit_PartCurr0 = eUnit_Curr_A,
+        eUnit_PartCurr1 = eUnit_Curr_uA,
+        eUnit_As = eUnit_Cap_mAS,
+        eUnit_mAh = eUnit_Cap_mAh,
+        eUnit_Ah = eUnit_Cap_Ah,
+        eUnit_Ws = eUnit_Eng_mWS,
+        eUnit_mWh = eUnit_Eng_mWh,
+        eUnit_Wh = eUnit_Eng_Wh,
+        Unit_RelateTime = eUnit_Time,
+        Unit_Ctrl_Val = eUnit_Curr,
     }
 
        public enum EnumVarDefineType : byte
@@ -988,7 +1094,10 @@ namespace PridaLix
         ENUM_COND_ACT_SUSPEND = 0x05,			//	挂起
         ENUM_COND_ACT_COMPLETE = 0x06,			//	整组结束：程序正常结束（不带数据统计）
         ENUM_COND_ACT_GET_CAP = 0x07,			//	取当前容量
-        ENUM_COND_ACT_AND = 0x08
+        ENUM_COND_ACT_AND = 0x08,
+        //  扩展总线动作: 辅助通道开/关 (StopCondParam.dwSetBusExID)
+        ENUM_COND_ATC_SETBUSEX_AUX_ON = EnumSetBusExID.stSetAuxOn,
+        ENUM_COND_ATC_SETBUSEX_AUX_OFF = EnumSetBusExID.stSetAuxOff,
     }
     #endregion
 
@@ -999,6 +1108,12 @@ namespace PridaLix
         eShowMode_BuildTest   = 1,
         eShowMode_BTSDA       = 2,
         eShowMode_Client_BTS75= 3,
+        /// <summary>
+        /// Earlier names of the client mode (started by the host client).
+        /// </summary>
+        eShowMode_Default = eShowMode_Client,
+        eShowMode_Normal = eShowMode_Client,
+        eShowMode_Experiment = eShowMode_Client,
     }
 
     public enum EnumSetBusExID : uint
@@ -1031,6 +1146,11 @@ namespace PridaLix
         /// Starts at 1 and every later member counts up from there, so inserting a version shifts
         /// all the later ones.
         /// </summary>
+        /// <summary>
+        /// 0 is no version: a record without a version word, read as the 9.0.1 layout.
+        /// </summary>
+        eVerSWJ_0 = 0,
+        eVerSWJ_9_0_0 = eVerSWJ_0,
         eVerSWJ_9_0_1 = 1,
         eVerSWJ_9_0_2,
         eVerSWJ_9_0_3,
@@ -1057,7 +1177,27 @@ namespace PridaLix
         /// <summary>
         /// Points to the newest version; it must be moved whenever a later member is added.
         /// </summary>
-        eVerSWJ_HEAD =  eVerSWJ_9_1_5_7
+        eVerSWJ_HEAD =  eVerSWJ_9_1_5_7,
+
+        /// <summary>
+        /// Names that mark where a block entered the format, on the same scale. The 9.1.0 line
+        /// begins with 9.1.3, the first 9.1 member. Blocks the encoders always write with
+        /// eVerSWJ_9_1_5_7 (256-byte barcodes, the step logic up to v19, the stop-condition fields)
+        /// sit at or below it, so what is written is read back. A step logic version vN is the
+        /// member with value N.
+        /// </summary>
+        eVerSWJ_9_1_0 = eVerSWJ_9_1_3,
+        eVerSWJ_9_1_0_7 = eVerSWJ_9_1_3,
+        EnumVerSWJTest = eVerSWJ_9_1_3,
+        eVerSWJ_9_1_9 = eVerSWJ_9_1_5_7,
+        stLogic_v11 = 11,
+        stLogic_v12 = 12,
+        stLogic_v13 = 13,
+        stLogic_v15 = 15,
+        stLogic_v19 = 19,
+        msVerSWJ_3_0_0_8 = eVerSWJ_9_1_5_4,
+        msVerSWJ_VER_1_0_1_0_beta = eVerSWJ_9_1_5_5,
+        msVerSWJ_VER_1_0_1_4_beta = eVerSWJ_9_1_5_6
     };
 
     #endregion 
