@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using PridaLix;
@@ -65,6 +68,147 @@ namespace PridaLix.Tests
             Assert.Equal(volt.m_dwVarID, busS.gGetIDByName("Volt"));
             Assert.Same(big, addS.gGetMsgSubPackTByID(big.m_dwVarID));
             Assert.Equal(TagValueType.eValue_double, addS.gGetMsgDataTypeByName("Cap"));
+        }
+
+        // Two messages (standard and extended ID), signals of both byte orders, a multiplexer with
+        // a multiplexed signal, a comment, bus and signal attributes and a float value type.
+        const string Dbc = @"VERSION """"
+
+NS_ :
+
+BS_:
+
+BU_: BMS
+
+BO_ 256 BattInfo: 8 BMS
+ SG_ 1_Volt : 0|16@1+ (0.1,0) [0|6553.5] ""V"" Vector__XXX
+ SG_ Temp : 23|8@0- (1,-40) [-40|215] ""degC"" Vector__XXX
+ SG_ Mode M : 32|8@1+ (1,0) [0|255] """" Vector__XXX
+ SG_ CellV m2 : 40|16@1+ (0.001,0) [0|65.535] ""V"" Vector__XXX
+
+BO_ 2364540158 ExtMsg: 4 BMS
+ SG_ Power : 0|32@1+ (1,0) [0|0] ""W"" Vector__XXX
+
+CM_ SG_ 256 1_Volt ""pack voltage"";
+BA_DEF_  ""BusType"" STRING ;
+BA_DEF_  ""NominalRate"" INT 0 1000000;
+BA_DEF_ SG_  ""FixPoint"" INT 0 31;
+BA_DEF_ SG_  ""RefSwitch"" STRING ;
+BA_DEF_DEF_  ""BusType"" """";
+BA_ ""BusType"" ""CAN"";
+BA_ ""NominalRate"" 500000;
+BA_ ""FixPoint"" SG_ 256 Temp 1;
+BA_ ""RefSwitch"" SG_ 256 CellV ""Mode"";
+SIG_VALTYPE_ 2364540158 Power : 1;
+";
+
+        static string WriteDbc(string strText)
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dbc");
+            File.WriteAllText(strPath, strText);
+            return strPath;
+        }
+
+        static MsgSubPack Sig(MsgPackS msgPackS, string strName)
+        {
+            return msgPackS.m_vcMsgPack.SelectMany(p => p.m_vcMsgSubPack).Single(s => new string(s.m_vcchName) == strName);
+        }
+
+        static string Describe(MsgSubPack s)
+        {
+            return string.Join(" ", s.m_dwMsgID, s.m_dwStartBit, s.m_dwBisCount, s.m_btDataMode, s.m_btDataType, s.m_dFactor, s.m_dOffset, s.m_dMin, s.m_dMax,
+                new string(s.m_vcchUnitName), s.m_bIsSwitch, s.m_bHasSwitch, s.m_dwMultiPlexValue, new string(s.m_vcSwitchName).Trim('\0'), s.m_btFixPoint,
+                new string(s.m_vcchComment).Trim('\0'));
+        }
+
+        static readonly string[] Expected =
+        {
+            "256 0 16 0 eDBCValType_UnSigned 0.1 0 0 6553.5 V False False 0  0 pack voltage",
+            "256 23 8 1 eDBCValType_Signed 1 -40 -40 215 degC False False 0  1 ",
+            "256 32 8 0 eDBCValType_UnSigned 1 0 0 255 None True False 0  0 ",
+            "256 40 16 0 eDBCValType_UnSigned 0.001 0 0 65.535 V False True 2 Mode 0 ",
+            "2364540158 0 32 0 eDBCValType_Float 1 0 0 0 W False False 0  0 ",
+        };
+        static readonly string[] Names = { "Volt", "Temp", "Mode", "CellV", "Power" };
+
+        static void AssertSignals(MsgPackS msgPackS)
+        {
+            Assert.Equal(TagBusType.eModeCanBus, msgPackS.m_StDBCFilePros.m_StDBCPros.m_btTrafMode);
+            Assert.Equal(500000u, msgPackS.m_StDBCFilePros.m_StDBCPros.dwNominalRate);
+            Assert.Equal(Expected.Select(x => x.Replace("eDBCValType_UnSigned", DBCValueType.eDBCValType_UnSigned.ToString())), Names.Select(n => Describe(Sig(msgPackS, n))));
+        }
+
+        [Fact]
+        public void DbcFileIsReadIntoMessagesSignalsAndAttributes()
+        {
+            string strPath = WriteDbc(Dbc);
+            var msgPackS = new MsgPackS();
+            Assert.True(msgPackS.LoadFromDBCFile(ref strPath));
+            AssertSignals(msgPackS);
+            MsgPack info = msgPackS.m_vcMsgPack.Single(p => p.m_dwMsgID == 256);
+            Assert.Equal("BattInfo", new string(info.m_vcchName));
+            Assert.Equal(new[] { 8, 0, 1 }, new int[] { info.m_btDataByte, info.m_btFramType, info.m_btHasMultSw });
+            Assert.Equal("1_Volt", new string(info.m_vcMsgSubPack[0].m_vcchUniqueName));
+            Assert.Equal(1, msgPackS.m_vcMsgPack.Single(p => p.m_dwMsgID == 2364540158u).m_btFramType);
+        }
+
+        class FailListener : TraceListener
+        {
+            public List<string> Fails = new List<string>();
+            public override void Fail(string message) { Fails.Add(message); }
+            public override void Fail(string message, string detail) { Fails.Add(message); }
+            public override void Write(string message) { }
+            public override void WriteLine(string message) { }
+        }
+
+        [Fact]
+        public void MalformedSignalLineAndMissingFileGoToTheAssertPath()
+        {
+            var listener = new FailListener();
+            Trace.Listeners.Add(listener);
+            try
+            {
+                string strPath = WriteDbc(Dbc.Replace("[-40|215]", "[215|-40]"));
+                Assert.True(new MsgPackS().LoadFromDBCFile(ref strPath));
+                Assert.Equal(new[] { "逻辑错误" }, listener.Fails);
+                string strMissing = strPath + ".none";
+                Assert.False(new MsgPackS().LoadFromDBCFile(ref strMissing));
+                Assert.Equal("文件不存在", listener.Fails.Last());
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+            }
+        }
+
+        [Fact]
+        public void DialogSavesWhatItLoadedAsADbcThatReadsBackAndBindsTheWatchedSignals()
+        {
+            var addS = new MsgSubPackTAddS();
+            var pros = new DBCFilePros();
+            var mode = TagBusType.eModeInvalid;
+            var virSwitchS = new VirtualDBCSwitchVarS();
+            var win = new winFormManageDBC(new ConstomVarS(), ref addS, ref pros, EnumShowMode.eShowMode_Client, false, "", "", false, false, ref mode, ref virSwitchS);
+            win.Show();
+            win.LoadDBCFile(WriteDbc(Dbc));
+            Assert.Equal(6, win.m_vcMsgSubPack.Count);
+
+            string strSaved = WriteDbc(""), strOut = "";
+            Assert.True(win.SaveDBCFile((byte)EnumMenuCmd.eMenuCmd_SaveDbc, true, strSaved, "", ref strOut));
+            Assert.Equal(strSaved, strOut);
+            var msgPackS = new MsgPackS();
+            Assert.True(msgPackS.LoadFromDBCFile(ref strSaved));
+            AssertSignals(msgPackS);
+
+            win.m_vcMsgSubPack.ForEach(s => s.m_bWatch = true);
+            Assert.Equal(5, win.GetWatchCount());
+            win.BindToStepFile();
+            Assert.True(win.m_bBindMode);
+            Assert.Equal(TagBusType.eModeCanBus, win.m_btsmbusdbcMode);
+            Assert.Same(addS, win.m_MsgPackAddS);
+            Assert.Equal(new[] { 4, 1 }, addS.m_vcMsgSubPackTAdds.Select(p => p.m_vcMsgSubPackT.Count));
+            Assert.Equal(2u, virSwitchS.m_vcVirtualDBCSwitchS.Single().m_uValue);
+            win.Close();
         }
     }
 }
