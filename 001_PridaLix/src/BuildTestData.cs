@@ -78,4 +78,12 @@ public static partial class BuildTestData
     /// </summary>
     public static ChannelRecordFile channelRecordFile;
 
+    /// <summary>
+    /// The GB test project whose sheet cells the Set*_Enabled methods switch.
+    /// </summary>
+    private static GBTestProj gpTest
+    {
+        get { return file_GBTestProj; }
+    }
+
 } 

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using PridaLix;
 using Microsoft.Win32;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
