@@ -12,7 +12,7 @@ namespace PridaLix.Tests
         public void IniConfigurationSavedAndLoadedBack()
         {
             string strIni = Path.Combine(Path.GetTempPath(), "PartA_defTypeConf.ini");
-            File.Copy(Path.Combine(Application.StartupPath, "defTypeConf.ini"), strIni, true);
+            File.WriteAllText(strIni, "");
             var conf = new nbtInitConf();
             conf.loadInitCfg(strIni);
             Assert.Equal(new[] { 129, 0, 0x1D, 0, 0 }, new[] { conf.TypeCnt.m_devType, conf.TypeCnt.m_uStyle, conf.TypeCnt.m_dwPrtParamState, conf.valChlRange.VolValue, conf.valParamUnit.CurUnit });
