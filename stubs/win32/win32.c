@@ -261,6 +261,10 @@ static Window find_titled(Display *dpy, Window w, const char *title)
     return found;
 }
 
+/* A window can go away while the tree is walked (a form of the same process being destroyed):
+   the BadWindow that follows only means that branch holds no match. */
+static int ignore_x_error(Display *dpy, XErrorEvent *error) { return 0; }
+
 void *FindWindow(const char *className, const char *title)
 {
     if (!title)
@@ -268,7 +272,10 @@ void *FindWindow(const char *className, const char *title)
     Display *dpy = XOpenDisplay(NULL);
     if (!dpy)
         return 0;
+    int (*previous)(Display *, XErrorEvent *) = XSetErrorHandler(ignore_x_error);
     Window w = find_titled(dpy, DefaultRootWindow(dpy), title);
+    XSync(dpy, False);
+    XSetErrorHandler(previous);
     XCloseDisplay(dpy);
     return (void *)(uintptr_t)w;
 }

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PridaLix;
+using Xunit;
+
+namespace PridaLix.Tests
+{
+    // The editor as Program starts it: mainWindow created and loaded, its step list (dftStyleWindow)
+    // edited as a click on a cell and the Leave of the cell's editor edit it, then saved, loaded and
+    // checked. The runner's own command line is the editor's: fewer than 11 entries, a standalone start.
+    public class PartF_MainWindowTests
+    {
+        mainWindow win;
+        ListView list;
+        // The modal dialogs closed by CloseDialogsDuring: type name, then the step-check rows.
+        readonly List<string> dialogs = new List<string>();
+
+        void CloseDialogsDuring(Action action)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal)
+                    {
+                        string rows = f.GetType().Name;
+                        foreach (Control c in f.Controls.Find("listStepCheck", true))
+                        {
+                            foreach (ListViewItem item in ((ListView)c).Items)
+                            {
+                                rows += "\n" + RowText(item);
+                            }
+                        }
+                        dialogs.Add(rows);
+                        f.Close();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+        }
+
+        static string RowText(ListViewItem item)
+        {
+            var cells = new List<string>();
+            foreach (ListViewItem.ListViewSubItem sub in item.SubItems)
+            {
+                cells.Add(sub.Text);
+            }
+            return string.Join("|", cells);
+        }
+
+        List<string> StepRows()
+        {
+            var rows = new List<string>();
+            foreach (ListViewItem item in list.Items)
+            {
+                rows.Add(RowText(item));
+            }
+            return rows;
+        }
+
+        void Start()
+        {
+            CloseDialogsDuring(() => { win = new mainWindow(); win.Show(); });
+            win.Location = new Point(0, 0);
+            list = (ListView)Field("listDftStyleStepCfg");
+        }
+
+        object Field(string name)
+        {
+            return typeof(ucDefaultStepStyleWindow).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(win.dftStyleWindow);
+        }
+
+        static void Raise(Control c, string onEvent, EventArgs e)
+        {
+            typeof(Control).GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+
+        // A left click on a cell of the step list: the pointer over the cell, then MouseDown and Click.
+        void Click(int row, int col)
+        {
+            Rectangle item = list.Items[row].Bounds;
+            int x = list.Columns[col].Width / 2;
+            for (int i = 0; i < col; i++)
+            {
+                x += list.Columns[i].Width;
+            }
+            Cursor.Position = list.PointToScreen(new Point(x, item.Top + item.Height / 2));
+            Raise(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Raise(list, "OnClick", EventArgs.Empty);
+        }
+
+        void Pick(string editor, string text)
+        {
+            ComboBox box = (ComboBox)Field(editor);
+            Assert.True(box.Visible);
+            int i = 0;
+            while (!box.Items[i].ToString().StartsWith(text)) i++;
+            box.SelectedIndex = i;
+            Raise(box, "OnLeave", EventArgs.Empty);
+        }
+
+        void Type(string editor, string text)
+        {
+            TextBox box = (TextBox)Field(editor);
+            Assert.True(box.Visible);
+            box.Text = text;
+            Raise(box, "OnLeave", EventArgs.Empty);
+        }
+
+        // Rest, a constant-current charge of 500 cut off at 4.2 V, and a cycle back to cycleStart three times.
+        void BuildPlan(string cycleStart)
+        {
+            Click(0, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stRest));
+            Click(2, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr));
+            Click(2, 4); Type("txtStepParam", "500");
+            Click(2, 5); Pick("cbxStopCond", Misc.EnumUnitTypeToStr(EnumUnitType.eUnit_Volt));
+            Click(2, 6); Pick("cbxStopOpr", ">=");
+            Click(2, 7); Type("txtStopOpr", "4.2");
+            Click(4, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stCycle));
+            Click(4, 4); Type("txtStepParam", cycleStart);
+            Click(5, 4); Type("txtStepParam", "3");
+        }
+
+        [Fact]
+        public void PlanBuiltInStepListSavedAndLoadedBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartF_plan.njob");
+            File.Delete(file);
+            Start();
+            BuildPlan("1");
+            List<string> built = StepRows();
+            string[] rest = built[0].Split('|'), charge = built[2].Split('|'), cycle = built[4].Split('|'), count = built[5].Split('|');
+            Assert.Equal(new[] { "1", Misc.EnumStepTypeToStr(EnumStepType.stRest), "2", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr), "500", ">=", "4.2", "3", Misc.EnumStepTypeToStr(EnumStepType.stCycle), "1", "3" },
+                new[] { rest[1], rest[2], charge[1], charge[2], charge[4], charge[6], charge[7], cycle[1], cycle[2], cycle[4], count[4] });
+            Assert.StartsWith(Misc.EnumUnitTypeToStr(EnumUnitType.eUnit_Volt), charge[5]);
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
+            win.Dispose();
+
+            Start();
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.loadStepFile(file)));
+            Assert.Empty(dialogs);
+            Assert.Equal(built, StepRows());
+            win.Dispose();
+        }
+
+        [Fact]
+        public void CycleJumpingForwardRejectedByStepCheck()
+        {
+            Start();
+            BuildPlan("4");
+            ToolStripMenuItem check = (ToolStripMenuItem)Field("menuItemCheckSteps");
+            string invalidStart = "|3|4|" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_InvldStartID) + "\n";
+            CloseDialogsDuring(check.PerformClick);
+            Assert.StartsWith("stepCheckWindow\n", dialogs[0]);
+            Assert.Contains(invalidStart, dialogs[0]);
+
+            Click(4, 4); Type("txtStepParam", "1");
+            CloseDialogsDuring(check.PerformClick);
+            Assert.StartsWith("stepCheckWindow\n", dialogs[1]);
+            Assert.DoesNotContain(invalidStart, dialogs[1]);
+            win.Dispose();
+        }
+
+        [Fact]
+        public void StandaloneStartLeavesStartDisabled()
+        {
+            Start();
+            // No message box: FindWindow found the window by its title BuildTestTool during Load.
+            Assert.Empty(dialogs);
+            Assert.False(win.Controls.Find("btnStartWork", true)[0].Enabled);
+            win.Dispose();
+        }
+
+        [Fact]
+        public void StartWithNjobArgumentOpensThatFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartF_start.njob");
+            File.Delete(file);
+            Start();
+            BuildPlan("1");
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
+            win.Dispose();
+
+            // Opening a plan focuses its start step, whose number and type title the parameter panel.
+            string title = multLangMng.GetLangStr(EnumLangID.BuildTest_gpbCurrStep) + ":     1 " + Misc.EnumStepTypeToStr(EnumStepType.stRest);
+            Assert.Equal(IntPtr.Zero, mainWindow.FindWindow(null, title));
+            string exe = Path.Combine(Application.StartupPath, "PridaLix.exe");
+            var start = new ProcessStartInfo("mono", "\"" + exe + "\" \"" + file + "\"") { UseShellExecute = false };
+            using (Process editor = Process.Start(start))
+            {
+                try
+                {
+                    IntPtr found = IntPtr.Zero;
+                    for (int i = 0; i < 120 && IntPtr.Zero == found && !editor.HasExited; i++)
+                    {
+                        Thread.Sleep(500);
+                        found = mainWindow.FindWindow(null, title);
+                    }
+                    Assert.NotEqual(IntPtr.Zero, found);
+                }
+                finally
+                {
+                    if (!editor.HasExited)
+                    {
+                        editor.Kill();
+                    }
+                }
+            }
+        }
+    }
+}
