@@ -1194,10 +1194,11 @@ namespace PridaLix
             //刷新相关控件
             UInt32 nPeriod = 10;
             string str = txtPeriod.Text;
-            // The period comes from the text box: a value not divisible by 10 is reported and
-            // replaced by 10, and non-integer text keeps stSIMPros.nPeriod. The resulting
+            // Without fresh properties the period comes from the text box: a value not divisible
+            // by 10 is reported and replaced by 10, and non-integer text keeps stSIMPros.nPeriod.
+            // With them, the period just loaded stays and goes into the box below. The resulting
             // stSIMPros.nPeriod is the duration of every preview sample.
-            if (Misc.IsIntegerNum(str))
+            if (!bFreshProces && Misc.IsIntegerNum(str))
             {
                 nPeriod = Convert.ToUInt32(str);
                 if (nPeriod % 10 > 0)

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using OfficeOpenXml;
+using PridaLix;
+using Xunit;
+
+namespace PridaLix.Tests
+{
+    /// <summary>
+    /// The step dialogs as the step list drives them: built with the caller's arguments, shown,
+    /// their inputs filled, their OK handler run, and the result read where the caller reads it.
+    /// </summary>
+    public class PartD_StepDialogTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, Any).Invoke(o, args);
+        }
+
+        static void Click(object o, string handler)
+        {
+            Call(o, handler, null, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void DcrStepIsStoredInMilliampsAndMillisecondsAndShownAgain()
+        {
+            var unit = new ChlParamUnitVal(0);
+            unit.CurUnit = (int)EnumUnitType.eUnit_Curr_A;
+            var constVar = new ConstomVarS();
+            var names = new List<ParamName>();
+            var dlg = new DCRConfWindow(new st_DCRPrm(0), new MsgSubPackTAddS(), ref constVar, ref names, 0, unit, false);
+            dlg.Show();
+            Field<TextBox>(dlg, "itxtPulseOneTime").Text = "1500";
+            Field<TextBox>(dlg, "itxtPulseOneCurr").Text = "0.5";
+            Field<TextBox>(dlg, "itxtRestTime").Text = "100";
+            Field<TextBox>(dlg, "itxtPulseTwoTime").Text = "20";
+            Field<TextBox>(dlg, "itxtPulseTwoCurr").Text = "1.5";
+            Click(dlg, "btnDRCOK_Click");
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            st_DCRPrm prm = dlg.m_stDCRPrm;
+            dlg.Close();
+            Assert.Equal(1u, prm.tmDCRPulse1.dwS);
+            Assert.Equal(500000000u, prm.tmDCRPulse1.dwNS);
+            Assert.Equal(100000000u, prm.tmRest.dwNS);
+            Assert.Equal(20000000u, prm.tmDCRPulse2.dwNS);
+            Assert.Equal(500f, prm.fDCRCurr1);
+            Assert.Equal(1500f, prm.fDCRCurr2);
+
+            var again = new DCRConfWindow(prm, new MsgSubPackTAddS(), ref constVar, ref names, 0, unit, false);
+            again.Show();
+            Assert.Equal("1500", Field<TextBox>(again, "itxtPulseOneTime").Text);
+            Assert.Equal("20", Field<TextBox>(again, "itxtPulseTwoTime").Text);
+            again.Close();
+        }
+
+        [Fact]
+        public void PulseRowsAndLoopCountReachThePulseStep()
+        {
+            var constVar = new ConstomVarS();
+            var names = new List<ParamName>();
+            var dlg = new PulseConfWindow(new st_PulsePrm(16), new MsgSubPackTAddS(), ref constVar, ref names, 0, new ChlParamUnitVal(0), false);
+            dlg.setTestInfo("", "", "", 0, 0);
+            dlg.Show();
+            var list = Field<ListView>(dlg, "pulseList");
+            list.Items[0].SubItems[1].Text = "500";
+            list.Items[0].SubItems[2].Text = "10";
+            Call(dlg, "itemEditEnd", 0);
+            list.Items[1].SubItems[1].Text = "300";
+            list.Items[1].SubItems[2].Text = "1234.5";
+            Call(dlg, "itemEditEnd", 1);
+            Field<TextBox>(dlg, "tBoxCycleCount").Text = "3";
+            Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "1";
+            Click(dlg, "btnPulseConfOK_Click");
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            st_PulsePrm pulse = dlg.m_stPulse;
+            dlg.Close();
+            Assert.Equal(2ul, pulse.dwPulseCount);
+            Assert.Equal(3ul, pulse.dwCycle);
+            Assert.Equal(500f, pulse.pulseProfile[0].fValue);
+            Assert.Equal(300f, pulse.pulseProfile[1].fValue);
+            Assert.Equal(10000000u, pulse.pulseProfile[0].tmTime.dwNS);
+            Assert.Equal(1u, pulse.pulseProfile[1].tmTime.dwS);
+            Assert.Equal(234500000u, pulse.pulseProfile[1].tmTime.dwNS);
+        }
+
+        [Fact]
+        public void QuickInputFillsTheScanTableAndEachCycleBecomesThreeWavePoints()
+        {
+            var assist = new CVInputAssitWindow();
+            assist.Show();
+            Field<TextBox>(assist, "itxt_InitialSpeed").Text = "100";
+            Field<TextBox>(assist, "itxt_StepSize").Text = "100";
+            Field<TextBox>(assist, "itxt_Cycles").Text = "2";
+            Field<TextBox>(assist, "itxt_SpeedCnt").Text = "2";
+            Click(assist, "itxt_InitialSpeed_Leave");
+            Click(assist, "itxt_StepSize_Leave");
+            Click(assist, "itxt_Cycles_Leave");
+            Click(assist, "itxt_SpeedCnt_Leave");
+            Click(assist, "btnOk_Click");
+            Assert.Equal(DialogResult.OK, assist.DialogResult);
+            assist.Close();
+
+            var cv = new st_CVPrm(256);
+            cv.fVoltUpper = 4.2f;
+            cv.fVoltLower = 2.5f;
+            var dlg = new CVConfWindow(cv, new ChlParamUnitVal(0), 5f, false);
+            dlg.Show();
+            foreach (string name in new[] { "fInitialSpeed", "fStepSize", "uCyc", "uSpeedCnt" })
+            {
+                dlg.GetType().GetField(name, Any).SetValue(dlg, assist.GetType().GetField(name).GetValue(assist));
+            }
+            dlg.AutoCreateScaningSpeed();
+            Click(dlg, "btnOK_Click");
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            var stCV = Field<st_CVPrm>(dlg, "m_stCV");
+            Assert.Equal(2u, stCV.uScanSpeedCnt);
+            Assert.Equal(200f, stCV.CVScanPrm[1].fScanSpeed);
+
+            // 1700 mV at 100 and 200 mV/s: sweeps of 17 s and 8 s, up from the lower limit.
+            var points = (System.Collections.IList)Field<object>(dlg, "m_VecWaveMsg");
+            Assert.Equal(12, points.Count);
+            var times = new List<ulong>();
+            var volts = new List<double>();
+            foreach (object p in points)
+            {
+                times.Add((ulong)p.GetType().GetField("time").GetValue(p));
+                volts.Add(Convert.ToDouble(p.GetType().GetField("NumSwgK").GetValue(p)));
+            }
+            Assert.Equal(new ulong[] { 0, 17, 17, 0, 17, 17, 0, 8, 8, 0, 8, 8 }, times);
+            Assert.Equal(2.5, volts[0], 3);
+            Assert.Equal(4.2, volts[1], 3);
+            dlg.Close();
+        }
+
+        static winFormAddSIMLoad LoadSimFile(string path, string sheet)
+        {
+            float[] data = new float[1997287];
+            int count = 0;
+            uint unit = 0;
+            var dlg = new winFormAddSIMLoad("", new SIMFile(), ref data, ref count, ref unit, 5000f, 5000f);
+            dlg.Show();
+            dlg.m_strFile = path;
+            object[] args = sheet == null
+                ? new object[] { path, data, 0, false, 1997287 }
+                : new object[] { path, sheet, data, 0, false, 1997287 };
+            Assert.True((bool)Call(dlg, sheet == null ? "LoadSIM" : "LoadSIM_Excel", args));
+            dlg.m_nTransCnt = (int)args[args.Length - 3];
+            Call(dlg, "UpdateDataAndWave", (bool)args[args.Length - 2]);
+            Click(dlg, "btn_OK_Click");
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            dlg.Close();
+            return dlg;
+        }
+
+        [Fact]
+        public void TextProfileInMilliampsIsReadWithItsPeriodAndGapsFilled()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "PartD_sim.txt");
+            File.WriteAllLines(path, new[] { "_DEF_CycCnt 4", "Current(mA)", "0,100", "10,200", "20,300", "40,500" });
+            var dlg = LoadSimFile(path, null);
+            Assert.Equal(5, dlg.m_nTransCnt);
+            Assert.Equal(new float[] { 100, 200, 300, 300, 500 }, new ArraySegment<float>(dlg.m_fData, 0, 5));
+            Assert.Equal((uint)eSIMUnit.UnitMA, dlg.m_uSIMUnit);
+            Assert.Equal((uint)eSIMMode.ModeCurr, dlg.stSIMPros.nMode);
+            Assert.Equal(10u, dlg.stSIMPros.nPeriod);
+            Assert.Equal(4u, dlg.stSIMPros.nCycCnt);
+        }
+
+        [Fact]
+        public void WorkbookProfileInAmpsWithSecondsIsStoredInMilliamps()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "PartD_sim.xlsx");
+            File.Delete(path);
+            using (var package = new ExcelPackage(new FileInfo(path)))
+            {
+                var sheet = package.Workbook.Worksheets.Add("Profile");
+                sheet.Cells[1, 1].Value = "Time";
+                sheet.Cells[1, 2].Value = "Current(A)";
+                double[,] rows = { { 0, 1.5 }, { 0.1, 2 }, { 0.3, 2.5 } };
+                for (int i = 0; i < 3; i++)
+                {
+                    sheet.Cells[i + 2, 1].Value = rows[i, 0];
+                    sheet.Cells[i + 2, 2].Value = rows[i, 1];
+                }
+                package.Save();
+            }
+            var dlg = LoadSimFile(path, "Profile");
+            Assert.Equal(4, dlg.m_nTransCnt);
+            Assert.Equal(new float[] { 1500, 2000, 2000, 2500 }, new ArraySegment<float>(dlg.m_fData, 0, 4));
+            Assert.Equal((uint)eSIMUnit.UnitA, dlg.m_uSIMUnit);
+            Assert.Equal(100u, dlg.stSIMPros.nPeriod);
+        }
+
+        static stepCheckWindow CheckWindow(params byte[] errTypes)
+        {
+            var errs = new List<st_ErrorRcr>();
+            foreach (byte type in errTypes)
+            {
+                var err = new st_ErrorRcr("");
+                err.strErrType = type;
+                err.strStepRow = 3;
+                err.strStepCol = 5;
+                err.strError = "step 3";
+                errs.Add(err);
+            }
+            var win = new stepCheckWindow(true, true, true, false, errs, false, 0, "");
+            win.Show();
+            return win;
+        }
+
+        [Fact]
+        public void AnErrorBlocksTheStartAndOnlyWarningsLetItStartAfterIgnoring()
+        {
+            var blocked = CheckWindow(2, 1);
+            Assert.False(Field<Button>(blocked, "btnStart").Enabled);
+            Assert.False(Field<CheckBox>(blocked, "checkboxNoWarning").Enabled);
+            blocked.Close();
+
+            var warned = CheckWindow(2);
+            var btnStart = Field<Button>(warned, "btnStart");
+            Assert.False(btnStart.Enabled);
+            Field<CheckBox>(warned, "checkboxNoWarning").Checked = true;
+            Assert.True(btnStart.Enabled);
+            Click(warned, "btnStart_Click");
+            Assert.True(warned.m_bStart);
+            warned.Close();
+        }
+    }
+}
