@@ -112,7 +112,7 @@ namespace PridaLix.Tests
             assist.Close();
 
             var cv = new st_CVPrm(256);
-            cv.fVoltUpper = 4.2f;
+            cv.fVoltUpper = 4.5f;
             cv.fVoltLower = 2.5f;
             var dlg = new CVConfWindow(cv, new ChlParamUnitVal(0), 5f, false);
             dlg.Show();
@@ -127,7 +127,7 @@ namespace PridaLix.Tests
             Assert.Equal(2u, stCV.uScanSpeedCnt);
             Assert.Equal(200f, stCV.CVScanPrm[1].fScanSpeed);
 
-            // 1700 mV at 100 and 200 mV/s: sweeps of 17 s and 8 s, up from the lower limit.
+            // 2000 mV at 100 and 200 mV/s: sweeps of 20 s and 10 s, up from the lower limit.
             var points = (System.Collections.IList)Field<object>(dlg, "m_VecWaveMsg");
             Assert.Equal(12, points.Count);
             var times = new List<ulong>();
@@ -137,9 +137,9 @@ namespace PridaLix.Tests
                 times.Add((ulong)p.GetType().GetField("time").GetValue(p));
                 volts.Add(Convert.ToDouble(p.GetType().GetField("NumSwgK").GetValue(p)));
             }
-            Assert.Equal(new ulong[] { 0, 17, 17, 0, 17, 17, 0, 8, 8, 0, 8, 8 }, times);
+            Assert.Equal(new ulong[] { 0, 20, 20, 0, 20, 20, 0, 10, 10, 0, 10, 10 }, times);
             Assert.Equal(2.5, volts[0], 3);
-            Assert.Equal(4.2, volts[1], 3);
+            Assert.Equal(4.5, volts[1], 3);
             dlg.Close();
         }
 
@@ -200,6 +200,40 @@ namespace PridaLix.Tests
             Assert.Equal(new float[] { 1500, 2000, 2000, 2500 }, new ArraySegment<float>(dlg.m_fData, 0, 4));
             Assert.Equal((uint)eSIMUnit.UnitA, dlg.m_uSIMUnit);
             Assert.Equal(100u, dlg.stSIMPros.nPeriod);
+        }
+
+        [Fact]
+        public void OtherParamDialogWritesAProtectionLimitBackOnOkOnly()
+        {
+            var main = new mainWindow();
+            main.dftStyleWindow = new ucDefaultStepStyleWindow(main);
+            main.m_vcParamNameS.Add(new ParamName());
+            var dict = new Dictionary<int, bool>();
+            for (int i = 10; i <= 22; i++)
+            {
+                dict[i] = false;
+            }
+            foreach (bool bOk in new[] { false, true })
+            {
+                var steps = new List<StepInfoT>();
+                var step = new StepInfoT();
+                step.btStepType = EnumStepType.stChgCurr;
+                step.wStepLineID = 1;
+                step.dwStepID = 1;
+                step.dPrtVoltUpperValue = 4.2;
+                steps.Add(step);
+                var dlg = new winFormStepOtherParam(new MsgSubPackTAddS(), new ConstomVarS(), 0, steps, new ChlParamUnitVal(0),
+                    new CDefPrmPrt(), false, 0, new SetSMBStS(), main.dftStyleWindow, dict);
+                dlg.Show();
+                var list = Field<ListView>(dlg, "listView_PrtRecParam");
+                int row = list.Items.Count - 1;
+                Assert.Equal("4.2", list.Items[row].SubItems[2].Text);
+                Field<TabControl>(dlg, "tabControl1").SelectedIndex = 2;
+                string value = "4.3";
+                Call(dlg, "saveTextTCfgData", row, 2, value);
+                Click(dlg, bOk ? "button_OK_Click" : "button_Cancel_Click");
+                Assert.Equal(bOk ? 4.3 : 4.2, steps[0].dPrtVoltUpperValue, 3);
+            }
         }
 
         static stepCheckWindow CheckWindow(params byte[] errTypes)
