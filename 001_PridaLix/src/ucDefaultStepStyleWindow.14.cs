@@ -860,7 +860,6 @@ namespace PridaLix
                 sw.BaseStream.Seek(0, SeekOrigin.End);
                 sw.WriteLine("{0}\n", msg, DateTime.Now);
                 sw.Flush();
-                stmDecode.Close();
             }
         }
 
@@ -883,7 +882,6 @@ namespace PridaLix
                 sw.BaseStream.Seek(0, SeekOrigin.End);
                 sw.WriteLine("{0}\n", msg, DateTime.Now);
                 sw.Flush();
-                stmNameID.Close();
             }
         }
 
@@ -906,7 +904,6 @@ namespace PridaLix
                 sw.BaseStream.Seek(0, SeekOrigin.End);
                 sw.WriteLine("{0}\n", msg, DateTime.Now);
                 sw.Flush();
-                stmNameID.Close();
             }
 
         }
@@ -930,7 +927,6 @@ namespace PridaLix
                 sw.BaseStream.Seek(0, SeekOrigin.End);
                 sw.WriteLine("{0}\n", msg, DateTime.Now);
                 sw.Flush();
-                stmDBC.Close();
             }
         }
 
@@ -947,7 +943,6 @@ namespace PridaLix
                 sw.BaseStream.Seek(0, SeekOrigin.End);
                 sw.WriteLine("{0}\n", msg, DateTime.Now);
                 sw.Flush();
-                stmIDRefRegMsg.Close();
             }
         }
 
