@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using PridaLix;
 using Xunit;
 
@@ -208,6 +210,31 @@ SIG_VALTYPE_ 2364540158 Power : 1;
             Assert.Same(addS, win.m_MsgPackAddS);
             Assert.Equal(new[] { 4, 1 }, addS.m_vcMsgSubPackTAdds.Select(p => p.m_vcMsgSubPackT.Count));
             Assert.Equal(2u, virSwitchS.m_vcVirtualDBCSwitchS.Single().m_uValue);
+            win.Close();
+        }
+
+        [Fact]
+        public void SetSmbDialogShowsTheStepAndHandsBackAWriteOfABusVariable()
+        {
+            var addS = new MsgSubPackTAddS();
+            addS.AddOneSubPackT(new MsgSubPackT { m_vcchName = "SOC".ToCharArray() }, TagBusType.eModeSMBus);
+            var st = new SetSMBSt { dwUniqueIndex = 1, btReadWrite = 2, btDeviceAddr = 0x16, btActionAddr = 0x0D, btActionBytes = 2 };
+            st.m_vcbtWriteVal[0] = 0x12;
+            st.m_vcbtWriteVal[1] = 0xAB;
+            var paramNames = new List<ParamName>();
+            var win = new winFormSetSMB(ref st, addS, new ConstomVarS(), ref paramNames, (byte)TagBusType.eModeSMBus);
+            win.Show();
+            Func<string, TextBox> box = n => (TextBox)typeof(winFormSetSMB).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(win);
+            Action<string> call = n => typeof(winFormSetSMB).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { null, EventArgs.Empty });
+            Assert.Equal(new[] { "16", "0d", "2", "12 ab" }, new[] { "itxtDeviceAddr", "itxtWriteAddr", "itxtWriteBytes", "itxtWriteVal" }.Select(n => box(n).Text));
+
+            box("itxtWriteVal").Text = "SOC";
+            call("itxtWriteVal_Leave");
+            call("btnOK_Click");
+            Assert.Equal(DialogResult.OK, win.DialogResult);
+            Assert.True(st.bWriteVar);
+            Assert.Equal(2, st.btWriteDataSrc);
+            Assert.Equal("SOC", new string(st.m_vcWriteVarName));
             win.Close();
         }
     }
