@@ -850,8 +850,7 @@ namespace PridaLix
 
                     //dwFrequentValueID
                     dwVarID = 0;
-                    // When the frequency value is a constant, the stored field holds the number
-                    // itself. The resolved ID then overwrites that number in the step.
+                    // Like a bound, a constant frequency is replaced by its ID in m_FConstVarS.
                     if (stepT.setRecordDetailSetStS.m_vcRecordDetailSetStS[nIndex].bValTypeFrequent)
                     {
                         nValResult = (int)stepT.setRecordDetailSetStS.m_vcRecordDetailSetStS[nIndex].dwFrequentValueID;
@@ -866,7 +865,7 @@ namespace PridaLix
                     }
                     else
                     {
-                        dwVarID = mainForm.m_FConstVarS.gGetIDByValue((float)stepT.setRecordDetailSetStS.m_vcRecordDetailSetStS[nIndex].dwFrequentValueID);
+                        dwVarID = mainForm.m_FConstVarS.gGetIDByValue(stepT.setRecordDetailSetStS.m_vcRecordDetailSetStS[nIndex].fFrequentValue);
                     }
                     recordDetailStSaveTmp.dwFrequentValueID = dwVarID;
                     stepT.setRecordDetailSetStS.m_vcRecordDetailSetStS[nIndex].dwFrequentValueID = dwVarID;
