@@ -144,6 +144,8 @@ namespace PridaLix.Tests
             Assert.Equal(new[] { "1", Misc.EnumStepTypeToStr(EnumStepType.stRest), "2", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr), "500", ">=", "4.2", "3", Misc.EnumStepTypeToStr(EnumStepType.stCycle), "1", "3" },
                 new[] { rest[1], rest[2], charge[1], charge[2], charge[4], charge[6], charge[7], cycle[1], cycle[2], cycle[4], count[4] });
             Assert.StartsWith(Misc.EnumUnitTypeToStr(EnumUnitType.eUnit_Volt), charge[5]);
+            // The main window's Save checks the plan first, within the ranges of the shipped ini.
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.stepsParamsCheck(false, false, true, false)));
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
             win.Dispose();
 
