@@ -188,7 +188,7 @@ namespace PridaLix
             return (int)(binStream.BaseStream.Position - lngStart);
         }
 
-        private static void WriteBytes(BinaryWriter binStream, byte[] vcbt, int nLen)
+        internal static void WriteBytes(BinaryWriter binStream, byte[] vcbt, int nLen)
         {
             byte[] vcOut = new byte[nLen];
             Array.Copy(vcbt, vcOut, Math.Min(nLen, vcbt.Length));
@@ -196,14 +196,24 @@ namespace PridaLix
         }
 
         // 名称按固定字符数写入，多余截断，不足补 '\0'
-        private static void WriteChars(BinaryWriter binStream, char[] vcch, int nLen)
+        internal static void WriteChars(BinaryWriter binStream, char[] vcch, int nLen)
         {
             char[] vcOut = new char[nLen];
             Array.Copy(vcch, vcOut, Math.Min(nLen, vcch.Length));
             binStream.Write(vcOut);
         }
 
-        private static char[] ReadChars(BinaryReader binStream, int nLen)
+        internal static byte[] ReadBytes(BinaryReader binStream, int nLen)
+        {
+            byte[] vcbt = binStream.ReadBytes(nLen);
+            if (vcbt.Length < nLen)
+            {
+                throw new EndOfStreamException();
+            }
+            return vcbt;
+        }
+
+        internal static char[] ReadChars(BinaryReader binStream, int nLen)
         {
             char[] vcch = binStream.ReadChars(nLen);
             if (vcch.Length < nLen)

@@ -87,8 +87,8 @@ namespace PridaLix
             binStream.Write(dwWriteVarID);
             binStream.Write(btWriteDataSrc);
             binStream.Write(nWriteVal);
-            WriteBytes(binStream, m_vcbtWriteVal, 64);
-            WriteChars(binStream, m_vcWriteVarName, 32);
+            MsgSubPackT.WriteBytes(binStream, m_vcbtWriteVal, 64);
+            MsgSubPackT.WriteChars(binStream, m_vcWriteVarName, 32);
             binStream.Write(bReadVerify);
             binStream.Write(btVerifyAddr);
             binStream.Write(btVerifyBytes);
@@ -98,8 +98,8 @@ namespace PridaLix
             binStream.Write(dwVerifyVarID);
             binStream.Write(btVerifyDataSrc);
             binStream.Write(nVerifyVal);
-            WriteBytes(binStream, m_vcbtVerifyVal, 64);
-            WriteChars(binStream, m_vcVerifyVarName, 32);
+            MsgSubPackT.WriteBytes(binStream, m_vcbtVerifyVal, 64);
+            MsgSubPackT.WriteChars(binStream, m_vcVerifyVarName, 32);
             return (uint)(binStream.BaseStream.Position - lngStart);
         }
 
@@ -117,8 +117,8 @@ namespace PridaLix
                 dwWriteVarID = binStream.ReadUInt32();
                 btWriteDataSrc = binStream.ReadByte();
                 nWriteVal = binStream.ReadInt32();
-                m_vcbtWriteVal = ReadBytes(binStream, 64);
-                m_vcWriteVarName = ReadChars(binStream, 32);
+                m_vcbtWriteVal = MsgSubPackT.ReadBytes(binStream, 64);
+                m_vcWriteVarName = MsgSubPackT.ReadChars(binStream, 32);
                 bReadVerify = binStream.ReadBoolean();
                 btVerifyAddr = binStream.ReadByte();
                 btVerifyBytes = binStream.ReadByte();
@@ -128,8 +128,8 @@ namespace PridaLix
                 dwVerifyVarID = binStream.ReadUInt32();
                 btVerifyDataSrc = binStream.ReadByte();
                 nVerifyVal = binStream.ReadInt32();
-                m_vcbtVerifyVal = ReadBytes(binStream, 64);
-                m_vcVerifyVarName = ReadChars(binStream, 32);
+                m_vcbtVerifyVal = MsgSubPackT.ReadBytes(binStream, 64);
+                m_vcVerifyVarName = MsgSubPackT.ReadChars(binStream, 32);
             }
             catch (EndOfStreamException)
             {
@@ -137,40 +137,6 @@ namespace PridaLix
                 return 0;
             }
             return (uint)(binStream.BaseStream.Position - lngStart);
-        }
-
-        private static void WriteBytes(BinaryWriter binStream, byte[] vcbt, int nLen)
-        {
-            byte[] vcOut = new byte[nLen];
-            Array.Copy(vcbt, vcOut, Math.Min(nLen, vcbt.Length));
-            binStream.Write(vcOut);
-        }
-
-        private static byte[] ReadBytes(BinaryReader binStream, int nLen)
-        {
-            byte[] vcbt = binStream.ReadBytes(nLen);
-            if (vcbt.Length < nLen)
-            {
-                throw new EndOfStreamException();
-            }
-            return vcbt;
-        }
-
-        private static void WriteChars(BinaryWriter binStream, char[] vcch, int nLen)
-        {
-            char[] vcOut = new char[nLen];
-            Array.Copy(vcch, vcOut, Math.Min(nLen, vcch.Length));
-            binStream.Write(vcOut);
-        }
-
-        private static char[] ReadChars(BinaryReader binStream, int nLen)
-        {
-            char[] vcch = binStream.ReadChars(nLen);
-            if (vcch.Length < nLen)
-            {
-                throw new EndOfStreamException();
-            }
-            return new string(vcch).Trim('\0').ToCharArray();
         }
     }
 }
