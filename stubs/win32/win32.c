@@ -4,9 +4,12 @@
  * PridaLix.exe.config maps user32/kernel32 to this library with <dllmap>.
  *
  * - GetPrivateProfileString / WritePrivateProfileString: real reading and writing of ini files.
- * - RegisterWindowMessage: the same id for the same string, from 0xC000 up.
- * - FindWindow(null, title): looks the title up among the X11 windows of the display.
- * - SendMessage / PostMessage: the host program is not here; nothing is delivered, 0 returned.
+ * - RegisterWindowMessage: 0xC000 plus the X atom of the string, the same id in every program
+ *   on the display.
+ * - FindWindow(null, title): looks the title up among the X11 windows of the display and gives
+ *   the handle Mono's form answers to (its client window inside the titled one).
+ * - SendMessage / PostMessage: an X ClientMessage that Mono's Windows Forms takes as a posted
+ *   message, so it reaches the WndProc of the form whose Handle is hWnd (SendMessage does not wait).
  * - OpenFileMapping / MapViewOfFile: no mapping exists without the host, so 0; CloseHandle 1.
  * - GetScrollPos, GetDoubleClickTime, GetCursorPos, SetCursorPos, SetFocus: plain answers.
  */
@@ -204,28 +207,70 @@ int64_t WritePrivateProfileString(const char *section, const char *key, const ch
 
 /* ---- window messages ---- */
 
-static char *g_messages[0x3FFF];
-static int g_messageCount;
-
-/* Unicode (UTF-16) string from the marshaller. */
+/* Unicode (UTF-16) string from the marshaller. The id is 0xC000 plus the X atom of the string
+   (case aside, as on Windows), so every program on the display gets the same id for it. */
 unsigned int RegisterWindowMessage(const uint16_t *name)
 {
     char key[512];
     int n = 0;
     for (; name && name[n] && n < (int)sizeof key - 1; n++)
-        key[n] = (char)name[n];
+        key[n] = (char)tolower(name[n]);
     key[n] = 0;
-    for (int i = 0; i < g_messageCount; i++)
-        if (strcasecmp(g_messages[i], key) == 0)
-            return 0xC000 + i;
-    if (g_messageCount == (int)(sizeof g_messages / sizeof g_messages[0]))
+    Display *dpy = XOpenDisplay(NULL);
+    if (!dpy)
         return 0;
-    g_messages[g_messageCount] = strdup(key);
-    return 0xC000 + g_messageCount++;
+    Atom atom = XInternAtom(dpy, key, False);
+    XCloseDisplay(dpy);
+    return 0xC000 + (unsigned int)atom;
 }
 
-int SendMessage(void *hwnd, int msg, int wparam, int lparam) { return 0; }
-int PostMessage(void *hwnd, int msg, int wparam, int lparam) { return 0; }
+static int g_xerror;
+
+/* A window can go away while the tree is walked (a form of the same process being destroyed), or
+   a message can be sent to a window that is gone: the BadWindow that follows is only noted. */
+static int ignore_x_error(Display *dpy, XErrorEvent *error)
+{
+    g_xerror = 1;
+    return 0;
+}
+
+/* A ClientMessage of the atom Mono's Windows Forms (XplatUIX11) takes as a posted message, with
+   {hWnd, msg, wParam, lParam}; it goes into the WndProc of the form whose Handle is hWnd. The
+   ints travel as 32 bits and come out sign-extended, as the same int values. XCloseDisplay
+   waits until the server has queued the event, so messages arrive in the order they were sent. */
+static int post(void *hwnd, int msg, int wparam, int lparam)
+{
+    Display *dpy = XOpenDisplay(NULL);
+    if (!dpy)
+        return 0;
+    XEvent event;
+    memset(&event, 0, sizeof event);
+    event.xclient.type = ClientMessage;
+    event.xclient.window = (Window)(uintptr_t)hwnd;
+    event.xclient.message_type = XInternAtom(dpy, "_SWF_PostMessageAtom", False);
+    event.xclient.format = 32;
+    event.xclient.data.l[0] = (long)(uintptr_t)hwnd;
+    event.xclient.data.l[1] = msg;
+    event.xclient.data.l[2] = wparam;
+    event.xclient.data.l[3] = lparam;
+    int (*previous)(Display *, XErrorEvent *) = XSetErrorHandler(ignore_x_error);
+    g_xerror = 0;
+    int ok = XSendEvent(dpy, event.xclient.window, False, 0, &event) != 0;
+    XSync(dpy, False);
+    ok = ok && !g_xerror;
+    XSetErrorHandler(previous);
+    XCloseDisplay(dpy);
+    return ok;
+}
+
+/* Delivered like PostMessage, without waiting for the answer: 0. */
+int SendMessage(void *hwnd, int msg, int wparam, int lparam)
+{
+    post(hwnd, msg, wparam, lparam);
+    return 0;
+}
+
+int PostMessage(void *hwnd, int msg, int wparam, int lparam) { return post(hwnd, msg, wparam, lparam); }
 
 /* ---- windows of the X11 display ---- */
 
@@ -261,10 +306,8 @@ static Window find_titled(Display *dpy, Window w, const char *title)
     return found;
 }
 
-/* A window can go away while the tree is walked (a form of the same process being destroyed):
-   the BadWindow that follows only means that branch holds no match. */
-static int ignore_x_error(Display *dpy, XErrorEvent *error) { return 0; }
-
+/* A Mono form's Handle is its client window, the one child of the X window that carries the
+   title; messages for the form are addressed to that child. */
 void *FindWindow(const char *className, const char *title)
 {
     if (!title)
@@ -274,6 +317,12 @@ void *FindWindow(const char *className, const char *title)
         return 0;
     int (*previous)(Display *, XErrorEvent *) = XSetErrorHandler(ignore_x_error);
     Window w = find_titled(dpy, DefaultRootWindow(dpy), title);
+    Window root, parent, *children = NULL;
+    unsigned int count = 0;
+    if (w && XQueryTree(dpy, w, &root, &parent, &children, &count) && count)
+        w = children[0];
+    if (children)
+        XFree(children);
     XSync(dpy, False);
     XSetErrorHandler(previous);
     XCloseDisplay(dpy);
