@@ -208,20 +208,19 @@ int64_t WritePrivateProfileString(const char *section, const char *key, const ch
 /* ---- window messages ---- */
 
 /* Unicode (UTF-16) string from the marshaller. The id is 0xC000 plus the X atom of the string
-   (case aside, as on Windows), so every program on the display gets the same id for it. */
+   (case aside, as on Windows), so every program on the display gets the same id for it. The
+   connection stays open: an X server with no client left resets and forgets its atoms. */
 unsigned int RegisterWindowMessage(const uint16_t *name)
 {
+    static Display *dpy;
     char key[512];
     int n = 0;
     for (; name && name[n] && n < (int)sizeof key - 1; n++)
         key[n] = (char)tolower(name[n]);
     key[n] = 0;
-    Display *dpy = XOpenDisplay(NULL);
-    if (!dpy)
+    if (!dpy && !(dpy = XOpenDisplay(NULL)))
         return 0;
-    Atom atom = XInternAtom(dpy, key, False);
-    XCloseDisplay(dpy);
-    return 0xC000 + (unsigned int)atom;
+    return 0xC000 + (unsigned int)XInternAtom(dpy, key, False);
 }
 
 static int g_xerror;
