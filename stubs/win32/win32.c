@@ -10,15 +10,21 @@
  *   the handle Mono's form answers to (its client window inside the titled one).
  * - SendMessage / PostMessage: an X ClientMessage that Mono's Windows Forms takes as a posted
  *   message, so it reaches the WndProc of the form whose Handle is hWnd (SendMessage does not wait).
- * - OpenFileMapping / MapViewOfFile: no mapping exists without the host, so 0; CloseHandle 1.
+ * - OpenFileMapping / MapViewOfFile / CloseHandle: a named mapping is the file of that name under
+ *   /dev/shm, made and sized by whoever plays the host; 0 where none exists (the standalone start).
+ *   A view maps the file shared, read-only or read/write per the access asked for.
  * - GetScrollPos, GetDoubleClickTime, GetCursorPos, SetCursorPos, SetFocus: plain answers.
  */
 #include <ctype.h>
+#include <fcntl.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <unistd.h>
+#include <sys/mman.h>
+#include <sys/stat.h>
 #include <X11/Xlib.h>
 #include <X11/Xatom.h>
 #include <X11/Xutil.h>
@@ -364,14 +370,33 @@ int GetDoubleClickTime(void) { return 500; }
 
 void *SetFocus(void *hwnd) { return 0; }
 
-/* ---- file mappings: none exist without the host program ---- */
+/* ---- file mappings: a named mapping is the file of that name under /dev/shm, made by the host ---- */
 
-void *OpenFileMapping(unsigned int access, int inherit, const char *name) { return 0; }
+/* The handle is the file's descriptor; 0 where no file of that name exists. FILE_MAP_WRITE (2)
+   opens it for reading and writing. */
+void *OpenFileMapping(unsigned int access, int inherit, const char *name)
+{
+    char path[1024];
+    if (!name || !*name)
+        return 0;
+    snprintf(path, sizeof path, "/dev/shm/%s", name);
+    int fd = open(path, access & 2 ? O_RDWR : O_RDONLY);
+    return fd < 0 ? 0 : (void *)(intptr_t)fd;
+}
 
+/* Maps the file shared, so the host sees what is written; bytes 0 maps all of it. */
 void *MapViewOfFile(void *mapping, unsigned int access, unsigned int high, unsigned int low,
                     unsigned int bytes)
 {
-    return 0;
+    struct stat st;
+    if (!mapping || fstat((int)(intptr_t)mapping, &st) != 0)
+        return 0;
+    off_t offset = (off_t)high << 32 | low;
+    void *view = mmap(NULL, bytes ? bytes : st.st_size - offset,
+                      access & 2 ? PROT_READ | PROT_WRITE : PROT_READ, MAP_SHARED,
+                      (int)(intptr_t)mapping, offset);
+    return view == MAP_FAILED ? 0 : view;
 }
 
-int CloseHandle(void *handle) { return 1; }
+/* Closes what OpenFileMapping opened; its views stay mapped. */
+int CloseHandle(void *handle) { return handle && close((int)(intptr_t)handle) == 0; }
