@@ -16,12 +16,12 @@ namespace PridaLix.Tests
     // checked. The runner's own command line is the editor's: fewer than 11 entries, a standalone start.
     public class PartF_MainWindowTests
     {
-        mainWindow win;
+        internal mainWindow win;
         ListView list;
         // The modal dialogs closed by CloseDialogsDuring: type name, then the step-check rows.
         readonly List<string> dialogs = new List<string>();
 
-        void CloseDialogsDuring(Action action)
+        internal void CloseDialogsDuring(Action action)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -69,7 +69,7 @@ namespace PridaLix.Tests
             return rows;
         }
 
-        void Start()
+        internal void Start()
         {
             CloseDialogsDuring(() => { win = new mainWindow(); win.Show(); });
             win.Location = new Point(0, 0);
@@ -119,7 +119,7 @@ namespace PridaLix.Tests
         }
 
         // Rest, a constant-current charge of 500 cut off at 4.2 V, and a cycle back to cycleStart three times.
-        void BuildPlan(string cycleStart)
+        internal void BuildPlan(string cycleStart)
         {
             Click(0, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stRest));
             Click(2, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr));

@@ -348,9 +348,9 @@ namespace PridaLix
                     }
 
                     // Example: "D:\tests\a.njob" gives the folder "D:\tests", which must exist. A
-                    // bare "a.njob" has no backslash, so nPOS is -1, the folder is "", and the
-                    // path is refused.
-                    int nPOS = strNewPath.LastIndexOf("\\");
+                    // bare "a.njob" has no backslash or slash, so nPOS is -1, the folder is "",
+                    // and the path is refused.
+                    int nPOS = strNewPath.LastIndexOfAny(new[] { '\\', '/' });
                     string macFilePath = nPOS < 0 ? "" : strNewPath.Substring(0, nPOS);
                     if ("" == macFilePath || !Directory.Exists(macFilePath))
                     {
@@ -437,7 +437,7 @@ namespace PridaLix
                      // Example: "D:\t\a.njob" sets FileName to "a.njob" and both InitialDirectory
                      // and strNewPath to "D:\t". The text box keeps the full path, and
                      // btnStart_Click reads its path from there.
-                     int nPOS = strNewPath.LastIndexOf("\\");
+                     int nPOS = strNewPath.LastIndexOfAny(new[] { '\\', '/' });
                      string strShowFileName = strNewPath;
                      strShowFileName = strShowFileName.Substring(nPOS + 1);
                      if (nPOS >= 0)

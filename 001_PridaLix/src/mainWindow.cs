@@ -1848,9 +1848,9 @@ namespace PridaLix
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_FileFormatError), multLangMng.GetLangStr(EnumLangID.BuildTest_ErrHit), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                // The folder is taken as everything before the last backslash. An empty or missing
-                // folder stops the save with the path shown.
-                int indexLastSla = fileName.LastIndexOf("\\");
+                // The folder is taken as everything before the last backslash or slash. An empty or
+                // missing folder stops the save with the path shown.
+                int indexLastSla = fileName.LastIndexOfAny(new[] { '\\', '/' });
                 string strPath = fileName.Substring(0, indexLastSla);
                 if ("" == strPath || !Directory.Exists(strPath))
                 {

@@ -250,10 +250,10 @@ namespace PridaLix
                                 item.SubItems[2].Text = str;
                                 // Only the last path segment of the simulation file name is shown.
                                 // RemoveEmptyEntries drops the empty pieces from leading, trailing
-                                // or doubled backslashes. If the split yields nothing, the raw
+                                // or doubled separators. If the split yields nothing, the raw
                                 // decoded string is kept.
                                 str = Encoding.Default.GetString(this.m_stepTCfg[i].vcSimFileName);
-                                strArray = str.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+                                strArray = str.Split(new string[] { "\\", "/" }, StringSplitOptions.RemoveEmptyEntries);
                                 if ((length = strArray.Length) > 0) str = strArray[length - 1];
                                 
                                 item.SubItems[3].Text = str;

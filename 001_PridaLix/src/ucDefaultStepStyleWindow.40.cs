@@ -389,9 +389,9 @@ namespace PridaLix
 								}
 								// Only the last path segment is shown in the cell, while the full
 								// path stays in vcSimFileName.
-								string[] array = strFile.Split(new string[1]
+								string[] array = strFile.Split(new string[2]
 								{
-									"\\"
+									"\\", "/"
 								}, StringSplitOptions.RemoveEmptyEntries);
 								int num10 = array.Length;
 								if (num10 > 0)

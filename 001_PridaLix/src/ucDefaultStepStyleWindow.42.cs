@@ -559,8 +559,8 @@ namespace PridaLix
                                             dictSIMDatas.Add(newCrc, tmpSIMData);
                                         }
                                         // The cell shows only the file name after the last
-                                        // backslash. The stored field keeps the full path.
-                                        string[] tmpStr = strTmpFile.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+                                        // backslash or slash. The stored field keeps the full path.
+                                        string[] tmpStr = strTmpFile.Split(new string[] { "\\", "/" }, StringSplitOptions.RemoveEmptyEntries);
                                         int count = tmpStr.Length;
                                         if (count > 0) { strTmpFile = tmpStr[count - 1]; }
                                         tmStepCfg.btSimMode = (byte)1;

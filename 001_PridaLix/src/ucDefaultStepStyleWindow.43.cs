@@ -458,7 +458,7 @@ namespace PridaLix
                             // no separators, the whole string is shown.
                             strText = Encoding.Default.GetString(m_stepTCfg[i].vcSimFileName);
 
-                            String[] vcSplitName = strText.Split(new string[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
+                            String[] vcSplitName = strText.Split(new string[] { @"\", "/" }, StringSplitOptions.RemoveEmptyEntries);
                             Int32 nSlipLength = vcSplitName.Length;
                             if (nSlipLength > 0)
                             {

@@ -670,7 +670,7 @@ namespace PridaLix
 										}
 
 										// Only the last path segment is shown in the list.
-										string[] fileSpt = strFile.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+										string[] fileSpt = strFile.Split(new string[] { "\\", "/" }, StringSplitOptions.RemoveEmptyEntries);
 										int cullFileSpt = fileSpt.Length;
 
 										if (cullFileSpt > 0)

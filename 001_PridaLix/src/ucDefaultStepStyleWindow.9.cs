@@ -734,7 +734,7 @@ namespace PridaLix
                 strFileName = strStepFilePath;
                 // Only the last path segment without ".njob" is stored, e.g. "C:\\d\\abc.njob"
                 // gives "abc".
-                string[] split = strFileName.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] split = strFileName.Split(new string[] { "\\", "/" }, StringSplitOptions.RemoveEmptyEntries);
                 int len = split.Length;
                 string strfileNameToT = split[len - 1];
                 if ((strfileNameToT.EndsWith(".njob")))
