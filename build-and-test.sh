@@ -6,6 +6,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build tests/PridaLix.Tests.csproj -c Release -nologo -v:q
 dotnet build 002_DownLoadFile/example/DownLoadFileExample.csproj -c Release -nologo -v:q
+dotnet build stubs/host/BtsClientHost.csproj -c Release -nologo -v:q
 # The runner sits beside the tests, so that Application.StartupPath is the folder that holds
 # the editor's data files.
 bin=tests/bin/Release/net48

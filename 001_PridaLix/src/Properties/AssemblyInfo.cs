@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
 
-// The tests reach the internal step-plan, channel and device types.
+// The tests and the host stand-in (stubs/host) reach the internal step-plan, channel and device types.
 [assembly: InternalsVisibleTo("PridaLix.Tests")]
+[assembly: InternalsVisibleTo("BtsClientHost")]
