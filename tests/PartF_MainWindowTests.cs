@@ -14,7 +14,7 @@ namespace PridaLix.Tests
     // The editor as Program starts it: mainWindow created and loaded, its step list (dftStyleWindow)
     // edited as a click on a cell and the Leave of the cell's editor edit it, then saved, loaded and
     // checked. The runner's own command line is the editor's: fewer than 11 entries, a standalone start.
-    public class PartF_MainWindowTests
+    public partial class PartF_MainWindowTests
     {
         mainWindow win;
         ListView list;

@@ -1235,6 +1235,7 @@ namespace PridaLix
                 txtSpeed.Text = subItem.Text;
                 txtSpeed.BackColor = ckColor;
                 txtSpeed.Visible = true;
+                Misc.BringToFrontOfList(txtSpeed);
                 txtSpeed.Tag = subItem;
                 txtSpeed.Select();
                 txtSpeed.Focus();
@@ -1254,6 +1255,7 @@ namespace PridaLix
                 txtCycles.Text = subItem.Text;
                 txtCycles.BackColor = ckColor;
                 txtCycles.Visible = true;
+                Misc.BringToFrontOfList(txtCycles);
                 txtCycles.Tag = subItem;
                 txtCycles.Select();
                 txtCycles.Focus();

@@ -973,5 +973,19 @@ namespace PridaLix
 
             return iRet;
         }
+
+        /// <summary>
+        /// Brings an in-place editor, once shown, to the front of the list it edits. Under Mono a
+        /// list draws its rows in a child window of its own, and Visible and BringToFront stack the
+        /// list's other child controls below that window; adding a control to the list (here a
+        /// placeholder, which Dispose removes again) stacks every shown child control above it.
+        /// </summary>
+        public static void BringToFrontOfList(Control ctrl)
+        {
+            using (Control placeholder = new Control())
+            {
+                ctrl.Parent.Controls.Add(placeholder);
+            }
+        }
     }
 }

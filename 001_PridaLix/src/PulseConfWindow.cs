@@ -2182,7 +2182,7 @@ namespace PridaLix
                 Rectangle bounds = subItem.Bounds;
                 txtInputParam.Bounds = new Rectangle(bounds.Left + 1, bounds.Top, bounds.Width - 1, bounds.Height);
                 txtInputParam.Visible = true;
-                txtInputParam.BringToFront();
+                Misc.BringToFrontOfList(txtInputParam);
                 txtInputParam.BackColor = ckColor;
                 txtInputParam.Text = subItem.Text;
                 txtInputParam.Tag = subItem;

@@ -771,11 +771,9 @@ namespace PridaLix
                 // 79×20).
                 this.cbxStepName.Bounds
                         = new Rectangle(subItemRect.Left + 1, subItemRect.Top - 1, subItemRect.Width - 1, subItemRect.Height);
-                // Only this editor is brought to the front explicitly; the others rely on their
-                // existing z-order over the list.
-                this.cbxStepName.BringToFront();
                 this.cbxStepName.Text = subItem.Text;
                 this.cbxStepName.Visible = true;
+                Misc.BringToFrontOfList(this.cbxStepName);
                 // The Tag keeps the sub-item being edited, so the commit handler knows which cell
                 // to write the text back to.
                 this.cbxStepName.Tag = subItem;
@@ -798,6 +796,7 @@ namespace PridaLix
                         = new Rectangle(subItemRect.Left + 1, subItemRect.Top - 1, subItemRect.Width - 1, subItemRect.Height);
                 this.cbxStepParam.Text = subItem.Text;
                 this.cbxStepParam.Visible = true;
+                Misc.BringToFrontOfList(this.cbxStepParam);
                 this.cbxStepParam.Tag = subItem;
                 this.cbxStepParam.Select();
                 this.cbxStepParam.Focus();
@@ -823,6 +822,7 @@ namespace PridaLix
                 this.txtStepParam.Text = subItem.Text;
                 this.txtStepParam.BackColor = ckColor;
                 this.txtStepParam.Visible = true;
+                Misc.BringToFrontOfList(this.txtStepParam);
                 this.txtStepParam.Tag = subItem;
                 this.txtStepParam.Select();
                 this.txtStepParam.Focus();
@@ -846,6 +846,7 @@ namespace PridaLix
                 this.txtStopCond.Text = subItem.Text;
                 this.txtStopCond.BackColor = ckColor;
                 this.txtStopCond.Visible = true;
+                Misc.BringToFrontOfList(this.txtStopCond);
                 this.txtStopCond.Tag = subItem;
                 this.txtStopCond.Select();
                 this.txtStopCond.Focus();
@@ -866,6 +867,7 @@ namespace PridaLix
                         = new Rectangle(subItemRect.Left + 1, subItemRect.Top - 1, subItemRect.Width - 1, subItemRect.Height);
                 this.cbxStopCond.Text = subItem.Text;
                 this.cbxStopCond.Visible = true;
+                Misc.BringToFrontOfList(this.cbxStopCond);
                 this.cbxStopCond.Tag = subItem;
                 this.cbxStopCond.Select();
                 this.cbxStopCond.Focus();
@@ -884,6 +886,7 @@ namespace PridaLix
                         = new Rectangle(subItemRect.Left + 1, subItemRect.Top - 1, subItemRect.Width - 1, subItemRect.Height);
                 this.cbxStopOpr.Text = subItem.Text;
                 this.cbxStopOpr.Visible = true;
+                Misc.BringToFrontOfList(this.cbxStopOpr);
                 this.cbxStopOpr.Tag = subItem;
                 this.cbxStopOpr.Select();
                 this.cbxStopOpr.Focus();
@@ -906,6 +909,7 @@ namespace PridaLix
                 this.txtStopOpr.Text = subItem.Text;
                 this.txtStopOpr.BackColor = ckColor;
                 this.txtStopOpr.Visible = true;
+                Misc.BringToFrontOfList(this.txtStopOpr);
                 this.txtStopOpr.Tag = subItem;
                 this.txtStopOpr.Select();
                 this.txtStopOpr.Focus();
@@ -929,6 +933,7 @@ namespace PridaLix
                 this.txtEndTime.Text = subItem.Text;
                 this.txtEndTime.BackColor = ckColor;
                 this.txtEndTime.Visible = true;
+                Misc.BringToFrontOfList(this.txtEndTime);
                 this.txtEndTime.Tag = subItem;
                 this.txtEndTime.Select();
                 this.txtEndTime.Focus();
@@ -949,6 +954,7 @@ namespace PridaLix
                         = new Rectangle(subItemRect.Left + 1, subItemRect.Top - 1, subItemRect.Width - 1, subItemRect.Height);
                 this.cbxJumpTo.Text = subItem.Text;
                 this.cbxJumpTo.Visible = true;
+                Misc.BringToFrontOfList(this.cbxJumpTo);
                 this.cbxJumpTo.Tag = subItem;
                 this.cbxJumpTo.Select();
                 this.cbxJumpTo.Focus();

@@ -32,6 +32,7 @@ namespace PridaLix
                 // a new choice keeps the old value.
                 cbxUpdateVar.Text               = subItem.Text;
                 cbxUpdateVar.Visible            = true;
+                Misc.BringToFrontOfList(cbxUpdateVar);
                 cbxUpdateVar.Tag                = subItem;
 
                 cbxUpdateVar.Select();

@@ -274,6 +274,7 @@ namespace PridaLix
                 this.CpnCtrlParam.label1.BackColor = this.m_clkCtrlBackColorInSimple;
                 this.CpnCtrlParam.label1.Visible = true;
                 this.CpnCtrlParam.textBox1.Visible = true;
+                Misc.BringToFrontOfList(this.CpnCtrlParam.textBox1);
                 this.CpnCtrlParam.textBox1.Tag = subItem;
                 this.CpnCtrlParam.textBox1.Select();
                 this.CpnCtrlParam.textBox1.Focus();
@@ -314,6 +315,7 @@ namespace PridaLix
                 this.CpnRecordParam.textBox2.Visible = true;
                 this.CpnRecordParam.label3.Visible = true;
                 this.CpnRecordParam.textBox3.Visible = true;
+                Misc.BringToFrontOfList(this.CpnRecordParam.textBox3);
                 this.CpnRecordParam.textBox1.Tag = subItem;
                 this.CpnRecordParam.textBox2.Tag = subItem;
                 this.CpnRecordParam.textBox3.Tag = subItem;
@@ -633,6 +635,7 @@ namespace PridaLix
                 this.CpnDiffParam.textBox1.Visible = true;
                 this.CpnDiffParam.label2.Visible = true;
                 this.CpnDiffParam.textBox2.Visible = true;
+                Misc.BringToFrontOfList(this.CpnDiffParam.textBox2);
                 this.CpnDiffParam.textBox1.Tag = subItem;
                 this.CpnDiffParam.textBox2.Tag = subItem;
                 this.CpnDiffParam.textBox1.Select();

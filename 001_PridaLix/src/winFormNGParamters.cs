@@ -1129,6 +1129,7 @@ namespace PridaLix
                 checkEnable.Bounds = new Rectangle(r.Left + 20, r.Top - 1, r.Width - 20, r.Height);
                 checkEnable.Text = "";
                 checkEnable.Visible = true;
+                Misc.BringToFrontOfList(checkEnable);
                 checkEnable.Tag = subItem;
                 checkEnable.Select();
                 checkEnable.Focus();
@@ -1274,6 +1275,7 @@ namespace PridaLix
                 txtStrParamName.BorderStyle = BorderStyle.None;
                 txtStrParamName.Text = subItem.Text;
                 txtStrParamName.Visible = true;
+                Misc.BringToFrontOfList(txtStrParamName);
                 txtStrParamName.Tag = subItem;
                 txtStrParamName.Select();
                 txtStrParamName.Focus();
@@ -1371,6 +1373,7 @@ namespace PridaLix
                 txtValMax.BorderStyle = BorderStyle.None;
                 txtValMax.Text = subItem.Text;
                 txtValMax.Visible = true;
+                Misc.BringToFrontOfList(txtValMax);
                 txtValMax.Tag = subItem;
                 txtValMax.Select();
                 txtValMax.Focus();
@@ -1389,6 +1392,7 @@ namespace PridaLix
                 txtNGCode.BorderStyle = BorderStyle.None;
                 txtNGCode.Text = subItem.Text;
                 txtNGCode.Visible = true;
+                Misc.BringToFrontOfList(txtNGCode);
                 txtNGCode.Tag = subItem;
                 txtNGCode.Select();
                 txtNGCode.Focus();
@@ -1407,6 +1411,7 @@ namespace PridaLix
                 txtValMin.BorderStyle = BorderStyle.None;
                 txtValMin.Text = subItem.Text;
                 txtValMin.Visible = true;
+                Misc.BringToFrontOfList(txtValMin);
                 txtValMin.Tag = subItem;
                 txtValMin.Select();
                 txtValMin.Focus();

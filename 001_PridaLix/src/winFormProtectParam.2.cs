@@ -19,6 +19,7 @@ namespace PridaLix
                 cBoxChgSelectParam.Bounds = new Rectangle(currRec.Left + 1, currRec.Top - 1, currRec.Width - 1, currRec.Height);
                 cBoxChgSelectParam.Text = subItem.Text;
                 cBoxChgSelectParam.Visible = true;
+                Misc.BringToFrontOfList(cBoxChgSelectParam);
                 // Tag holds the target cell so the Leave handler knows where to write the chosen
                 // value.
                 cBoxChgSelectParam.Tag = subItem;
@@ -38,7 +39,7 @@ namespace PridaLix
                 txtDChgInputParam.Bounds = new Rectangle(currRec.Left + 1, currRec.Top, currRec.Width - 1, currRec.Height);
                 txtDChgInputParam.Visible = true;                
                 // Brought to front so the textbox draws over the list cell it covers.
-                txtDChgInputParam.BringToFront();
+                Misc.BringToFrontOfList(txtDChgInputParam);
                 txtDChgInputParam.BackColor = ckColor;
                 txtDChgInputParam.Text = subItem.Text;
                 txtDChgInputParam.Tag = subItem;
@@ -54,7 +55,7 @@ namespace PridaLix
                 Rectangle currRec = subItem.Bounds;
                 txtVoltFlucInputParam.Bounds = new Rectangle(currRec.Left + 1, currRec.Top, currRec.Width - 1, currRec.Height);
                 txtVoltFlucInputParam.Visible = true;
-                txtVoltFlucInputParam.BringToFront();
+                Misc.BringToFrontOfList(txtVoltFlucInputParam);
                 txtVoltFlucInputParam.BackColor = ckColor;
                 txtVoltFlucInputParam.Text = subItem.Text;
                 txtVoltFlucInputParam.Tag = subItem;
@@ -70,7 +71,7 @@ namespace PridaLix
                 Rectangle currRec = subItem.Bounds;
                 txtCurrFlucInputParam.Bounds = new Rectangle(currRec.Left + 1, currRec.Top, currRec.Width - 1, currRec.Height);
                 txtCurrFlucInputParam.Visible = true;
-                txtCurrFlucInputParam.BringToFront();
+                Misc.BringToFrontOfList(txtCurrFlucInputParam);
                 txtCurrFlucInputParam.BackColor = ckColor;
                 txtCurrFlucInputParam.Text = subItem.Text;
                 txtCurrFlucInputParam.Tag = subItem;
@@ -87,6 +88,7 @@ namespace PridaLix
                 cBoxDChgSelectParam.Bounds = new Rectangle(currRec.Left + 1, currRec.Top - 1, currRec.Width - 1, currRec.Height);
                 cBoxDChgSelectParam.Text = subItem.Text;
                 cBoxDChgSelectParam.Visible = true;
+                Misc.BringToFrontOfList(cBoxDChgSelectParam);
                 cBoxDChgSelectParam.Tag = subItem;
                 cBoxDChgSelectParam.Select();
                 cBoxDChgSelectParam.Focus();

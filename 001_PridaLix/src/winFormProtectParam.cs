@@ -422,7 +422,7 @@ namespace PridaLix
             txtChgInputParam.Size = new System.Drawing.Size(10, 10);
 
             // The editor has to be added to the list before it is hidden, so that later calls to
-            // BringToFront place it above the list's items.
+            // Misc.BringToFrontOfList place it above the list's items.
             listVoltChgUp.Controls.Add(txtChgInputParam);
             txtChgInputParam.Visible = false;
 
@@ -724,7 +724,7 @@ namespace PridaLix
                 txtChgInputParam.Bounds = new Rectangle(r.Left + 1, r.Top, iWidth, r.Height);
                 txtChgInputParam.Visible = true;
 
-                txtChgInputParam.BringToFront();
+                Misc.BringToFrontOfList(txtChgInputParam);
                 txtChgInputParam.BackColor = ckColor;
                 txtChgInputParam.Text = subItem.Text;
                 // The Tag keeps the sub-item being edited, so the Leave handler knows which cell

@@ -1203,6 +1203,7 @@ namespace PridaLix
                 txtStrParamName.BorderStyle = BorderStyle.None;
                 txtStrParamName.Text = subItem.Text;
                 txtStrParamName.Visible = true;
+                Misc.BringToFrontOfList(txtStrParamName);
                 txtStrParamName.Tag = subItem;
                 txtStrParamName.Select();
                 txtStrParamName.Focus();
@@ -1359,6 +1360,7 @@ namespace PridaLix
                 txtShortStrName.BorderStyle = BorderStyle.None;
                 txtShortStrName.Text = subItem.Text;
                 txtShortStrName.Visible = true;
+                Misc.BringToFrontOfList(txtShortStrName);
                 txtShortStrName.Tag = subItem;
                 txtShortStrName.Select();
                 txtShortStrName.Focus();
@@ -1377,6 +1379,7 @@ namespace PridaLix
                 txtStrUnitName.BorderStyle = BorderStyle.None;
                 txtStrUnitName.Text = subItem.Text;
                 txtStrUnitName.Visible = true;
+                Misc.BringToFrontOfList(txtStrUnitName);
                 txtStrUnitName.Tag = subItem;
                 txtStrUnitName.Select();
                 txtStrUnitName.Focus();
@@ -1396,6 +1399,7 @@ namespace PridaLix
                 txtStrDataFormate.BorderStyle = BorderStyle.None;
                 txtStrDataFormate.Text = subItem.Text;
                 txtStrDataFormate.Visible = true;
+                Misc.BringToFrontOfList(txtStrDataFormate);
                 txtStrDataFormate.Tag = subItem;
                 txtStrDataFormate.Select();
                 txtStrDataFormate.Focus();
@@ -1419,6 +1423,7 @@ namespace PridaLix
                                           subItemRect.Width - 1, subItemRect.Height);
                 cbxTrans.Text = subItem.Text;
                 cbxTrans.Visible = true;
+                Misc.BringToFrontOfList(cbxTrans);
                 cbxTrans.Tag = subItem;
                 cbxTrans.Select();
                 cbxTrans.Focus();

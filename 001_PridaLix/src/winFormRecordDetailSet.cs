@@ -2548,6 +2548,7 @@ namespace PridaLix
                 cbxSrcType.Bounds = new Rectangle(rect.Left + 1, rect.Top - 1, rect.Width - 1, rect.Height);
                 cbxSrcType.Text = subItem.Text;
                 cbxSrcType.Visible = true;
+                Misc.BringToFrontOfList(cbxSrcType);
                 cbxSrcType.Tag = subItem;
                 cbxSrcType.Select();
                 cbxSrcType.Focus();
@@ -2629,6 +2630,7 @@ namespace PridaLix
                 txtRecordZoneVarUpper.BorderStyle = System.Windows.Forms.BorderStyle.None;
                 txtRecordZoneVarUpper.Text = subItem.Text;
                 txtRecordZoneVarUpper.Visible = true;
+                Misc.BringToFrontOfList(txtRecordZoneVarUpper);
                 txtRecordZoneVarUpper.Tag = subItem;
                 txtRecordZoneVarUpper.Select();
                 txtRecordZoneVarUpper.Focus();
@@ -2644,6 +2646,7 @@ namespace PridaLix
                 txtRecordZoneVarLower.BorderStyle = System.Windows.Forms.BorderStyle.None;
                 txtRecordZoneVarLower.Text = subItem.Text;
                 txtRecordZoneVarLower.Visible = true;
+                Misc.BringToFrontOfList(txtRecordZoneVarLower);
                 txtRecordZoneVarLower.Tag = subItem;
                 txtRecordZoneVarLower.Select();
                 txtRecordZoneVarLower.Focus();
@@ -2785,6 +2788,7 @@ namespace PridaLix
                 txtRecordFrequentValue.BorderStyle = System.Windows.Forms.BorderStyle.None;
                 txtRecordFrequentValue.Text = subItem.Text;
                 txtRecordFrequentValue.Visible = true;
+                Misc.BringToFrontOfList(txtRecordFrequentValue);
                 txtRecordFrequentValue.Tag = subItem;
                 txtRecordFrequentValue.Select();
                 txtRecordFrequentValue.Focus();

@@ -1147,6 +1147,7 @@ public class winFormRecordFileManager : Form
                     this.txtStrParamName.BorderStyle = BorderStyle.None;
                     this.txtStrParamName.Text = subItem.Text;
                     this.txtStrParamName.Visible = true;
+                    Misc.BringToFrontOfList(this.txtStrParamName);
                     this.txtStrParamName.Tag = subItem;
                     this.txtStrParamName.Select();
                     this.txtStrParamName.Focus();

@@ -702,6 +702,7 @@ namespace PridaLix
 
                 // Display the text box control.
                 txtStopCond.Visible = true;
+                Misc.BringToFrontOfList(txtStopCond);
                 txtStopCond.Tag = subItem;
 
                 // Select and focus to the text box.

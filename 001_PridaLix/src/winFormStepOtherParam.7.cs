@@ -644,6 +644,7 @@ namespace PridaLix
                 cbxStopCond.Bounds = new Rectangle(rect.Left + 1, rect.Top - 1, rect.Width - 1, rect.Height);
                 cbxStopCond.Text = subItem.Text;
                 cbxStopCond.Visible = true;
+                Misc.BringToFrontOfList(cbxStopCond);
                 cbxStopCond.Tag = subItem;
                 cbxStopCond.Select();
                 cbxStopCond.Focus();

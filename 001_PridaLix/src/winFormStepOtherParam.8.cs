@@ -160,6 +160,7 @@ namespace PridaLix
 
                 this.cbxStopOpr.Text = subItem.Text;
                 cbxStopOpr.Visible = true;
+                Misc.BringToFrontOfList(cbxStopOpr);
                 // Tag holds the edited subitem. The commit handler writes the text back through
                 // it.
                 cbxStopOpr.Tag = subItem;
@@ -214,6 +215,7 @@ namespace PridaLix
                 this.txtStopOpr.Text = subItem.Text;
                 txtStopOpr.BackColor = ckColor;
                 txtStopOpr.Visible = true;
+                Misc.BringToFrontOfList(txtStopOpr);
                 txtStopOpr.Tag = subItem;
                 txtStopOpr.Select();
                 txtStopOpr.Focus();
@@ -1044,6 +1046,7 @@ namespace PridaLix
                 this.txtEndTime.Text = subItem.Text;
                 txtEndTime.BackColor = ckColor;
                 txtEndTime.Visible = true;
+                Misc.BringToFrontOfList(txtEndTime);
                 txtEndTime.Tag = subItem;
                 txtEndTime.Select();
                 txtEndTime.Focus();

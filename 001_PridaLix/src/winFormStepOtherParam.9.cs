@@ -65,6 +65,7 @@ namespace PridaLix
 				this.cbxJumpTo.Bounds = new Rectangle(bounds.Left + 1, bounds.Top - 1, bounds.Width - 1, bounds.Height);
 				this.cbxJumpTo.Text = subItem.Text;
 				this.cbxJumpTo.Visible = true;
+				Misc.BringToFrontOfList(this.cbxJumpTo);
 				this.cbxJumpTo.Tag = subItem;
 				this.cbxJumpTo.Select();
 				this.cbxJumpTo.Focus();
@@ -82,6 +83,7 @@ namespace PridaLix
 				this.txtStepParam.Text = subItem.Text;
 				this.txtStepParam.BackColor = ckColor;
 				this.txtStepParam.Visible = true;
+				Misc.BringToFrontOfList(this.txtStepParam);
 				this.txtStepParam.Tag = subItem;
 				this.txtStepParam.Select();
 				this.txtStepParam.Focus();
@@ -375,6 +377,7 @@ namespace PridaLix
 				this.txtPrtRecCond.Text = subItem.Text;
 				this.txtPrtRecCond.BackColor = ckColor;
 				this.txtPrtRecCond.Visible = true;
+				Misc.BringToFrontOfList(this.txtPrtRecCond);
 				this.txtPrtRecCond.Tag = subItem;
 				this.txtPrtRecCond.Select();
 				this.txtPrtRecCond.Focus();
@@ -596,6 +599,7 @@ namespace PridaLix
 				this.cbxPrtRecParam.Bounds = new Rectangle(bounds.Left + 1, bounds.Top - 1, bounds.Width - 1, bounds.Height);
 				this.cbxPrtRecParam.Text = subItem.Text;
 				this.cbxPrtRecParam.Visible = true;
+				Misc.BringToFrontOfList(this.cbxPrtRecParam);
 				this.cbxPrtRecParam.Tag = subItem;
 				this.cbxPrtRecParam.Select();
 				this.cbxPrtRecParam.Focus();
