@@ -66,7 +66,7 @@ namespace PridaLix
         // UNIT_INFO, the charge/discharge/rest protections, the data-file length, the DA path (256
         // chars), the permission code, the range-unit count and the SIM count; all but the ChlInfo
         // and the permission code left 0.
-        byte[] Channel()
+        unsafe byte[] Channel()
         {
             object[] read = { plan, true, new StepInfoTS(0), new TestInfo() };
             if (null != plan && !(bool)CallStepWindow("readStepTFile", read))
@@ -84,7 +84,12 @@ namespace PridaLix
             {
                 throw new InvalidDataException(err);
             }
-            n += 1 + 4 + 4 + 2 + 2 + 7 + 7 + RANGE_INFO.nPackLen + 3 * Marshal.SizeOf(typeof(CDefPrmPrt.SPrmPrt)) + 4 + 256;
+            // UNIT_INFO (all 0) is as long as the editor's decoder reads it.
+            fixed (byte* p = &buf[n])
+            {
+                n += new UNIT_INFO().Decode(p, buf.Length - n, ref err, false);
+            }
+            n += 3 * Marshal.SizeOf(typeof(CDefPrmPrt.SPrmPrt)) + 4 + 256;
             BitConverter.GetBytes((ulong)uint.Parse(opts["-code"]) << 32).CopyTo(buf, n);
             return buf;
         }
