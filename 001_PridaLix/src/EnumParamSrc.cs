@@ -5,7 +5,7 @@ namespace PridaLix
     /// </summary>
     public enum EnumParamSrc : byte
     {
-        eParamSrc_Const = 0,
+        eParamSrc_Const = 2,
         eParamSrc_Custom = 1,
     }
 }

@@ -5,7 +5,7 @@ namespace PridaLix
     /// </summary>
     public enum EnumUiMode
     {
-        eUserModeBasic = 0,
-        eUserModeAdvance = 1,
+        eUserModeBasic = 1,
+        eUserModeAdvance = 0,
     }
 }
