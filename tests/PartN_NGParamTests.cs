@@ -1,0 +1,45 @@
+using System.IO;
+using Xunit;
+
+namespace PridaLix.Tests
+{
+    // An NG row on a bus signal: source 2, as winFormNGParamters sets it for a picked DBC signal.
+    public class PartN_NGParamTests
+    {
+        [Fact]
+        public void NGRowOnBusSignalSavedWithSignalIdAndFloatLimitConstants()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartN_ng.njob");
+            File.Delete(file);
+            var f = new PartF_MainWindowTests();
+            f.Start();
+            f.BuildPlan("1");
+            // A float signal bound to the plan, as the DBC tab's Bind leaves it, and its NG row as
+            // the picker leaves it (ID 0) with the limits typed in.
+            f.win.m_MsgSubPackTAddS.AddOneSubPackT(new MsgSubPackT { m_dwMsgID = 0x100, m_dFactor = 0.1f, m_dwBisData = 16u << 16, m_vcchName = "PackVolt".ToCharArray() }, TagBusType.eModeCanBus);
+            f.win.m_NGParameters.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, btDataSrc = 2, m_vcchName = "PackVolt".ToCharArray(), fValueMin = 12.5f, fValueMax = 13.75f, m_vcNGCode = "L001".ToCharArray() });
+            f.win.dftStyleWindow.bHasSaveName = true;
+            f.win.dftStyleWindow.m_currStepFile = file;
+            f.CloseDialogsDuring(() => f.win.btnSaveStepFile_Click(null, null));
+
+            NGParameterSt row = f.win.m_NGParameters.m_vcNGParameterStS[0];
+            Assert.Equal(0x03u, row.dwVarID >> 24);
+            Assert.Equal(f.win.m_BusSubPackTS.gGetIDByName("PackVolt"), row.dwVarID);
+            // Both limits point at constants the plan writes (m_vcSysVar), of the signal's type only:
+            // no copy cut to a u32 (12, 13), as the first build of a row of unknown source makes.
+            Assert.NotEqual(0u, row.dwValueMinID);
+            Assert.NotEqual(0u, row.dwValueMaxID);
+            Assert.Equal(12.5f, f.win.m_vcSysVar.Find(v => v.m_dwVarID == row.dwValueMinID).m_fValue);
+            Assert.Equal(13.75f, f.win.m_vcSysVar.Find(v => v.m_dwVarID == row.dwValueMaxID).m_fValue);
+            Assert.DoesNotContain(f.win.m_vcSysVar, v => v.mVarType == TagValueType.eValue_u32 && (v.m_uValue == 12 || v.m_uValue == 13));
+            f.win.Dispose();
+
+            // The plan opened again holds the same IDs.
+            f.Start();
+            f.CloseDialogsDuring(() => Assert.True(f.win.dftStyleWindow.loadStepFile(file)));
+            NGParameterSt back = f.win.m_NGParameters.m_vcNGParameterStS[0];
+            Assert.Equal(new uint[] { row.dwVarID, row.dwValueMinID, row.dwValueMaxID, 2 }, new uint[] { back.dwVarID, back.dwValueMinID, back.dwValueMaxID, back.btDataSrc });
+            f.win.Dispose();
+        }
+    }
+}
