@@ -87,7 +87,7 @@ namespace PridaLix.Tests
         }
 
         // A left click on a cell of the step list: the pointer over the cell, then MouseDown and Click.
-        void Click(int row, int col)
+        internal void Click(int row, int col)
         {
             Rectangle item = list.Items[row].Bounds;
             int x = list.Columns[col].Width / 2;
@@ -100,7 +100,7 @@ namespace PridaLix.Tests
             Raise(list, "OnClick", EventArgs.Empty);
         }
 
-        void Pick(string editor, string text)
+        internal void Pick(string editor, string text)
         {
             ComboBox box = (ComboBox)Field(editor);
             Assert.True(box.Visible);
@@ -110,7 +110,7 @@ namespace PridaLix.Tests
             Raise(box, "OnLeave", EventArgs.Empty);
         }
 
-        void Type(string editor, string text)
+        internal void Type(string editor, string text)
         {
             TextBox box = (TextBox)Field(editor);
             Assert.True(box.Visible);
