@@ -8,17 +8,19 @@ using Xunit;
 namespace PridaLix.Tests
 {
     // The Settings button of a hosted start (show mode 0, as buildTestInit reads it from the host's
-    // command line): the dialog's OK writes device type, ranges and language to the ini, here a copy.
+    // command line): the dialog's OK writes device type, ranges and language to the ini, here a copy
+    // the editor starts from, and keeps the step style stored there (0 standard, 2 special).
     public class PartI_SettingsTests
     {
-        [Fact]
-        public void SettingsOkWritesIni()
+        [Theory, InlineData(0), InlineData(2)]
+        public void SettingsOkWritesIni(int style)
         {
             string ini = Path.Combine(Path.GetTempPath(), "PartI_defTypeConf.ini");
             File.Copy(Path.Combine(Application.StartupPath, "defTypeConf.ini"), ini, true);
+            new nbtInitConf { iniFilePath = ini }.SaveMainStyleCfg(style);
             mainWindow win = new mainWindow();
+            win.m_initConf.iniFilePath = ini;
             win.Show();
-            win.m_initConf.loadInitCfg(ini);
             win.m_eShowMode = EnumShowMode.eShowMode_Client;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -45,8 +47,8 @@ namespace PridaLix.Tests
             }
             var conf = new nbtInitConf();
             conf.loadInitCfg(ini);
-            Assert.Equal(new[] { 128, 10, 20000, (int)multLangMng.EnumLangType.eLang_En },
-                new[] { conf.TypeCnt.m_devType, conf.valChlRange.VolValue, conf.valChlRange.CurValue, (int)conf.valLangType });
+            Assert.Equal(new[] { 128, 10, 20000, (int)multLangMng.EnumLangType.eLang_En, style },
+                new[] { conf.TypeCnt.m_devType, conf.valChlRange.VolValue, conf.valChlRange.CurValue, (int)conf.valLangType, conf.TypeCnt.m_uStyle });
         }
     }
 }
