@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace PridaLix
 {
@@ -135,10 +136,10 @@ namespace PridaLix
             UInt32 _dwDataType = (byte)m_btDataType;
             UInt32 _dwFixPoint = m_btFixPoint;
             // Clamping writes back into this object, so packing changes m_dwBisCount as a side
-            // effect. The 9-bit field at bits 16-24 holds at most 511, so a stored 512 reads back
-            // as 0.
+            // effect. The 9-bit field at bits 16-24 holds at most 511, so larger widths are
+            // clamped to 511.
             if (m_dwBisCount >= 512)
-                m_dwBisCount = 512;
+                m_dwBisCount = 511;
             UInt32 _dwBitCount = m_dwBisCount;
             UInt32 _dwData = 0;
             // Start bit is not masked; values above 511 (0x1FF) overlap the frame type and higher
@@ -303,11 +304,10 @@ namespace PridaLix
                 return false;
             if (m_btToWrite != srcMsgSubPack.m_btToWrite)
                 return false;
-            // != on arrays compares references, so two separate buffers with equal bytes count as
-            // different.
-            if (m_vcbtWriteMsg != srcMsgSubPack.m_vcbtWriteMsg)
+            // Write buffers are compared byte by byte.
+            if (!SameBytes(m_vcbtWriteMsg, srcMsgSubPack.m_vcbtWriteMsg))
                 return false;
-            if (m_vcbtFullMsgWrite != srcMsgSubPack.m_vcbtFullMsgWrite)
+            if (!SameBytes(m_vcbtFullMsgWrite, srcMsgSubPack.m_vcbtFullMsgWrite))
                 return false;
             // Names are compared over the full char arrays, trailing '\0' padding included. Arrays
             // of different length never match, even with the same text.
@@ -319,6 +319,14 @@ namespace PridaLix
                 return false;
 
             return true;
+        }
+        private static bool SameBytes(byte[] a, byte[] b)
+        {
+            if (a == b)
+                return true;
+            if (a == null || b == null)
+                return false;
+            return a.SequenceEqual(b);
         }
     }
     /// <summary>
@@ -389,8 +397,8 @@ namespace PridaLix
             m_vcMsgSubPack = new List<MsgSubPack>();
         }
         /// <summary>
-        /// New sub-pack objects are created, but name and comment arrays are shared, and the
-        /// sub-packs themselves share arrays through MsgSubPack.Copy.
+        /// New sub-pack objects are created, and the name, comment and sub-pack arrays are
+        /// duplicated, so the copy shares no arrays with the source.
         /// </summary>
         public void CopyDeep(ref MsgPack dstMsgPack)
         {
@@ -402,16 +410,29 @@ namespace PridaLix
             dstMsgPack.m_btHasMultSw = m_btHasMultSw;
             dstMsgPack.m_btShowInfo = m_btShowInfo;
             dstMsgPack.m_dwCountmValue = m_dwCountmValue;
-            dstMsgPack.m_vcchName = m_vcchName;
-            dstMsgPack.m_vcchComment = m_vcchComment;
+            dstMsgPack.m_vcchName = CloneArr(m_vcchName);
+            dstMsgPack.m_vcchComment = CloneArr(m_vcchComment);
             // Sub-packs are appended, so any entries already in dstMsgPack stay and may end up
             // duplicated. dstMsgPack.m_vcMsgSubPack must not be null.
             for (int i = 0; i < m_vcMsgSubPack.Count; i++)
             {
                 MsgSubPack pMsgSubPack = new MsgSubPack();
                 pMsgSubPack.Copy(m_vcMsgSubPack[i]);
+                pMsgSubPack.m_vcchUnitName = CloneArr(pMsgSubPack.m_vcchUnitName);
+                pMsgSubPack.m_vcchMsgName = CloneArr(pMsgSubPack.m_vcchMsgName);
+                pMsgSubPack.m_vcchComment = CloneArr(pMsgSubPack.m_vcchComment);
+                pMsgSubPack.m_vcchName = CloneArr(pMsgSubPack.m_vcchName);
+                pMsgSubPack.m_btReserved = CloneArr(pMsgSubPack.m_btReserved);
+                pMsgSubPack.m_vcbtWriteMsg = CloneArr(pMsgSubPack.m_vcbtWriteMsg);
+                pMsgSubPack.m_vcbtFullMsgWrite = CloneArr(pMsgSubPack.m_vcbtFullMsgWrite);
+                pMsgSubPack.m_vcSwitchName = CloneArr(pMsgSubPack.m_vcSwitchName);
+                pMsgSubPack.m_vcchUniqueName = CloneArr(pMsgSubPack.m_vcchUniqueName);
                 dstMsgPack.m_vcMsgSubPack.Add(pMsgSubPack);
             }
+        }
+        private static T[] CloneArr<T>(T[] src)
+        {
+            return src == null ? null : (T[])src.Clone();
         }
     }
 }
