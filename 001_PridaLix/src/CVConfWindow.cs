@@ -302,6 +302,8 @@ namespace PridaLix
             Color backcolor = Color.FromArgb(240, 240, 240);
             g.Clear(backcolor);
             Bmp.Save("CV_BK.bmp");
+            g.Dispose();
+            Bmp.Dispose();
         }
 
         /// <summary>
@@ -444,6 +446,10 @@ namespace PridaLix
                     rc.Bottom - 30);
                 g.DrawLine(pen, rc.Left, (rc.Bottom - rc.Top) / 2 + rc.Top, rc.Right, (rc.Bottom - rc.Top) / 2 + rc.Top);
                 g.DrawString(tmpString, fnt, fntBrh, rc.Left - 7, (rc.Bottom - rc.Top) / 2 + rc.Top - 4);
+                g.Dispose();
+                pen.Dispose();
+                fntBrh.Dispose();
+                fnt.Dispose();
                 return;
             }
 
@@ -518,6 +524,10 @@ namespace PridaLix
                 lableV += m_nVNumInc;
                 y -= nVLineDis;
             }
+            g.Dispose();
+            pen.Dispose();
+            fntBrh.Dispose();
+            fnt.Dispose();
         }
 
         /// <summary>
@@ -612,6 +622,8 @@ namespace PridaLix
                 m_LastPoint.X = X;
                 m_LastPoint.Y = Y;
             }
+            g.Dispose();
+            Red.Dispose();
         }
 
         /// <summary>
@@ -623,6 +635,7 @@ namespace PridaLix
         private void DrawWaveBmp()
         {
             m_nTotalTime = 0uL;
+            m_nMinTime = 0uL;
             int counts = m_VecWaveMsg.Count;
             // Sums the time steps and finds the shortest nonzero one; two one-cycle rows at 100
             // and 50 mV/s over 1700 mV give steps 0, 17, 17, 0, 34, 34, so the total is 102 and
@@ -644,7 +657,7 @@ namespace PridaLix
             if (counts > 0)
             {
                 m_nTotalTime *= (ulong)m_nRate;
-                if (m_nRate > 0)
+                if (m_nRate > 0 && m_nMinTime > 0)
                 {
                     m_nBaseTime = m_nMinTime;
                     if (m_nTotalTime / m_nBaseTime > 64)
@@ -722,7 +735,8 @@ namespace PridaLix
                 }
                 else
                 {
-                    // m_nRate of zero or less leaves no time scale; DrawBkWebLine then draws the
+                    // m_nRate of zero or less, or no time step of at least one second, leaves no
+                    // time scale; DrawBkWebLine then draws the
                     // centred cross and DrawPulse returns because there are no vertical lines.
                     m_nVNumInc = 0.0;
                     m_nVLineNum = 1;
@@ -746,6 +760,7 @@ namespace PridaLix
                 {
                     rc = new Rectangle(15, 10, 751, 280);
                 }
+                wavebmp.Dispose();
                 wavebmp = new Bitmap(rc.Width, rc.Height);
                 DrawBkWebLine(rc, (int)m_nHLineNum, m_nVLineNum, m_nHNumInc, m_nVNumInc, UpperLimit, DownLimit);
                 m_bFirstDraw = true;
@@ -788,19 +803,30 @@ namespace PridaLix
         /// </summary>
         private void DrawWave()
         {
+            Image oldImage = pictureBox_Wave.Image;
             if (m_VecWaveMsg.Count > 0)
             {
                 DrawWaveBmp();
                 FileStream picStream = new FileStream("CV_Wave.bmp", FileMode.Open, FileAccess.Read);
-                pictureBox_Wave.Image = Image.FromStream(picStream);
+                Image loaded = Image.FromStream(picStream);
+                pictureBox_Wave.Image = new Bitmap(loaded);
+                loaded.Dispose();
                 picStream.Close();
                 picStream.Dispose();
+                if (oldImage != null)
+                {
+                    oldImage.Dispose();
+                }
                 return;
             }
             FileStream picStream1 = new FileStream("CV_BK.bmp", FileMode.Open, FileAccess.Read);
             pictureBox_Wave.Image = Image.FromStream(picStream1);
             picStream1.Close();
             picStream1.Dispose();
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
 
         /// <summary>
@@ -1274,7 +1300,7 @@ namespace PridaLix
 
         /// <summary>
         /// Commits the speed editor when it loses focus. Only column 1 and rows up to the count are
-        /// accepted; empty or non-numeric text is ignored and a value outside [0.001, 5000] gets a
+        /// accepted; empty or non-numeric text is ignored and a value outside [0.001, 5000) gets a
         /// message, in both cases leaving the stored speed unchanged.
         /// </summary>
         private void scaningSpeedCtrl_Leave(object sender, EventArgs e)
@@ -1294,7 +1320,7 @@ namespace PridaLix
             if (!listText.Equals("") && Misc.IsNumber(listText))
             {
                 float res = (float)Misc.ChangeToValue(listText, EnumUnitType.eUnit_Volt);
-                if (res >= 0.001 && res <= 5000)
+                if (res >= 0.001 && res < 5000)
                 {
                     m_stCV.CVScanPrm[m_currRow].fScanSpeed = res;
                     string precision = "0.000";
