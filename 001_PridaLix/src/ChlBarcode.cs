@@ -314,6 +314,7 @@ namespace PridaLix
                     // A second 256-byte field per entry is skipped without being stored.
                     pData += 256;
                     v.m_u64InputTime = (UInt64)(*(Int64*)pData); pData += 8;
+                    m_vcBarcode.Add(v);
                 }
             }
             else
