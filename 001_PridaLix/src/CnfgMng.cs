@@ -58,10 +58,10 @@ namespace PridaLix
                 if (m_strDefaultValue == "")
                     return 0;
 
-                dCfgValue = Convert.ToInt64(m_strDefaultValue);
+                dCfgValue = Convert.ToDouble(m_strDefaultValue);
             }
             else
-                dCfgValue = Convert.ToInt64(m_strValue);
+                dCfgValue = Convert.ToDouble(m_strValue);
 
             return dCfgValue;
         }
@@ -188,7 +188,7 @@ namespace PridaLix
                     }
                     if (m_strValue == "")
                     {
-                        strError = strError + multLangMng.GetLangStr(EnumLangID.Include_CNFGDF_CnfgItem) + m_strName + ", " + multLangMng.GetLangStr(EnumLangID.Include_CNFGDF_DefValNull);
+                        strError = strError + multLangMng.GetLangStr(EnumLangID.Include_CNFGDF_CnfgItem) + m_strName + ", " + multLangMng.GetLangStr(EnumLangID.Include_CNFGDF_SetValErr) + m_strValue;
                         bOK = false;
                     } 
                     // A selection item needs at least two options, and its value list must match
