@@ -338,7 +338,7 @@ namespace PridaLix
                     }
                     else if (varItem.m_btValueType == TagValueType.eValue_s16)
                     {
-                        binStream.Write((uint)varItem.m_dValue);
+                        binStream.Write((int)varItem.m_dValue);
                     }
                     else if (varItem.m_btValueType == TagValueType.eValue_u32)
                     {
@@ -369,9 +369,11 @@ namespace PridaLix
                     }
                     else if (varItem.m_btValueType == TagValueType.eValue_sRTC)
                     {
-                        // The RTC initial value is the first 8 chars of the expression text. The
-                        // write throws if the array holds fewer than 8.
-                        binStream.Write(varItem.m_vcchExpStr, 0, 8);
+                        // The RTC initial value is the first 8 chars of the expression text.
+                        // Shorter text is padded with '\0' up to 8 chars.
+                        int nRtcLen = Math.Min(varItem.m_vcchExpStr.Length, 8);
+                        binStream.Write(varItem.m_vcchExpStr, 0, nRtcLen);
+                        binStream.Write(new char[8 - nRtcLen]);
                     }
                     else if (varItem.m_btValueType == TagValueType.eValue_sz16)
                     {
