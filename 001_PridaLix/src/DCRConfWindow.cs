@@ -622,6 +622,10 @@ namespace PridaLix
                 g.DrawLine(dWhitePen, rc.Left, (rc.Bottom - rc.Top) / 2 + rc.Top, rc.Right, (rc.Bottom - rc.Top) / 2 + rc.Top);
                 g.DrawString(strInfo, drawFont, dWhitePaintBrush, rc.Left - 7, (rc.Bottom - rc.Top) / 2 + rc.Top - 4);
 
+                g.Dispose();
+                dWhitePen.Dispose();
+                dWhitePaintBrush.Dispose();
+                drawFont.Dispose();
                 return;
             }
             strInfo = String.Format("{0}", dwVRange);
@@ -688,6 +692,10 @@ namespace PridaLix
                 dwVRange += nVNumInc;
                 nPosY -= (int)drVSectioHeight;
             }
+            g.Dispose();
+            dWhitePen.Dispose();
+            dWhitePaintBrush.Dispose();
+            drawFont.Dispose();
 
         }
 
@@ -732,6 +740,8 @@ namespace PridaLix
             // m_nHLineNum, e.g. 100 ms of 360 ms across 400 px is about 111 px.
             m_LastPoint.X = (int)(nPosX + (nTime / (double)(m_nHNumInc * m_nHLineNum)) * ((double)nWidth / (double)m_nHLineNum * m_nHLineNum));
             g.DrawLine(rPen, nPosX, nPosY, m_LastPoint.X, m_LastPoint.Y);
+            g.Dispose();
+            rPen.Dispose();
         }
 
         /// <summary>
@@ -777,6 +787,11 @@ namespace PridaLix
                 MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessthan) + "10");
                 return;
             }
+            if (System.Convert.ToUInt64(strInfo) > uint.MaxValue)
+            {
+                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
+                return;
+            }
             dwtmp = System.Convert.ToUInt32(strInfo);
             m_stDCRPrm.tmDCRPulse1.dwS = dwtmp / 1000;
             m_stDCRPrm.tmDCRPulse1.dwNS = dwtmp % 1000 * 1000000;
@@ -802,6 +817,11 @@ namespace PridaLix
             }
             else
             {
+                if (System.Convert.ToUInt64(strInfo) > uint.MaxValue)
+                {
+                    MessageBox.Show(multLangMng.GetLangStr(EnumLangID.Include_StepDF_RestTimeS) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
+                    return;
+                }
                 dwtmp = System.Convert.ToUInt32(strInfo);
                 m_stDCRPrm.tmRest.dwS = dwtmp / 1000;
                 m_stDCRPrm.tmRest.dwNS = dwtmp % 1000 * 1000000;
@@ -810,6 +830,11 @@ namespace PridaLix
             if (strInfo == "" || System.Convert.ToUInt64(strInfo) < 10)
             {
                 MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "2" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessthan) + "10");
+                return;
+            }
+            if (System.Convert.ToUInt64(strInfo) > uint.MaxValue)
+            {
+                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "2" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
                 return;
             }
             dwtmp = System.Convert.ToUInt32(strInfo);
@@ -863,7 +888,7 @@ namespace PridaLix
             {
                 strInfo = "0";
             }
-            m_nData[0] = System.Convert.ToUInt64(strInfo);
+            ulong.TryParse(strInfo, out m_nData[0]);
             paintPulse();
         }
 
@@ -923,7 +948,7 @@ namespace PridaLix
             {
                 strInfo = "0";
             }
-            m_nData[1] = System.Convert.ToUInt64(strInfo);
+            ulong.TryParse(strInfo, out m_nData[1]);
             paintPulse();
         }
 
@@ -937,7 +962,7 @@ namespace PridaLix
             {
                 strInfo = "0";
             }
-            m_nData[2] = System.Convert.ToUInt64(strInfo);
+            ulong.TryParse(strInfo, out m_nData[2]);
             paintPulse();
         }
 
