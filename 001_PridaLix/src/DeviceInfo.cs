@@ -124,6 +124,11 @@ namespace PridaLix
             nIndex += 120;      /* RESERVED */
 
             // The sub-device version record has the same 128-byte shape, at offsets 144 to 272.
+            if (nIndex + 8 > nMaxBufLen)
+            {
+                strError = multLangMng.GetLangStr(EnumLangID.Include_Bar_PacketInfo) + nMaxBufLen.ToString() + "," + multLangMng.GetLangStr(EnumLangID.Include_TestInfo_Indq) + (nIndex + 8).ToString();
+                return 0;
+            }
             subDevInfo.wDevVer = BitConverter.ToUInt16(pData, nIndex);
             nIndex += 2;
 
