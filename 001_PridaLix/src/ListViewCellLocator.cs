@@ -42,15 +42,15 @@ namespace PridaLix
             cell.ItemIndex = cell.Item.Index;
 
             int left = cell.Item.GetBounds(ItemBoundsPortion.Entire).Left;
-            // Adds the horizontal scroll offset to x, so the click is compared against column
-            // edges in scrolled content coordinates.
+            // Reads the horizontal scroll offset; the item's left bound already reflects it, so x
+            // is compared against column edges in client coordinates.
             int hscroll = GetScrollPos(listView.Handle.ToInt32(), 0);
             // Walks the columns in collection order, summing widths from the item's left edge. The
             // end bound is exclusive, so a click exactly on a border belongs to the right-hand
             // column.
             for (int i = 0; i < listView.Columns.Count; i++)
             {
-                if (hscroll + x >= left && hscroll + x < left + listView.Columns[i].Width)
+                if (x >= left && x < left + listView.Columns[i].Width)
                 {
                     cell.Column = listView.Columns[i];
                     Rectangle rect = cell.Item.GetBounds(ItemBoundsPortion.Entire);
