@@ -891,12 +891,19 @@ namespace PridaLix
                 else if ((EnumUnitType.eUnit_Time_YMD == eUnitType) || (EnumUnitType.eUnit_Time_YMDHMS == eUnitType)
                          || (EnumUnitType.eUnit_Time_YMDHMSMillS == eUnitType) || (EnumUnitType.eUnit_Time_YMDHMSMillSMicrS == eUnitType))
                 {
-                    // For the Y-M-D formats only the millisecond and microsecond parts are split
-                    // off; year, month, day, hour, minute and second stay at zero, so these
-                    // formats print as "0000-00-00 00:00:00" plus the sub-second parts.
+                    // For the Y-M-D formats the millisecond and microsecond parts are split off,
+                    // and the whole seconds are counted from 1900-01-01 00:00:00.
                     uMicroSecond = (uint)(uAllSecond % 1000);
                     uAllSecond = uAllSecond / 1000;
                     uMilliSecond = (uint)(uAllSecond % 1000);
+                    uAllSecond = uAllSecond / 1000;
+                    System.DateTime dtShow = new System.DateTime(1900, 1, 1, 0, 0, 0).AddSeconds(uAllSecond);
+                    uYear = (uint)dtShow.Year;
+                    lMonth = dtShow.Month;
+                    lDay = dtShow.Day;
+                    uHour = (ulong)dtShow.Hour;
+                    uMinute = (ulong)dtShow.Minute;
+                    uSecond = (ulong)dtShow.Second;
                 }
                 else
                 {
@@ -958,7 +965,7 @@ namespace PridaLix
                     break;
 
                 case EnumUnitType.eUnit_Time_YMDHMSMillS:
-                    if (bSucc) { strRet = string.Format("{0:d4}-{1:d2}-{2:d2} {3:d2}:{4:d2}:{5:d2}.{6:d3}", uYear, lMonth, lDay, uHour, uMinute, uSecond, uMilliSecond); }
+                    if (bSucc) { strRet = string.Format("{0:d4}-{1:d2}-{2:d2} {3:d2}:{4:d2}:{5:d2}:{6:d3}", uYear, lMonth, lDay, uHour, uMinute, uSecond, uMilliSecond); }
                     break;
                 case EnumUnitType.eUnit_Time_YMDHMSMillSMicrS:
                     if (bSucc) { strRet = string.Format("{0:d4}-{1:d2}-{2:d2} {3:d2}:{4:d2}:{5:d2}:{6:d3}:{7:d3}", uYear, lMonth, lDay, uHour, uMinute, uSecond, uMilliSecond, uMicroSecond); }
