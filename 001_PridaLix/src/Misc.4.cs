@@ -58,11 +58,10 @@ namespace PridaLix
                 return "0000.00.00 00:00:00:000:000";
             }
 
-            // Integer division by 1000000 happens before the double conversion, so only whole
-            // seconds reach AddSeconds. For example, 1500000 becomes 1.0.
+            // The full microsecond count is added as ticks, so the sub-second part is kept.
             double u64Second = u64MicroSeconds / 1000000UL;
             DateTime dtTemp = new DateTime(1970, 1, 1, 0, 0, 0);
-            dtTemp = dtTemp.AddSeconds(u64Second);
+            dtTemp = dtTemp.AddTicks((long)u64MicroSeconds * 10);
             // A fixed eight-hour shift is added instead of the machine's time zone. The text
             // therefore does not change with the PC's regional settings.
             dtTemp = dtTemp.AddHours(8);
@@ -73,8 +72,8 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Dash-separated twin of UInt64MicroSecondsToStrTimeForNew: same epoch, same whole-second
-        /// truncation and same fixed eight-hour shift.
+        /// Dash-separated twin of UInt64MicroSecondsToStrTimeForNew: same epoch, same sub-second
+        /// handling and same fixed eight-hour shift.
         /// </summary>
         public static string UInt64MicroSecondsToStrTime(ulong u64MicroSeconds)
         {
@@ -85,7 +84,7 @@ namespace PridaLix
 
             double u64Second = u64MicroSeconds / 1000000UL;
             DateTime dtTemp = new DateTime(1970, 1, 1, 0, 0, 0);
-            dtTemp = dtTemp.AddSeconds(u64Second);
+            dtTemp = dtTemp.AddTicks((long)u64MicroSeconds * 10);
             dtTemp = dtTemp.AddHours(8);
 
             return dtTemp.ToString("yyyy-MM-dd HH:mm:ss:fff:") + String.Format("{0:000}", (dtTemp.Ticks / 10) % 1000);
@@ -478,7 +477,8 @@ namespace PridaLix
                     strRet = "9.1.5.3";
                     break;
                 default:
-                    strRet = string.Format("Invalid SWJ Version(0x{0:X4})", (UInt16)eVerSWJ);
+                    strRet = EnumVerSWJ.eVerSWJ_9_1_5_7 == eVerSWJ ? "9.1.5.7"
+                        : string.Format("Invalid SWJ Version(0x{0:X4})", (UInt16)eVerSWJ);
                     break;
             }
 
