@@ -692,6 +692,7 @@ namespace PridaLix
                 case "<=":
                     eOp = EnumOperatorID.eOPID_Less_Eq;
                     break;
+                case "!=":
                 case "<>":
                     eOp = EnumOperatorID.eOPID_Neq;
                     break;
@@ -785,7 +786,7 @@ namespace PridaLix
             }
 
             strNumber = strNumber.Trim();
-            string patternInt = @"\b[\da-fA-F]{2}";
+            string patternInt = @"^[\da-fA-F]{2}$";
 
             return Regex.IsMatch(strNumber, patternInt);
         }
@@ -798,7 +799,7 @@ namespace PridaLix
             }
 
             strNumber = strNumber.Trim();
-            string patternInt = @"\b[\da-fA-F]";
+            string patternInt = @"^(0[xX])?[\da-fA-F]+$";
 
             return Regex.IsMatch(strNumber, patternInt);
         }
