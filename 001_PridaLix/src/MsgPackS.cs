@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 namespace PridaLix
 {
@@ -69,10 +70,10 @@ namespace PridaLix
                         if (m_vcMsgPack[i].m_vcMsgSubPack[k].m_dwMsgID == msgSubPack.m_dwMsgID &&
                             m_vcMsgPack[i].m_vcMsgSubPack[k].m_dwBisCount == msgSubPack.m_dwBisCount &&
                             m_vcMsgPack[i].m_vcMsgSubPack[k].m_dwStartBit == msgSubPack.m_dwStartBit &&
-                            m_vcMsgPack[i].m_vcMsgSubPack[k].m_vcbtWriteMsg == msgSubPack.m_vcbtWriteMsg &&
+                            SameSeq(m_vcMsgPack[i].m_vcMsgSubPack[k].m_vcbtWriteMsg, msgSubPack.m_vcbtWriteMsg) &&
                             m_vcMsgPack[i].m_vcMsgSubPack[k].m_btToWrite == msgSubPack.m_btToWrite &&
                             m_vcMsgPack[i].m_vcMsgSubPack[k].m_dwMultiPlexValue == msgSubPack.m_dwMultiPlexValue &&
-                            m_vcMsgPack[i].m_vcMsgSubPack[k].m_vcchUniqueName == msgSubPack.m_vcchUniqueName)
+                            SameSeq(m_vcMsgPack[i].m_vcMsgSubPack[k].m_vcchUniqueName, msgSubPack.m_vcchUniqueName))
                         {
                             bAllSame = true;
                         }
@@ -95,6 +96,13 @@ namespace PridaLix
                 msgPack.m_vcMsgSubPack.Add(msgSubPack);
                 m_vcMsgPack.Add(msgPack);
             }
+        }
+
+        private static bool SameSeq<T>(IEnumerable<T> a, IEnumerable<T> b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            return a.SequenceEqual(b);
         }
 
         /// <summary>
@@ -136,7 +144,7 @@ namespace PridaLix
                     }
                 }
                
-                else if (strchanged.IndexOf("BO_")>= 0 && strchanged.IndexOf("CM_")<0 && strchanged.IndexOf("BA_")<0)
+                else if (strchanged.IndexOf("BO_")>= 0 && strchanged.IndexOf("CM_")<0 && strchanged.IndexOf("BA_")<0 && strchanged.IndexOf("BO_TX_BU_")<0)
                 {
                     vcstrBO.Add(strchanged);
                 }
@@ -1023,9 +1031,9 @@ namespace PridaLix
                         string str = ss[j].Trim();
                         if (j == 0 && str == "BO_")
                         {
-                            // m_dwMsgID is unsigned, so this test always passes and the pack in
-                            // progress is always stored when a new BO_ line starts.
-                            if (msgPack.m_dwMsgID >= 0)
+                            // The pack in progress is stored when a new BO_ line starts, unless
+                            // this is the first line and nothing has been read into it yet.
+                            if (i > 0)
                             {
                                 m_vcMsgPack.Add(msgPack);
                             }
@@ -1217,11 +1225,11 @@ namespace PridaLix
                                 i12345_1 = str.IndexOf(',');
                                 k12345++;
                                 string StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dFactor = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dFactor = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                                 k12345 = i12345_1 + 1;
                                 i12345_1 = str.IndexOf(')');
                                 StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dOffset = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dOffset = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                             }
                             else if (j == 5)
                             {
@@ -1231,11 +1239,11 @@ namespace PridaLix
                                 i12345_1 = str.IndexOf('|');
                                 k12345++;
                                 string StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dMin = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dMin = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                                 k12345 = i12345_1 + 1;
                                 i12345_1 = str.IndexOf(']');
                                 StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dMax = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dMax = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                                 Trace.Assert(msgSubPack.m_dMax >= msgSubPack.m_dMin, "逻辑错误");
                             }
                             else if (j == 6)
@@ -1383,11 +1391,11 @@ namespace PridaLix
                                 i12345_1 = str.IndexOf(',');
                                 k12345++;
                                 string StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dFactor = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dFactor = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                                 k12345 = i12345_1 + 1;
                                 i12345_1 = str.IndexOf(')');
                                 StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dOffset = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dOffset = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                             }
                             else if (j == 6)
                             {
@@ -1395,11 +1403,11 @@ namespace PridaLix
                                 i12345_1 = str.IndexOf('|');
                                 k12345++;
                                 string StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dMin = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dMin = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                                 k12345 = i12345_1 + 1;
                                 i12345_1 = str.IndexOf(']');
                                 StrTemp = str.Substring(k12345, i12345_1 - k12345);
-                                msgSubPack.m_dMax = Convert.ToDouble(StrTemp);
+                                msgSubPack.m_dMax = Convert.ToDouble(StrTemp, CultureInfo.InvariantCulture);
                                 Trace.Assert(msgSubPack.m_dMax >= msgSubPack.m_dMin, "逻辑错误");
                             }
                             else if (j == 7)
@@ -1473,7 +1481,7 @@ namespace PridaLix
                     {
                         string Str = vcstrCM[i];
                         //计算偏移量
-                        k12345 = Str.IndexOf(strTemp);
+                        k12345 = Str.IndexOf("SG_ " + msgSubPack.m_dwMsgID + " " + strTemp + " ");
                         if (k12345 >= 0)
                         {
                             k12345 = k12345 + strTemp.Length+1;
@@ -1481,17 +1489,19 @@ namespace PridaLix
                             i12345_1 = Str.IndexOf('"', k12345 + 1);
                             if (i12345_1 >= 0)
                             {
+                                string strComment = "";
                                 if (k12345 + 1 ==i12345_1)
                                 {
-                                    strTemp = "";
+                                    strComment = "";
                                 }
                                 else
                                 {
-                                    strTemp = Str.Substring(k12345 + 1, i12345_1-k12345-1);
+                                    strComment = Str.Substring(k12345 + 1, i12345_1-k12345-1);
                                 }
-                                msgSubPack.m_vcchComment = strTemp.ToCharArray();
+                                msgSubPack.m_vcchComment = strComment.ToCharArray();
                             }
-                            vcstrCM.RemoveRange(0, i);
+                            vcstrCM.RemoveAt(i);
+                            break;
                         }
                     }
                 }
