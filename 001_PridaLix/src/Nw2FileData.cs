@@ -1012,16 +1012,15 @@ namespace PridaLix
 
             uiCodeEnd =  (uint)binStream.BaseStream.Position; //NG代码name代码名称起始位置
             // Chars are written through the writer's encoding, so the field width is counted in
-            // encoded bytes. The code must encode to fewer than 32 bytes, leaving at least one NUL
-            // pad byte. A 32-element array, including the default all-NUL one, encodes to 32 bytes
-            // and is refused here with 0 returned.
+            // encoded bytes. The code must encode to at most 32 bytes. A 32-element array,
+            // including the default all-NUL one, encodes to 32 bytes and needs no padding.
             binStream.Write(m_vcNGCode, 0, m_vcNGCode.Length);
             uiCurr = (uint)binStream.BaseStream.Position;//NG代码name代码名称终止位置
 
             // For example, a 6-character ASCII code writes 6 bytes, so 26 zero bytes are added to
             // fill the 32-byte field.
             iPadLen = 32 - (int)(uiCurr - uiCodeEnd);
-            if (iPadLen <= 0)
+            if (iPadLen < 0)
             {
                 System.Windows.Forms.MessageBox.Show("NGCode Too Long!");
                 return 0;
