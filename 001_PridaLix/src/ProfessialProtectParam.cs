@@ -636,9 +636,36 @@ namespace PridaLix
         /// <returns></returns>
         public ProfessialProtectParam CopyClone()
         {
-            // MemberwiseClone is shallow. The clone shares every double, bool and UInt32 array
-            // with this instance, so editing array elements in one shows in the other.
-            return this.MemberwiseClone() as ProfessialProtectParam;
+            // MemberwiseClone is shallow, so every double, bool and UInt32 array is copied
+            // afterwards and the clone does not share arrays with this instance.
+            ProfessialProtectParam copy = this.MemberwiseClone() as ProfessialProtectParam;
+            copy.dTelletia_CVVoltSpeedSetting1 = CloneArr(dTelletia_CVVoltSpeedSetting1);
+            copy.dTelletia_CVVoltSpeedSetting2 = CloneArr(dTelletia_CVVoltSpeedSetting2);
+            copy.dTelletia_CVVoltSpeedSetting3 = CloneArr(dTelletia_CVVoltSpeedSetting3);
+            copy.dTelletia_CVCapSpeedSetting1 = CloneArr(dTelletia_CVCapSpeedSetting1);
+            copy.dTelletia_CVCapSpeedSetting2 = CloneArr(dTelletia_CVCapSpeedSetting2);
+            copy.dTelletia_CVCapSpeedSetting3 = CloneArr(dTelletia_CVCapSpeedSetting3);
+            copy.dTelletia_CCVolBiasSetting1 = CloneArr(dTelletia_CCVolBiasSetting1);
+            copy.dTelletia_CCVolBiasSetting2 = CloneArr(dTelletia_CCVolBiasSetting2);
+            copy.dTelletia_CCVolBiasSetting3 = CloneArr(dTelletia_CCVolBiasSetting3);
+            copy.dTelletia_PrtCurrBias1 = CloneArr(dTelletia_PrtCurrBias1);
+            copy.dTelletia_PrtCurrBias2 = CloneArr(dTelletia_PrtCurrBias2);
+            copy.dTelletia_PrtCurrBias3 = CloneArr(dTelletia_PrtCurrBias3);
+            copy.dTelletia_DCVVoltDescendSetting1 = CloneArr(dTelletia_DCVVoltDescendSetting1);
+            copy.dTelletia_DCVVoltDescendSetting2 = CloneArr(dTelletia_DCVVoltDescendSetting2);
+            copy.dTelletia_DCVVoltDescendSetting3 = CloneArr(dTelletia_DCVVoltDescendSetting3);
+            copy.dTelletia_DCVCapDescendSetting1 = CloneArr(dTelletia_DCVCapDescendSetting1);
+            copy.dTelletia_DCVCapDescendSetting2 = CloneArr(dTelletia_DCVCapDescendSetting2);
+            copy.dTelletia_DCVCapDescendSetting3 = CloneArr(dTelletia_DCVCapDescendSetting3);
+            copy.bResvered = CloneArr(bResvered);
+            copy.dReserved = CloneArr(dReserved);
+            copy.dwReserved = CloneArr(dwReserved);
+            return copy;
+        }
+
+        private static T[] CloneArr<T>(T[] a)
+        {
+            return a == null ? null : (T[])a.Clone();
         }
     }
 }
