@@ -35,7 +35,7 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Compares the whole 32-char name buffer. A null entry ends the search with false, so
+        /// Compares the name buffer without its trailing null padding. A null entry ends the search with false, so
         /// entries after it are never checked.
         /// </summary>
         public bool bFindVarByName(string strName)
@@ -50,7 +50,7 @@ namespace PridaLix
                     return false;
                 }
 
-                string strHas = new string(m_vcPtrVar[t].m_vcchName);
+                string strHas = new string(m_vcPtrVar[t].m_vcchName).TrimEnd('\0');
                 if (strHas.Equals(strName))
                 {
                     return bFind = true;
