@@ -228,16 +228,23 @@ namespace PridaLix
             // System.Timers.Timer raises Elapsed on a thread-pool thread here, because no
             // SynchronizingObject is set. Invoke is therefore needed to run the list handlers on
             // the UI thread.
+            this.Invoke(new list_DoubleClickInvoke(DispatchClick));
+        }
+        /// <summary>
+        /// DispatchClick
+        /// </summary>
+        private void DispatchClick()
+        {
             if (m_nClick == 2)
             {
-                this.Invoke(new list_DoubleClickInvoke(listPulse_DoubleClick));
+                listPulse_DoubleClick();
             }
             else if (m_nClick == 1)
             {
-                this.Invoke(new list_DoubleClickInvoke(listPulse_Click));
+                listPulse_Click();
             }
-            // Cleared after dispatch so that the next MouseDown starts a fresh single-or-double
-            // decision.
+            // Cleared after dispatch, on the UI thread, so that the next MouseDown starts a fresh
+            // single-or-double decision.
             m_nClick = 0;
         }
         /// <summary>
@@ -987,8 +994,10 @@ namespace PridaLix
                             {
                                 m_stPulse.pulseProfile[row].fValue = 0;
                             }
-                            else if (!m_stPulse.pulseProfile[row].bfValueType)
+                            else if (!m_stPulse.pulseProfile[row].bfValueType || Misc.IsMinusNumber(str))
                             {
+                                m_stPulse.pulseProfile[row].bfValueType = false;
+                                m_stPulse.pulseProfile[row].dwfValueID = 0;
                                 if (row == 0)
                                 {
                                     if ((UInt32)EnumUnitType.eUnit_Curr == m_stPulse.dwPrmType)
@@ -1657,6 +1666,7 @@ namespace PridaLix
             DialogResult result = MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DelData), multLangMng.GetLangStr(EnumLangID.Setup_Mode_Warn), MessageBoxButtons.OKCancel);
             if (DialogResult.OK != result)
             {
+                comboxPulseMode.SelectedIndex = listCtrlMode.IndexOf(m_ctrlMode);
                 return;
             }
             // The wave list is cleared here, and pulseListShow is called without bInitWave, so the
@@ -2418,6 +2428,10 @@ namespace PridaLix
             // rows 1 and 2 move to 2 and 3.
             string strTemp = "";
             Int32 ncheck = pulseList.Items.Count;
+            if (pulseList.SelectedItems.Count == 0)
+            {
+                return;
+            }
             Int32 nstart = pulseList.Items.IndexOf(pulseList.SelectedItems[0]);
             //只复制使用过的步骤数量
             Int32 ncopy = GetSelectListRowData(true, false, false, ref strTemp);
@@ -2495,7 +2509,7 @@ namespace PridaLix
                 {
                     if (bAuxUsed)
                     {
-                        InputStPulse(nRow, j, nID);
+                        InputStPulse(ni, j, nID);
                     }
                 }
                 j++;
@@ -2536,7 +2550,8 @@ namespace PridaLix
         {
             // Classifies a cell text. Text starting with a digit, or with '-' (0x2d) followed by a
             // digit, is a number and gives true with bIsVar false. Anything else is a variable: a
-            // custom-variable name gives its ID, a sub-pack name gives ID 0, and an unknown name
+            // custom-variable name gives its ID, a sub-pack name gives a new m_vcParamNameS index,
+            // and an unknown name
             // returns false. Empty text is a non-variable.
             UInt32 uResult = 0;
             bool bValue = false;
@@ -2565,7 +2580,7 @@ namespace PridaLix
                     {
                         if (null != m_MsgPackAddS.gGetMsgSubPackTByName(strData))
                         {
-                            uResult = 0;
+                            uResult = gGetVarIDByVarNameType(strData, 2);
                         }
                         else
                         {
@@ -2602,7 +2617,14 @@ namespace PridaLix
             List<Int32> nFocsList = new List<int>(0);
             foreach (ListViewItem item in pulseList.SelectedItems)
             {
-                nFocsList.Add(pulseList.Items.IndexOf(item));
+                if (item.Index < (Int32)m_stPulse.dwPulseCount)
+                {
+                    nFocsList.Add(pulseList.Items.IndexOf(item));
+                }
+            }
+            if (nFocsList.Count == 0)
+            {
+                return;
             }
 
             Int32 nis = nFocsList[0];
@@ -2842,7 +2864,8 @@ namespace PridaLix
             if (rBtnCycleCount.Checked)
             {
                 strCycle = tBoxCycleCount.Text;
-                double nTemp = Convert.ToDouble(strCycle);
+                double nTemp = 0;
+                double.TryParse(strCycle, out nTemp);
                 if (nTemp > btsDefines.eCnst_MaxLoopCountInStepPulse || nTemp < 1)
                 {
                     nTemp = 1000;
@@ -2944,6 +2967,10 @@ namespace PridaLix
 
                 g.DrawLine(pen, rc.Left, (rc.Bottom - rc.Top) / 2 + rc.Top, rc.Right, (rc.Bottom - rc.Top) / 2 + rc.Top);
                 g.DrawString(strTemp, font, brush, rc.Left - 7, (rc.Bottom - rc.Top) / 2 + rc.Top - 4);
+                g.Dispose();
+                pen.Dispose();
+                brush.Dispose();
+                font.Dispose();
                 return;
             }
             //刻度线宽度
@@ -3014,6 +3041,10 @@ namespace PridaLix
                 }
                 hPos -= sh;
             }
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            font.Dispose();
         }
         /// <summary>
         /// DrawPulse
@@ -3094,6 +3125,8 @@ namespace PridaLix
             // segment starts at the base point's x.
             m_LastPoint.X = (Int32)((xbottom + (double)jtime / (double)(UInt64)((Int64)m_nHNumInc * m_nHLineNum) * ((double)nWidth / m_nHLineNum * m_nHLineNum)));
             g.DrawLine(pen, xbottom, yTop, m_LastPoint.X, m_LastPoint.Y);
+            g.Dispose();
+            pen.Dispose();
         }
         /// <summary>
         /// 获取本数值的长度
