@@ -1504,8 +1504,11 @@ namespace PridaLix
                 ExcuteCode tempExcute = new ExcuteCode();
                 tempExcute.btExcuteCodeType = EnumExcuteCodeType.eExcu_Assign;
                 AssignDemo assignDemo = new AssignDemo();
-                SetIDByEEPolish(m_AddConstomVarS,m_ptrVarS, msgSubPackTS, ref fConstVarS, ref intConstVarS, ref u32ConstVarS, ref EEPolishResult[0]);
-                assignDemo.dwDstVarID = EEPolishResult[0].m_dwVarID;
+                if (nCount > 0)
+                {
+                    SetIDByEEPolish(m_AddConstomVarS,m_ptrVarS, msgSubPackTS, ref fConstVarS, ref intConstVarS, ref u32ConstVarS, ref EEPolishResult[0]);
+                    assignDemo.dwDstVarID = EEPolishResult[0].m_dwVarID;
+                }
                 tempExcute.m_hAssignDemo = assignDemo;
 
                 excuteCodes.m_vcExcuteCodes.Add(tempExcute);
@@ -1626,9 +1629,14 @@ namespace PridaLix
                             //新增临时变量
                             UInt32 uiDstID = 0;
 
-                            // No range check is made on the intermediate index here, unlike the
-                            // function branch below.
+                            // The intermediate index is range checked here as in the function
+                            // branch below.
                             int iVal = InMediateVars.gGetInterMediateVar();
+                            if (iVal < 0 || iVal >= 32)
+                            {
+                                strError = multLangMng.GetLangStr(EnumLangID.BuildTest_ErrHit) + " : " + strSetExp + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ExpSetInMediateVarErr);
+                                return false;
+                            }
 
                             TagValueType valType = TagValueType.eValue_float;
 
@@ -1698,9 +1706,8 @@ namespace PridaLix
                                 strExcute = strLNode + strOpt + strRNode;
 
                                 UInt32 uiDstID = 0;
-                                // uiDstID is read before SetIDByEEPolish runs, so if entry 0 is
-                                // the left operand and still has no ID, the destination is
-                                // whatever ID it held before.
+                                // uiDstID is read before SetIDByEEPolish runs; the destination is
+                                // read again from entry 0 once the operands are resolved.
                                 uiDstID = EEPolishResult[0].m_dwVarID;
 
                                 //调整好了参数序列再添加到当前的执行列表中完成最终的编译操作
@@ -1729,6 +1736,7 @@ namespace PridaLix
                                     return false;
                                 }
 
+                                dDemo.dwDstVarID = EEPolishResult[0].m_dwVarID;
                                 dDemo.dwSrcVar1ID = EEPolishResult[i - 2].m_dwVarID;
                                 dDemo.dwSrcVar2ID = EEPolishResult[i - 1].m_dwVarID;
 
