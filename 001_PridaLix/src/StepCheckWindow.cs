@@ -151,7 +151,8 @@ namespace PridaLix
             listViewItem.SubItems.Add(multLangMng.GetLangStr(EnumLangID.BuildTest_StarStepCheck));
 
             // bNoError turns false on the first record of any kind. bHaveError turns true only for
-            // a record whose type is not 2. Together they choose the button states below.
+            // a record whose type is not 2. A failed read of the step info sets both as an error
+            // does. Together they choose the button states below.
             bool bNoError = true;
             bool bHaveError = false;
 
@@ -196,6 +197,8 @@ namespace PridaLix
                 listViewItem.SubItems.Add("");
                 listViewItem.SubItems.Add("");
                 listViewItem.SubItems.Add(multLangMng.GetLangStr(EnumLangID.BuildTest_GetStepInfoFail));
+                bNoError = false;
+                bHaveError = true;
                 
                 foreach (st_ErrorRcr errMsg in m_errMsg)
                 {
