@@ -300,6 +300,23 @@ namespace PridaLix {
 
             }
 
+            Array srcArray = obj as Array;
+
+            if (srcArray != null) {
+
+                Array dstArray = (Array) srcArray.Clone();
+
+                if (srcArray.Rank == 1 && !srcArray.GetType().GetElementType().IsValueType) {
+
+                    for (int i = srcArray.GetLowerBound(0); i <= srcArray.GetUpperBound(0); i++) {
+                        dstArray.SetValue(this.DeepCloneObject(srcArray.GetValue(i)), i);
+                    }
+                }
+
+                return (T) (object) dstArray;
+
+            }
+
             Object target = null;
 
             try {
@@ -430,6 +447,7 @@ namespace PridaLix {
             stepTDst.stDCRPrm = stDCRPrm.CopyClone();
 
             stCVPrm.DeepClone(ref stepTDst.stCVPrm);
+            stepTDst.m_vcStopParamS = new StopCondParamS();
             for (int i = 0;
                 i < this.m_vcStopParamS.m_vcStopCondParam.Length; i++)
                 if (this.m_vcStopParamS.m_vcStopCondParam[i] != null) {
@@ -1613,9 +1631,10 @@ namespace PridaLix {
                 i < vcEncodePrmPos.Count; i++) {
 
                 long posStart = binStream.BaseStream.Position;
-                // The result of each block is not checked. A failing block sets strError, but the
-                // loop still writes the remaining blocks.
-                EncodeStepTPrm(vcEncodePrmPos[i], binStream, eVerSWJ, ref strError);
+                // A failing block sets strError, and the step is then reported as not sendable.
+                if (!EncodeStepTPrm(vcEncodePrmPos[i], binStream, eVerSWJ, ref strError)) {
+                    return 0;
+                }
 
                 long posEnd = binStream.BaseStream.Position;
 
@@ -1642,7 +1661,8 @@ namespace PridaLix {
 
         /// <summary>
         /// Reads one step written by Encode for the same protocol version. It returns the bytes
-        /// consumed, counted from the length field, or 0 for step number 0 or a condition step.
+        /// consumed, counted from the length field, or 0 for step number 0, a condition step or a
+        /// block that fails to decode.
         /// </summary>
         public Int32 Decode(BinaryReader binStream, EnumVerSWJ eVerSWJ, ref string strError) {
 
@@ -1681,9 +1701,10 @@ namespace PridaLix {
 
                 EnumStepTPrmPos prmPos = vcDecodePrmPos[i];
 
-                // The result of each block is ignored, so a failed block leaves the stream
-                // wherever that block stopped reading.
-                DecodeStepTPrm(prmPos, binStream, eVerSWJ, ref strError);
+                // A failed block stops decoding, since later fields would be misaligned.
+                if (!DecodeStepTPrm(prmPos, binStream, eVerSWJ, ref strError)) {
+                    return 0;
+                }
 
             }
 
@@ -1775,10 +1796,10 @@ namespace PridaLix {
         }
 
         /// <summary>
-        /// Sets or clears one stop-condition bit. Indexes above 32 and below 0 are ignored.
+        /// Sets or clears one stop-condition bit. Indexes above 31 and below 0 are ignored.
         /// </summary>
         public void SetStopCondPrmBit(Int32 nIndex, Boolean bFlag) {
-            if (nIndex < 0 || nIndex > 32) {
+            if (nIndex < 0 || nIndex > 31) {
 
                 return;
 
