@@ -698,14 +698,14 @@ namespace PridaLix
             //电池参数路径
             string dbcFileFullPath;
             // The path is converted with the system default code page into a fixed 256-byte field;
-            // Array.Copy throws if the encoded bytes are longer than 256.
+            // encoded bytes beyond 256 are dropped.
             dbcFileFullPath = new string(chDBCFileFullPath);
             byte[] dbcFilePathByte;
             byte[] tmpFilePathByte = new byte[256];
 
             dbcFilePathByte = System.Text.Encoding.Default.GetBytes(dbcFileFullPath);
             Array.Clear(tmpFilePathByte, 0, tmpFilePathByte.Length);
-            Array.Copy(dbcFilePathByte, tmpFilePathByte, dbcFilePathByte.Length);
+            Array.Copy(dbcFilePathByte, tmpFilePathByte, Math.Min(dbcFilePathByte.Length, tmpFilePathByte.Length));
 
             binStream.Write(tmpFilePathByte, 0, 256);
             lEncodeEnd = binStream.BaseStream.Position;
