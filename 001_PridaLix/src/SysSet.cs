@@ -348,10 +348,10 @@ namespace PridaLix
             // These switches are reduced to 0 or 1 by comparing with "1"; a configured number such
             // as 2 becomes 0.
             SrvcCali_nSampleDataStrictCheck = (CnfgSrvc.GetCnfgItem("SrvcCali\\SampleDataStrictCheck", ref HaveErr).GetValue() == "1") ? 1 : 0;
-            SrvcCali_nSampleWhileWait = (CnfgSrvc.GetCnfgItem("SrvcCali\\SampleWhileWait", ref HaveErr).GetValue() == "1") ? 1 : 0;
+            SrvcCali_nSampleWhileWait = (Int32)CnfgSrvc.GetCnfgItem("SrvcCali\\SampleWhileWait", ref HaveErr).ToValueNum();
             SrvcCali_nDebug = (CnfgSrvc.GetCnfgItem("SrvcCali\\Debug", ref HaveErr).GetValue() == "1") ? 1 : 0;
             SrvcCali_nFailSampleAndContinue = (CnfgSrvc.GetCnfgItem("SrvcCali\\FailSampleAndContinue", ref HaveErr).GetValue() == "1") ? 1 : 0;
-            SrvcCali_nMiddReConnect = (CnfgSrvc.GetCnfgItem("SrvcCali\\MiddReConnect", ref HaveErr).GetValue() == "1") ? 1 : 0;
+            SrvcCali_nMiddReConnect = (Int32)CnfgSrvc.GetCnfgItem("SrvcCali\\MiddReConnect", ref HaveErr).ToValueNum();
             SrvcCali_nSampleDiffPercent = (Int32)CnfgSrvc.GetCnfgItem("SrvcCali\\SampleDiffPercent", ref HaveErr).ToValueNum();
 
             SrvcNetwork_nMaxTCPCnnctCount = (Int32)CnfgSrvc.GetCnfgItem("SrvcNetwork\\MaxTCPCnnctCount", ref HaveErr).ToValueNum();
