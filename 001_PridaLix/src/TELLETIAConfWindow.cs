@@ -971,7 +971,7 @@ namespace PridaLix
 
             if (this.cBoxCurrProtect.Checked)
             {
-                m_telletiaData.dTelletia_CCPrtCurAbs = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                m_telletiaData.dTelletia_CCPrtCurAbs = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
                 m_telletiaData.bTelletia_CCPrtCurProtect = true;
             }
             else
@@ -1080,7 +1080,7 @@ namespace PridaLix
             if (this.cBoxVoltageFluctuateLowCount.Checked)
             {
                 String value = this.tBoxVoltageFluctuateLowCount.Text;
-                m_telletiaData.dwTelletia_VolDescendErrorCount = (ulong)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                m_telletiaData.dwTelletia_VolDescendErrorCount = ParseCount(value);
                 m_telletiaData.bTelletia_VolDescendErrorCount = true;
             }
             else
@@ -1108,7 +1108,7 @@ namespace PridaLix
             if (this.cBoxVoltageFluctuateUpCount.Checked)
             {
                 String value = this.tBoxVoltageFluctuateUpCount.Text;
-                m_telletiaData.dwTelletia_VolRiseErrorCount = (ulong)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                m_telletiaData.dwTelletia_VolRiseErrorCount = ParseCount(value);
                 m_telletiaData.bTelletia_VolRiseErrorCount = true;
             }
             else
@@ -1363,7 +1363,7 @@ namespace PridaLix
             if (this.cBoxCurrFluctuateUpCount.Checked)
             {
                 String value = this.tBoxCurrFluctuateUpCount.Text;
-                m_telletiaData.dwTelletia_CurRiseErrorCount = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                m_telletiaData.dwTelletia_CurRiseErrorCount = (Int64)ParseCount(value);
                 m_telletiaData.bTelletia_CurRiseErrorCount = true;
             }
             else
@@ -1371,6 +1371,13 @@ namespace PridaLix
                 m_telletiaData.bTelletia_CurRiseErrorCount = false;
                 m_telletiaData.dwTelletia_CurRiseErrorCount = 0;
             }
+        }
+
+        // Plain integer count text; blank or unparsable text gives 0.
+        private static ulong ParseCount(String value)
+        {
+            ulong count;
+            return ulong.TryParse(value, out count) ? count : 0;
         }
 
         // Input String Control
@@ -1498,8 +1505,8 @@ namespace PridaLix
                 value = this.listVoltageBuildUp.Items[0].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                // Any positive bound, whole-unit interval or delta marks the row set.
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                // Any positive bound, interval or delta marks the row set.
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bCVVSpeedSetting1 = true;
                     m_telletiaData.dTelletia_CVVoltSpeedSetting1[0] = rateInfo.dBgn;
@@ -1536,7 +1543,7 @@ namespace PridaLix
                 value = this.listVoltageBuildUp.Items[1].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bCVVSpeedSetting2 = true;
                     m_telletiaData.dTelletia_CVVoltSpeedSetting2[0] = rateInfo.dBgn;
@@ -1571,7 +1578,7 @@ namespace PridaLix
                 value = this.listVoltageBuildUp.Items[2].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bCVVSpeedSetting3 = true;
                     m_telletiaData.dTelletia_CVVoltSpeedSetting3[0] = rateInfo.dBgn;
@@ -1711,7 +1718,7 @@ namespace PridaLix
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
                 // Same set/clear rule as the voltage-mode rows.
-                if(rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if(rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bCVCapSpeedSetting1 = true;
                     m_telletiaData.dTelletia_CVCapSpeedSetting1[0] = rateInfo.dBgn;
@@ -1746,7 +1753,7 @@ namespace PridaLix
                 value = this.listVoltageBuildUp.Items[1].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bCVCapSpeedSetting2 = true;
                     m_telletiaData.dTelletia_CVCapSpeedSetting2[0] = rateInfo.dBgn;
@@ -1781,7 +1788,7 @@ namespace PridaLix
                 value = this.listVoltageBuildUp.Items[2].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bCVCapSpeedSetting3 = true;
                     m_telletiaData.dTelletia_CVCapSpeedSetting3[0] = rateInfo.dBgn;
@@ -2057,7 +2064,7 @@ namespace PridaLix
                 value = this.listVoltageDrop.Items[0].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bDCVVDescendSetting1 = true;
                     m_telletiaData.dTelletia_DCVVoltDescendSetting1[0] = rateInfo.dBgn;
@@ -2092,7 +2099,7 @@ namespace PridaLix
                 value = this.listVoltageDrop.Items[1].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bDCVVDescendSetting2 = true;
                     m_telletiaData.dTelletia_DCVVoltDescendSetting2[0] = rateInfo.dBgn;
@@ -2127,7 +2134,7 @@ namespace PridaLix
                 value = this.listVoltageDrop.Items[2].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bDCVVDescendSetting3 = true;
                     m_telletiaData.dTelletia_DCVVoltDescendSetting3[0] = rateInfo.dBgn;
@@ -2262,7 +2269,7 @@ namespace PridaLix
                 value = this.listVoltageDrop.Items[0].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bDCVCapDescendSetting1 = true;
                     m_telletiaData.dTelletia_DCVCapDescendSetting1[0] = rateInfo.dBgn;
@@ -2297,7 +2304,7 @@ namespace PridaLix
                 value = this.listVoltageDrop.Items[1].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bDCVCapDescendSetting2 = true;
                     m_telletiaData.dTelletia_DCVCapDescendSetting2[0] = rateInfo.dBgn;
@@ -2332,7 +2339,7 @@ namespace PridaLix
                 value = this.listVoltageDrop.Items[2].SubItems[5].Text;
                 rateInfo.dDeltaVolt = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 
-                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.dDeltaVolt > 0)
+                if (rateInfo.dBgn > 0 || rateInfo.dEnd > 0 || rateInfo.tmNS.dwS > 0 || rateInfo.tmNS.dwNS > 0 || rateInfo.dDeltaVolt > 0)
                 {
                     m_telletiaData.bDCVCapDescendSetting3 = true;
                     m_telletiaData.dTelletia_DCVCapDescendSetting3[0] = rateInfo.dBgn;
@@ -2451,7 +2458,7 @@ namespace PridaLix
                 value = this.listCurrFluctuate.Items[0].SubItems[2].Text;
                 biasInfo.dCapUpper = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
                 value = this.listCurrFluctuate.Items[0].SubItems[3].Text;
-                biasInfo.fBiasValue = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                biasInfo.fBiasValue = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
 
                 if (biasInfo.dCapLower > 0 || biasInfo.dCapUpper > 0 || biasInfo.fBiasValue > 0)
                 {
@@ -2471,7 +2478,7 @@ namespace PridaLix
                 value = this.listCurrFluctuate.Items[1].SubItems[2].Text;
                 biasInfo.dCapUpper = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
                 value = this.listCurrFluctuate.Items[1].SubItems[3].Text;
-                biasInfo.fBiasValue = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                biasInfo.fBiasValue = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
 
                 if (biasInfo.dCapLower > 0 || biasInfo.dCapUpper > 0 || biasInfo.fBiasValue > 0)
                 {
@@ -2491,7 +2498,7 @@ namespace PridaLix
                 value = this.listCurrFluctuate.Items[2].SubItems[2].Text;
                 biasInfo.dCapUpper = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
                 value = this.listCurrFluctuate.Items[2].SubItems[3].Text;
-                biasInfo.fBiasValue = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                biasInfo.fBiasValue = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
 
                 if (biasInfo.dCapLower > 0 || biasInfo.dCapUpper > 0 || biasInfo.fBiasValue > 0)
                 {
