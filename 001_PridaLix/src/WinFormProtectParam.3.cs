@@ -237,6 +237,9 @@ namespace PridaLix {
             // reading was applied last, so it must agree with the Set method used to fill the
             // list. If the wrong Get method runs, capacity text is parsed as volts, or volts as
             // capacity.
+            if(listVoltDChgDrop.Items.Count <= 0)
+                return;
+
             m_ProfProtectParam.bTelletia_DCVDescendCapOrVolt = true;
 
             //0
