@@ -103,7 +103,7 @@ namespace PridaLix
                     string sDirName = subDir.FullName;
                     // Maps a subfolder to its target by prefix replacement, e.g. C:\Root\A\img
                     // with sPath C:\Root\A and dPath C:\Root\B gives C:\Root\B\img.
-                    String fileName = sDirName.Replace(sPath, dPath);
+                    String fileName = sDirName.Replace(sDir.FullName, dPath);
                     if (!Directory.Exists(fileName))
                     {
                         Directory.CreateDirectory(fileName);
@@ -173,9 +173,9 @@ namespace PridaLix
                 Directory.Delete(newProjPath,true);
             }
 
-            // Case-sensitive comparison against the name captured at construction, so the parent
-            // is cleared only when its own project was removed.
-            if (tmpProjName == this.m_parentProjName)
+            // Case-insensitive comparison, matching Windows paths, against the name captured at
+            // construction, so the parent is cleared only when its own project was removed.
+            if (String.Equals(tmpProjName, this.m_parentProjName, StringComparison.OrdinalIgnoreCase))
             {
                 this.parentForm.Controls["gBoxProjectInfo"].Controls["itxtProjectNameInput"].Text = ""; 
             }
