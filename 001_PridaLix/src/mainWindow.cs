@@ -1090,6 +1090,7 @@ namespace PridaLix
                 {
                     if (!this.dftStyleWindow.CheckEditSave())
                     {
+                        e.Cancel = true;
                         return;
                     }
                 }
