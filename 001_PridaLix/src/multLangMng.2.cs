@@ -275,7 +275,7 @@ namespace PridaLix
             XmlNodeList childNodes = xmlElement2.ChildNodes;
             // The first item whose Value is non-empty decides the result: "1" means English, "0"
             // means Chinese, and anything else is invalid. Items with an empty Value are skipped.
-            for (int i = 0; i < (int)num; i++)
+            for (int i = 0; i < (int)num && i < childNodes.Count; i++)
             {
                 string attribute = ((XmlElement)childNodes[i]).GetAttribute("Value");
                 if ("1" == attribute)
