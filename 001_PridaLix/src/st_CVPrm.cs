@@ -70,7 +70,7 @@ namespace PridaLix
             stCv.uCurRiseDec = uCurRiseDec;
             stCv.fCurSpeed = fCurSpeed;
             stCv.CVScanPrm = new st_CVScanPrm[256];
-            for (int i = 0; i < uScanSpeedCnt; i++)
+            for (int i = 0; i < uScanSpeedCnt && i < stCv.CVScanPrm.Length && i < this.CVScanPrm.Length; i++)
             {
                 st_CVScanPrm CVScanPrm2 = this.CVScanPrm[i].CopyClone();
                 stCv.CVScanPrm[i] = CVScanPrm2;
