@@ -122,15 +122,19 @@ namespace PridaLix
             stPulse.dwPulseCount = dwPulseCount;
 
             // The copy always gets a fresh 16-slot array, whatever the length of the source array.
-            // Only the first dwPulseCount entries are filled, and the rest keep default values, so
-            // their dwReserve is null.
+            // Only the first dwPulseCount entries are filled, and the rest keep default values
+            // with their own three-element dwReserve.
             stPulse.pulseProfile = new st_PulseProfile[16];
+            for (int i = 0; i < stPulse.pulseProfile.Length; i++)
+            {
+                stPulse.pulseProfile[i].dwReserve = new UInt64[3];
+            }
             for (int i = 0; i < (int)dwPulseCount; i++)
             {
                 st_PulseProfile pulseNow = pulseProfile[i];
-                // MemberwiseClone is shallow. The copy's dwReserve refers to the same array object
-                // as the source profile.
+                // MemberwiseClone is shallow, so the copy gets its own copy of the reserve array.
                 st_PulseProfile pulseCpy = pulseNow.CopyClone();
+                pulseCpy.dwReserve = pulseNow.dwReserve != null ? (UInt64[])pulseNow.dwReserve.Clone() : new UInt64[3];
                 stPulse.pulseProfile[i] = pulseCpy;
             }
         }
