@@ -1165,7 +1165,7 @@ namespace PridaLix
             }
             else
             {
-                nDataLen = this.WriteTempMidCodeData(ref byDataTemp, ref m_StepInfos, m_testInfo, ref strError);
+                nDataLen = this.WriteTempMidCodeData(ref byDataTemp, ref m_StepInfos, m_TestInfo, ref strError);
                 // A length of zero from the encoder is how failure is reported.
                 if (nDataLen == 0)
                 {
@@ -1245,7 +1245,7 @@ namespace PridaLix
 
             // Special code data is prepared before encoding. If preparation fails, nothing is
             // encoded.
-            if (!PreSpecialCodeData(ref m_StepInfos, m_testInfo, ref strError))
+            if (!PreSpecialCodeData(ref m_StepInfos, testInfo, ref strError))
             {
                 return 0;
             }
