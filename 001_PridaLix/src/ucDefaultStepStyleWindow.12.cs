@@ -643,8 +643,9 @@ namespace PridaLix
                                     InterMediateVarS m_InterMediateVarS = mainForm.m_InterMediateVarS;
                                     string strName = "";
                                     strName = new string(mainForm.m_AddConstomVarS.m_vcConstomVar[ret].m_vcchName);
-                                    // Unlike the other compile sites, the name here is used
-                                    // without trimming NULs.
+                                    // As at the other compile sites, the name is used after
+                                    // trimming NULs.
+                                    strName = strName.Trim("\0".ToCharArray());
                                     string strExpr = new string(mainForm.m_AddConstomVarS.m_vcConstomVar[ret].m_vcchExpStr);
 
                                     byte varType = 0;
