@@ -839,7 +839,7 @@ namespace PridaLix
                         }
                         else if (btType == (int)TagValueType.eValue_i64)
                         {
-                            UInt64 ddwVal = UInt64.MaxValue;
+                            UInt64 ddwVal = (UInt64)Int64.MaxValue;
                             mainForm.m_U64ConstVarS.AddI64ConstVarID(ddwVal);
                         }
                         else if (btType == (int)TagValueType.eValue_d)

@@ -130,7 +130,7 @@ namespace PridaLix
                         }
                         else if (dwValET == 6)
                         {
-                            UInt64 nU64Max = UInt64.MaxValue;
+                            UInt64 nU64Max = (UInt64)Int64.MaxValue;
                             MinNextCRAT = mainForm.m_U64ConstVarS.gGetIDByValue(nU64Max);
                         }
                         else if (dwValET == 8)
