@@ -105,7 +105,7 @@ namespace PridaLix
 
                     if (NGParametersT.m_vcNGParameterStS[i].bValMaxVar)
                     {
-                        strTemp = new string(NGParametersT.m_vcNGParameterStS[i].m_vcchMinName);
+                        strTemp = new string(NGParametersT.m_vcNGParameterStS[i].m_vcchMaxName);
                         if (NGParametersT.m_vcNGParameterStS[i].btMaxSrc == 1)
                         {
                             MinNextCRAT = mainForm.m_AddConstomVarS.gGetVarID(strTemp);
@@ -347,11 +347,11 @@ namespace PridaLix
                 }
 
                 // The total packed size is capped at 7989148 bytes. Once a curve would pass it,
-                // the method stops at once. Curves already written keep their indexes, but steps
-                // are not updated.
+                // the method stops at once and returns true, which its callers take as failure.
+                // Curves already written keep their indexes, but steps are not updated.
                 if ((m_nSimRealLen + nTranBufLen) > 7989148)
                 {
-                    return false;
+                    return true;
                 }
                 SimDataStream.Write(btTranBuf, 0, nTranBufLen);
                 // Indexes count floats, not bytes. For example, after curves of 100 and 50 points,
