@@ -127,9 +127,9 @@ namespace PridaLix
 
             for (UInt32 i = 0; i < dwBlockCnt; i++)
             {
-                // Source address in bytes for block i is (dwVarInitID + (i + 1) * 14) * 4; with
-                // dwVarInitID 100 and i 0 that is 456, one block past the table start.
-                dwSrcValueAddr = (dwVarInitID + (i + 1) * 14) * 4;
+                // Source address in bytes for block i is (dwVarInitID + i * 14) * 4; with
+                // dwVarInitID 100 and i 0 that is 400, the table start.
+                dwSrcValueAddr = (dwVarInitID + i * 14) * 4;
                 dwData = LoadAddressToRReg(27, dwSrcValueAddr);
                 vcInsts.Add(dwData); 
 
@@ -164,9 +164,9 @@ namespace PridaLix
             // exactly when a partial block is left.
             if ((dwRemainCnt <= 14) && (dwRemainCnt > 0))
             {
-                // The remainder's source address adds dwRemainCnt, not zero, to the end of the
+                // The remainder's source address starts right at the end of the
                 // full blocks.
-                dwSrcValueAddr = (dwVarInitID + dwBlockCnt * 14 + dwRemainCnt) * 4;
+                dwSrcValueAddr = (dwVarInitID + dwBlockCnt * 14) * 4;
                 dwData = LoadAddressToRReg(27, dwSrcValueAddr);
                 vcInsts.Add(dwData); 
 
@@ -707,7 +707,7 @@ namespace PridaLix
 
                     // Only the top byte is kept, and IDs with prefix 0x02, 0x03, 0x05 or 0x0B are
                     // never flagged for a store back to memory. dwDstID stays masked afterwards,
-                    // so the later bNeedUseLater and ReMove calls receive the masked value.
+                    // so the later bNeedUseLater and ReMove calls take the original ID from m_hFunDemo.
                     dwDstID = dwDstID & 0xFF000000;
                     if (dwDstID != 0x05000000 && dwDstID != 0x0B000000 && dwDstID != 0x03000000 && dwDstID != 0x02000000)
                     {
@@ -729,13 +729,13 @@ namespace PridaLix
                 }
 
                 //SourceIDIndex位置变量的使用情况判断；
-                if (bNeedUseLater(mExcuteCodeS, nLoopIndex, dwDstID))
+                if (bNeedUseLater(mExcuteCodeS, nLoopIndex, m_hFunDemo.dwDstVarID))
                 {
                     //Nothing;
                 }
                 else
                 {
-                    ReMoveIDRefRegsByID(dwDstID, mExcuteCodeS, nLoopIndex, ref mvcExcution);
+                    ReMoveIDRefRegsByID(m_hFunDemo.dwDstVarID, mExcuteCodeS, nLoopIndex, ref mvcExcution);
                 }
             }
             return 1;
@@ -829,7 +829,7 @@ namespace PridaLix
                 }
                 else
                 {
-                    dwCarCodeOld = (byte)(varIDRefRegs.GetIDRefValueTypeByID(dwSourceID1));
+                    dwCarCode1 = (byte)(varIDRefRegs.GetIDRefValueTypeByID(dwSourceID));
                 }
 
                 if (dwCarCode != dwCarCode1)
@@ -897,13 +897,13 @@ namespace PridaLix
                 }
 
                 //SourceIDIndex
-                if (bNeedUseLater(mExcuteCodeS, nLoopIndex, dwDstID))
+                if (bNeedUseLater(mExcuteCodeS, nLoopIndex, m_hFunDemo.dwDstVarID))
                 {
                     //Nothing;
                 }
                 else
                 {
-                    ReMoveIDRefRegsByID(dwDstID, mExcuteCodeS, nLoopIndex, ref mvcExcution);
+                    ReMoveIDRefRegsByID(m_hFunDemo.dwDstVarID, mExcuteCodeS, nLoopIndex, ref mvcExcution);
                 }
 
                 if (bAutoFree1)
