@@ -317,9 +317,9 @@ namespace PridaLix
 			    }
 
 			    // The destination's map entry is dropped again when no later code reads it.
-			    if(!this.bNeedUseLater(mExcuteCodeS, nLoopIndex, dwDstVarID))
+			    if(!this.bNeedUseLater(mExcuteCodeS, nLoopIndex, m_hFunDemo.dwDstVarID))
 			    {
-				    this.ReMoveIDRefRegsByID(dwDstVarID, mExcuteCodeS, nLoopIndex, ref mvcExcution);
+				    this.ReMoveIDRefRegsByID(m_hFunDemo.dwDstVarID, mExcuteCodeS, nLoopIndex, ref mvcExcution);
 			    }
 
                 return 0;
@@ -596,6 +596,7 @@ namespace PridaLix
 				    // Opt2Reg rather than OptReg, unlike the general branch.
 				    if(dwOptID == 0x07000012)
 				    {
+					    this.ReMoveIDRefRegsByIDNoFreeReg(dwSrcVarID2, m_excuteCodeS, (Int32)i + 1, ref mvcExcution);
 					    UInt32 dwModifyOpt = 0x07000004;
 					    if (Opt1 != Opt2)
 					    {
@@ -997,7 +998,7 @@ namespace PridaLix
 
 		    // After all codes run, every variable still held in a register and flagged bNeedStm is
 		    // stored back before the map is emptied.
-		    for (int i = 0; i < varIDRefRegs.m_vcIDRefReg.Count; i++)
+		    for (int i = varIDRefRegs.m_vcIDRefReg.Count - 1; i >= 0; i--)
 			{
 				if (varIDRefRegs.m_vcIDRefReg[i].bNeedStm)
 				{
@@ -1005,9 +1006,8 @@ namespace PridaLix
 					StmRegToVar(false, m_excuteCodeS, (Int32)0, varIDRefRegs.m_vcIDRefReg[i].dwVarID, (Int32)varIDRefRegs.m_vcIDRefReg[i].dwRegID, ref mvcExcution);
 				}
 
-                // Removing entries while indexing forward skips every other entry whenever
-                // RemoveAtIDRef shortens the list, so entries at odd positions may survive this
-                // pass.
+                // Entries are visited from the end, so removing each one does not shift the
+                // entries still to be visited.
                 varIDRefRegs.RemoveAtIDRef(varIDRefRegs.m_vcIDRefReg[i].dwVarID);
             }
   
