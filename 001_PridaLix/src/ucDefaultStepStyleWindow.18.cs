@@ -914,7 +914,7 @@ namespace PridaLix
                     dwValueID &= 0xff000000;
                     if ((0x05000000 != dwValueID && 0x0B000000 != dwValueID && 0x04000000 != dwValueID))
                     {
-                        StmInitData(mExcuteCodeS.m_vcExcuteCodes[i].m_hAssignDemo.dwDstVarID, i + 1, ref mvcExcution);
+                        StmInitData(mExcuteCodeS.m_vcExcuteCodes[i].m_hFunDemo.dwDstVarID, i + 1, ref mvcExcution);
                     }
 
                     for (int j = 0; j < mExcuteCodeS.m_vcExcuteCodes[i].m_hFunDemo.dwParamCounts; ++j)
@@ -953,7 +953,7 @@ namespace PridaLix
 
             factor = 0xA0000000;
 
-            if (varType == 0 || varType == 2 || varType == 1 || varType == 3 || varType == 7)
+            if (varType == 0 || varType == 2 || varType == 1 || varType == 4 || varType == 3 || varType == 7)
             {
                 factor |= 0x2000000;
                 if (nTempVarType == 0)
