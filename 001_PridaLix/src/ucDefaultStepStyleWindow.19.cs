@@ -597,8 +597,8 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Allocates a destination register and emits the move. If a spill was needed, the move is
-        /// not emitted even though the method returns true.
+        /// Allocates a destination register and emits the move, spilling first when no register is
+        /// free.
         /// </summary>
         public bool MoveRegToReg(int nSrcReg, ref int nDstReg, bool bDouble, ref List<uint> mvcExcution)
         {
@@ -635,7 +635,7 @@ namespace PridaLix
                     return false;
                 }
             }
-            else
+            if (nDstReg >= 0)
             {
                 uint dwInstructions = 0x0;
                 dwInstructions = 0xa0000000;
@@ -1442,6 +1442,8 @@ namespace PridaLix
             dwData = 0xc0000000;
             dwData |= dwNumberTemp;
             mvcExcution.Add(dwData);
+            iRegAddr[26] = -1;
+            dwRegx = 0x0;
 
             dwData = 0x0;
             dwData = 0xa0000000;
