@@ -47,6 +47,10 @@ namespace PridaLix
             {
                 strTemp = strTemp.Substring(0, 31);
             }
+            while (Encoding.Default.GetByteCount(strTemp) >= m_testInfo.szBatch.Length)
+            {
+                strTemp = strTemp.Substring(0, strTemp.Length - 1);
+            }
             btTemp = Encoding.Default.GetBytes(strTemp);
             Array.Clear(m_testInfo.szBatch, 0, m_testInfo.szBatch.Length);
             Array.Copy(btTemp, m_testInfo.szBatch, btTemp.Length);
@@ -65,6 +69,10 @@ namespace PridaLix
             {
                 strTemp = strTemp.Substring(0, 31);
             }
+            while (Encoding.Default.GetByteCount(strTemp) >= m_testInfo.szBatteryModel.Length)
+            {
+                strTemp = strTemp.Substring(0, strTemp.Length - 1);
+            }
             btTemp = Encoding.Default.GetBytes(strTemp);
             Array.Clear(m_testInfo.szBatteryModel, 0, m_testInfo.szBatteryModel.Length);
             Array.Copy(btTemp, m_testInfo.szBatteryModel, btTemp.Length);
@@ -82,6 +90,10 @@ namespace PridaLix
             if (strTemp.Length >= 64)
             {
                 strTemp = strTemp.Substring(0, 63);
+            }
+            while (Encoding.Default.GetByteCount(strTemp) >= m_testInfo.szStepName.Length)
+            {
+                strTemp = strTemp.Substring(0, strTemp.Length - 1);
             }
             btTemp = Encoding.Default.GetBytes(strTemp);
             Array.Clear(m_testInfo.szStepName, 0, m_testInfo.szStepName.Length);
@@ -170,7 +182,8 @@ namespace PridaLix
             }
             else
             {
-                if (!System.IO.File.Exists(strDft))
+                strDft = strDft.TrimEnd('\0');
+                if (!System.IO.Directory.Exists(strDft))
                 {
                     strDft = "";
                 }
