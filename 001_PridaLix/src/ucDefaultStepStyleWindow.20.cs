@@ -211,8 +211,14 @@ namespace PridaLix
                 {
                     StmReg(varIDRefRegs.m_vcIDRefReg[i].dwVarID, varIDRefRegs.m_vcIDRefReg[i].dwRegID, ref mvcExcution);
                     nStmRegCount++;
+                    var dwRegID = varIDRefRegs.m_vcIDRefReg[i].dwRegID;
                     varIDRefRegs.RemoveAtIDRef(varIDRefRegs.m_vcIDRefReg[i].dwVarID);
-                    ClearReg(varIDRefRegs.m_vcIDRefReg[i].dwRegID);
+                    ClearReg(dwRegID);
+                    if (varIDRefRegs.m_vcIDRefReg.Count() < nRecordCount)
+                    {
+                        nRecordCount = varIDRefRegs.m_vcIDRefReg.Count();
+                        i--;
+                    }
                     if (nStmRegCount == nFreeCount)
                     {
                         break;
