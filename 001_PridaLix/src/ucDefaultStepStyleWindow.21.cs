@@ -359,13 +359,13 @@ namespace PridaLix
                 {
                     try
                     {
-                        // A failed delete is ignored, and the row is still removed from the list
-                        // and view below.
+                        // A failed delete is reported, and the row is kept in the list and view.
                         File.Delete(str);
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        MessageBox.Show(ex.Message);
+                        return;
                     }
                 }
 
@@ -586,7 +586,7 @@ namespace PridaLix
                             //设定Selected时的BackColor
                             listView_DBCFileList.Items[m_nDBCFileListCurrRow].BackColor = m_clkRowBackColor;
                             //恢复老的Selected的Row的BackColor
-                            if (m_nDBCFileListLastRow >= 0 && m_nDBCFileListLastRow != m_nDBCFileListCurrRow && m_nDBCFileListCurrRow < listView_DBCFileList.Items.Count)
+                            if (m_nDBCFileListLastRow >= 0 && m_nDBCFileListLastRow != m_nDBCFileListCurrRow && m_nDBCFileListLastRow < listView_DBCFileList.Items.Count)
                             {
                                 listView_DBCFileList.Items[m_nDBCFileListLastRow].BackColor = m_defRowBackColor;
                             }
@@ -779,7 +779,7 @@ namespace PridaLix
                             //设定Selected时的BackColor
                             listView_DBCFileList.Items[m_nDBCFileListCurrRow].BackColor = m_clkRowBackColor;
                             //恢复老的Selected的Row的BackColor
-                            if (m_nDBCFileListLastRow >= 0 && m_nDBCFileListLastRow != m_nDBCFileListCurrRow && m_nDBCFileListCurrRow < listView_DBCFileList.Items.Count)
+                            if (m_nDBCFileListLastRow >= 0 && m_nDBCFileListLastRow != m_nDBCFileListCurrRow && m_nDBCFileListLastRow < listView_DBCFileList.Items.Count)
                             {
                                 listView_DBCFileList.Items[m_nDBCFileListLastRow].BackColor = m_defRowBackColor;
                             }
