@@ -194,7 +194,8 @@ namespace PridaLix
                 fromSelS.StartPosition  = FormStartPosition.CenterParent;
                 // In read-only mode the dialog still opens for viewing, but its result is handled
                 // like a cancel and the stored condition is shown again.
-                if(DialogResult.OK == fromSelS.ShowDialog() && !m_bReadOnly)
+                DialogResult selResult  = fromSelS.ShowDialog();
+                if(DialogResult.OK == selResult && !m_bReadOnly)
                 {
                     //表达通过自定义变量输入停止条件
                     if(fromSelS.m_bSelSta)
@@ -277,6 +278,7 @@ namespace PridaLix
                             // call, so it also clears and hides the combo box and gives focus back
                             // to the list.
                             stepInfoCtrl_Leave(stepInfoCtrl, null);
+                            fromSelS.Dispose();
                             return;
                         }
                         else
@@ -289,6 +291,7 @@ namespace PridaLix
                                 listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = fromSelS.strAuxName;
                                 ListViewItem.ListViewSubItem msgCond = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
                                 hideDynamicCtrls();
+                                fromSelS.Dispose();
                                 return;
                             }
                         }
@@ -533,6 +536,7 @@ namespace PridaLix
                         this.getStopCond();
                     }
                 }
+                fromSelS.Dispose();
             }			
         }
         
@@ -914,7 +918,7 @@ namespace PridaLix
                         {
                             if (2 == m_currClm)
                             {
-                                byte itemsTep = (byte)m_dataAdv[itemIndex].dwStepID;
+                                int itemsTep = (int)m_dataAdv[itemIndex].dwStepID;
                                 int id1 = SearchStepLineNo(itemsTep);
                                 ITEM_VALUE_SINGLE jumpStepVal = m_dataAdv[id1 - 1];
                             }
@@ -1004,7 +1008,7 @@ namespace PridaLix
             //先赋值操作
             for (int i = 0; i < dwCount1; i++)
             {
-                for (int j = dwBeginStepNo; j < dwBeginStepNo + dwCount1; j++)
+                for (int j = dwBeginStepNo; j < dwBeginStepNo + dwCount1 - 1; j++)
                 {
                     //检测到空的结束条件
                     if ((uint)EnumUnitType.eUnit_Invld == (uint)m_dataAdv[j].endCond
