@@ -31,11 +31,13 @@ namespace PridaLix
                 else if (idxBlue.IndexOf(e.Index) >= 0)
                     ForeColor = Color.RoyalBlue;
 
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+                using (SolidBrush backBrush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 // Index is -1 when the closed box has no selection; only the background is painted
                 // then.
                 if (e.Index >= 0)
-                    e.Graphics.DrawString(cbxStepName.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(cbxStepName.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
             }
         }
 
