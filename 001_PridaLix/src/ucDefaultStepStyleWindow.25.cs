@@ -449,10 +449,9 @@ namespace PridaLix
                                         ///////get param name & val
                                         strNewItem = getParamNameByID(m_stepTCfg[nStepIndex].dwCtlParam);
 
-                                        // This checks strItem, the prefix, and not strNewItem. The
-                                        // prefix is never empty at this point, so the remap runs
-                                        // whenever the ID is above 0x00010000.
-                                        if (!strItem.Equals("") && m_stepTCfg[nStepIndex].dwCtlParam > 0x00010000)
+                                        // The remap runs only when the looked-up name is not empty
+                                        // and the ID is above 0x00010000.
+                                        if (!strNewItem.Equals("") && m_stepTCfg[nStepIndex].dwCtlParam > 0x00010000)
                                         {
                                             m_stepTCfg[nStepIndex].dwCtlParam = gGetParamNameIDByReloadID(m_stepTCfg[nStepIndex].dwCtlParam, strNewItem);
                                         }
@@ -530,7 +529,7 @@ namespace PridaLix
                             {
                                 strItem = "";
                                 // Current and both rate types share column 5 and the current
-                                // display unit. The tag, however, comes from endCond.
+                                // display unit.
                                 if (dataItem.endCond == EnumUnitType.eUnit_Curr ||
                                     dataItem.endCond == EnumUnitType.eUnit_RateStatic ||
                                     dataItem.endCond == EnumUnitType.eUnit_RateDynamic)
@@ -544,7 +543,14 @@ namespace PridaLix
                                         strItem = Misc.ChangeToString(dataItem.endCondValue, dataItem.endCond);
                                     }
                                     strItem = Misc.TrimFloatStr(ref strItem);
-                                    strItem += Misc.UnitStrWithTag(dataItem.endCond);
+                                    if (pChgParamUnit.CurUnit > 0)
+                                    {
+                                        strItem += Misc.UnitStrWithTag((EnumUnitType)pChgParamUnit.CurUnit);
+                                    }
+                                    else
+                                    {
+                                        strItem += Misc.UnitStrWithTag(dataItem.endCond);
+                                    }
 
                                     // A column is filled only while it is empty. The first value
                                     // written into the column wins.
@@ -600,7 +606,14 @@ namespace PridaLix
                                         strItem = Misc.ChangeToString(dataItem.endCondValue, dataItem.endCond);
                                     }
                                     strItem = Misc.TrimFloatStr(ref strItem);
-                                    strItem += Misc.UnitStrWithTag(dataItem.endCond);
+                                    if (pChgParamUnit.CapUnit > 0)
+                                    {
+                                        strItem += Misc.UnitStrWithTag((EnumUnitType)pChgParamUnit.CapUnit);
+                                    }
+                                    else
+                                    {
+                                        strItem += Misc.UnitStrWithTag(dataItem.endCond);
+                                    }
 
                                     if (listItem.SubItems[8].Text == "")
                                     {
@@ -1855,7 +1868,7 @@ namespace PridaLix
                     else if (dataItem.dwStepType == EnumStepType.stCondition)
                     {
                         // Condition steps that follow a cycle step show no delay. If the line
-                        // number is out of range, strItem keeps whatever it held before.
+                        // number is out of range, the delay time is shown.
                         int SearchIndex = this.SearchStepLineNo(dataItem.dwStepID);
                         if (SearchIndex < m_stepTCfg.Count && SearchIndex >= 1)
                         {
@@ -1867,6 +1880,10 @@ namespace PridaLix
                             {
                                 strItem = String.Format("{0}", dataItem.nDelayTime);
                             }
+                        }
+                        else
+                        {
+                            strItem = String.Format("{0}", dataItem.nDelayTime);
                         }
                     }
                     else
