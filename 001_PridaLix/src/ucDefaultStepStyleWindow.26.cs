@@ -936,14 +936,14 @@ namespace PridaLix
 
                     // After the removal, m_dataAdv[num] is the row that moved into position num.
                     // Its step ID is the one logged and compared below.
-                    if (this.m_bResetStep)
+                    if (this.m_bResetStep && (num < m_dataAdv.Count))
                     {
                         RestAction item = new RestAction();
                         item.btAction = 2;
                         item.nStepID = m_dataAdv[num].dwStepID;
                         this.m_vRest.Add(item);
                     }
-                    for (int n = 0; n < this.m_stepTCfg.Count; n++)
+                    for (int n = 0; (num < m_dataAdv.Count) && (n < this.m_stepTCfg.Count); n++)
                     {
                         // Targets at or past that ID move down by one. A target below 2 is never
                         // lowered, so it stays at least 1.
