@@ -462,10 +462,11 @@ namespace PridaLix
                             // label is kept.
                             if (item_single.endCond == EnumUnitType.eUnit_OtherVar)
                             {
-                                str = "";
-                                str = this.getParamNameByIDNoTips(item_single.endCondID);
-                                if (!str.Equals(""))
+                                string strName = "";
+                                strName = this.getParamNameByIDNoTips(item_single.endCondID);
+                                if (!strName.Equals(""))
                                 {
+                                    str = strName;
                                     this.cbxStopCond.Items.Add(str);
                                     this.listStopCond.Add(current.Key);
                                 }
