@@ -573,7 +573,7 @@ namespace PridaLix
                                     // This operator check leaves bRet unchanged, so a wrong
                                     // comparison on a current stop condition is reported but does
                                     // not fail validation.
-                                    bRet = true;
+                                    bRet &= true;
                                     vcstrError.Add(st_Err);
                                 }
                             }
@@ -644,7 +644,7 @@ namespace PridaLix
                                                 + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Cap) + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_CutOPLogical);
                                 // A capacity stop condition with a non-greater operator is
                                 // reported with bRet left unchanged, so it stays a warning.
-                                bRet = true;
+                                bRet &= true;
                                 vcstrError.Add(st_Err);
                             }
                             if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
@@ -664,7 +664,7 @@ namespace PridaLix
                                         // Zero or negative capacity, and a capacity at or above
                                         // the protection limit below, also only warn; bRet keeps
                                         // its value.
-                                        bRet = true;
+                                        bRet &= true;
                                         vcstrError.Add(st_Err);
                                     }
 
@@ -705,7 +705,7 @@ namespace PridaLix
                                 // Energy follows the capacity rules: operator, non-positive value
                                 // and protection-limit problems add messages but leave bRet
                                 // unchanged.
-                                bRet = true;
+                                bRet &= true;
                                 vcstrError.Add(st_Err);
                             }
 
@@ -779,7 +779,7 @@ namespace PridaLix
                                                     + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_CutOPLogical);
                                     // Pulse-count operator and value problems are warnings; bRet
                                     // is not changed.
-                                    bRet = true;
+                                    bRet &= true;
                                     vcstrError.Add(st_Err);
                                 }
                                 if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
