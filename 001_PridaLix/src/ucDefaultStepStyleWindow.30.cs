@@ -153,7 +153,7 @@ namespace PridaLix
                         {
                             vcstrError.Add(new st_ErrorRcr { strErrType = 1, strStepRow = btRow, strStepCol = 4,
                                 strError = strHead + GetLang(EnumLangID.BuildTest_StepPrmt) + GetLang(EnumLangID.Include_Unit_Power) + GetLang(EnumLangID.Include_StepDF_ShoudldGre) + GetLang(EnumLangID.Arb_Header_StepLimit) });
-                            boWarning = false;
+                            boWarning = true;
                         }
                     }
 
@@ -237,7 +237,7 @@ namespace PridaLix
                         {
                             vcstrError.Add(new st_ErrorRcr { strErrType = 1, strStepRow = btRow, strStepCol = 4,
                                 strError = strHead + GetLang(EnumLangID.BuildTest_StepPrmt) + GetLang(EnumLangID.Include_Unit_Curr) + GetLang(EnumLangID.Include_StepDF_ShoudldGre) + GetLang(EnumLangID.Include_StepPrmt_CndStopCurr) });
-                            boWarning = false;
+                            boWarning = true;
                         }
                     }
                 }
