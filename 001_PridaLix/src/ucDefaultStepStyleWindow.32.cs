@@ -476,9 +476,8 @@ namespace PridaLix
                         if ((stepAdvInfo.bitMap & bts_single_new.pos_endCond) == 0)
                         {
                             stepAdvInfo.bitMap |= bts_single_new.pos_endCond;
-                            // This checks the condition stored before the assignment below, not
-                            // the newly chosen one.
-                            if (stepAdvInfo.endCond == EnumUnitType.eUnit_Time)
+                            // This checks the newly chosen condition.
+                            if (listStopCond[itemIndex] == EnumUnitType.eUnit_Time)
                             {
                                 stepAdvInfo.bitMap |= bts_single_new.pos_endCondOp;
                             }
@@ -673,7 +672,7 @@ namespace PridaLix
         /// </summary>
         private String GetRealNDAPathByTestInfo(String strMacroPath, TestInfo mTestInfo)
         {
-            if (strMacroPath.IndexOf(eCnst_strMacroUser) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroUser) >= 0)
             {
                 string sUser = System.Text.Encoding.Default.GetString(mTestInfo.szCreator);
                 sUser.Trim();
