@@ -56,7 +56,7 @@ namespace PridaLix
                 string strNom = "";
                 string strFormat = "0.000";
 
-                // The stored capacity is divided by 3600 to give Ah, for example 7200 gives 2.000.
+                // The stored capacity is divided by 3600 to give mAh, for example 7200 gives 2.000.
                 // It is then rescaled if another capacity unit is selected.
                 float tempNom = (float)m_testInfo.fSpecCap * 1.0f / 3600.0f; // 换算成AH
 
@@ -64,7 +64,7 @@ namespace PridaLix
                 {
                     if ((int)EnumUnitType.eUnit_mAh == newUnit.CapUnit)
                     {
-                        tempNom /= 1000.0f;
+                        tempNom *= 1.0f;
                     }
                     else if ((int)EnumUnitType.eUnit_Wh == newUnit.CapUnit)
                     {
@@ -180,7 +180,7 @@ namespace PridaLix
             }
             btSrc = System.Text.Encoding.Default.GetBytes(strTemp); // utf8  GB2312
             Array.Clear(m_testInfo.szBatch, 0, m_testInfo.szBatch.Length);
-            Array.Copy(btSrc, m_testInfo.szBatch, btSrc.Length);
+            Array.Copy(btSrc, m_testInfo.szBatch, Math.Min(btSrc.Length, m_testInfo.szBatch.Length - 1));
 
             // 电池型号
             strTemp = itxtBatteryModel.Text.Trim();
@@ -201,7 +201,7 @@ namespace PridaLix
             }
             btSrc = System.Text.Encoding.Default.GetBytes(strTemp); // utf8  GB2312
             Array.Clear(m_testInfo.szBatteryModel, 0, m_testInfo.szBatteryModel.Length);
-            Array.Copy(btSrc, m_testInfo.szBatteryModel, btSrc.Length);
+            Array.Copy(btSrc, m_testInfo.szBatteryModel, Math.Min(btSrc.Length, m_testInfo.szBatteryModel.Length - 1));
 
             strTemp = itxtTestName.Text.Trim();
             strTemp = strTemp.Replace("\\", "");
@@ -223,7 +223,7 @@ namespace PridaLix
             }
             btSrc = System.Text.Encoding.Default.GetBytes(strTemp); // utf8  GB2312
             Array.Clear(m_testInfo.szStepName, 0, m_testInfo.szStepName.Length);
-            Array.Copy(btSrc, m_testInfo.szStepName, btSrc.Length);
+            Array.Copy(btSrc, m_testInfo.szStepName, Math.Min(btSrc.Length, m_testInfo.szStepName.Length - 1));
 
             strTemp = itxtFileName.Text.Trim();
             strTemp = strTemp.Replace("\\", "");
@@ -243,7 +243,7 @@ namespace PridaLix
             }
             btSrc = System.Text.Encoding.Default.GetBytes(strTemp); // utf8  GB2312
             Array.Clear(m_testInfo.szFileName, 0, m_testInfo.szFileName.Length);
-            Array.Copy(btSrc, m_testInfo.szFileName, btSrc.Length);
+            Array.Copy(btSrc, m_testInfo.szFileName, Math.Min(btSrc.Length, m_testInfo.szFileName.Length - 1));
 
             // 额定容量
             strTemp = itxtNominalCapacity.Text.Trim();
@@ -315,8 +315,10 @@ namespace PridaLix
 
             // 进度开始ID
             strTemp = this.itxtStartStepIdx.Text.Trim();
-            // The start step text is converted to an unsigned number, so it must hold digits only.
-            m_testInfo.dwStartFirstStepID = Convert.ToUInt32(strTemp);
+            // The start step text is converted to an unsigned number; text that is not one is stored as 0.
+            UInt32 nStartStepID;
+            UInt32.TryParse(strTemp, out nStartStepID);
+            m_testInfo.dwStartFirstStepID = nStartStepID;
 
 
             testInfo = m_testInfo;
