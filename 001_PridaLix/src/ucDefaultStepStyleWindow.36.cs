@@ -389,15 +389,15 @@ namespace PridaLix
 				{
 					if ( (int)EnumUnitType.eUnit_mAh == unitVal.CapUnit)
 					{
-						// When the chosen unit is mAh the value is divided by a further 1000;
-						// 36000 stored gives 10, then 0.01 shown.
-						tmpVal /= 1 * 1000.0f;
+						// When the chosen unit is mAh the value is already in mAh;
+						// 36000 stored gives 10 shown.
+						tmpVal *= 1.0f;
 					}
 					else if ( (int)EnumUnitType.eUnit_Ah == unitVal.CapUnit)
 					{
-						// When the chosen unit is Ah the 1/3600 scale is undone, so 36000 stored
-						// is shown as 36000.
-						tmpVal *= 1 * 3600.0f;
+						// When the chosen unit is Ah the value is divided by a further 1000, so
+						// 36000 stored is shown as 0.01.
+						tmpVal /= 1 * 1000.0f;
 					}
 				}
 				// This starting value is always replaced by one of the three branches below.
