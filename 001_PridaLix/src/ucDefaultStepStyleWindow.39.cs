@@ -703,7 +703,7 @@ namespace PridaLix
                             btnBindStepFile.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_BindStepFile);
                             //去掉行选中
                             if ((m_nDBCFileListLastRow >= 0) && (m_nDBCFileListLastRow != m_nDBCFileListCurrRow)
-                                && ((m_nDBCFileListCurrRow) < listView_DBCFileList.Items.Count))
+                                && ((m_nDBCFileListLastRow) < listView_DBCFileList.Items.Count) && (m_nDBCFileListLastRow < m_listDBCFileInProject.Count))
                             {
                                 string currDBCFileSel = m_listDBCFileInProject[m_nDBCFileListLastRow];
                                 if (!bFileFullPathIsSessionFile(currDBCFileSel))
@@ -767,7 +767,7 @@ namespace PridaLix
                     tmpWin.FresshDBCVarSession();
                     //去掉行选中
                     if ((m_nDBCFileListLastRow >= 0) && (m_nDBCFileListLastRow != m_nDBCFileListCurrRow)
-                        && ((m_nDBCFileListCurrRow) < listView_DBCFileList.Items.Count))
+                        && ((m_nDBCFileListLastRow) < listView_DBCFileList.Items.Count))
                     {
                         listView_DBCFileList.Items[m_nDBCFileListLastRow].BackColor = this.m_defRowBackColor;
                     }
@@ -891,9 +891,9 @@ namespace PridaLix
                     }
                 }
             }
-            // Both counts must be exceeded to reject the click. An index within the grid but not
-            // within m_listStepFileInProject is not stopped here.
-            if ((nField >= m_listStepFileInProject.Count) && (nField >= listStepFileList.Items.Count))
+            // The click is rejected when either count is exceeded, so the index is valid for both
+            // the grid and m_listStepFileInProject.
+            if ((nField >= m_listStepFileInProject.Count) || (nField >= listStepFileList.Items.Count))
             {
                 return;
             }
