@@ -334,9 +334,8 @@ namespace PridaLix
                 CpnDiffParam.textBox1.Visible = false;
                 CpnDiffParam.label2.Visible = false;
                 CpnDiffParam.textBox2.Visible = false;
-                // Returning here means the read-only and reset lock at the end of the method is
-                // reached only for styles 0 and 1.
-                return;
+                // The read-only and reset lock at the end of the method is reached for this
+                // layout as well.
             }
             else
             {
