@@ -93,9 +93,10 @@ namespace PridaLix
 					break;
 				}
 			}
-			// A click right of the last column hits no cell; this return leaves m_bInitStep false.
+			// A click right of the last column hits no cell; this return restores m_bInitStep first.
 			if (i >= listDftStyleStepCfg.Columns.Count)
 			{
+				m_bInitStep = true;
 				return;
 			}
 			m_currClm = i;
@@ -153,10 +154,11 @@ namespace PridaLix
 					data_AddItem(m_nRowCnt, false);
 					flag = true;
 				}
-				// Steps with an ID of 255 or more are not edited here. This return leaves
-				// m_bInitStep false.
+				// Steps with an ID of 255 or more are not edited here. This return restores
+				// m_bInitStep first.
 				if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepID >= 255)
 				{
+					m_bInitStep = true;
 					return;
 				}
 				if (flag2 && !m_bReadOnly)
@@ -239,7 +241,7 @@ namespace PridaLix
 					Adv_SortStepIDAndLineID();
 				}
 				// In mode 2 the clicked step's ID is also shown as the start step index.
-				if (mainForm.m_mode == 2)
+				if (mainForm.m_mode == 2 && m_currRow < m_dataAdv.Count)
 				{
 					m_nJumpStepLineID = m_dataAdv[m_currRow].dwStepID;
 					if (m_nJumpStepLineID > 0)
@@ -363,7 +365,8 @@ namespace PridaLix
 								strFile = winFormAddSIMLoad.m_strFile;
 								byte[] bytes = new byte[1];
 								// The name is cut to 255 characters to fit the byte buffer. With
-								// multibyte encodings the byte count can still exceed 255.
+								// multibyte encodings the byte count can still exceed 255, so the
+								// copy below stops at the buffer's end.
 								if (strFile.Length >= 256)
 								{
 									strFile = strFile.Substring(0, 255);
@@ -376,7 +379,7 @@ namespace PridaLix
 								stepInfoT4.dwSIMRes0 = winFormAddSIMLoad.m_uSIMUnit;
 								bytes = Encoding.Default.GetBytes(strFile);
 								Array.Clear(stepInfoT4.vcSimFileName, 0, stepInfoT4.vcSimFileName.Length);
-								Array.Copy(bytes, stepInfoT4.vcSimFileName, bytes.Length);
+								Array.Copy(bytes, stepInfoT4.vcSimFileName, Math.Min(bytes.Length, stepInfoT4.vcSimFileName.Length));
 								// Only the first data set stored under a given CRC is kept; later
 								// steps with the same CRC reuse that entry.
 								if (num9 > 0 && !dictSIMDatas.ContainsKey(num9))
