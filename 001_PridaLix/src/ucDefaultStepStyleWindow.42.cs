@@ -350,10 +350,10 @@ namespace PridaLix
                 }
                 // In mode 2 the clicked row's step ID is shown as the jump or start step. An ID of
                 // 0 leaves the box unchanged.
-                if (2 == mainForm.m_mode)
+                if (2 == mainForm.m_mode && m_currRow < m_dataAdv.Count)
                 {
-                    // With an empty list m_currRow is 0 and m_dataAdv[0] throws here, unless rows
-                    // were added above.
+                    // With an empty list there is no row to read, so that case takes the else
+                    // branch.
                     m_nJumpStepLineID = (int)m_dataAdv[m_currRow].dwStepID;
                     if (m_nJumpStepLineID > 0) itxtStartStepIdx.Text = m_nJumpStepLineID.ToString();
                 }
@@ -676,8 +676,9 @@ namespace PridaLix
                                             {
                                                 // Auxiliary variables store only the display name in
                                                 // the cell, and the inline editor then takes over.
-                                                // This writes SubItems[m_currClm] without checking
-                                                // its count first.
+                                                // Empty cells are added up to the clicked column
+                                                // before SubItems[m_currClm] is written.
+                                                while (listDftStyleStepCfg.Items[m_currRow].SubItems.Count <= m_currClm) listDftStyleStepCfg.Items[m_currRow].SubItems.Add("");
                                                 listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = SysVarWindow.strAuxName;
                                                 ListViewItem.ListViewSubItem tmpLabel = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
                                                 if (4 == m_currClm)
@@ -777,6 +778,7 @@ namespace PridaLix
                                             }
                                             else//辅助变量
                                             {
+                                                while (listDftStyleStepCfg.Items[m_currRow].SubItems.Count <= m_currClm) listDftStyleStepCfg.Items[m_currRow].SubItems.Add("");
                                                 listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = SysVarWindow.strAuxName;//添加辅助变量  //获取该项以便回写启动条件和更改其背景色
                                                 ListViewItem.ListViewSubItem tmpLabel = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
                                                 if (7 == m_currClm)
