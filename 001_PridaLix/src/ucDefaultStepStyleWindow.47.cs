@@ -449,13 +449,13 @@ namespace PridaLix
                     {
                         clickedStepInfo.dwPrtVoltInspect = 0;
                         clickedStepInfo.boPrtVoltInspectType = false;
-                        if (chlParam.CurUnit > 0)
+                        if (chlParam.VolUnit > 0)
                         {
-                            clickedStepInfo.dPrtVoltInspectValue = Misc.ChangeToValue(value, (EnumUnitType)chlParam.CurUnit);
+                            clickedStepInfo.dPrtVoltInspectValue = Misc.ChangeToValue(value, (EnumUnitType)chlParam.VolUnit);
                         }
                         else
                         {
-                            clickedStepInfo.dPrtVoltInspectValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+                            clickedStepInfo.dPrtVoltInspectValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
                         }
                     }
                     else if (column == NEW_COL_PRT_AUXVOLTUP)
@@ -498,7 +498,7 @@ namespace PridaLix
                         clickedStepInfo.dwPrtTemptureLower = 0;
                         clickedStepInfo.boPrtTemptureLowerType = false;
 
-                        clickedStepInfo.dPrtTemptureLowerValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                        clickedStepInfo.dPrtTemptureLowerValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
                     }
                 }
                 else
