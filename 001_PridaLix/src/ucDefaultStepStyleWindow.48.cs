@@ -170,8 +170,8 @@ namespace PridaLix
                     {
                         // A positive unit setting in the main form's ChlParamUnitVal overrides the
                         // step's own unit for the conversion. A setting of zero or below falls
-                        // back to modeArg. The same rule holds for voltage, power and internal
-                        // resistance.
+                        // back to modeArg. The same rule holds for voltage, capacity, power and
+                        // internal resistance.
                         if (mParamUnit.CurUnit > 0)
                         {
                             num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CurUnit);
@@ -220,6 +220,14 @@ namespace PridaLix
                         {
                             num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
                         }
+                    }
+                    else if (mParamUnit.CapUnit > 0)
+                    {
+                        num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CapUnit);
+                    }
+                    else
+                    {
+                        num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
                     }
                     // Storing a literal value clears the variable marker on the item, and clears
                     // the matching variable type and index in m_stepTCfg. This keeps the two
@@ -792,7 +800,7 @@ namespace PridaLix
                             if (flag3)
                             {
                                 flag = true;
-                                clickedStepInfo.mProfPrtParam.dTelletia_PrtVolPerCentage = (long)Misc.ChangeToValue(valuePer, EnumUnitType.eUnit_Volt);
+                                clickedStepInfo.mProfPrtParam.dTelletia_PrtVolPerCentage = Misc.ChangeToValue(valuePer, EnumUnitType.eUnit_Volt);
                             }
                             else
                             {
