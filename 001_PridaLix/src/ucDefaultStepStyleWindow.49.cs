@@ -87,6 +87,7 @@ namespace PridaLix
                     {
                         case EnumStepType.stChgVolt:
                         case EnumStepType.stChgCurrVolt:
+                        case EnumStepType.stDChgCurrVolt:
                         case EnumStepType.stCCPreCCVChg:
                         case EnumStepType.stCVChgNOCutoff:
                         case EnumStepType.stCCPwrPrChg:
