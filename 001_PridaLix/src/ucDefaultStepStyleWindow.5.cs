@@ -118,6 +118,7 @@ namespace PridaLix
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_NotExists), multLangMng.GetLangStr(EnumLangID.Include_Log_ERROR), MessageBoxButtons.OKCancel,
                                                                        MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     Application.ExitThread();
+                    return;
                 }
                 
                 //@ check extern file
@@ -127,6 +128,7 @@ namespace PridaLix
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BTSC_UnRegStepFile), multLangMng.GetLangStr(EnumLangID.Include_Log_ERROR), MessageBoxButtons.OKCancel,
                                                                        MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     Application.ExitThread();
+                    return;
                 }
 
 
@@ -138,6 +140,7 @@ namespace PridaLix
                         MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_LoadStepFile), multLangMng.GetLangStr(EnumLangID.Include_Log_ERROR), MessageBoxButtons.OKCancel, 
                                                                             MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                         Application.ExitThread();
+                        return;
                     }
                     addStepFileToHistory(strExternFile);
                 }
@@ -238,6 +241,9 @@ namespace PridaLix
             }
         }
 
+        [DllImport("kernel32.dll", EntryPoint = "UnmapViewOfFile")]
+        private static extern bool UnmapSharedView(IntPtr lpBaseAddress);
+
         unsafe public bool getShareMemory()
         {
             string errstr = "";
@@ -251,6 +257,7 @@ namespace PridaLix
                 if (IntPtr.Zero != lpData)
                 {
                     Marshal.Copy(lpData, t_getData, 0, t_getData.Length);
+                    UnmapSharedView(lpData);
                     //@ 解码
                     offset = m_getData.Decode(t_getData, nMaxStepBufLen, ref errstr, false);
 
@@ -272,6 +279,7 @@ namespace PridaLix
                 mainWindow.CloseHandle(hm);
                 return false;
             }
+            mainWindow.CloseHandle(hm);
 
             #region [配置缓冲区]
             double _maxCpapQ = 3600.0 * 1e7;
@@ -607,6 +615,8 @@ namespace PridaLix
             if (IntPtr.Zero != lpData)
             {
                 Marshal.Copy(lpData, t_getData, 0, nMaxLen);
+                UnmapSharedView(lpData);
+                mainWindow.CloseHandle(hm);
                 int val = nSubMaxLen;
                 nMoveCnt = 0;
                 //@前4个字节为文件个数

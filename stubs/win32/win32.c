@@ -10,9 +10,10 @@
  *   the handle Mono's form answers to (its client window inside the titled one).
  * - SendMessage / PostMessage: an X ClientMessage that Mono's Windows Forms takes as a posted
  *   message, so it reaches the WndProc of the form whose Handle is hWnd (SendMessage does not wait).
- * - OpenFileMapping / MapViewOfFile / CloseHandle: a named mapping is the file of that name under
- *   /dev/shm, made and sized by whoever plays the host; 0 where none exists (the standalone start).
- *   A view maps the file shared, read-only or read/write per the access asked for.
+ * - OpenFileMapping / MapViewOfFile / UnmapViewOfFile / CloseHandle: a named mapping is the file
+ *   of that name under /dev/shm, made and sized by whoever plays the host; 0 where none exists
+ *   (the standalone start). A view maps the file shared, read-only or read/write per the access
+ *   asked for.
  * - GetScrollPos, GetDoubleClickTime, GetCursorPos, SetCursorPos, SetFocus: plain answers.
  */
 #include <ctype.h>
@@ -384,6 +385,9 @@ void *OpenFileMapping(unsigned int access, int inherit, const char *name)
     return fd < 0 ? 0 : (void *)(intptr_t)fd;
 }
 
+/* The views mapped below and their lengths, which UnmapViewOfFile needs. */
+static struct { void *view; size_t len; } g_views[64];
+
 /* Maps the file shared, so the host sees what is written; bytes 0 maps all of it. */
 void *MapViewOfFile(void *mapping, unsigned int access, unsigned int high, unsigned int low,
                     unsigned int bytes)
@@ -392,10 +396,29 @@ void *MapViewOfFile(void *mapping, unsigned int access, unsigned int high, unsig
     if (!mapping || fstat((int)(intptr_t)mapping, &st) != 0)
         return 0;
     off_t offset = (off_t)high << 32 | low;
-    void *view = mmap(NULL, bytes ? bytes : st.st_size - offset,
-                      access & 2 ? PROT_READ | PROT_WRITE : PROT_READ, MAP_SHARED,
+    size_t len = bytes ? bytes : st.st_size - offset;
+    void *view = mmap(NULL, len, access & 2 ? PROT_READ | PROT_WRITE : PROT_READ, MAP_SHARED,
                       (int)(intptr_t)mapping, offset);
-    return view == MAP_FAILED ? 0 : view;
+    if (view == MAP_FAILED)
+        return 0;
+    for (size_t i = 0; i < sizeof g_views / sizeof g_views[0]; i++)
+        if (!g_views[i].view) {
+            g_views[i].view = view;
+            g_views[i].len = len;
+            break;
+        }
+    return view;
+}
+
+/* Unmaps a view that MapViewOfFile gave; what was written stays in the file. */
+int UnmapViewOfFile(void *view)
+{
+    for (size_t i = 0; view && i < sizeof g_views / sizeof g_views[0]; i++)
+        if (g_views[i].view == view) {
+            g_views[i].view = 0;
+            return munmap(view, g_views[i].len) == 0;
+        }
+    return 0;
 }
 
 /* Closes what OpenFileMapping opened; its views stay mapped. */
