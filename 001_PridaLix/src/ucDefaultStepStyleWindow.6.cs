@@ -13,6 +13,8 @@ namespace PridaLix
     public partial class ucDefaultStepStyleWindow : UserControl
     {
         #region 与主线程通信
+        [DllImport("kernel32.dll", EntryPoint = "UnmapViewOfFile")]
+        private static extern bool UnmapShareView(IntPtr lpBaseAddress);
         private bool setShareMemory()
         {
             // This opens an existing named mapping and does not create one, so the main process
@@ -20,7 +22,7 @@ namespace PridaLix
             // mapping.
             IntPtr nHandle = mainWindow.OpenFileMapping((int)mainWindow.FileMapAccess.FileMapWrite, 0, mainForm.m_mapName);
             IntPtr pView = mainWindow.MapViewOfFile(nHandle, mainWindow.FileMapAccess.FileMapWrite, 0, 0, 0);
-            // Only a failed view is checked here. The handle is closed on this path only.
+            // Only a failed view is checked here. The handle is closed on this path before returning.
             if (pView == IntPtr.Zero)
             {
                 mainWindow.CloseHandle(nHandle);
@@ -28,6 +30,8 @@ namespace PridaLix
                 return false;
             }
             #region insert infomation into share memory  
+            try
+            {
             TestInfo testInfo = new TestInfo();
             StepInfoTS stepInfo = new StepInfoTS(0);
             bool bStdFileType = false;
@@ -72,6 +76,12 @@ namespace PridaLix
 
             #endregion
             return true;
+            }
+            finally
+            {
+                UnmapShareView(pView);
+                mainWindow.CloseHandle(nHandle);
+            }
         }
 
         #endregion 与主线程通信 
@@ -433,7 +443,7 @@ namespace PridaLix
  
                     // The start step is focused only when it lies within the last step ID of
                     // m_dataAdv.
-                    if (m_testInfo.dwStartFirstStepID > 0 && m_testInfo.dwStartFirstStepID <= m_dataAdv[m_dataAdv.Count - 1].dwStepID)
+                    if (m_dataAdv.Count > 0 && m_testInfo.dwStartFirstStepID > 0 && m_testInfo.dwStartFirstStepID <= m_dataAdv[m_dataAdv.Count - 1].dwStepID)
                     {
                         int nLineNo = 0;
                         nLineNo = SearchStepLineNo((int)m_testInfo.dwStartFirstStepID);
@@ -673,7 +683,7 @@ namespace PridaLix
                             MessageBox.Show("SIM Data CRC failed!");
                         }
                         dataSt.m_nSIMCRC = crc;                        
-                        dictSIMDatas.Add(crc, dataSt);
+                        if (!dictSIMDatas.ContainsKey(crc)) dictSIMDatas.Add(crc, dataSt);
                     }
                 }
             }
@@ -689,6 +699,8 @@ namespace PridaLix
             // for writing.
             FileStream fs = new FileStream(strStepFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             BinaryReader mBinaryReader = new BinaryReader(fs, Encoding.UTF8);
+            try
+            {
             string [] tmp = strStepFilePath.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
             int nSplitCnt = tmp.Length;
             string subString = tmp[nSplitCnt - 1];
@@ -759,6 +771,12 @@ namespace PridaLix
             mBinaryReader.Close();
             fs.Close();
             return bResault;
+            }
+            finally
+            {
+                mBinaryReader.Close();
+                fs.Close();
+            }
         }
         private bool readTempStepTFile(string strStepFilePath,ref bool bStdFileType, ref UnStepInfoTS tempstepInfos, ref TestInfo testInfo)
         {
@@ -766,8 +784,10 @@ namespace PridaLix
             string strMsg = "";
             // Unlike the .njob reader, this opens the file with default sharing, so it fails if
             // another process has the file open for writing.
-            FileStream mFileStream = new FileStream(strStepFilePath, FileMode.Open);
+            FileStream mFileStream = new FileStream(strStepFilePath, FileMode.Open, FileAccess.Read);
             BinaryReader mBinaryReader = new BinaryReader(mFileStream, Encoding.UTF8);
+            try
+            {
 
             string[] tmp = strStepFilePath.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
             int nSplitCnt = tmp.Length;
@@ -885,6 +905,12 @@ namespace PridaLix
             mBinaryReader.Close();
             mFileStream.Close();
             return bResault;
+            }
+            finally
+            {
+                mBinaryReader.Close();
+                mFileStream.Close();
+            }
 
 
         }
