@@ -729,6 +729,8 @@ namespace PridaLix
             string strReadErr = "";
             int offBufLen = 0;
             string strFileName = "";
+            try
+            {
             if (strStepFilePath.EndsWith(".njob"))
             {
                 strFileName = strStepFilePath;
@@ -774,9 +776,13 @@ namespace PridaLix
 
             // The writer is closed before the delete below, because an open handle would block
             // File.Delete.
+            }
+            finally
+            {
             w.Flush();
             w.Close();
             fs.Close();
+            }
 
             if (!ret)
             {
