@@ -560,6 +560,7 @@ namespace PridaLix {
 
         public bool AddProfPrtParamToConstVar(ProfessialProtectParam mProfProtectParam)
         {
+            ProfessialProtectParam m_ProfProtectParam = mProfProtectParam;
             if (mProfProtectParam.btProPrtEnable > 0)
             {
                 if (m_ProfProtectParam.bTelletia_CVSpeedSetting == true)
