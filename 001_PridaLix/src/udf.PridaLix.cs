@@ -58,7 +58,7 @@ private void menuItemCheckSteps_Click(object sender, EventArgs e)
             // Detect error info:   Has AnalyseInfo strError
             bool bStepError = true;
 
-            List<UNIT_INFO> cUnitTemp = this.m_vcUnitRng;
+            List<UNIT_INFO> cUnitTemp = new List<UNIT_INFO>(this.m_vcUnitRng);
             List<Chl> cChlTemp = new List<Chl>(this.m_vcChl);
 
             // nMainChl and nAuxChl start at the channel count, which means "not found". The tests
@@ -292,7 +292,7 @@ private void menuItemCheckSteps_Click(object sender, EventArgs e)
             // Detect error info:   Has AnalyseInfo strError
             bool bStepError = true;
 
-            List<UNIT_INFO> cUnitTemp = this.m_vcUnitRng;
+            List<UNIT_INFO> cUnitTemp = new List<UNIT_INFO>(this.m_vcUnitRng);
             List<Chl> cChlTemp = new List<Chl>(this.m_vcChl);
 
             // nMainChl and nAuxChl start at the channel count, which means "not found". The tests
