@@ -364,6 +364,10 @@ namespace PridaLix
                     (c == '.') ||
                     (c == ' '))
                 {
+                    if (nTempStrLen >= preStr.Length)
+                    {
+                        Array.Resize(ref preStr, preStr.Length * 2);
+                    }
                     preStr[nTempStrLen] = c;
                     nTempStrLen++;
                 }
@@ -499,12 +503,11 @@ namespace PridaLix
             // each other.
             if (msgSubPack.m_btToWrite == 1)
             {
-                if (msgSubPack.m_btDataType == DBCValueType.eDBCValType_Unsigned ||
-                    msgSubPack.m_btDataType == DBCValueType.eDBCValType_Signed)
+                if (msgSubPack.m_btDataType == DBCValueType.eDBCValType_Unsigned)
                 {
                     temp = BitConverter.ToUInt32(msgSubPack.m_vcbtWriteMsg, 0).ToString();
                 }
-                else if (msgSubPack.m_btDataType == DBCValueType.eDBCValType_Unsigned)
+                else if (msgSubPack.m_btDataType == DBCValueType.eDBCValType_Signed)
                 {
                     temp = BitConverter.ToInt32(msgSubPack.m_vcbtWriteMsg, 0).ToString();
                 }
@@ -1115,7 +1118,7 @@ namespace PridaLix
                         else
                         {
 
-                            richTextBox_SetVarValue.Text = "";
+                            richTextBoxConstomFun.Text = "";
                         }
 
 
