@@ -314,7 +314,7 @@ namespace PridaLix
                                         strTmp + "\" DBC " +
                                         multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
 
-                    this.textBox_SetVarName.Focus();
+                    this.itxtConstomFunName.Focus();
                     return;
                 }
             }
@@ -365,7 +365,7 @@ namespace PridaLix
             {
                 string s;
                 string s1;
-                s = dataGridView[m_nCol, m_nRow].Value.ToString();
+                s = Convert.ToString(dataGridView[m_nCol, m_nRow].Value);
                 // Type 1 is a custom variable and type 2 a function. Any other type compares
                 // against the variable name box.
                 if (m_btCurEditVarType == 1)
@@ -868,7 +868,7 @@ namespace PridaLix
             btn_SaveConstomFun.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomFunUpdate);
 
             value = "";
-            value = dataGridView[m_nCol, m_nRow].Value.ToString();
+            value = Convert.ToString(dataGridView[m_nCol, m_nRow].Value);
             if (!value.Equals(""))
             {
                 if (m_nCol < 4)
