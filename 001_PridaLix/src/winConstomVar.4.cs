@@ -36,9 +36,9 @@ namespace PridaLix
             if (iCol >= 0 && iRow >= 0)
             {
                 string modestr = "";
-                // Converts the screen cursor position to the form's client coordinates and shifts
+                // Converts the screen cursor position to the grid's client coordinates and shifts
                 // it 12 pixels right.
-                System.Drawing.Point point = this.PointToClient(System.Windows.Forms.Control.MousePosition);
+                System.Drawing.Point point = this.dataGridView.PointToClient(System.Windows.Forms.Control.MousePosition);
                 point.X += 12;
                 // Convert.ToString turns a null cell value into an empty string, so empty cells
                 // fall through the check below.
