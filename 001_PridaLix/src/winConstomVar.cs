@@ -1379,11 +1379,14 @@ namespace PridaLix
 			}
 			else
 			{
+				if (text.Length > array2.Length)
+				{
+					array2 = new char[text.Length];
+				}
 				foreach (char c3 in text)
 				{
 					char c4 = c3;
-					// The plain path writes into the 400-char buffer without a bound; the buffer
-					// size caps how long the text can be.
+					// The plain path writes into a buffer grown to fit the whole text.
 					array2[num2++] = c4;
 				}
 				if (num2 > 0)
@@ -1398,7 +1401,7 @@ namespace PridaLix
 						array7[num6] = array2[num6];
 					}
 					text2 = new string(array7);
-					text2 = text2.Trim();
+					text2 = text2.Trim("\0".ToCharArray());
 					this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
 					this.richTextBox_SetVarValue.AppendText(text2);
 					num2 = 0;
