@@ -198,7 +198,7 @@ namespace PridaLix
                         // gives 2,3,4,5. The earlier entries are dropped.
                         int nStartRow = m_vcRowCtrl[m_vcRowCtrl.Count - 1];
                         m_vcRowCtrl.Clear();
-                        for (int i = nStartRow; i <= nCurrRow; i++)
+                        for (int i = Math.Min(nStartRow, nCurrRow); i <= Math.Max(nStartRow, nCurrRow); i++)
                         {
                             m_vcRowCtrl.Add(i);
                         }
@@ -216,7 +216,7 @@ namespace PridaLix
                     // Clicking a row that is already selected removes it. Clicking a new row adds
                     // it.
                     bool blike = false;
-                    for (int i = 0; i < m_vcRowCtrl.Count; i++)
+                    for (int i = m_vcRowCtrl.Count - 1; i >= 0; i--)
                     {
                         if (nCurrRow == m_vcRowCtrl[i])
                         {
