@@ -158,6 +158,7 @@ namespace PridaLix
 
         private void dataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
+            e.Control.KeyPress -= new KeyPressEventHandler(itxtHexstringControl_KeyPress);
             if ((dataGridView.CurrentCell.ColumnIndex == 1 || dataGridView.CurrentCell.ColumnIndex == 2))
             {
                 // Every key filter is removed before one is added. The grid reuses its editing
@@ -238,8 +239,8 @@ namespace PridaLix
                 e.Control.KeyPress -= new KeyPressEventHandler(itxtMinusDecimalControl_KeyPress);
                 e.Control.KeyPress -= new KeyPressEventHandler(itxtstringControl_KeyPress);
                 e.Control.KeyPress -= new KeyPressEventHandler(itxtUnitControl_KeyPress);
-                // The write-value column adds the hex-string filter. That filter is not in the
-                // removal list above, so it is not detached when another column is edited.
+                // The write-value column adds the hex-string filter. That filter is removed at the
+                // top of this handler, so it is detached when another column is edited.
                 e.Control.KeyPress += new KeyPressEventHandler(itxtHexstringControl_KeyPress);
                 (dataGridView.Columns[dataGridView.CurrentCell.ColumnIndex] as DataGridViewTextBoxColumn).MaxInputLength = 128;
             }
