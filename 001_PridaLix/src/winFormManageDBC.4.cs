@@ -380,7 +380,8 @@ namespace PridaLix
         private void dataGridView_MouseDown(object sender, MouseEventArgs e)
         {            
             // Only a press on a cell in the NEW_COL_Move column can start a row drag. Presses
-            // elsewhere leave the earlier drag box as it is.
+            // elsewhere clear the earlier drag box.
+            dragBoxFromMouseDown = Rectangle.Empty;
             DataGridView.HitTestInfo hit = dataGridView.HitTest(e.X, e.Y);
             if (hit.Type != DataGridViewHitTestType.Cell)
             {
