@@ -709,7 +709,7 @@ namespace PridaLix
             }
             else if (e.KeyCode == Keys.V)
             {
-                if (m_bCtrl)
+                if (m_bCtrl && bHasCopy)
                 {
                     menuItemPaste_Click(null, null);
                 }
@@ -965,7 +965,7 @@ namespace PridaLix
             else if (m_currClm >= NEW_COL_NGVAR)
             {
                 int nItemCount = listView_NGParameter.Items.Count;
-                if (listView_NGParameter.Items[nItemCount - 1].SubItems[2].Text.Equals("*"))
+                if (listView_NGParameter.Items[nItemCount - 1].SubItems[NEW_COL_NGVAR].Text.Equals("*"))
                 {
                     System.Windows.Forms.MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataInsertFullRow));
                     return;
@@ -1535,11 +1535,19 @@ namespace PridaLix
                     else
                     {
                         // Convert.ToUInt32 with base 16 reads the text as hex, so "1A" is stored
-                        // as 26. No range check is made on this path.
+                        // as 26. It is not compared with the maximum on this path.
                         if (Misc.IsHexNumNonLen(strText))
                         {
                             UInt32 uiValue = 0;
-                            uiValue = Convert.ToUInt32(strText, 16);
+                            try
+                            {
+                                uiValue = Convert.ToUInt32(strText, 16);
+                            }
+                            catch (OverflowException)
+                            {
+                                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+                                return;
+                            }
                             pWork.bValMinVar = false;
                             pWork.fValueMin = uiValue;
                             m_bEdited = true;
@@ -1551,13 +1559,13 @@ namespace PridaLix
                             // Any other text is taken as a custom-variable name. A name that is
                             // found sets source 1, its ID and its name; a name that is not found
                             // shows the retry message and keeps the editor.
-                            pWork.bValMinVar = true;
-                            pWork.fValueMin = 0;
                             if (!strText.Equals(""))
                             {
                                 cvWork = maddConstomVarS.gGetConstomVarByName(strText);
                                 if (cvWork != null)
                                 {
+                                    pWork.bValMinVar = true;
+                                    pWork.fValueMin = 0;
                                     UInt32 uiVarID = 0;
                                     uiVarID = maddConstomVarS.gGetVarID(new string(cvWork.m_vcchName));
                                     pWork.dwValueMinID = uiVarID;
@@ -1602,7 +1610,15 @@ namespace PridaLix
                         if (Misc.IsHexNumNonLen(strText))
                     {
                         UInt32 uiValue = 0;
-                        uiValue = Convert.ToUInt32(strText, 16);
+                        try
+                        {
+                            uiValue = Convert.ToUInt32(strText, 16);
+                        }
+                        catch (OverflowException)
+                        {
+                            MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+                            return;
+                        }
                         pWork.bValMaxVar = false;
                         pWork.fValueMax = uiValue;
                         m_bEdited = true;
