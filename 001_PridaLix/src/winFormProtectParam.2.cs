@@ -410,9 +410,9 @@ namespace PridaLix
             currParam.dDeltaVolt = Misc.ChangeToValue(strText, EnumUnitType.eUnit_Volt);
             // A row counts as set when any of begin, end, seconds or delta is positive; an
             // all-zero or blank row clears its flag rather than storing zeros. The nanosecond part
-            // alone does not enable the row, so a time under one second with everything else zero
-            // leaves the row off.
-            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwS > 0 || currParam.dDeltaVolt > 0)
+            // alone also enables the row, so a time under one second with everything else zero
+            // still sets the row.
+            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwNS > 0 || currParam.dDeltaVolt > 0)
             {
                 m_ProfProtectParam.bCVVSpeedSetting1 = true;
                 m_ProfProtectParam.dTelletia_CVVoltSpeedSetting1[0] = currParam.dBgn;
