@@ -27,11 +27,10 @@ namespace PridaLix
             }
             // This flag is set as soon as the table has rows, whether or not any row is enabled.
             m_ProfProtectParam.bTelletia_CurBiasSetting = true;
-            // In the first row each value passes through a cast to long, so fractions are dropped.
-            // For example, 2.7 becomes 2. Rows two and three keep the full double.
-            dCurBias1Value = (long)Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[1].Text, EnumUnitType.eUnit_Cap);
-            dCurBias2Value = (long)Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = (long)Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            // The first row keeps the full double for each value, as rows two and three do.
+            dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[1].Text, EnumUnitType.eUnit_Cap);
+            dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[2].Text, EnumUnitType.eUnit_Cap);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[3].Text, EnumUnitType.eUnit_Volt);
             // If all three values are zero or negative, row 1 is disabled. Its previous array
             // contents stay in place but are not used.
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
