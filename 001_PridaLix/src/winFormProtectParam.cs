@@ -231,6 +231,11 @@ namespace PridaLix
             {
                 listVoltChgUp.Columns[1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CapLower) + Misc.UnitStrWithTag(EnumUnitType.eUnit_Cap_mAh);
                 listVoltChgUp.Columns[2].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CapUpper) + Misc.UnitStrWithTag(EnumUnitType.eUnit_Cap_mAh);
+                if (checkVoltChgUpRate.Checked == true)
+                {
+                    radioBtnVoltCutChgUp.Checked = false;
+                    radioBtnCapCutChgUp.Checked = true;
+                }
                 radioBtnVoltCutChgUp.Enabled = false;
                 radioBtnCapCutChgUp.Enabled = true;
 
