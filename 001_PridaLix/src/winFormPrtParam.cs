@@ -109,9 +109,8 @@ namespace PridaLix
         /// </summary>
         private ChlParamUnitVal mParamUnit;
         /// <summary>
-        /// Index of the edited step; Load returns early when it is negative, but GetParam and the
-        /// copy handlers index the list with it unchecked, so they need a valid index or the List
-        /// indexer throws.
+        /// Index of the edited step; Load, GetParam and the copy handlers return early when it is
+        /// negative, so the list is only indexed with a non-negative row.
         /// </summary>
         private int m_nStepRow = 0;
         /// <summary>
@@ -214,7 +213,7 @@ namespace PridaLix
             }
 
             // With a negative row only the captions and unit labels are set and every box stays
-            // empty; the handlers that call GetParam do not repeat this check.
+            // empty; GetParam and the copy handlers make the same check.
             if (m_nStepRow < 0)
                 return;
 
@@ -982,8 +981,9 @@ namespace PridaLix
         /// </summary>
         private void GetParam()
         {
-            // m_nStepRow must be a valid index here; unlike Load, there is no check for a negative
-            // row.
+            // Like Load, a negative row leaves every step untouched.
+            if (m_nStepRow < 0)
+                return;
             StepInfoT sti = m_stepTCfg[m_nStepRow];
             String strPrt = itxtBoxPrtVoltUpper.Text.Trim();
 
@@ -1734,6 +1734,11 @@ namespace PridaLix
         private void btnSaveByStep_Click(Object sender, EventArgs e)
         {
             GetParam();
+            if (m_nStepRow < 0)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
             StepInfoT sti = m_stepTCfg[m_nStepRow];
 
             for (int i = 0; i < m_stepTCfg.Count; i++)
@@ -1759,6 +1764,11 @@ namespace PridaLix
         private void btnSaveAllStep_Click(Object sender, EventArgs e)
         {
             GetParam();
+            if (m_nStepRow < 0)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
 
             StepInfoT sti = m_stepTCfg[m_nStepRow];
 
@@ -1847,11 +1857,12 @@ namespace PridaLix
 
         /// <summary>
         /// FormClosing fires for every way the dialog closes, including after a button handler has
-        /// set DialogResult, and this handler sets Abort each time it runs.
+        /// set DialogResult, and this handler sets Abort unless the result is already OK.
         /// </summary>
         private void winFormPrtParam_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DialogResult = DialogResult.Abort;
+            if (DialogResult != DialogResult.OK)
+                DialogResult = DialogResult.Abort;
         }
 
         /// <summary>
