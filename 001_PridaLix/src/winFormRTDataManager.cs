@@ -906,8 +906,11 @@ namespace PridaLix
                 {
                     return;
                 }
-                e.Graphics.FillRectangle(new SolidBrush(bkColor), e.Bounds);
-                e.Graphics.DrawString(cbxTrans.Items[e.Index].ToString(), e.Font, new SolidBrush(fColor), e.Bounds);
+                using (SolidBrush bkBrush = new SolidBrush(bkColor), fBrush = new SolidBrush(fColor))
+                {
+                    e.Graphics.FillRectangle(bkBrush, e.Bounds);
+                    e.Graphics.DrawString(cbxTrans.Items[e.Index].ToString(), e.Font, fBrush, e.Bounds);
+                }
             }
         }
         /// <summary>
@@ -1120,7 +1123,8 @@ namespace PridaLix
                     }
                     selDataSt.m_vcchShortName = strRealValue.ToArray();
                     m_bEdited = true;
-                    hideDynamicCtrls();
+                    curCtrl.Visible = false;
+                    m_btCtrlBindRow = -1;
                 }
                 else if (m_currClm == NEW_COL_VAR_UNIT)
                 {
@@ -1130,7 +1134,8 @@ namespace PridaLix
                     }
                     selDataSt.m_vcchUnitName = strRealValue.ToArray();
                     m_bEdited = true;
-                    hideDynamicCtrls();
+                    curCtrl.Visible = false;
+                    m_btCtrlBindRow = -1;
                 }
                 else if (m_currClm == NEW_COL_VAL_FORMATE)
                 {
@@ -1147,7 +1152,8 @@ namespace PridaLix
                         selDataSt.btFixPoint = (byte)PosFixPoint(strRealValue);
                     }
                     m_bEdited = true;
-                    hideDynamicCtrls();
+                    curCtrl.Visible = false;
+                    m_btCtrlBindRow = -1;
                 }
                 (curCtrl.Tag as ListViewItem.ListViewSubItem).Text = strRealValue;
             }
@@ -1261,6 +1267,7 @@ namespace PridaLix
                             listView_RTDataList.Items[m_currRow].SubItems[NEW_COL_VAR_UNIT].Text = strUnit;
 
                             string strFormat = "###";
+                            rSt.btFixPoint = 0;
                             if (by.m_btValueType == TagValueType.eValue_float
              || by.m_btValueType == TagValueType.eValue_double)
                             {
@@ -1449,7 +1456,7 @@ namespace PridaLix
             if (m_bShift)
             {
                 //shift不刷新重置单选记录
-                for (int Ci = m_lastRow; Ci <= nCurrRow; Ci++)
+                for (int Ci = (m_lastRow < 0 ? nCurrRow : m_lastRow); Ci <= nCurrRow; Ci++)
                 {
                     RTDataSt selDataSt = m_RTDataSt.m_vcRTDataSt.ElementAt(Ci);
                     for (int i = 0; i < listView_RTDataList.Items[Ci].SubItems.Count; i++)
@@ -1941,6 +1948,7 @@ namespace PridaLix
             dataSt.m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName;
             dataSt.m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName;
             dataSt.btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint;
+            dataSt.dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit;
             if (m_currRow - 1 >= 0)
             {
                 m_RTDataSt.m_vcRTDataSt[m_currRow].dwVarID = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].dwVarID;
@@ -1949,6 +1957,7 @@ namespace PridaLix
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].m_vcchUnitName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].m_vcchShortName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].btFixPoint;
+                m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].dwTransUnit;
                 m_RTDataSt.m_vcRTDataSt[m_currRow - 1] = dataSt;
             }
             updateDataList();
@@ -1992,6 +2001,7 @@ namespace PridaLix
             dataSt.m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName;
             dataSt.m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName;
             dataSt.btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint;
+            dataSt.dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit;
             if (m_currRow + 1 < m_RTDataSt.m_vcRTDataSt.Count)
             {
                 // The entry below is the blank row, so the move stops and the blank row stays
@@ -2006,6 +2016,7 @@ namespace PridaLix
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].m_vcchUnitName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].m_vcchShortName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].btFixPoint;
+                m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].dwTransUnit;
                 m_RTDataSt.m_vcRTDataSt[m_currRow + 1] = dataSt;
             }
             updateDataList();
