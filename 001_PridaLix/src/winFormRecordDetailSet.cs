@@ -233,7 +233,7 @@ namespace PridaLix
 
         /// <summary>
         /// Fills the working list from a step's stored rules, skipping null entries. The entries
-        /// are added without CopyClone. Commits later replace the step's list with clones.
+        /// are added as clones. Commits later replace the step's list with clones.
         /// </summary>
         private void setRecordDetailSet(StepInfoT stepInfo)
         {
@@ -247,7 +247,7 @@ namespace PridaLix
                 if (stepInfo.setRecordDetailSetStS.m_vcRecordDetailSetStS[l] != null)
                 {
                     RecordDetailSt rcSt;
-                    rcSt = stepInfo.setRecordDetailSetStS.m_vcRecordDetailSetStS[l];
+                    rcSt = stepInfo.setRecordDetailSetStS.m_vcRecordDetailSetStS[l].CopyClone();
                     m_vcRecordDetailSetData.Add(rcSt);
                 }
             }
@@ -1923,7 +1923,7 @@ namespace PridaLix
                     case EnumStepType.stSim:
                         displayStr = Misc.EnumStepTypeToStr(data.dwStepType);
                         newItem.SubItems[NEW_COL_STEP_NAME].Text = displayStr; //>   工步名称
-                        displayStr = string.Format("%s", m_stepTCfg[i].vcSimFileName);
+                        displayStr = System.Text.Encoding.Default.GetString(m_stepTCfg[i].vcSimFileName).Trim('\0');
                         newItem.SubItems[NEW_COL_STEP_ARG].Text = displayStr;  //>   工步参数
                         break;
                     // Discharge-voltage rows show only their name, in red; their argument and
@@ -2877,8 +2877,12 @@ namespace PridaLix
                     return;
                 }
 
-                e.Graphics.FillRectangle(new SolidBrush(bakColor), e.Bounds);
-                e.Graphics.DrawString(cbxSrcType.Items[e.Index].ToString(), e.Font, new SolidBrush(foreColor), e.Bounds);//>  plus
+                using (SolidBrush bakBrush = new SolidBrush(bakColor))
+                using (SolidBrush foreBrush = new SolidBrush(foreColor))
+                {
+                    e.Graphics.FillRectangle(bakBrush, e.Bounds);
+                    e.Graphics.DrawString(cbxSrcType.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);//>  plus
+                }
             }
         }
         /// <summary>
@@ -3057,7 +3061,7 @@ namespace PridaLix
                 nCpy = m_vcRecordDetailCopy.Count();
                 for (int i = 0; i < nCpy; i++)
                 {
-                    m_vcRecordDetailSetData.Add(m_vcRecordDetailCopy[i]);
+                    m_vcRecordDetailSetData.Add(m_vcRecordDetailCopy[i].CopyClone());
                 }
                 int TranCount;
                 TranCount = m_vcRecordDetailTrans.Count();
