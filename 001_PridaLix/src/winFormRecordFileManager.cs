@@ -549,17 +549,17 @@ public class winFormRecordFileManager : Form
             /// </summary>
             public void Timer_Out(object source, System.Timers.ElapsedEventArgs e)
             {
-                if (this.m_nClick == 2)
+                // Taking the count and resetting it before the handlers run lets the next press
+                // start fresh, and it makes the extra run at load a no-op.
+                int nClick = System.Threading.Interlocked.Exchange(ref this.m_nClick, 0);
+                if (nClick == 2)
                 {
                     this.Invoke(new list_DoubleClickInvoke(this.listView_RecordFileList_DoubleClick), null);
                 }
-                else if (this.m_nClick == 1)
+                else if (nClick == 1)
                 {
                     this.Invoke(new list_DoubleClickInvoke(this.listView_RecordFileList_Click), null);
                 }
-                // Resetting the count lets the next press start fresh, and it makes the extra run
-                // at load a no-op.
-                this.m_nClick = 0;
                 return;
             }
 
@@ -809,11 +809,7 @@ public class winFormRecordFileManager : Form
                         // shorter than 12, so it does not.
                         if (this.m_currClm == 2)
                         {
-                            m_btCtrlBindRow = this.m_currRow;
                             ListViewItem.ListViewSubItem subCurrItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm];
-                            // Stores the working-list index the inline commit will write to. With
-                            // 8 built-ins, view row 10 becomes entry 2.
-                            this.m_nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                             bool flag = false;
                             string str = "";
                             string text = subCurrItem.Text;
@@ -835,6 +831,10 @@ public class winFormRecordFileManager : Form
                             }
                             if (flag)
                             {
+                                m_btCtrlBindRow = this.m_currRow;
+                                // Stores the working-list index the inline commit will write to. With
+                                // 8 built-ins, view row 10 becomes entry 2.
+                                this.m_nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                                 editStrParamNameItem(subCurrItem);
                             }
                         }
@@ -933,7 +933,7 @@ public class winFormRecordFileManager : Form
             private void selectStrParamNameItem()
             {
                 string text = "";
-                winFromSelConstom winFromSelConstom = new winFromSelConstom(this.m_MsgPackAddS, this.m_addConstomVarS, this.m_btVarDBCMode, 2);
+                using winFromSelConstom winFromSelConstom = new winFromSelConstom(this.m_MsgPackAddS, this.m_addConstomVarS, this.m_btVarDBCMode, 2);
                 winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
                 if (winFromSelConstom.ShowDialog() == DialogResult.OK)
                 {
@@ -945,7 +945,7 @@ public class winFormRecordFileManager : Form
                         bool flag = false;
                         for (int i = 0; i < winFromSelConstom.m_vcStringMsgName.Count(); i++)
                         {
-                            ListViewItem.ListViewSubItem listViewSubItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm];
+                            ListViewItem.ListViewSubItem listViewSubItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME];
                             // Recomputed on every pass because m_currRow moves forward after each
                             // accepted name.
                             this.m_nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
@@ -964,18 +964,18 @@ public class winFormRecordFileManager : Form
                             }
                             else
                             {
-                                if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > this.m_currClm)
+                                if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_NAME)
                                 {
-                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm].Text = text2;
+                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME].Text = text2;
                                 }
                                 else
                                 {
                                     this.listView_RecordFileList.Items[this.m_currRow].SubItems.Add(text2);
                                 }
                                 string langStr = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataImportComment);
-                                if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > this.m_currClm + 1)
+                                if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_COMMENT)
                                 {
-                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm + 1].Text = langStr;
+                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_COMMENT].Text = langStr;
                                 }
                                 else
                                 {
