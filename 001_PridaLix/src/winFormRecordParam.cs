@@ -121,6 +121,7 @@ namespace PridaLix
                         }
                     }
                     itxtBoxRcrTime.Text = a;
+                    a = "";
                     if (!t.boRcrVoltType)
                     { //绝对值
                         if (t.dRcrVoltValue == fDefaultValue)
@@ -145,6 +146,7 @@ namespace PridaLix
                         }
                     }
                     itxtBoxRcrVolt.Text = a;
+                    a = "";
                     if (!t.boRcrCurrType)
                     {
                         if (t.dRcrCurrValue == fDefaultValue)
@@ -180,6 +182,7 @@ namespace PridaLix
         /// </summary>
         private void GetParam()
         {
+            if (m_nStepRow < 0) return;
             StepInfoT t = m_stepTCfg[m_nStepRow];
             String a = itxtBoxRcrTime.Text.Trim();
             if (t.btStepType != EnumStepType.stPulse && t.btStepType != EnumStepType.stCycle && t.btStepType != EnumStepType.stPause)
@@ -307,6 +310,7 @@ namespace PridaLix
         /// </summary>
         private void btnSaveByStep_Click(object sender, EventArgs e)
         {
+            if (m_nStepRow < 0) return;
             GetParam();
             StepInfoT step1 = m_stepTCfg[m_nStepRow];
             for (int i = 0; i < m_stepTCfg.Count; i++)
@@ -328,6 +332,7 @@ namespace PridaLix
         /// </summary>
         private void btnSaveAllStep_Click(object sender, EventArgs e)
         {
+            if (m_nStepRow < 0) return;
             GetParam();
             StepInfoT step1 = m_stepTCfg[m_nStepRow];
             for (int i = 0; i < m_stepTCfg.Count; i++)
@@ -347,7 +352,8 @@ namespace PridaLix
 
         private void winFormRecordParam_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DialogResult = DialogResult.Abort;//设为中断
+            if (DialogResult == DialogResult.None)
+                DialogResult = DialogResult.Abort;//设为中断
         }
 
         private void btnOK_Click(object sender, EventArgs e)
