@@ -210,7 +210,7 @@ namespace PridaLix
 
             if (listViewCheckMsg.Items.Count > 0)
             {
-                if (m_currRow < listViewCheckMsg.Items.Count)
+                if (m_currRow < listViewCheckMsg.Items.Count && m_currRow < m_vcMsgSubPackTs.Count)
                 {
                     ListViewItem.ListViewSubItem selListSubItem = listViewCheckMsg.Items[m_currRow].SubItems[m_currClm];
                     // The bound row is what CheckBoxCtrl_Leave uses to find the message to copy.
@@ -301,7 +301,10 @@ namespace PridaLix
                             // Checking overwrites the caller's barcode object with this message;
                             // unchecking leaves that object as it is, so the rebuild below marks
                             // rows from whatever it still holds.
-                            m_MsgBarcodeSubPackT.Copy(msgT);
+                            if (m_MsgBarcodeSubPackT != null)
+                            {
+                                m_MsgBarcodeSubPackT.Copy(msgT);
+                            }
                             strText = "√";
                         }
                         else
