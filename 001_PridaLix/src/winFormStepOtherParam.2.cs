@@ -501,6 +501,17 @@ namespace PridaLix
                             stepInfo.boInitStep = false;
                             stepInfo.dwInitStepID = 0;
                         }
+
+                        if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) != 0)
+                        {
+                            stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                            stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                        }
+                        else
+                        {
+                            stepInfo.boEndingStep = false;
+                            stepInfo.dwEndingStepID = 0;
+                        }
                     }
                     break;
                 case EnumStepType.stConstom:
@@ -578,6 +589,17 @@ namespace PridaLix
                         {
                             stepInfo.boInitStep = false;
                             stepInfo.dwInitStepID = 0;
+                        }
+
+                        if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) != 0)
+                        {
+                            stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                            stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                        }
+                        else
+                        {
+                            stepInfo.boEndingStep = false;
+                            stepInfo.dwEndingStepID = 0;
                         }
                     }
                     break;
@@ -684,6 +706,17 @@ namespace PridaLix
                             stepInfo.boInitStep = false;
                             stepInfo.dwInitStepID = 0;
                         }
+
+                        if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) != 0)
+                        {
+                            stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                            stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                        }
+                        else
+                        {
+                            stepInfo.boEndingStep = false;
+                            stepInfo.dwEndingStepID = 0;
+                        }
                     }
                     break;
                 case EnumStepType.stPause:			//暂停
@@ -698,6 +731,17 @@ namespace PridaLix
                         {
                             stepInfo.boInitStep = false;
                             stepInfo.dwInitStepID = 0;
+                        }
+
+                        if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) != 0)
+                        {
+                            stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                            stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                        }
+                        else
+                        {
+                            stepInfo.boEndingStep = false;
+                            stepInfo.dwEndingStepID = 0;
                         }
 
                         // Pause steps always lose their stop condition, whatever the row holds.
