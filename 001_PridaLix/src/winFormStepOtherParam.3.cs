@@ -42,8 +42,10 @@ namespace PridaLix
                     else
                     {
                         // The last step of the form has no list neighbour, so its next step is
-                        // built from m_stepTCfg[nStepLineIndex + 1]. This requires m_stepTCfg to
-                        // hold a line past the end of this form.
+                        // built from m_stepTCfg[nStepLineIndex + 1]. When m_stepTCfg holds no line
+                        // past the end of this form, the step is left as it is.
+                        if (nStepLineIndex + 1 >= m_stepTCfg.Count)
+                            continue;
                         NextStep = new ITEM_VALUE_SINGLE(0);
 
                         StepInfoT NextStepTCfg = m_stepTCfg[nStepLineIndex + 1];
