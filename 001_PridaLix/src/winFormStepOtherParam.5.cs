@@ -53,8 +53,8 @@ namespace PridaLix
                 {
                     // The 1 is subtracted because the first row-height band is the header. For
                     // example, with a row height of 20, Margin.Top of 3 and Y = 45, (45 - 2 - 3) /
-                    // 20 = 2, which gives item index 1.
-                    ItemIndex = (Point_Y - 2 - listView.Margin.Top) / listView.Columns[0].ImageList.ImageSize.Height - 1;
+                    // 20 = 2, which gives item index 1 plus the number of rows scrolled past.
+                    ItemIndex = (Point_Y - 2 - listView.Margin.Top) / listView.Columns[0].ImageList.ImageSize.Height - 1 + scrollPosY;
                 }
                 else
                 {
