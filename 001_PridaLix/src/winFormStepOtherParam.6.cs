@@ -162,10 +162,9 @@ namespace PridaLix
                                     setSelectTSubItemDftValue();
                                     listView_ModeArg_DrawAllItems();
                                     (cbxCtrl.Tag as ListViewItem.ListViewSubItem).Text = Txt;
-                                    // This branch resets the row colour in the output/record grid
-                                    // although the row was bounds-checked against the
-                                    // mode-argument grid.
-                                    listView_PrtRecParam.Items[nRow].BackColor = m_defRowBackColor;
+                                    // This branch resets the row colour in the mode-argument grid,
+                                    // against which the row was bounds-checked.
+                                    listView_ModeArg.Items[nRow].BackColor = m_defRowBackColor;
                                 }
                                 else
                                 {
@@ -292,9 +291,8 @@ namespace PridaLix
                                 {
                                     cbxCtrl.Items.Clear();
                                     cbxCtrl.Visible = false;
-                                    // Focus returns to the mode-argument grid here, not to the
-                                    // output/record grid being edited.
-                                    listView_ModeArg.Focus();
+                                    // Focus returns to the output/record grid being edited.
+                                    listView_PrtRecParam.Focus();
                                 }
                             }
                         }
@@ -656,12 +654,18 @@ namespace PridaLix
                 Color fillColor = Color.Black;
 
                 // draw background
-                e.Graphics.FillRectangle(new SolidBrush(rectColor), e.Bounds);
+                using (SolidBrush rectBrush = new SolidBrush(rectColor))
+                {
+                    e.Graphics.FillRectangle(rectBrush, e.Bounds);
+                }
 
                 // draw the text
                 if (e.Index >= 0)
                 {
-                    e.Graphics.DrawString(cbxStopCond.Items[e.Index].ToString(), e.Font, new SolidBrush(fillColor), e.Bounds);
+                    using (SolidBrush fillBrush = new SolidBrush(fillColor))
+                    {
+                        e.Graphics.DrawString(cbxStopCond.Items[e.Index].ToString(), e.Font, fillBrush, e.Bounds);
+                    }
                 }
             }
         }
