@@ -789,11 +789,11 @@ namespace PridaLix
                                     if (nJumpStepNo > m_stepTCfg[m_stepTCfg.Count - 1].dwStepID || nJumpStepNo == item.dwStepID)
                                     {
                                         MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_JumpStepNoErr));
-                                        for (int i = line + 1; i < m_stepTCfg.Count; i++)
+                                        for (int i = item_s.m_ListSINGLEStep[0].dwLineID + m_listboEndCondRow[line]; i < m_stepTCfg.Count; i++)
                                         {
-                                            // Here `line` is used as an index into m_stepTCfg,
-                                            // although elsewhere it is an end-condition row.
-                                            if (m_stepTCfg[line].dwStepID < m_stepTCfg[i].dwStepID)
+                                            // The search starts after the StepInfoT entry of this
+                                            // end-condition row (stepTmp).
+                                            if (stepTmp.dwStepID < m_stepTCfg[i].dwStepID)
                                             {
                                                 item.dwJumpNo = (uint)m_stepTCfg[i].dwStepID;
                                                 strValue = ((uint)m_stepTCfg[i].dwStepID).ToString();
