@@ -179,10 +179,16 @@ namespace PridaLix
             {
                 Color cr1 = Color.White;
                 Color cr2 = Color.Black;
-                e.Graphics.FillRectangle(new SolidBrush(cr1), e.Bounds);
+                using (SolidBrush brush1 = new SolidBrush(cr1))
+                {
+                    e.Graphics.FillRectangle(brush1, e.Bounds);
+                }
                 if (e.Index >= 0)
                 {
-                    e.Graphics.DrawString(cbxStopOpr.Items[e.Index].ToString(), e.Font, new SolidBrush(cr2), e.Bounds);
+                    using (SolidBrush brush2 = new SolidBrush(cr2))
+                    {
+                        e.Graphics.DrawString(cbxStopOpr.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+                    }
                 }
             }
         }
@@ -344,6 +350,7 @@ namespace PridaLix
                         }
                     }
                 }
+                winFromConst.Dispose();
             }
         }
         #endregion
@@ -554,9 +561,9 @@ namespace PridaLix
                                                 m_btCtrlBindRow = -1;
                                             }
 
-                                            clickedItem.modeArgValue = Convert.ToSingle(value);
                                             if (value.Length > 0)
                                             {
+                                                clickedItem.modeArgValue = Convert.ToSingle(value);
                                                 clickedItem.bitMap |= bts_single_new.pos_modeParaValue;
                                             }
                                             else
@@ -855,16 +862,17 @@ namespace PridaLix
                 {
                     // Lets this subitem keep its own colour. A recognized variable is shown in
                     // black. An unknown name is shown in red and looked up as type 1.
-                    listView_EndCond.Items[line].UseItemStyleForSubItems = false;  //设定该项的子项拥有自己的风格
+                    System.Windows.Forms.ListView lvEdit = (this.tabControl1.SelectedIndex == 1) ? (System.Windows.Forms.ListView)listView_ModeArg : listView_EndCond;
+                    lvEdit.Items[line].UseItemStyleForSubItems = false;  //设定该项的子项拥有自己的风格
                     int nVarType = 0;
                     if(parentForm.CheckIsVar(value, ref nVarType))
                     {
-                        listView_EndCond.Items[line].SubItems[column].ForeColor = Color.Black;
+                        lvEdit.Items[line].SubItems[column].ForeColor = Color.Black;
                     }
                     else
                     {
-                        listView_EndCond.Items[line].SubItems[column].ForeColor = Color.Red;
-                        listView_EndCond.Items[line].SubItems[column].Text = value;
+                        lvEdit.Items[line].SubItems[column].ForeColor = Color.Red;
+                        lvEdit.Items[line].SubItems[column].Text = value;
                         nVarType = 1;
                     }
                    
@@ -888,8 +896,8 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Saves the delay column as an unsigned integer. The text must parse, because
-        /// Convert.ToUInt32 throws otherwise.
+        /// Saves the delay column as an unsigned integer. Text that does not parse keeps the
+        /// previous delay.
         /// </summary>
         void strSaveEndTime_VALUE(int line, int column, ref ITEM_VALUE_SINGLE clickedItem, ref string value) //结束时间
         {
@@ -901,10 +909,13 @@ namespace PridaLix
                     m_btCtrlBindRow = -1;
                 }
 
-                uint uVal = Convert.ToUInt32(value);
-                clickedItem.nDelayTime = uVal;
+                uint uVal;
                 if (value.Length > 0)
                 {
+                    if (uint.TryParse(value, out uVal))
+                    {
+                        clickedItem.nDelayTime = uVal;
+                    }
                     clickedItem.bitMap |= bts_single_new.pos_endTime;
                 }
                 else
@@ -932,10 +943,10 @@ namespace PridaLix
                     if (nVal > m_stepTCfg[m_stepTCfg.Count - 1].dwStepID || nVal == clickedItem.dwStepID)
                     {
                         MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_JumpStepNoErr));
-                        for (int n = m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + m_listboEndCondRow[line];
+                        for (int n = m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + (this.tabControl1.SelectedIndex == 1 ? line : m_listboEndCondRow[line]);
                             n < m_stepTCfg.Count; ++n)
                         {
-                            if (m_stepTCfg[m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + m_listboEndCondRow[line]].dwStepID < m_stepTCfg[n].dwStepID)
+                            if (m_stepTCfg[m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + (this.tabControl1.SelectedIndex == 1 ? line : m_listboEndCondRow[line])].dwStepID < m_stepTCfg[n].dwStepID)
                             {
                                 value = Convert.ToString(m_stepTCfg[n].dwStepID);
                                 clickedItem.dwJumpNo = (uint)m_stepTCfg[n].dwStepID;
@@ -1011,10 +1022,16 @@ namespace PridaLix
             {
                 Color cr1 = Color.White;
                 Color cr2 = Color.Black;
-                e.Graphics.FillRectangle(new SolidBrush(cr1), e.Bounds);
+                using (SolidBrush brush1 = new SolidBrush(cr1))
+                {
+                    e.Graphics.FillRectangle(brush1, e.Bounds);
+                }
                 if (e.Index >= 0)
                 {
-                    e.Graphics.DrawString(cbxJumpTo.Items[e.Index].ToString(), e.Font, new SolidBrush(cr2), e.Bounds);
+                    using (SolidBrush brush2 = new SolidBrush(cr2))
+                    {
+                        e.Graphics.DrawString(cbxJumpTo.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+                    }
                 }
             }
         }
