@@ -354,7 +354,7 @@ namespace PridaLix
 			bool flag = this.cbxStepParam.Items.Count > 0;
 			if (flag)
 			{
-				// The brushes made here are not disposed on each draw.
+				// The brushes made here are disposed after each draw.
 				Brush brush = new SolidBrush(Color.White);
 				Brush brush2 = new SolidBrush(Color.Black);
 				e.Graphics.FillRectangle(brush, e.Bounds);
@@ -363,6 +363,8 @@ namespace PridaLix
 				{
 					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
 				}
+				brush.Dispose();
+				brush2.Dispose();
 			}
 		}
 
@@ -725,6 +727,8 @@ namespace PridaLix
 				{
 					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
 				}
+				brush.Dispose();
+				brush2.Dispose();
 			}
 		}
 
@@ -912,8 +916,8 @@ namespace PridaLix
 					}
 					}
 					// Only the unit-converted dParamValue is stored for the row; the value handed
-					// back here is taken from num, which this method never changes from 0.0.
-					value = num.ToString();
+					// back here is taken from that converted dParamValue.
+					value = value2.dParamValue.ToString();
 					this.m_prtAndRecParams[line] = value2;
 					return;
 				}
