@@ -53,7 +53,7 @@ namespace PridaLix
         private const int NEW_COL_DBC_VAR_1 = 7;
         /// <summary>
         /// Pending click count set by MouseDown and read by Timer_Out: 0 none, 1 single, 2 double;
-        /// Timer_Out sets it back to 0 after each dispatch.
+        /// Timer_Out sets it back to 0 as it takes each count for dispatch.
         /// </summary>
         public int m_nClick = 0;
         /// <summary>
@@ -256,19 +256,19 @@ namespace PridaLix
         {
             // Runs on a thread-pool thread when the one-shot timer elapses, and dispatches the
             // pending click kind recorded by MouseDown.
-            if (m_nClick == 2)
+            // Taken and cleared in one step before dispatch so that the next mouse-down starts a
+            // fresh count.
+            int nClick = Interlocked.Exchange(ref m_nClick, 0);
+            if (nClick == 2)
             {
                 // Invoke runs the handler on the form's UI thread, because the grid and
                 // DialogResult may only be touched from there.
                 this.Invoke(new list_DoubleClickInvoke(listView_MsgParmVarList_DoubleClick));
             }
-            else if (m_nClick == 1)
+            else if (nClick == 1)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_MsgParmVarList_Click));
             }
-
-            // Cleared after dispatch so that the next mouse-down starts a fresh count.
-            m_nClick = 0;
         }
 
         /// <summary>
@@ -1329,6 +1329,12 @@ namespace PridaLix
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
+                // The timer may already have elapsed when the system interval is longer than
+                // the timer interval; start it again so the double click is dispatched.
+                if (!m_Timer1.Enabled)
+                {
+                    m_Timer1.Start();
+                }
             }
             else
             {
@@ -1386,9 +1392,9 @@ namespace PridaLix
                 }
                 else
                 {
-                    // This fallback measures from the last mouse-down Y plus 10, not from the
-                    // current pointer.
-                    y = m_MuseDownList.Y + 10;
+                    // This fallback measures from the current pointer Y plus the vertical scroll
+                    // shift, as the click handlers do.
+                    y = e.Y + mainWindow.GetScrollPos(this.listView_MsgParmVar.Handle, mainWindow.SB_VERT) * 10;
                     int nHight = listView_MsgParmVar.Columns[0].ImageList.ImageSize.Height;
 
                     //如果为第一行. nHight == 12, y == 0
@@ -1425,9 +1431,8 @@ namespace PridaLix
             for (k = 0; k < listView_MsgParmVar.Columns.Count; k++)
             {
                 yyy += listView_MsgParmVar.Columns[k].Width;
-                // Uses the unscrolled pointer X, unlike the click handlers, which add the
-                // horizontal scroll position.
-                if (yyy > x)  //点击的误差在左边为整列，右边为半列
+                // Adds the horizontal scroll position to the pointer X, as the click handlers do.
+                if (yyy > x + mainWindow.GetScrollPos(this.listView_MsgParmVar.Handle, mainWindow.SB_HORZ))  //点击的误差在左边为整列，右边为半列
                 {
                     break;
                 }
