@@ -31,14 +31,16 @@ namespace PridaLix.Tests
             }
         }
 
-        // LoadFile pings the ServerIP setting, then runs its given SQL, which names BarCode.BarCode
-        // where the table is aliased bc: the server refuses it for any barcode (SQL Server would too).
+        // LoadFile pings the ServerIP setting, finds the barcode's files through the SQL Server
+        // stand-in and fetches the test file and the IC configuration by FTP.
         [Fact]
-        public void LoadFileReachesTheDatabaseWhichRefusesItsQuery()
+        public void LoadFileFindsTheBarcodesFilesAndFetchesThem()
         {
             string msg;
-            var ex = Assert.Throws<SqlException>(() => new CDownLoadFile().LoadFile("BC160Y318EF0001", NewDir(), NewDir(), out msg));
-            Assert.Contains("BarCode.BarCode", ex.Message);
+            string testDir = NewDir(), icDir = NewDir();
+            Assert.True(new CDownLoadFile().LoadFile("BC160Y318EF0001", testDir, icDir, out msg), msg);
+            Assert.StartsWith("Test file of product LAA160Y318EF", File.ReadAllText(Path.Combine(testDir, "LAA160Y318EF")));
+            Assert.StartsWith("IC configuration of product LAA160Y318EF", File.ReadAllText(Path.Combine(icDir, "LAA160Y318EF_ICConfig.ini")));
         }
 
         // The download that LoadFile makes of each path it finds: directory and name split at '/'

@@ -46,6 +46,10 @@ namespace DownLoadFile
                 Msg = ex.ToString();
                 return false;
             }
+            finally
+            {
+                pingSender.Dispose();
+            }
             
             DataTable dt = this.GetTestFilePath(Barcode);
 
@@ -159,7 +163,7 @@ namespace DownLoadFile
                 on bc.ProductCode=pro.ProductCode join Product_TestFile as Test On Test.ProductID=Bc.ProductCode and Test.Inspectmethod IN (2)
                 join Product_ICconfig as IC
                 on Test.ProductID=IC.TestFileID 
-                WHERE 1=1 AND BarCode.BarCode=@BarCode ", System.Net.Dns.GetHostEntry("localhost").HostName);
+                WHERE 1=1 AND bc.BarCode=@BarCode ", System.Net.Dns.GetHostEntry("localhost").HostName);
             List<SqlParameter> list = new List<SqlParameter>();
             list.Add(new SqlParameter("@BarCode", Barcode ?? string.Empty));
 
