@@ -220,8 +220,9 @@ namespace SqlDataAccess
                 dbCommand.Transaction.Commit();
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.WriteLine(ex.ToString());
                 if (dbCommand.Transaction != null)
                 {
                     dbCommand.Transaction.Rollback();
@@ -389,8 +390,9 @@ namespace SqlDataAccess
                     bulkCopy.WriteToServer(dataTable);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.WriteLine(ex.ToString());
                 isok = false;
             }
             finally
