@@ -118,6 +118,7 @@ namespace PridaLix
              m_vcStepType.Add(EnumStepType.stCycVolt);//19,
              m_vcStepType.Add(EnumStepType.stChgCurrVolt);//20,
              m_vcStepType.Add(EnumStepType.stDChgCurrVolt);
+             m_vcStepType.Add(EnumStepType.stPulse);
             m_vcStepType.Add(EnumStepType.stPCCCV);//23
             //工步公共参数 初始
             List<EnumStepPrmPos> vcPrmAssitCommon = new List<EnumStepPrmPos>();
@@ -343,9 +344,9 @@ namespace PridaLix
             List<EnumStepPrmPos> vcPrmRequired = new List<EnumStepPrmPos>();
             List<EnumStepPrmPos> vcPrmOptional = new List<EnumStepPrmPos>();
 
-            // This loop visits each step type in m_vcStepType once. With the twenty-two types
-            // listed, nineteen reach a non-default case, so each of the three per-type tables ends
-            // up with nineteen keys.
+            // This loop visits each step type in m_vcStepType once. With the twenty-three types
+            // listed, twenty reach a non-default case, so each of the three per-type tables ends
+            // up with twenty keys.
             for (int i = 0; i < m_vcStepType.Count; i++)
             {
                 // bRes must be reset here, or a type sent to default would leave it false and stop
