@@ -310,7 +310,7 @@ namespace PridaLix
             m_StepInfos.m_DBTestInfoExpand.fMaterialQuality = m_TestInfo.fMaterialQuality;
 
 
-            m_StepInfos.m_DBTestInfoExpand.fSpecCap = this.m_testInfo.fSpecCap;
+            m_StepInfos.m_DBTestInfoExpand.fSpecCap = m_TestInfo.fSpecCap;
 
 
             //保存DBC文件的全路径
@@ -488,7 +488,7 @@ namespace PridaLix
             m_StepInfos.m_DBTestInfoExpand.fMaterialQuality = m_TestInfo.fMaterialQuality;
 
 
-            m_StepInfos.m_DBTestInfoExpand.fSpecCap = this.m_testInfo.fSpecCap;
+            m_StepInfos.m_DBTestInfoExpand.fSpecCap = m_TestInfo.fSpecCap;
             m_StepInfos.m_DBTestInfoExpand.fChgMaxValue = this.fChgMaxVolt;
 
 
