@@ -41,5 +41,30 @@ namespace PridaLix.Tests
             Assert.Equal(new uint[] { row.dwVarID, row.dwValueMinID, row.dwValueMaxID, 2 }, new uint[] { back.dwVarID, back.dwValueMinID, back.dwValueMaxID, back.btDataSrc });
             f.win.Dispose();
         }
+
+        // Limits as the picker leaves them: a row whose min and max are two different custom
+        // variables, and a row on a 64-bit variable whose max is left empty.
+        [Fact]
+        public void NGRowLimitsSavedAsTheirOwnVariableOrTheTypeMaximum()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartN_ngvar.njob");
+            File.Delete(file);
+            var f = new PartF_MainWindowTests();
+            f.Start();
+            f.BuildPlan("1");
+            f.win.m_AddConstomVarS.m_vcConstomVar.Add(new ConstomVar { m_vcchName = "big".ToCharArray(), m_btValueType = TagValueType.eValue_i64, m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar, m_btDefineStatus = EnumVarDefineType.eVarDefineStatus_HasDefine });
+            f.win.m_NGParameters.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, btDataSrc = 1, m_vcchName = "float1".ToCharArray(), bValMinVar = true, btMinSrc = 1, m_vcchMinName = "int1".ToCharArray(), bValMaxVar = true, btMaxSrc = 1, m_vcchMaxName = "float1".ToCharArray(), m_vcNGCode = "L002".ToCharArray() });
+            f.win.m_NGParameters.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, btDataSrc = 1, m_vcchName = "big".ToCharArray(), fValueMin = 1, fValueMax = -999999, m_vcNGCode = "L003".ToCharArray() });
+            f.win.dftStyleWindow.bHasSaveName = true;
+            f.win.dftStyleWindow.m_currStepFile = file;
+            f.CloseDialogsDuring(() => f.win.btnSaveStepFile_Click(null, null));
+
+            NGParameterSt vars = f.win.m_NGParameters.m_vcNGParameterStS[0], big = f.win.m_NGParameters.m_vcNGParameterStS[1];
+            Assert.NotEqual(0u, f.win.m_AddConstomVarS.gGetVarID("int1"));
+            Assert.Equal(new[] { f.win.m_AddConstomVarS.gGetVarID("int1"), f.win.m_AddConstomVarS.gGetVarID("float1") }, new[] { vars.dwValueMinID, vars.dwValueMaxID });
+            // The empty max of a signed 64-bit variable is its largest value, not all bits set (-1).
+            Assert.Equal((ulong)long.MaxValue, f.win.m_vcSysVar.Find(v => v.m_dwVarID == big.dwValueMaxID).m_u64Value);
+            f.win.Dispose();
+        }
     }
 }
