@@ -93,6 +93,17 @@ namespace PridaLix.Tests
         }
 
         [Fact]
+        public void PlanForTheHostEncodesADeepDbcPath()
+        {
+            // A DBC file in folders with Chinese names: its path takes more than the 256 bytes
+            // the plan keeps for it.
+            var plan = new StepInfoTS(0);
+            plan.chDBCFileFullPath = ("D:\\" + string.Concat(System.Linq.Enumerable.Repeat("电池测试数据\\", 24)) + "pack.dbc").ToCharArray();
+            string strError = "";
+            Assert.True(plan.Encode(new BinaryWriter(new MemoryStream()), false, ref strError) > 0, strError);
+        }
+
+        [Fact]
         public void ChannelEncodesAndDecodesBack()
         {
             var chl = new ChlInfo(0);
