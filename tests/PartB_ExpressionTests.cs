@@ -66,6 +66,12 @@ namespace PridaLix.Tests
             Assert.Equal(new[] { 0x04700010u, 0x04700011u }, c[2].m_hFunDemo.mFunParam.m_vcFuncParam);
             Assert.Equal(new[] { c[1].m_hAssignDemo.dwDstVarID, 0x07000001u, c[2].m_hFunDemo.dwDstVarID }, new[] { c[3].m_hAssignDemo.dwSrcVar1ID, c[3].m_hAssignDemo.dwOptID, c[3].m_hAssignDemo.dwSrcVar2ID });
             Assert.Equal(new[] { 0x04700013u, c[3].m_hAssignDemo.dwDstVarID }, new[] { c[4].m_hAssignDemo.dwDstVarID, c[4].m_hAssignDemo.dwSrcVar1ID });
+
+            // A statement without "=", as a custom function's body may hold: its first operand takes the result.
+            codes = new ExcuteCodeS();
+            Assert.True(Compile("a+b", codes, ref err), err);
+            AssignDemo sum = codes.m_vcExcuteCodes[0].m_hAssignDemo;
+            Assert.Equal(new[] { 0x04700010u, 0x04700010u, 0x04700011u }, new[] { sum.dwDstVarID, sum.dwSrcVar1ID, sum.dwSrcVar2ID });
         }
 
         [Fact]
