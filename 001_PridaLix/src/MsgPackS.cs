@@ -513,7 +513,7 @@ namespace PridaLix
                                     }
                                     else if (attributePack.btDataType == 2)
                                     {
-                                        attributePack.dValue = Convert.ToDouble(strdestemp);
+                                        attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                     }
                                     else if (attributePack.btDataType == 3)
                                     {
@@ -548,7 +548,7 @@ namespace PridaLix
                                     }
                                     else if (attributePack.btDataType == 2)
                                     {
-                                        attributePack.dValue = Convert.ToDouble(strdestemp);
+                                        attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                     }
                                     else if (attributePack.btDataType == 3)
                                     {
@@ -648,7 +648,7 @@ namespace PridaLix
                                         }
                                         else if (attributePack.btDataType == 2)
                                         {
-                                            attributePack.dValue = Convert.ToDouble(strdestemp);
+                                            attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                         }
                                         else if (attributePack.btDataType == 3)
                                         {
@@ -697,7 +697,7 @@ namespace PridaLix
                                                 }
                                                 else if (attributePack.btDataType == 2)
                                                 {
-                                                    attributePack.dValue = Convert.ToDouble(strdestemp);
+                                                    attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                                 }
                                                 else if (attributePack.btDataType == 3)
                                                 {
@@ -735,7 +735,7 @@ namespace PridaLix
                                                 }
                                                 else if (attributePack.btDataType == 2)
                                                 {
-                                                    attributePack.dValue = Convert.ToDouble(strdestemp);
+                                                    attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                                 }
                                                 else if (attributePack.btDataType == 3)
                                                 {
@@ -795,7 +795,7 @@ namespace PridaLix
                                         }
                                         else if (attributePack.btDataType == 2)
                                         {
-                                            attributePack.dValue = Convert.ToDouble(strdestemp);
+                                            attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                         }
                                         else if (attributePack.btDataType == 3)
                                         {
@@ -842,7 +842,7 @@ namespace PridaLix
                                                     }
                                                     else if (attributePack.btDataType == 2)
                                                     {
-                                                        attributePack.dValue = Convert.ToDouble(strdestemp);
+                                                        attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                                     }
                                                     else if (attributePack.btDataType == 3)
                                                     {
@@ -880,7 +880,7 @@ namespace PridaLix
                                                     }
                                                     else if (attributePack.btDataType == 2)
                                                     {
-                                                        attributePack.dValue = Convert.ToDouble(strdestemp);
+                                                        attributePack.dValue = Convert.ToDouble(strdestemp, CultureInfo.InvariantCulture);
                                                     }
                                                     else if (attributePack.btDataType == 3)
                                                     {
