@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 namespace PridaLix
 {
     public partial class winFormManageDBC : Form
@@ -975,7 +976,7 @@ namespace PridaLix
                     vcLines.Add(" SG_ " + (j + 1) + "_" + new string(msg.m_vcchName).Trim('\0') + " " + strMux + ": "
                         + msg.m_dwStartBit + "|" + msg.m_dwBisCount + "@" + ((msg.m_btDataMode == 1) ? "0" : "1")
                         + ((msg.m_btDataType == DBCValueType.eDBCValType_Signed) ? "-" : "+")
-                        + " (" + msg.m_dFactor + "," + msg.m_dOffset + ") [" + msg.m_dMin + "|" + msg.m_dMax + "] \""
+                        + string.Format(CultureInfo.InvariantCulture, " ({0},{1}) [{2}|{3}] \"", msg.m_dFactor, msg.m_dOffset, msg.m_dMin, msg.m_dMax)
                         + new string(msg.m_vcchUnitName).Trim('\0') + "\" Vector__XXX");
 
                     if (msg.m_btDataType == DBCValueType.eDBCValType_Float || msg.m_btDataType == DBCValueType.eDBCValType_Double)
