@@ -76,7 +76,7 @@ namespace PridaLix
                     return 0;
                 }
 
-                string strHas = new string(m_vcPtrVar[t].m_vcchName);
+                string strHas = new string(m_vcPtrVar[t].m_vcchName).TrimEnd('\0');
                 if (strHas.Equals(strName))
                 {
                     return m_vcPtrVar[t].m_dwVarID;
@@ -100,7 +100,7 @@ namespace PridaLix
                 {
                     return false;
                 }
-                string strHas = new string(m_vcPtrVar[t].m_vcchName);
+                string strHas = new string(m_vcPtrVar[t].m_vcchName).TrimEnd('\0');
 
                 if (strHas.Equals(strName))
                 {
@@ -145,7 +145,7 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Same as the ID lookup but by whole 32-char name buffer.
+        /// Same as the ID lookup but by name, without its trailing null padding.
         /// </summary>
         public PtrVar gGetConstomVarByName(String strName)
         {
@@ -160,7 +160,7 @@ namespace PridaLix
                     return null;
 
                 }
-                string strHas = new string(m_vcPtrVar[t].m_vcchName);
+                string strHas = new string(m_vcPtrVar[t].m_vcchName).TrimEnd('\0');
                 if (strHas.Equals(strName))
                 {
                     nWhere = t;
