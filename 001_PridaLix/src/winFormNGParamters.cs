@@ -1640,13 +1640,13 @@ namespace PridaLix
                     {
                         // Any other text is taken as a custom-variable name for the maximum,
                         // resolved the same way as for the minimum.
-                        pWork.bValMaxVar = true;
-                        pWork.fValueMax = 0;
                         if (!strText.Equals(""))
                         {
                             cvWork = maddConstomVarS.gGetConstomVarByName(strText);
                             if (cvWork != null)
                             {
+                                pWork.bValMaxVar = true;
+                                pWork.fValueMax = 0;
                                 UInt32 uiVarID = 0;
                                 uiVarID = maddConstomVarS.gGetVarID(new string(cvWork.m_vcchName));
                                 pWork.dwValueMaxID = uiVarID;
