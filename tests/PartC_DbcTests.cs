@@ -73,7 +73,8 @@ namespace PridaLix.Tests
         }
 
         // Two messages (standard and extended ID), signals of both byte orders, a multiplexer with
-        // a multiplexed signal, a comment, bus and signal attributes and a float value type.
+        // a multiplexed signal, a transmitter line, two comments (one naming another signal), bus
+        // and signal attributes and a float value type.
         const string Dbc = @"VERSION """"
 
 NS_ :
@@ -91,7 +92,9 @@ BO_ 256 BattInfo: 8 BMS
 BO_ 2364540158 ExtMsg: 4 BMS
  SG_ Power : 0|32@1+ (1,0) [0|0] ""W"" Vector__XXX
 
+BO_TX_BU_ 256 : BMS;
 CM_ SG_ 256 1_Volt ""pack voltage"";
+CM_ SG_ 2364540158 Power ""limited by Temp"";
 BA_DEF_  ""BusType"" STRING ;
 BA_DEF_  ""NominalRate"" INT 0 1000000;
 BA_DEF_ SG_  ""FixPoint"" INT 0 31;
@@ -129,7 +132,7 @@ SIG_VALTYPE_ 2364540158 Power : 1;
             "256 23 8 1 eDBCValType_Signed 1 -40 -40 215 degC False False 0  1 ",
             "256 32 8 0 eDBCValType_UnSigned 1 0 0 255 None True False 0  0 ",
             "256 40 16 0 eDBCValType_UnSigned 0.001 0 0 65.535 V False True 2 Mode 0 ",
-            "2364540158 0 32 0 eDBCValType_Float 1 0 0 0 W False False 0  0 ",
+            "2364540158 0 32 0 eDBCValType_Float 1 0 0 0 W False False 0  0 limited by Temp",
         };
         static readonly string[] Names = { "Volt", "Temp", "Mode", "CellV", "Power" };
 
