@@ -146,6 +146,8 @@ namespace PridaLix.Tests
             Assert.StartsWith(Misc.EnumUnitTypeToStr(EnumUnitType.eUnit_Volt), charge[5]);
             // The main window's Save checks the plan first, within the ranges of the shipped ini.
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.stepsParamsCheck(false, false, true, false)));
+            // A date-time variable whose text is shorter than the 8 chars its init value takes.
+            win.m_AddConstomVarS.m_vcConstomVar.Add(new ConstomVar { m_vcchName = "rtc1".ToCharArray(), m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar, m_btValueType = TagValueType.eValue_sRTC, m_vcchExpStr = new char[0] });
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
             win.Dispose();
 
