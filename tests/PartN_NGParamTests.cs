@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PridaLix.Tests
@@ -65,6 +68,26 @@ namespace PridaLix.Tests
             // The empty max of a signed 64-bit variable is its largest value, not all bits set (-1).
             Assert.Equal((ulong)long.MaxValue, f.win.m_vcSysVar.Find(v => v.m_dwVarID == big.dwValueMaxID).m_u64Value);
             f.win.Dispose();
+        }
+
+        [Fact]
+        public void NGMinimumOfTooManyHexDigitsRefusedAndKept()
+        {
+            var ngs = new NGParameterStS();
+            ngs.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, m_vcchName = "float1".ToCharArray(), fValueMin = 1, fValueMax = 2, m_vcNGCode = "L001".ToCharArray() });
+            var win = new winFormNGParamters(ref ngs, new MsgSubPackTAddS(), new ConstomVarS(), (byte)TagBusType.eModeCanBus);
+            win.Show();
+            // The minimum cell of row 1 opened, as a click on it opens it, and 10 hex digits typed in.
+            Func<string, FieldInfo> field = n => typeof(winFormNGParamters).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+            field("m_currClm").SetValue(win, 4);
+            field("m_btCtrlBindRow").SetValue(win, 0);
+            var list = (ListView)field("listView_NGParameter").GetValue(win);
+            typeof(winFormNGParamters).GetMethod("editValMinItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { list.Items[0].SubItems[4] });
+            var box = (TextBox)field("txtValMin").GetValue(win);
+            box.Text = "ABCDEF1234";
+            new PartF_MainWindowTests().CloseDialogsDuring(() => typeof(winFormNGParamters).GetMethod("strCtrl_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { box, EventArgs.Empty }));
+            Assert.Equal(1f, ngs.m_vcNGParameterStS[0].fValueMin);
+            win.Close();
         }
     }
 }
