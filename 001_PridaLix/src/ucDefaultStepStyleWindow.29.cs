@@ -591,7 +591,7 @@ namespace PridaLix
                                         // This one only warns as well, the same as the discharge
                                         // branch above, and it uses the same current-operator
                                         // message.
-                                        bRet = true;
+                                        bRet &= true;
                                         vcstrError.Add(st_Err);
                                     }
                             }
@@ -680,7 +680,7 @@ namespace PridaLix
                                                               + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_PrtCapUper)
                                                               + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_ShoudldGre) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon) + " "
                                                               + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Cap);
-                                            bRet = true;
+                                            bRet &= true;
                                             vcstrError.Add(st_Err);
                                         }
                                     }
@@ -723,7 +723,7 @@ namespace PridaLix
                                         st_Err.strError = multLangMng.GetLangStr((int)EnumLangID.BuildTest_Sec) + " " + (i + 1).ToString() + " "
                                                         + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon) + " "
                                                         + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Eng) + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_NotLessEqualZero);
-                                        bRet = true;
+                                        bRet &= true;
                                         vcstrError.Add(st_Err);
                                     }
 
@@ -739,7 +739,7 @@ namespace PridaLix
                                                               + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_PrtEngUper)
                                                                + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_ShoudldGre) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon) + " "
                                                                + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Eng);
-                                            bRet = true;
+                                            bRet &= true;
                                             vcstrError.Add(st_Err);
                                         }
                                     }
@@ -796,7 +796,7 @@ namespace PridaLix
                                             st_Err.strError = multLangMng.GetLangStr((int)EnumLangID.BuildTest_Sec) + " " + (i + 1).ToString() + " "
                                                             + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon)
                                                             + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_NotLessEqualZero);
-                                            bRet = true;
+                                            bRet &= true;
                                             vcstrError.Add(st_Err);
                                         }
                                     }
