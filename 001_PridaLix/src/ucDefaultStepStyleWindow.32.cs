@@ -688,7 +688,7 @@ namespace PridaLix
                     strMacroPath = strMacroPath.Replace(eCnst_strMacroUser, "User");
                 }
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroStepFileName) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroStepFileName) >= 0)
             {
                 string strStepFileName = System.Text.Encoding.Default.GetString(mTestInfo.szFileName);
                 strStepFileName.Trim();
@@ -714,7 +714,7 @@ namespace PridaLix
                     strMacroPath = strMacroPath.Replace(eCnst_strMacroStepFileName, "StepName");
                 }
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroBatch) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroBatch) >= 0)
             {
                 string sBatch = System.Text.Encoding.Default.GetString(mTestInfo.szBatch);
                 sBatch.Trim();
@@ -738,7 +738,7 @@ namespace PridaLix
                     strMacroPath = strMacroPath.Replace(eCnst_strMacroBatch, "Batch");
                 }
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroModel) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroModel) >= 0)
             {
                 string sModel = System.Text.Encoding.Default.GetString(mTestInfo.szBatteryModel);
                 sModel.Trim();
@@ -762,7 +762,7 @@ namespace PridaLix
                     strMacroPath = strMacroPath.Replace(eCnst_strMacroModel, "Model");
                 }
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroBarcode) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroBarcode) >= 0)
             {
                 string sBarcode = System.Text.Encoding.Default.GetString(m_barcode.m_vcbtBarcode);
                 sBarcode.Trim();
@@ -776,12 +776,12 @@ namespace PridaLix
                     strMacroPath = strMacroPath.Replace(eCnst_strMacroBarcode, "Barcode");
                 }
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroTaryBarcode) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroTaryBarcode) >= 0)
             {
                 // The tray barcode macro always gets the fixed text.
                 strMacroPath = strMacroPath.Replace(eCnst_strMacroTaryBarcode, "TaryBarcode");
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroDevID) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroDevID) >= 0)
             {
                 string sDevID = mTestInfo.m_dwDevId.ToString();
                 if (sDevID != "")
@@ -794,7 +794,7 @@ namespace PridaLix
                 }
             }
 			
-            if (strMacroPath.IndexOf(eCnst_strMacroUnitID) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroUnitID) >= 0)
             {
                 string sUnitID = mTestInfo.m_btUnitID.ToString();
                 if (sUnitID != "")
@@ -807,7 +807,7 @@ namespace PridaLix
                 }
             }
             
-            if (strMacroPath.IndexOf(eCnst_strMacro2UnitID) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacro2UnitID) >= 0)
             {
                 // Two-digit, zero-padded unit ID. For example, unit 3 gives "03", while unit 123
                 // stays "123".
@@ -822,7 +822,7 @@ namespace PridaLix
                 }
             }
 
-            if (strMacroPath.IndexOf(eCnst_strMacroChl) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroChl) >= 0)
             {
                 // Channel number padded to two digits, the same way as the unit ID.
                 string sChl = String.Format("{0:d2}", mTestInfo.m_btPhyChlID);
@@ -836,7 +836,7 @@ namespace PridaLix
                 }
             }
 
-            if (strMacroPath.IndexOf(eCnst_strMacroTestId) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroTestId) >= 0)
             {
                 string sTestId = mTestInfo.dwTestID.ToString();
                 if (sTestId != "")
@@ -849,7 +849,7 @@ namespace PridaLix
                 }
             }
             
-            if (strMacroPath.IndexOf(eCnst_strMacroDesc) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroDesc) >= 0)
             {
                 string sTestName = System.Text.Encoding.Default.GetString(mTestInfo.szStepName);
                 sTestName.Trim();
@@ -873,26 +873,26 @@ namespace PridaLix
                     strMacroPath = strMacroPath.Replace(eCnst_strMacroDesc, "TestName");
                 }
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroDate) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroDate) >= 0)
             {
                 // Date and time both come from the test start time, which is given in
                 // microseconds.
                 string sDate = Misc.UInt64MicroSecondsToStrMacorDate(mTestInfo.u64TestBgnTime);
                 strMacroPath = strMacroPath.Replace(eCnst_strMacroDate, sDate);
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroTime) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroTime) >= 0)
             {
                 string sTime = Misc.UInt64MicroSecondsToStrMacorTime(mTestInfo.u64TestBgnTime);
                 strMacroPath = strMacroPath.Replace(eCnst_strMacroTime, sTime);
             }
             
-            if (strMacroPath.IndexOf(eCnst_strMacroMidNuid) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroMidNuid) >= 0)
             {
                 // Eight uppercase hex digits. For example, 255 gives "000000FF".
                 string m_dwMidNuid = mTestInfo.m_dwMidNuid.ToString("X8");
                 strMacroPath = strMacroPath.Replace(eCnst_strMacroMidNuid, m_dwMidNuid);
             }
-            if (strMacroPath.IndexOf(eCnst_strMacroUNitNuid) > 0)
+            if (strMacroPath.IndexOf(eCnst_strMacroUNitNuid) >= 0)
             {
                 string m_dwUnitNuid = mTestInfo.m_dwUnitNuid.ToString("X8");
                 strMacroPath = strMacroPath.Replace(eCnst_strMacroUNitNuid, m_dwUnitNuid);
