@@ -440,11 +440,11 @@ namespace PridaLix
 							{
 								if ( (int)EnumUnitType.eUnit_mAh == unitVal.CapUnit)
 								{
-									tmpVal /= 1 * 1000.0f;
+									tmpVal *= 1.0f;
 								}
 								else if ( (int)EnumUnitType.eUnit_Ah == unitVal.CapUnit)
 								{
-									tmpVal *= 1 * 3600.0f;
+									tmpVal /= 1 * 1000.0f;
 								}
 							}
 							string strOutput = "0.000";
@@ -477,11 +477,11 @@ namespace PridaLix
 							{
 								if ( (int)EnumUnitType.eUnit_mAh == unitVal.CapUnit)
 								{
-									tmpVal /= 1 * 1000.0f;
+									tmpVal *= 1.0f;
 								}
 								else if ( (int)EnumUnitType.eUnit_Ah == unitVal.CapUnit)
 								{
-									tmpVal *= 1 * 3600.0f;
+									tmpVal /= 1 * 1000.0f;
 								}
 							}
 							string strOutput = "0.000";
@@ -515,11 +515,11 @@ namespace PridaLix
 							{
 								if ( (int)EnumUnitType.eUnit_mAh == unitVal.CapUnit)
 								{
-									tmpVal /= 1 * 1000.0f;
+									tmpVal *= 1.0f;
 								}
 								else if ( (int)EnumUnitType.eUnit_Ah == unitVal.CapUnit)
 								{
-									tmpVal *= 1 * 3600.0f;
+									tmpVal /= 1 * 1000.0f;
 								}
 							}
 							string strOutput = "0.000";
@@ -564,11 +564,11 @@ namespace PridaLix
 				{
 					if ( (int)EnumUnitType.eUnit_mWh == unitVal.EngUnit)
 					{
-						tmpVal /= 1 * 1000.0f;
+						tmpVal *= 1.0f;
 					}
 					else if ( (int)EnumUnitType.eUnit_Wh == unitVal.EngUnit)
 					{
-						tmpVal *= 1 * 3600.0f;
+						tmpVal /= 1 * 1000.0f;
 					}
 				}
 				string strOutput = "0.000";
