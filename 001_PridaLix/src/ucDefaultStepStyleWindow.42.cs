@@ -29,9 +29,7 @@ namespace PridaLix
             if (!bEditVarNameOk) return;
             if (!m_bInitStep) return;
             // m_bInitStep works as a re-entry guard. It is cleared here and set back to true on
-            // every path that reaches the end or one of the explicit restore points. Some early
-            // returns below leave it false, and in that case later clicks are ignored until
-            // something else sets it again.
+            // every path that reaches the end, and before each early return below.
             m_bInitStep = false;
             hideDynamicCtrls();
             // Step styles above 0x01 use the simplified click handler. Nothing below runs for
@@ -67,6 +65,7 @@ namespace PridaLix
                 // there.
                 if (m_dataAdv.Count > 0)//没点击到记录列表列表
                 {
+                    m_bInitStep = true;
                     return;
                 }
                 else
@@ -79,7 +78,7 @@ namespace PridaLix
                     // thrown.
                     int headHeight = lv.Columns[0].ImageList.ImageSize.Height + lv.Margin.Top;
                     headHeight = headHeight * 2;
-                    if (y > headHeight) { return; }
+                    if (y > headHeight) { m_bInitStep = true; return; }
                     // Row 0 becomes the insertion point for the context menu when the list is
                     // empty.
                     m_currRow = 0;//弹出菜单插入时top
@@ -103,6 +102,7 @@ namespace PridaLix
             // column, and it is ignored.
             if (clmID >= this.listDftStyleStepCfg.Columns.Count)//点在行最右面空余区
             {
+                m_bInitStep = true;
                 return;
             }
             m_currClm = clmID;
@@ -158,8 +158,8 @@ namespace PridaLix
                     ListView lv = listDftStyleStepCfg;
                     int headHeight = lv.Columns[0].ImageList.ImageSize.Height + lv.Margin.Top; ;
                     headHeight = headHeight * 2;
-                    // This mirrors the header-band test above. Here the guard is restored before
-                    // returning, unlike in the empty-list branch earlier.
+                    // This mirrors the header-band test above, and the guard is restored before
+                    // returning there too.
                     if (pt.Y > headHeight) { m_bInitStep = true; return; }
                     m_currRow = 0;//弹出菜单插入时top
                 }
@@ -248,8 +248,8 @@ namespace PridaLix
                     bModify = true;
                 }
                 // Step IDs of 255 and above are system-reserved rows, and the click does nothing
-                // on them. This return leaves m_bInitStep false.
-                if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepID >= 255) return;//系统保留标志不操作
+                // on them. This return restores m_bInitStep first.
+                if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepID >= 255) { m_bInitStep = true; return; }//系统保留标志不操作
                 if (bInsBla && !m_bReadOnly)
                 {
                     m_nRowCnt++;
