@@ -530,9 +530,8 @@ namespace PridaLix
                                     #region
                                     {
                                         // The path is cut to 255 characters to fit the fixed name
-                                        // field. This assumes vcSimFileName holds at least as many
-                                        // bytes as the encoded name, otherwise the Array.Copy
-                                        // below throws.
+                                        // field. With multibyte encodings the byte count can still
+                                        // exceed it, so the Array.Copy below stops at its end.
                                         if (strTmpFile.Length >= 256) strTmpFile = strTmpFile.Substring(0, 255);
                                         //计算SIM的CRC
                                         transCounts = SIMLoadForm.m_nTransCnt;
@@ -547,7 +546,7 @@ namespace PridaLix
                                         // The old name is zeroed before the copy, so a shorter new
                                         // name leaves no tail from the old one.
                                         Array.Clear(tmStepCfg.vcSimFileName, 0, tmStepCfg.vcSimFileName.Length);
-                                        Array.Copy(asciiValues, tmStepCfg.vcSimFileName, asciiValues.Length);
+                                        Array.Copy(asciiValues, tmStepCfg.vcSimFileName, Math.Min(asciiValues.Length, tmStepCfg.vcSimFileName.Length));
 
                                         //存入dictSIMDatas
                                         if (newCrc > 0 && !dictSIMDatas.ContainsKey(newCrc))
