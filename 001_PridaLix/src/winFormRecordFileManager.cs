@@ -1009,7 +1009,7 @@ public class winFormRecordFileManager : Form
                     }
                     else
                     {
-                        ListViewItem.ListViewSubItem listViewSubItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm];
+                        ListViewItem.ListViewSubItem listViewSubItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME];
                         this.m_nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                         ConstomVar constomVar;
                         MsgSubPackT msgSubPackT;
@@ -1032,17 +1032,17 @@ public class winFormRecordFileManager : Form
                                         MessageBox.Show(text);
                                         return;
                                     }
-                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > this.m_currClm)
+                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_NAME)
                                     {
-                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(constomVar.m_vcchName);
+                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME].Text = new string(constomVar.m_vcchName);
                                     }
                                     else
                                     {
                                         this.listView_RecordFileList.Items[this.m_currRow].SubItems.Add(new string(constomVar.m_vcchName));
                                     }
-                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > this.m_currClm + 1)
+                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_COMMENT)
                                     {
-                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm + 1].Text = new string(constomVar.m_vcchComment);
+                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_COMMENT].Text = new string(constomVar.m_vcchComment);
                                     }
                                     else
                                     {
@@ -1062,18 +1062,18 @@ public class winFormRecordFileManager : Form
                                         MessageBox.Show(text);
                                         return;
                                     }
-                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > this.m_currClm)
+                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_NAME)
                                     {
-                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(msgSubPackT.m_vcchName);
+                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME].Text = new string(msgSubPackT.m_vcchName);
                                     }
                                     else
                                     {
                                         this.listView_RecordFileList.Items[this.m_currRow].SubItems.Add(new string(msgSubPackT.m_vcchName));
                                     }
                                     string langStr = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataImportComment);
-                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > this.m_currClm + 1)
+                                    if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_COMMENT)
                                     {
-                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm + 1].Text = langStr;
+                                        this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_COMMENT].Text = langStr;
                                     }
                                     else
                                     {
