@@ -5,8 +5,8 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    // The jump, cut-off and cycle-count rules of the step check (ucDefaultStepStyleWindow.28.cs),
-    // on plans as MergeMainAndCndStepTToStep hands them to it.
+    // The jump, cut-off and cycle-count rules of the step check (ucDefaultStepStyleWindow.28.cs)
+    // and its limit checks (.29.cs), on plans as MergeMainAndCndStepTToStep hands them to it.
     public class PartF2_StepCheckTests
     {
         static StepInfoT Step(int nStepID, EnumStepType eType)
@@ -65,6 +65,27 @@ namespace PridaLix.Tests
             Assert.Single(errors);
             Assert.Equal(3, errors[0].strStepRow);
             Assert.Equal(5, errors[0].strStepCol);
+        }
+
+        [Fact]
+        public void AWarningAfterAnErrorLeavesTheCheckFailed()
+        {
+            // A zero cut-off time is an error; a capacity cut-off compared with "<" only warns.
+            StepInfoT rest = StopOn(Step(1, EnumStepType.stRest), TagCondActType.ENUM_COND_ACT_NEXT_STEP, 0);
+            rest.m_vcStopParamS.m_vcStopCondParam[0].endCondValue = 0;
+            StopCondParam cap = new StopCondParam();
+            cap.endCond = (uint)EnumUnitType.eUnit_Cap;
+            cap.endCondOp = EnumCndStep_Operator.CMP_LESS;
+            cap.endCondValue = 1000;
+            rest.m_vcStopParamS.Add(cap, 1);
+            rest.SetStopCondPrmBit(1, true);
+            StepInfoTS plan = new StepInfoTS(0);
+            plan.m_vcStep.Add(rest);
+            var errors = new List<st_ErrorRcr>();
+            object[] args = { plan, new TestInfo(), errors };
+            MethodInfo check = typeof(ucDefaultStepStyleWindow).GetMethod("CheckStepParamValWithPrtVal", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.False((bool)check.Invoke(new ucDefaultStepStyleWindow(new mainWindow()), args));
+            Assert.Equal(2, errors.Count);
         }
 
         [Fact]
