@@ -159,6 +159,25 @@ namespace PridaLix.Tests
         }
 
         [Fact]
+        public void NominalCapacityInMilliampHoursSavedAndShownBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartF_capacity.njob");
+            File.Delete(file);
+            Start();
+            win.m_ParamUnit.CapUnit = (int)EnumUnitType.eUnit_mAh;
+            BuildPlan("1");
+            ((TextBox)Field("itxtNominalCapacity")).Text = "2000";
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
+            win.Dispose();
+
+            Start();
+            win.m_ParamUnit.CapUnit = (int)EnumUnitType.eUnit_mAh;
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.loadStepFile(file)));
+            Assert.Equal("2000.0", ((TextBox)Field("itxtNominalCapacity")).Text);
+            win.Dispose();
+        }
+
+        [Fact]
         public void CycleJumpingForwardRejectedByStepCheck()
         {
             Start();
