@@ -1332,6 +1332,10 @@ namespace PridaLix
 						// black right away.
 						if (c == '_' || c >= '\u007f' || c == '.' || (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9'))
 						{
+							if (num2 >= array2.Length)
+							{
+								Array.Resize(ref array2, array2.Length * 2);
+							}
 							array2[num2++] = c;
 						}
 						else
