@@ -1065,9 +1065,9 @@ namespace PridaLix
 
                             // Default decimals: the two range-based IDs get them from the channel
                             // range helpers, and other float and double values get 5. Three IDs
-                            // get time formats, and everything else gets '###'. Only the float
-                            // branches change btFixPoint.
+                            // get time formats, and everything else gets '###' and no decimals.
                             string strFormat = "###";
+                            selDataSt.btFixPoint = 0;
                             if (selConstomVar.m_btValueType == TagValueType.eValue_float
              || selConstomVar.m_btValueType == TagValueType.eValue_double)
                             {
