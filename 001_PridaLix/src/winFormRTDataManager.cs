@@ -1512,7 +1512,7 @@ namespace PridaLix
             if (m_bShift)
             {
                 //shift不刷新重置单选记录
-                for (int Ci = m_lastRow; Ci <= nCurrRow; Ci++)
+                for (int Ci = (m_lastRow < 0 ? nCurrRow : m_lastRow); Ci <= nCurrRow; Ci++)
                 {
                     RTDataSt selDataSt = m_RTDataSt.m_vcRTDataSt.ElementAt(Ci);
                     for (int i = 0; i < listView_RTDataList.Items[Ci].SubItems.Count; i++)
