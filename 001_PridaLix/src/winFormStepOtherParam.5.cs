@@ -237,8 +237,9 @@ namespace PridaLix
                 if (((Point_Y - 2 - listView.Margin.Top) / listView.Columns[0].ImageList.ImageSize.Height) > 0)
                 {
                     // The header band is subtracted. For example, with a row height of 20,
-                    // Margin.Top of 0 and Y = 62, (62 - 2) / 20 = 3, which gives index 2.
-                    ItemIndex = (Point_Y - 2 - listView.Margin.Top) / listView.Columns[0].ImageList.ImageSize.Height - 1;
+                    // Margin.Top of 0 and Y = 62, (62 - 2) / 20 = 3, which gives index 2 plus the
+                    // number of rows scrolled past.
+                    ItemIndex = (Point_Y - 2 - listView.Margin.Top) / listView.Columns[0].ImageList.ImageSize.Height - 1 + scrollPosY;
                 }
                 else
                 {
