@@ -608,10 +608,10 @@ namespace PridaLix
                     txtEndTime.Visible = false;
                     m_btCtrlBindRow = -1;
                 }
-                // Convert.ToUInt32 throws on empty, negative or non-integer text, so the empty
-                // branch below is reached only when no exception is thrown.
-                uint nDelayTime = Convert.ToUInt32(value);
-                clickedItem.nDelayTime = nDelayTime;
+                // Text that does not parse as an unsigned integer keeps the previous delay.
+                uint nDelayTime;
+                if (uint.TryParse(value, out nDelayTime))
+                    clickedItem.nDelayTime = nDelayTime;
                 if (value.Length > 0)
                     clickedItem.bitMap |= bts_single_new.pos_endTime;
                 else
