@@ -166,15 +166,17 @@ namespace PridaLix
 		//定时器的定时已到：执行单击或双击
 		private void Timer_Out(object source, System.Timers.ElapsedEventArgs e)
 		{
-			if (this.m_nClick == 2)
+			// Taken and cleared in one step before dispatch, so a click during the handler starts
+			// a fresh count.
+			int nClick = System.Threading.Interlocked.Exchange(ref this.m_nClick, 0);
+			if (nClick == 2)
 			{
 				this.Invoke(new MethodInvoker(this.dataGridView_CellDoubleClick));
 			}
-			else if (this.m_nClick == 1)
+			else if (nClick == 1)
 			{
 				this.Invoke(new MethodInvoker(this.dataGridView_CellClick));
 			}
-			this.m_nClick = 0;
 		}
 
 		private void btn_Save_Click(object sender, EventArgs e)
