@@ -724,10 +724,15 @@ namespace PridaLix
                 else
                 {
                     // A left single-click restarts m_Timer1 so a second click can still arrive
-                    // before anything acts. A double-click only records m_nClick = 2.
+                    // before anything acts. A double-click records m_nClick = 2 and starts the
+                    // timer again if it has already elapsed.
                     if (e.Clicks > 1)
                     {
                         m_nClick = 2;
+                        if (!m_Timer1.Enabled)
+                        {
+                            m_Timer1.Start();
+                        }
                     }
                     else
                     {
