@@ -133,8 +133,8 @@ namespace PridaLix
         /// </summary>
         private int m_lastRow = -1;
         /// <summary>
-        /// Pending click count: MouseDown sets 1 or 2, and Timer_Out acts on it and sets it back to
-        /// 0.
+        /// Pending click count: MouseDown sets 1 or 2, and Timer_Out sets it back to 0 as it takes
+        /// it.
         /// </summary>
         public int m_nClick = 0;
         /// <summary>
@@ -472,31 +472,35 @@ namespace PridaLix
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so the click handlers are
         /// run on the form's thread with Invoke. A count of 2 runs the double-click path and 1 the
-        /// single-click path. The count is then cleared so an old value cannot fire on a later
-        /// expiry.
+        /// single-click path. The count is taken and cleared before the dispatch, so an old value
+        /// cannot fire on a later expiry and a click during the handler starts a fresh count.
         /// </summary>
         public void Timer_Out(Object source, System.Timers.ElapsedEventArgs e)
         {
-            if (m_nClick == 2)
+            int nClick = System.Threading.Interlocked.Exchange(ref m_nClick, 0);
+            if (nClick == 2)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_RTDataList_DoubleClick));
             }
-            else if (m_nClick == 1)
+            else if (nClick == 1)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_RTDataList_Click));
             }
-            m_nClick = 0;
         }
         /// <summary>
         /// A first press sets the count to 1 and restarts the timer. A second press within the
-        /// system interval reports Clicks &gt; 1 and only raises the count to 2, without
-        /// restarting, so one timer expiry handles the pair as a double click.
+        /// system interval reports Clicks &gt; 1 and raises the count to 2, without restarting a
+        /// running timer, so one timer expiry handles the pair as a double click.
         /// </summary>
         private void listView_RTDataList_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
+                if (!m_Timer1.Enabled)
+                {
+                    m_Timer1.Start();
+                }
             }
             else
             {
