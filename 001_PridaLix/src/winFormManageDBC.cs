@@ -1174,10 +1174,10 @@ namespace PridaLix
 
         private void drawCmboxItem(ComboBox cbx, DrawItemEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(Color.White), e.Bounds);
+            e.Graphics.FillRectangle(Brushes.White, e.Bounds);
             if (e.Index >= 0 && e.Index < cbx.Items.Count)
             {
-                e.Graphics.DrawString(cbx.Items[e.Index].ToString(), e.Font, new SolidBrush(Color.Black), e.Bounds);
+                e.Graphics.DrawString(cbx.Items[e.Index].ToString(), e.Font, Brushes.Black, e.Bounds);
             }
         }
 
