@@ -2000,6 +2000,7 @@ namespace PridaLix
                     nYPosLast -= nYLineInc;
                 }
             }
+            sBrush.Dispose();
         }
 
         /// <summary>
