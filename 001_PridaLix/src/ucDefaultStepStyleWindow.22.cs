@@ -107,6 +107,17 @@ namespace PridaLix
                         stepInfo.boInitStep = false;
                         stepInfo.dwInitStepID = 0;
                     }
+
+                    if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) > 0)
+                    {
+                        stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                        stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                    }
+                    else
+                    {
+                        stepInfo.boEndingStep = false;
+                        stepInfo.dwEndingStepID = 0;
+                    }
                     break;
 
                 case EnumStepType.stConstom:
@@ -190,6 +201,17 @@ namespace PridaLix
                         stepInfo.boInitStep = false;
                         stepInfo.dwInitStepID = 0;
                     }
+
+                    if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) > 0)
+                    {
+                        stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                        stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                    }
+                    else
+                    {
+                        stepInfo.boEndingStep = false;
+                        stepInfo.dwEndingStepID = 0;
+                    }
                     break;
 
                 case EnumStepType.stCondition:
@@ -257,6 +279,17 @@ namespace PridaLix
                         stepInfo.boInitStep = false;
                         stepInfo.dwInitStepID = 0;
                     }
+
+                    if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) > 0)
+                    {
+                        stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                        stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                    }
+                    else
+                    {
+                        stepInfo.boEndingStep = false;
+                        stepInfo.dwEndingStepID = 0;
+                    }
                     break;
 
                 case EnumStepType.stPause:
@@ -269,6 +302,17 @@ namespace PridaLix
                     {
                         stepInfo.boInitStep = false;
                         stepInfo.dwInitStepID = 0;
+                    }
+
+                    if ((ItemInfo.bitMap & bts_single_new.pos_endingStep) > 0)
+                    {
+                        stepInfo.dwEndingStepID = ItemInfo.dwEndingStepID;
+                        stepInfo.boEndingStep = ItemInfo.m_bEndingStep;
+                    }
+                    else
+                    {
+                        stepInfo.boEndingStep = false;
+                        stepInfo.dwEndingStepID = 0;
                     }
 
                     // A pause step never keeps an end condition; slot 0 is always cleared,
@@ -750,8 +794,7 @@ namespace PridaLix
             }
             else
             {
-                // The ending step id is reset to 0 when disabled. The ending step is written only
-                // here; GetStepInfoTFromListItem does not read it back.
+                // The ending step id is reset to 0 when disabled, matching the read path's reset.
                 itemInfo.m_bEndingStep = false;
                 itemInfo.dwEndingStepID = 0;
             }
