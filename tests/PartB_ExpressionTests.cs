@@ -117,6 +117,10 @@ namespace PridaLix.Tests
             }
             closer.Stop();
             Assert.Equal("a+b*2", new string(vars.gGetConstomVarByName("y").m_vcchExpStr));
+            // A formula longer than the 400-character buffer of the colouring is kept as typed.
+            string longExp = string.Join("+", Enumerable.Repeat("a", 201));
+            ((Control)field("richTextBox_SetVarValue")).Text = longExp;
+            Assert.Equal(longExp, ((Control)field("richTextBox_SetVarValue")).Text);
             Assert.True(win.m_bEdited);
             win.Dispose();
         }
