@@ -114,6 +114,32 @@ namespace PridaLix.Tests
         }
 
         [Fact]
+        public void RealTimeDataRowMovedUpTakesItsUnitConversionAlong()
+        {
+            var rt = new RTDataStS();
+            foreach (string name in new[] { "Volt", "Curr" })
+            {
+                var st = new RTDataSt();
+                st.dwVarID = (uint)rt.m_vcRTDataSt.Count + 1;
+                st.btDataSrc = 1;
+                st.m_vcchName = name.ToCharArray();
+                rt.m_vcRTDataSt.Add(st);
+            }
+            rt.m_vcRTDataSt[0].dwTransUnit = 3;
+            var form = new winFormRTDataManager(ref rt, new MsgSubPackTAddS(), new ConstomVarS(), 5f, 100f, 0);
+            form.Show();
+            var list = Get<ListView>(form, "listView_RTDataList");
+            Set(form, "m_MuseDownList", Centre(list.Items[1].SubItems[1]));
+            Set(form, "m_MouseButton", MouseButtons.Left);
+            Call(form, "listView_RTDataList_Click");
+            Call(form, "btnMoveUp_Click", null, EventArgs.Empty);
+            form.Close();
+
+            Assert.Equal(new[] { "Curr", "Volt" }, rt.m_vcRTDataSt.Select(s => new string(s.m_vcchName)).ToArray());
+            Assert.Equal(new uint[] { 0, 3 }, rt.m_vcRTDataSt.Select(s => s.dwTransUnit).ToArray());
+        }
+
+        [Fact]
         public void ProtectionAndChamberValuesChosenInPrtParamReachTheStep()
         {
             var step = new StepInfoT();
