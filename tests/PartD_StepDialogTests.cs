@@ -236,6 +236,42 @@ namespace PridaLix.Tests
             }
         }
 
+        [Fact]
+        public void OtherParamDialogTakesTheBlankEndConditionOnTheLastStep()
+        {
+            var main = new mainWindow();
+            main.dftStyleWindow = new ucDefaultStepStyleWindow(main);
+            main.m_vcParamNameS.Add(new ParamName());
+            var dict = new Dictionary<int, bool>();
+            for (int i = 10; i <= 22; i++)
+            {
+                dict[i] = false;
+            }
+            var steps = new List<StepInfoT>();
+            foreach (EnumStepType type in new[] { EnumStepType.stRest, EnumStepType.stConditionAdd, EnumStepType.stRest })
+            {
+                var step = new StepInfoT();
+                step.btStepType = type;
+                step.wStepLineID = steps.Count + 1;
+                steps.Add(step);
+            }
+            var dlg = new winFormStepOtherParam(new MsgSubPackTAddS(), new ConstomVarS(), 0, steps, new ChlParamUnitVal(0),
+                new CDefPrmPrt(), false, 2, new SetSMBStS(), main.dftStyleWindow, dict);
+            dlg.Show();
+            // A click on the condition cell of the empty row opens the condition list; its blank
+            // entry is picked and the editor left.
+            var list = Field<ListView>(dlg, "listView_EndCond");
+            int h = list.Columns[0].ImageList.ImageSize.Height;
+            dlg.GetType().GetField("m_PointMouse", Any).SetValue(dlg, new System.Drawing.Point(list.Columns[0].Width + 5, 2 + list.Margin.Top + h + h / 2));
+            Call(dlg, "listView_EndCond_Click", list, EventArgs.Empty);
+            var cbx = Field<ComboBox>(dlg, "cbxStopCond");
+            cbx.SelectedIndex = 0;
+            Call(dlg, "stepInfoCtrl_Leave", cbx, null);
+            Click(dlg, "button_OK_Click");
+            Assert.Equal(3, steps.Count);
+            Assert.Null(steps[2].m_vcStopParamS.m_vcStopCondParam[0]);
+        }
+
         static stepCheckWindow CheckWindow(params byte[] errTypes)
         {
             var errs = new List<st_ErrorRcr>();
