@@ -48,9 +48,11 @@ namespace PridaLix
                 Color BackColor = Color.White;
                 Color ForeColor = Color.Black;
 
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+                using (SolidBrush backBrush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 if (e.Index >= 0)
-                    e.Graphics.DrawString(cbxStepParam.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(cbxStepParam.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
             }
         }
 
@@ -63,9 +65,11 @@ namespace PridaLix
                 Color BackColor = Color.White;
                 Color ForeColor = Color.Black;
 
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+                using (SolidBrush backBrush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 if (e.Index >= 0)
-                    e.Graphics.DrawString(cbxStopCond.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(cbxStopCond.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
             }
         }
 
@@ -76,9 +80,11 @@ namespace PridaLix
                 Color BackColor = Color.White;
                 Color ForeColor = Color.Black;
 
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+                using (SolidBrush backBrush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 if (e.Index >= 0)
-                    e.Graphics.DrawString(cbxStopOpr.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(cbxStopOpr.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
             }
         }
 
@@ -89,9 +95,11 @@ namespace PridaLix
                 Color BackColor = Color.White;
                 Color ForeColor = Color.Black;
 
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+                using (SolidBrush backBrush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 if (e.Index >= 0)
-                    e.Graphics.DrawString(cbxJumpTo.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(cbxJumpTo.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
             }
         }
 
@@ -106,9 +114,11 @@ namespace PridaLix
                 if (e.Index < 0)
                     return;
 
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+                using (SolidBrush backBrush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 if (e.Index >= 0)
-                    e.Graphics.DrawString(cbxUpdateVar.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(cbxUpdateVar.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
             }
         }
         #endregion
