@@ -408,9 +408,10 @@ namespace PridaLix
                         {
                             File.Delete(str);
                         }
-                        catch
+                        catch (Exception ex)
                         {
-
+                            MessageBox.Show(ex.Message);
+                            return;
                         }
                     }
 
