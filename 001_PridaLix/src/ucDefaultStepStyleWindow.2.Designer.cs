@@ -216,7 +216,7 @@ namespace PridaLix
                      byte[] btDesc = new byte[1];
                      btDesc = System.Text.Encoding.Default.GetBytes(strSelectedPath2);
                      Array.Clear(m_testInfo.szDesc, 0, m_testInfo.szDesc.Length);
-                     Array.Copy(btDesc, m_testInfo.szDesc, btDesc.Length);
+                     Array.Copy(btDesc, m_testInfo.szDesc, Math.Min(btDesc.Length, m_testInfo.szDesc.Length - 1));
                 }
             }
         }
@@ -960,7 +960,7 @@ namespace PridaLix
             btText = System.Text.Encoding.Default.GetBytes(strText);
 
             Array.Clear(m_testInfo.szDesc, 0, m_testInfo.szDesc.Length); //先清空
-            Array.Copy(btText, m_testInfo.szDesc, btText.Length);
+            Array.Copy(btText, m_testInfo.szDesc, Math.Min(btText.Length, m_testInfo.szDesc.Length - 1));
         }
 
         /// <summary>
