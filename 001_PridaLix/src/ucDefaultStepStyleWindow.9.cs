@@ -747,7 +747,7 @@ namespace PridaLix
                     // Clearing first stops bytes from a longer earlier name from remaining after a
                     // shorter one is copied in.
                     Array.Clear(m_testInfo.szFileName, 0, m_testInfo.szFileName.Length);
-                    Array.Copy(bytefileNameToT, m_testInfo.szFileName, bytefileNameToT.Length);
+                    Array.Copy(bytefileNameToT, m_testInfo.szFileName, Math.Min(bytefileNameToT.Length, m_testInfo.szFileName.Length - 1));
                 }
             }
             
