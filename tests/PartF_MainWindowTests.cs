@@ -149,6 +149,8 @@ namespace PridaLix.Tests
             // A date-time variable whose text is shorter than the 8 chars its init value takes.
             win.m_AddConstomVarS.m_vcConstomVar.Add(new ConstomVar { m_vcchName = "rtc1".ToCharArray(), m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar, m_btValueType = TagValueType.eValue_sRTC, m_vcchExpStr = new char[0] });
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
+            // A name longer than the plan's 64-byte file-name field is saved as well.
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(Path.Combine(Path.GetTempPath(), new string('p', 70) + ".njob"))));
             win.Dispose();
 
             Start();
