@@ -820,7 +820,9 @@ namespace PridaLix
                 return;
             }
             FileStream picStream1 = new FileStream("CV_BK.bmp", FileMode.Open, FileAccess.Read);
-            pictureBox_Wave.Image = Image.FromStream(picStream1);
+            Image loaded1 = Image.FromStream(picStream1);
+            pictureBox_Wave.Image = new Bitmap(loaded1);
+            loaded1.Dispose();
             picStream1.Close();
             picStream1.Dispose();
             if (oldImage != null)
