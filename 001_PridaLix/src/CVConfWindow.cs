@@ -994,7 +994,7 @@ namespace PridaLix
         /// <summary>
         /// Replaces the whole table with an arithmetic series of speeds, each row getting uCyc
         /// cycles. All 256 slots are zeroed first, then row i gets fInitialSpeed + i * fStepSize
-        /// until uSpeedCnt rows exist or a speed falls outside [0.001, 5000]. For example 10, step
+        /// until uSpeedCnt rows exist or a speed falls outside [0.001, 5000). For example 10, step
         /// 20, count 5 gives 10, 30, 50, 70, 90, while 50, step -20, count 5 stops after 50, 30, 10
         /// and sets uSpeedCnt to 3.
         /// </summary>
@@ -1015,7 +1015,7 @@ namespace PridaLix
                 for (int i = 0; i < uSpeedCnt; i++)
                 {
                     speed = fInitialSpeed + i * fStepSize;
-                    if (speed > 5000 || speed < 0.001)
+                    if (speed >= 5000 || speed < 0.001)
                     {
                         uSpeedCnt = m_stCV.uScanSpeedCnt;
                         break;
