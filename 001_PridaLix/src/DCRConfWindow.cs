@@ -771,6 +771,7 @@ namespace PridaLix
         {
             string strInfo = "";
             uint dwtmp = 0;
+            ulong uTime = 0;
             // An index from 0 to 2 is mapped through listCtrlMode and saved as btCurrMode; -1
             // (nothing selected) keeps the previous mode.
             int currModeIndex = cmBoxCurrMode.SelectedIndex;
@@ -780,9 +781,9 @@ namespace PridaLix
                 m_stDCRPrm.btCurrMode = (byte)currModeIndex;
             }
             strInfo = this.itxtPulseOneTime.Text.Trim();
-            // An empty time or one under 10 ms is rejected. Milliseconds are split back into
-            // seconds and nanoseconds, e.g. 1500 gives dwS 1 and dwNS 500 * 1000000.
-            if (strInfo == "" || System.Convert.ToUInt64(strInfo) < 10)
+            // An empty or non-numeric time or one under 10 ms is rejected. Milliseconds are split
+            // back into seconds and nanoseconds, e.g. 1500 gives dwS 1 and dwNS 500 * 1000000.
+            if (!ulong.TryParse(strInfo, out uTime) || uTime < 10)
             {
                 MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessthan) + "10");
                 return;
@@ -817,7 +818,7 @@ namespace PridaLix
             }
             else
             {
-                if (System.Convert.ToUInt64(strInfo) > uint.MaxValue)
+                if (!ulong.TryParse(strInfo, out uTime) || uTime > uint.MaxValue)
                 {
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.Include_StepDF_RestTimeS) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
                     return;
@@ -827,7 +828,7 @@ namespace PridaLix
                 m_stDCRPrm.tmRest.dwNS = dwtmp % 1000 * 1000000;
             }
             strInfo = this.itxtPulseTwoTime.Text.Trim();
-            if (strInfo == "" || System.Convert.ToUInt64(strInfo) < 10)
+            if (!ulong.TryParse(strInfo, out uTime) || uTime < 10)
             {
                 MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "2" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessthan) + "10");
                 return;
