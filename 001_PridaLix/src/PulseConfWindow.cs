@@ -1358,7 +1358,8 @@ namespace PridaLix
             if (rBtnCycleCount.Checked)
             {
                 strCycle = tBoxCycleCount.Text;
-                double nTemp = Convert.ToDouble(strCycle);
+                double nTemp = 0;
+                double.TryParse(strCycle, out nTemp);
                 // A count above eCnst_MaxLoopCountInStepPulse or below 1 is replaced by 1000.
                 if (nTemp > btsDefines.eCnst_MaxLoopCountInStepPulse || nTemp < 1)
                 {
@@ -1371,7 +1372,9 @@ namespace PridaLix
             {
                 strTime = tBoxPulseTime.Text;
                 strCycle = tBoxCycleCount.Text;
-                nCont = (UInt64)Convert.ToDouble(strCycle);
+                double dCycle = 0;
+                double.TryParse(strCycle, out dCycle);
+                nCont = (UInt64)dCycle;
                 nCycle = nTime * nCont;
                 string strNewTime = Misc.UnitValueToShow(EnumUnitType.eUnit_Time_HMSMillS, nCycle);
                 // If the time box already shows count × sum, the user has not changed it, and both
@@ -1422,7 +1425,8 @@ namespace PridaLix
             if (rBtnCycleCount.Checked)
             {
                 strCycle = tBoxCycleCount.Text;
-                double nTemp = Convert.ToDouble(strCycle);
+                double nTemp = 0;
+                double.TryParse(strCycle, out nTemp);
                 if (nTemp > btsDefines.eCnst_MaxLoopCountInStepPulse || nTemp < 1)
                 {
                     nTemp = 1000;
@@ -1434,7 +1438,9 @@ namespace PridaLix
             {
                 strTime = tBoxPulseTime.Text;
                 strCycle = tBoxCycleCount.Text;
-                nCont = (UInt64)Convert.ToDouble(strCycle);
+                double dCycle = 0;
+                double.TryParse(strCycle, out dCycle);
+                nCont = (UInt64)dCycle;
                 nCycle = nTime * nCont;
                 string strNewTime = Misc.UnitValueToShow(EnumUnitType.eUnit_Time_HMSMillS, nCycle);
                 if (strTime == strNewTime)
@@ -1535,7 +1541,8 @@ namespace PridaLix
                 //检查数据
                 //==============检查周期===================
                 str = tBoxCycleCount.Text;
-                double dCont = Convert.ToDouble(str);
+                double dCont = 0;
+                double.TryParse(str, out dCont);
                 // A count outside 1 to eCnst_MaxLoopCountInStepPulse shows a message, sets dwCycle
                 // to 0 and keeps the dialog open.
                 if (dCont > btsDefines.eCnst_MaxLoopCountInStepPulse)
