@@ -1125,8 +1125,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x01;
                             m_stPulse.pulseProfile[row].fPrtVoltUpper = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltUpperType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltUpperType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtVoltUpperType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtVoltUpperID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x01;
                             if (mParamUnit.VolUnit > 0)
                             {
@@ -1147,8 +1149,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x02;
                             m_stPulse.pulseProfile[row].fPrtVoltLower = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltLowerType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltLowerType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtVoltLowerType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtVoltLowerID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x02;
                             if (mParamUnit.VolUnit > 0)
                             {
@@ -1169,8 +1173,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x04;
                             m_stPulse.pulseProfile[row].fPrtCurrUpper = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrUpperType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrUpperType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtCurrUpperType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtCurrUpperID = 0;
                             // Current limits are stored as a magnitude with the sign of row 0's
                             // value, the same rule that applies to pulse values. So on a discharge
                             // step, a typed 100 is stored as -100.
@@ -1199,8 +1205,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x08;
                             m_stPulse.pulseProfile[row].fPrtCurrLower = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrLowerType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrLowerType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtCurrLowerType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtCurrLowerID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x08;
                             double dz = (float)Math.Abs(Misc.ChangeToValue(str, EnumUnitType.eUnit_Curr));
                             if (mParamUnit.CurUnit > 0)
@@ -1227,8 +1235,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x40;
                             m_stPulse.pulseProfile[row].fCndVolt = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfCndVoltType)
+                        else if (!m_stPulse.pulseProfile[row].bfCndVoltType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfCndVoltType = false;
+                            m_stPulse.pulseProfile[row].dwfCndVoltID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x40;
                             if (mParamUnit.VolUnit > 0)
                             {
