@@ -273,6 +273,11 @@ namespace PridaLix
             {
                 listVoltDChgDrop.Columns[1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CapLower) + Misc.UnitStrWithTag(EnumUnitType.eUnit_Cap_mAh);
                 listVoltDChgDrop.Columns[2].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CapUpper) + Misc.UnitStrWithTag(EnumUnitType.eUnit_Cap_mAh);
+                if (checkVoltDChgDropRate.Checked == true)
+                {
+                    radioBtnVoltCutDChgDrop.Checked = false;
+                    radioBtnCapCutDChgDrop.Checked = true;
+                }
                 radioBtnVoltCutDChgDrop.Enabled = false;
                 radioBtnCapCutDChgDrop.Enabled = true;
 
