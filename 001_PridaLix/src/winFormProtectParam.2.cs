@@ -448,7 +448,7 @@ namespace PridaLix
             }
             strText = listVoltChgUp.Items[1].SubItems[5].Text;
             currParam.dDeltaVolt = Misc.ChangeToValue(strText, EnumUnitType.eUnit_Volt);
-            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwS > 0 || currParam.dDeltaVolt > 0)
+            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwNS > 0 || currParam.dDeltaVolt > 0)
             {
                 m_ProfProtectParam.bCVVSpeedSetting2 = true;
                 m_ProfProtectParam.dTelletia_CVVoltSpeedSetting2[0] = currParam.dBgn;
@@ -482,7 +482,7 @@ namespace PridaLix
             }
             strText = listVoltChgUp.Items[2].SubItems[5].Text;
             currParam.dDeltaVolt = Misc.ChangeToValue(strText, EnumUnitType.eUnit_Volt);
-            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwS > 0 || currParam.dDeltaVolt > 0)
+            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwNS > 0 || currParam.dDeltaVolt > 0)
             {
                 m_ProfProtectParam.bCVVSpeedSetting3 = true;
                 m_ProfProtectParam.dTelletia_CVVoltSpeedSetting3[0] = currParam.dBgn;
@@ -609,7 +609,7 @@ namespace PridaLix
             m_ProfProtectParam.bTelletia_CVSpeedCapOrVolt = false;
             strText = listVoltChgUp.Items[0].SubItems[5].Text;
             currParam.dDeltaVolt = Misc.ChangeToValue(strText, EnumUnitType.eUnit_Volt);
-            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwS > 0 || currParam.dDeltaVolt > 0)
+            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwNS > 0 || currParam.dDeltaVolt > 0)
             {
                 m_ProfProtectParam.bCVCapSpeedSetting1 = true;
                 m_ProfProtectParam.dTelletia_CVCapSpeedSetting1[0] = currParam.dBgn;
@@ -643,7 +643,7 @@ namespace PridaLix
             }
             strText = listVoltChgUp.Items[1].SubItems[5].Text;
             currParam.dDeltaVolt = Misc.ChangeToValue(strText, EnumUnitType.eUnit_Volt);
-            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwS > 0 || currParam.dDeltaVolt > 0)
+            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwNS > 0 || currParam.dDeltaVolt > 0)
             {
                 m_ProfProtectParam.bCVCapSpeedSetting2 = true;
                 m_ProfProtectParam.dTelletia_CVCapSpeedSetting2[0] = currParam.dBgn;
@@ -677,7 +677,7 @@ namespace PridaLix
             }
             strText = listVoltChgUp.Items[2].SubItems[5].Text;
             currParam.dDeltaVolt = Misc.ChangeToValue(strText, EnumUnitType.eUnit_Volt);
-            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwS > 0 || currParam.dDeltaVolt > 0)
+            if (currParam.dBgn > 0 || currParam.dEnd > 0 || currParam.tmNS.dwS > 0 || currParam.tmNS.dwNS > 0 || currParam.dDeltaVolt > 0)
             {
                 m_ProfProtectParam.bCVCapSpeedSetting3 = true;
                 m_ProfProtectParam.dTelletia_CVCapSpeedSetting3[0] = currParam.dBgn;
