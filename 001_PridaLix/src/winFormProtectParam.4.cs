@@ -30,7 +30,7 @@ namespace PridaLix
             // The first row keeps the full double for each value, as rows two and three do.
             dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[1].Text, EnumUnitType.eUnit_Cap);
             dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[3].Text, EnumUnitType.eUnit_Curr);
             // If all three values are zero or negative, row 1 is disabled. Its previous array
             // contents stay in place but are not used.
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
@@ -51,7 +51,7 @@ namespace PridaLix
             dCurBias3Value = 0;
             dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[1].Text, EnumUnitType.eUnit_Cap);
             dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[3].Text, EnumUnitType.eUnit_Curr);
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
             {
                 m_ProfProtectParam.bCurBiasSetting2 = true;
@@ -68,7 +68,7 @@ namespace PridaLix
             dCurBias3Value = 0;
             dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[1].Text, EnumUnitType.eUnit_Cap);
             dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[3].Text, EnumUnitType.eUnit_Curr);
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
             {
                 m_ProfProtectParam.bCurBiasSetting3 = true;
