@@ -159,7 +159,7 @@ namespace PridaLix
                 string buff = this.tBoxVoltFlucUpCount.Text;
                 // The parsed value goes through a cast to uint, so any fractional part is dropped
                 // before the comparison with 5.
-                m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_Volt);
+                m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_CycleID);
                 if (m_ProfProtectParam.dwTelletia_VoltRiseErrorCount>5)
                 {
                     m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = 5;
@@ -227,7 +227,7 @@ namespace PridaLix
             if (this.cBoxCurrFluctuate.Checked)
             {
                 string buff = this.tBoxCurrFlucUpCount.Text;
-                m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_Volt);
+                m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_CycleID);
                 if (m_ProfProtectParam.dwTelletia_CurrRiseErrorCount>5)
                 {
                     m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = 5;
