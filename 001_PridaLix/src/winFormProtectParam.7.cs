@@ -34,7 +34,7 @@ namespace PridaLix
             if (cBoxVoltFlucUpCnt.Checked)
             {
                 string str = tBoxVoltFlucUpCount.Text;
-                m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = (UInt32)Misc.ChangeToValue(str, EnumUnitType.eUnit_Volt);
+                m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = (UInt32)Misc.ChangeToValue(str, EnumUnitType.eUnit_CycleID);
                 if (m_ProfProtectParam.dwTelletia_VoltRiseErrorCount > 5)
                 {
                     m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = 5;
@@ -59,7 +59,7 @@ namespace PridaLix
             if (cBoxCurrFluctuate.Checked)
             {
                 string str = tBoxCurrFlucUpCount.Text;
-                m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = (UInt32)Misc.ChangeToValue(str, EnumUnitType.eUnit_Volt);
+                m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = (UInt32)Misc.ChangeToValue(str, EnumUnitType.eUnit_CycleID);
                 if (m_ProfProtectParam.dwTelletia_CurrRiseErrorCount > 5)
                 {
                     m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = 5;
