@@ -143,6 +143,25 @@ namespace PridaLix.Tests
             dlg.Close();
         }
 
+        [Fact]
+        public void ScanWhoseSweepsTakeUnderASecondIsPreviewedAndAccepted()
+        {
+            var cv = new st_CVPrm(256);
+            cv.fVoltUpper = 4.2f;
+            cv.fVoltLower = 4.1f;
+            var dlg = new CVConfWindow(cv, new ChlParamUnitVal(0), 5f, false);
+            dlg.Show();
+            // 100 mV at 1000 mV/s: each sweep takes 0.1 s, so no time step is a whole second.
+            dlg.GetType().GetField("fInitialSpeed", Any).SetValue(dlg, 1000f);
+            dlg.GetType().GetField("uCyc", Any).SetValue(dlg, 1u);
+            dlg.GetType().GetField("uSpeedCnt", Any).SetValue(dlg, 1u);
+            dlg.AutoCreateScaningSpeed();
+            Click(dlg, "btnOK_Click");
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            Assert.Equal(1000f, Field<st_CVPrm>(dlg, "m_stCV").CVScanPrm[0].fScanSpeed);
+            dlg.Close();
+        }
+
         static winFormAddSIMLoad LoadSimFile(string path, string sheet)
         {
             float[] data = new float[1997287];
