@@ -79,6 +79,9 @@ namespace PridaLix.Tests
             list.Items[1].SubItems[1].Text = "300";
             list.Items[1].SubItems[2].Text = "1234.5";
             Call(dlg, "itemEditEnd", 1);
+            // Deleting the first empty row, which the menu allows, leaves both rows in place.
+            list.Items[2].Selected = true;
+            Click(dlg, "menuItemDelLine_Click");
             Field<TextBox>(dlg, "tBoxCycleCount").Text = "3";
             Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "1";
             Click(dlg, "btnPulseConfOK_Click");
