@@ -79,6 +79,8 @@ namespace PridaLix.Tests
             list.Items[1].SubItems[1].Text = "300";
             list.Items[1].SubItems[2].Text = "1234.5";
             Call(dlg, "itemEditEnd", 1);
+            // Insert with no row selected does nothing.
+            Click(dlg, "menuItemInsert_Click");
             // Deleting the first empty row, which the menu allows, leaves both rows in place.
             list.Items[2].Selected = true;
             Click(dlg, "menuItemDelLine_Click");
