@@ -84,6 +84,10 @@ namespace PridaLix.Tests
             // Deleting the first empty row, which the menu allows, leaves both rows in place.
             list.Items[2].Selected = true;
             Click(dlg, "menuItemDelLine_Click");
+            // A cleared count box falls back to 1000 cycles when focus leaves it.
+            Field<TextBox>(dlg, "tBoxCycleCount").Text = "";
+            Click(dlg, "tBoxCycleCount_Leave");
+            Assert.Equal("1000", Field<TextBox>(dlg, "tBoxCycleCount").Text);
             Field<TextBox>(dlg, "tBoxCycleCount").Text = "3";
             Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "1";
             Click(dlg, "btnPulseConfOK_Click");
