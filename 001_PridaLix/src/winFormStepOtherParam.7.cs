@@ -687,9 +687,8 @@ namespace PridaLix
                         if ((item.bitMap & bts_single_new.pos_endCond) == 0)
                         {
                             item.bitMap |= bts_single_new.pos_endCond;
-                            // The operator bit is set early only for a time condition. That check
-                            // reads the old endCond, before it is overwritten two lines down.
-                            if (EnumUnitType.eUnit_Time == item.endCond)
+                            // The operator bit is set early only for a newly chosen time condition.
+                            if (EnumUnitType.eUnit_Time == listStopCond[nSelectIndex])
                                 item.bitMap |= bts_single_new.pos_endCondOp;
                             StepInfoT stepInfoT = new StepInfoT();
                             item.endCondOp = stepInfoT.GetEndCondOperator(m_stepTCfg[SearchStepLineNo(item.dwStepID) - 1].btStepType, listStopCond[nSelectIndex]);
