@@ -622,18 +622,18 @@ namespace PridaLix
             {
                 sti.dwPrtCapUpper = 0;
                 // The value is cast to float before dividing, so very large stored values lose
-                // precision. Example: 36000000 / 3600 gives 10000; with the mAh unit code this
-                // becomes 10 below; with CapUnit 0 or any other unit it stays 10000.
+                // precision. Example: 36000000 / 3600 gives 10000; with the Ah unit code this
+                // becomes 10 below; with CapUnit 0, mAh or any other unit it stays 10000.
                 float nCap = ((float)sti.dPrtCapUpperValue) / 3600.0f;
                 if (mParamUnit.CapUnit > 0)
                 {
                     if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                     {
-                        nCap = nCap / 1000F;
+                        nCap = nCap * 1F;
                     }
                     else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                     {
-                        nCap = nCap * 3600;
+                        nCap = nCap / 1000F;
                     }
                 }
 
@@ -679,11 +679,11 @@ namespace PridaLix
                             {
                                 if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap / 1000F;
+                                    nCap = nCap * 1F;
                                 }
                                 else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap * 3600;
+                                    nCap = nCap / 1000F;
                                 }
                             }
 
@@ -717,11 +717,11 @@ namespace PridaLix
                             {
                                 if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap / 1000F;
+                                    nCap = nCap * 1F;
                                 }
                                 else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap * 3600;
+                                    nCap = nCap / 1000F;
                                 }
                             }
 
@@ -757,11 +757,11 @@ namespace PridaLix
                             {
                                 if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap / 1000F;
+                                    nCap = nCap * 1F;
                                 }
                                 else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap * 3600;
+                                    nCap = nCap / 1000F;
                                 }
                             }
 
@@ -793,18 +793,18 @@ namespace PridaLix
             {
                 sti.dwPrtEngUpper = 0;
                 // Same scaling as capacity with energy units: divide by 3600, then divide by 1000
-                // for the mWh code or multiply by 3600 for the Wh code. Example: 7200 / 3600 = 2,
+                // for the Wh code (mWh keeps it). Example: 7200 / 3600 = 2,
                 // and with EngUnit 0 it is shown as 2.000.
                 float nEng = ((float)sti.dPrtEngUpperValue) / 3600.0f;
                 if (mParamUnit.EngUnit > 0)
                 {
                     if ((uint)EnumUnitType.eUnit_mWh == mParamUnit.EngUnit)
                     {
-                        nEng = nEng / 1000F;
+                        nEng = nEng * 1F;
                     }
                     else if ((uint)EnumUnitType.eUnit_Wh == mParamUnit.EngUnit)
                     {
-                        nEng = nEng * 3600;
+                        nEng = nEng / 1000F;
                     }
                 }
                 // Same three precision bands as capacity: under 10 three decimals, under 999 two,
