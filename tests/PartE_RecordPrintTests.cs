@@ -161,5 +161,25 @@ namespace PridaLix.Tests
             Assert.Equal(25f, steps[0].mChamberParam.fTempture);
             Assert.False(steps[0].mChamberParam.IsPosEnableBit(7));
         }
+
+        [Fact]
+        public void CapacityLimitInMAhKeepsItsValueThroughPrtParam()
+        {
+            var step = new StepInfoT();
+            step.btStepType = EnumStepType.stRest;
+            step.boPrtCapUpperType = false;
+            step.dPrtCapUpperValue = 36000;    // 10 mAh, stored in mAs
+            var steps = new List<StepInfoT> { step };
+            var unit = new ChlParamUnitVal(0);
+            unit.CapUnit = (int)EnumUnitType.eUnit_mAh;
+            var form = new winFormPrtParam(steps, unit, new CDefPrmPrt(), false, 0);
+            form.Show();
+            string shown = Get<TextBox>(form, "itxtBoxPrtCapUpper").Text;
+            Call(form, "btnOK_Click", null, EventArgs.Empty);
+            form.Close();
+
+            Assert.Equal(36000, steps[0].dPrtCapUpperValue, 3);
+            Assert.Equal("10", shown);
+        }
     }
 }
