@@ -131,7 +131,7 @@ namespace PridaLix
         private NGParameterStS m_ngParameters; // NG参数集合
         /// <summary>
         /// 1 while a single press is pending, 2 once a second press arrives, and 0 after the timer
-        /// has dispatched. Only Timer_Out reads it.
+        /// takes it for dispatch. Only Timer_Out reads it.
         /// </summary>
         private int m_nClick;
         System.Timers.Timer m_Timer2;
@@ -380,19 +380,20 @@ namespace PridaLix
         /// Runs once per timer period after the latest single press. If a second press arrived in
         /// the meantime (m_nClick 2), only the double-click handler runs; otherwise the
         /// single-click handler runs, so a double click never also opens the single-click editor.
-        /// Resetting to 0 keeps a stray elapse from dispatching again.
+        /// Taking it and resetting it to 0 before the dispatch keeps a stray elapse from
+        /// dispatching again, and a press during the handler starts a fresh count.
         /// </summary>
         public void Timer_Out(object source, ElapsedEventArgs e)
         {
-            if (m_nClick == 2)
+            int nClick = Interlocked.Exchange(ref m_nClick, 0);
+            if (nClick == 2)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_NGParameter_DoubleClick));
             }
-            else if (m_nClick == 1)
+            else if (nClick == 1)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_NGParameter_Click));
             }
-            m_nClick = 0;
         }
         #endregion
 
@@ -1790,14 +1791,17 @@ namespace PridaLix
         // 鼠标按下就响应
         private void listView_NGParameter_MouseDown(object sender, MouseEventArgs e)
         {
-            // The first press sets 1 and restarts the timer. A press with Clicks > 1 only raises
-            // the count to 2 without restarting, so the elapse already pending decides. The button
+            // The first press sets 1 and restarts the timer. A press with Clicks > 1 raises the
+            // count to 2, restarting the timer only if it elapsed, so one elapse decides. The button
             // and the position, read again from Control.MousePosition, are stored for the handlers
             // that run later.
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
-
+                if (!m_Timer2.Enabled)
+                {
+                    m_Timer2.Start();
+                }
             }
             else
             {
