@@ -578,17 +578,17 @@ namespace PridaLix
             // A System.Timers.Timer raises Elapsed on a thread-pool thread, so the handler is
             // marshalled to the UI thread with Invoke. A second mouse-down before expiry turns 1
             // into 2, so a double click runs only the double-click handler, never the single-click
-            // one.
-            if (2 == m_nClick)
+            // one. The count is taken and reset in one step before dispatch, so a mouse-down during
+            // the handler starts a new click sequence.
+            int nClick = System.Threading.Interlocked.Exchange(ref m_nClick, 0);
+            if (2 == nClick)
             {
                 this.Invoke(new list_DoubleClickInvoke(RecordDStlist_DoubleClick));
             }
-            else if (1 == m_nClick)
+            else if (1 == nClick)
             {
                 this.Invoke(new list_DoubleClickInvoke(RecordDStlist_Click));
             }
-            // Reset so the next mouse-down starts a new click sequence.
-            m_nClick = 0;
         }
         /// <summary>
         /// Lists as import sources every step that already has recording rules and is not a
@@ -2429,14 +2429,19 @@ namespace PridaLix
         }
         /// <summary>
         /// Every mouse-down saves the button, position and row. A first click restarts the timer. A
-        /// second click within the system interval has Clicks &gt; 1 and only raises m_nClick to 2
-        /// without restarting, so the pending expiry runs the double-click handler.
+        /// second click within the system interval has Clicks &gt; 1 and raises m_nClick to 2
+        /// without restarting a running timer (an elapsed one is started again), so one expiry
+        /// runs the double-click handler.
         /// </summary>
         private void listRecordDST_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
+                if (!m_Timer2.Enabled)
+                {
+                    m_Timer2.Start();
+                }
             }
             else
             {
