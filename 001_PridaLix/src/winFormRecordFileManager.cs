@@ -877,14 +877,18 @@ public class winFormRecordFileManager : Form
 
             /// <summary>
             /// Records each press for the timer. A second press within the double-click time sets
-            /// the count to 2 without restarting the timer, so the timer armed by the first press
-            /// resolves the whole gesture as one double-click.
+            /// the count to 2 without restarting a running timer (an elapsed one is started again),
+            /// so one timer run resolves the whole gesture as one double-click.
             /// </summary>
             private void listView_RecordFileList_MouseDown(object sender, MouseEventArgs e)
             {
                 if (e.Clicks > 1)
                 {
                     this.m_nClick = 2;
+                    if (!this.m_Timer1.Enabled)
+                    {
+                        this.m_Timer1.Start();
+                    }
                 }
                 else
                 {
