@@ -2280,13 +2280,17 @@ namespace PridaLix
         private void pulseList_MouseDown(object sender, MouseEventArgs e)
         {
 
-            // A second press within the interval sets m_nClick to 2 without restarting the timer.
-            // The timer started by the first press then fires and dispatches a double click. A
-            // single press restarts the timer.
+            // A second press within the interval sets m_nClick to 2 without restarting a running
+            // timer (an elapsed one is started again). One timer run then dispatches a double
+            // click. A single press restarts the timer.
             if(e.Clicks > 1)
             {
                 m_nClick = 2;
                 //双击
+                if (!m_Timer1.Enabled)
+                {
+                    m_Timer1.Start();
+                }
             }
             else
             {
