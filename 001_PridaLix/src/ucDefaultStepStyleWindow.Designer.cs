@@ -242,6 +242,7 @@ namespace PridaLix {
                                 string strConstomVarName = new string(mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_vcchName);
                                 string strConstomVarExp = new string(mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_vcchExpStr);
                                 strConstomVarExp = strConstomVarExp.Trim("\0".ToCharArray());
+                                strConstomVarName = strConstomVarName.Trim("\0".ToCharArray());
                                 if (strConstomVarExp.Length == 0)
                                 {
                                     continue;
