@@ -1581,10 +1581,10 @@ namespace PridaLix
 
                 //检查周期记录间隔
                 str = tBoxPulseCycleRecGaps.Text;
-                // Convert.ToUInt64 throws on empty or non-integer text. A value of 0 is refused.
+                // Empty or non-integer text counts as 0, and a value of 0 is refused.
                 // An interval larger than the cycle count is refused only when the step has at
                 // least one segment.
-                m_stPulse.dwCylePerRcrd = Convert.ToUInt64(str);
+                UInt64.TryParse(str, out m_stPulse.dwCylePerRcrd);
                 if (0 == m_stPulse.dwCylePerRcrd)
                 {
                     //"请重新设置周期记录间隔，不能为0！"
