@@ -2001,6 +2001,9 @@ namespace PridaLix
                 }
             }
             sBrush.Dispose();
+            dashPen.Dispose();
+            font.Dispose();
+            graphics.Dispose();
         }
 
         /// <summary>
@@ -2104,6 +2107,8 @@ namespace PridaLix
                 }
             }
             graphics.DrawLine(dashPen, xpos, ypos, m_LastPoint.X, m_LastPoint.Y);
+            graphics.Dispose();
+            dashPen.Dispose();
         }
 
         /// <summary>
