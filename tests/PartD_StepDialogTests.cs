@@ -88,6 +88,14 @@ namespace PridaLix.Tests
             Field<TextBox>(dlg, "tBoxCycleCount").Text = "";
             Click(dlg, "tBoxCycleCount_Leave");
             Assert.Equal("1000", Field<TextBox>(dlg, "tBoxCycleCount").Text);
+            // A cleared record-gap box is refused with a message, which this closes, not thrown on.
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg) { f.Close(); return; } } };
+            closer.Start();
+            Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "";
+            Click(dlg, "btnPulseConfOK_Click");
+            closer.Stop();
+            Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
             Field<TextBox>(dlg, "tBoxCycleCount").Text = "3";
             Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "1";
             Click(dlg, "btnPulseConfOK_Click");
