@@ -79,6 +79,23 @@ namespace PridaLix.Tests
             list.Items[1].SubItems[1].Text = "300";
             list.Items[1].SubItems[2].Text = "1234.5";
             Call(dlg, "itemEditEnd", 1);
+            // Insert with no row selected does nothing.
+            Click(dlg, "menuItemInsert_Click");
+            // Deleting the first empty row, which the menu allows, leaves both rows in place.
+            list.Items[2].Selected = true;
+            Click(dlg, "menuItemDelLine_Click");
+            // A cleared count box falls back to 1000 cycles when focus leaves it.
+            Field<TextBox>(dlg, "tBoxCycleCount").Text = "";
+            Click(dlg, "tBoxCycleCount_Leave");
+            Assert.Equal("1000", Field<TextBox>(dlg, "tBoxCycleCount").Text);
+            // A cleared record-gap box is refused with a message, which this closes, not thrown on.
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg) { f.Close(); return; } } };
+            closer.Start();
+            Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "";
+            Click(dlg, "btnPulseConfOK_Click");
+            closer.Stop();
+            Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
             Field<TextBox>(dlg, "tBoxCycleCount").Text = "3";
             Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "1";
             Click(dlg, "btnPulseConfOK_Click");
@@ -140,6 +157,25 @@ namespace PridaLix.Tests
             Assert.Equal(new ulong[] { 0, 20, 20, 0, 20, 20, 0, 10, 10, 0, 10, 10 }, times);
             Assert.Equal(2.5, volts[0], 3);
             Assert.Equal(4.5, volts[1], 3);
+            dlg.Close();
+        }
+
+        [Fact]
+        public void ScanWhoseSweepsTakeUnderASecondIsPreviewedAndAccepted()
+        {
+            var cv = new st_CVPrm(256);
+            cv.fVoltUpper = 4.2f;
+            cv.fVoltLower = 4.1f;
+            var dlg = new CVConfWindow(cv, new ChlParamUnitVal(0), 5f, false);
+            dlg.Show();
+            // 100 mV at 1000 mV/s: each sweep takes 0.1 s, so no time step is a whole second.
+            dlg.GetType().GetField("fInitialSpeed", Any).SetValue(dlg, 1000f);
+            dlg.GetType().GetField("uCyc", Any).SetValue(dlg, 1u);
+            dlg.GetType().GetField("uSpeedCnt", Any).SetValue(dlg, 1u);
+            dlg.AutoCreateScaningSpeed();
+            Click(dlg, "btnOK_Click");
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            Assert.Equal(1000f, Field<st_CVPrm>(dlg, "m_stCV").CVScanPrm[0].fScanSpeed);
             dlg.Close();
         }
 
@@ -234,6 +270,42 @@ namespace PridaLix.Tests
                 Click(dlg, bOk ? "button_OK_Click" : "button_Cancel_Click");
                 Assert.Equal(bOk ? 4.3 : 4.2, steps[0].dPrtVoltUpperValue, 3);
             }
+        }
+
+        [Fact]
+        public void OtherParamDialogTakesTheBlankEndConditionOnTheLastStep()
+        {
+            var main = new mainWindow();
+            main.dftStyleWindow = new ucDefaultStepStyleWindow(main);
+            main.m_vcParamNameS.Add(new ParamName());
+            var dict = new Dictionary<int, bool>();
+            for (int i = 10; i <= 22; i++)
+            {
+                dict[i] = false;
+            }
+            var steps = new List<StepInfoT>();
+            foreach (EnumStepType type in new[] { EnumStepType.stRest, EnumStepType.stConditionAdd, EnumStepType.stRest })
+            {
+                var step = new StepInfoT();
+                step.btStepType = type;
+                step.wStepLineID = steps.Count + 1;
+                steps.Add(step);
+            }
+            var dlg = new winFormStepOtherParam(new MsgSubPackTAddS(), new ConstomVarS(), 0, steps, new ChlParamUnitVal(0),
+                new CDefPrmPrt(), false, 2, new SetSMBStS(), main.dftStyleWindow, dict);
+            dlg.Show();
+            // A click on the condition cell of the empty row opens the condition list; its blank
+            // entry is picked and the editor left.
+            var list = Field<ListView>(dlg, "listView_EndCond");
+            int h = list.Columns[0].ImageList.ImageSize.Height;
+            dlg.GetType().GetField("m_PointMouse", Any).SetValue(dlg, new System.Drawing.Point(list.Columns[0].Width + 5, 2 + list.Margin.Top + h + h / 2));
+            Call(dlg, "listView_EndCond_Click", list, EventArgs.Empty);
+            var cbx = Field<ComboBox>(dlg, "cbxStopCond");
+            cbx.SelectedIndex = 0;
+            Call(dlg, "stepInfoCtrl_Leave", cbx, null);
+            Click(dlg, "button_OK_Click");
+            Assert.Equal(3, steps.Count);
+            Assert.Null(steps[2].m_vcStopParamS.m_vcStopCondParam[0]);
         }
 
         static stepCheckWindow CheckWindow(params byte[] errTypes)

@@ -146,13 +146,36 @@ namespace PridaLix.Tests
             Assert.StartsWith(Misc.EnumUnitTypeToStr(EnumUnitType.eUnit_Volt), charge[5]);
             // The main window's Save checks the plan first, within the ranges of the shipped ini.
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.stepsParamsCheck(false, false, true, false)));
+            // A date-time variable whose text is shorter than the 8 chars its init value takes.
+            win.m_AddConstomVarS.m_vcConstomVar.Add(new ConstomVar { m_vcchName = "rtc1".ToCharArray(), m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar, m_btValueType = TagValueType.eValue_sRTC, m_vcchExpStr = new char[0] });
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
+            // A name longer than the plan's 64-byte file-name field is saved as well.
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(Path.Combine(Path.GetTempPath(), new string('p', 70) + ".njob"))));
             win.Dispose();
 
             Start();
             CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.loadStepFile(file)));
             Assert.Empty(dialogs);
             Assert.Equal(built, StepRows());
+            win.Dispose();
+        }
+
+        [Fact]
+        public void NominalCapacityInMilliampHoursSavedAndShownBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartF_capacity.njob");
+            File.Delete(file);
+            Start();
+            win.m_ParamUnit.CapUnit = (int)EnumUnitType.eUnit_mAh;
+            BuildPlan("1");
+            ((TextBox)Field("itxtNominalCapacity")).Text = "2000";
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.saveStepFile(file)));
+            win.Dispose();
+
+            Start();
+            win.m_ParamUnit.CapUnit = (int)EnumUnitType.eUnit_mAh;
+            CloseDialogsDuring(() => Assert.True(win.dftStyleWindow.loadStepFile(file)));
+            Assert.Equal("2000.0", ((TextBox)Field("itxtNominalCapacity")).Text);
             win.Dispose();
         }
 

@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PridaLix.Tests
@@ -40,6 +43,51 @@ namespace PridaLix.Tests
             NGParameterSt back = f.win.m_NGParameters.m_vcNGParameterStS[0];
             Assert.Equal(new uint[] { row.dwVarID, row.dwValueMinID, row.dwValueMaxID, 2 }, new uint[] { back.dwVarID, back.dwValueMinID, back.dwValueMaxID, back.btDataSrc });
             f.win.Dispose();
+        }
+
+        // Limits as the picker leaves them: a row whose min and max are two different custom
+        // variables, and a row on a 64-bit variable whose max is left empty.
+        [Fact]
+        public void NGRowLimitsSavedAsTheirOwnVariableOrTheTypeMaximum()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "PartN_ngvar.njob");
+            File.Delete(file);
+            var f = new PartF_MainWindowTests();
+            f.Start();
+            f.BuildPlan("1");
+            f.win.m_AddConstomVarS.m_vcConstomVar.Add(new ConstomVar { m_vcchName = "big".ToCharArray(), m_btValueType = TagValueType.eValue_i64, m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar, m_btDefineStatus = EnumVarDefineType.eVarDefineStatus_HasDefine });
+            f.win.m_NGParameters.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, btDataSrc = 1, m_vcchName = "float1".ToCharArray(), bValMinVar = true, btMinSrc = 1, m_vcchMinName = "int1".ToCharArray(), bValMaxVar = true, btMaxSrc = 1, m_vcchMaxName = "float1".ToCharArray(), m_vcNGCode = "L002".ToCharArray() });
+            f.win.m_NGParameters.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, btDataSrc = 1, m_vcchName = "big".ToCharArray(), fValueMin = 1, fValueMax = -999999, m_vcNGCode = "L003".ToCharArray() });
+            f.win.dftStyleWindow.bHasSaveName = true;
+            f.win.dftStyleWindow.m_currStepFile = file;
+            f.CloseDialogsDuring(() => f.win.btnSaveStepFile_Click(null, null));
+
+            NGParameterSt vars = f.win.m_NGParameters.m_vcNGParameterStS[0], big = f.win.m_NGParameters.m_vcNGParameterStS[1];
+            Assert.NotEqual(0u, f.win.m_AddConstomVarS.gGetVarID("int1"));
+            Assert.Equal(new[] { f.win.m_AddConstomVarS.gGetVarID("int1"), f.win.m_AddConstomVarS.gGetVarID("float1") }, new[] { vars.dwValueMinID, vars.dwValueMaxID });
+            // The empty max of a signed 64-bit variable is its largest value, not all bits set (-1).
+            Assert.Equal((ulong)long.MaxValue, f.win.m_vcSysVar.Find(v => v.m_dwVarID == big.dwValueMaxID).m_u64Value);
+            f.win.Dispose();
+        }
+
+        [Fact]
+        public void NGMinimumOfTooManyHexDigitsRefusedAndKept()
+        {
+            var ngs = new NGParameterStS();
+            ngs.m_vcNGParameterStS.Add(new NGParameterSt { m_btEnable = 1, m_vcchName = "float1".ToCharArray(), fValueMin = 1, fValueMax = 2, m_vcNGCode = "L001".ToCharArray() });
+            var win = new winFormNGParamters(ref ngs, new MsgSubPackTAddS(), new ConstomVarS(), (byte)TagBusType.eModeCanBus);
+            win.Show();
+            // The minimum cell of row 1 opened, as a click on it opens it, and 10 hex digits typed in.
+            Func<string, FieldInfo> field = n => typeof(winFormNGParamters).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+            field("m_currClm").SetValue(win, 4);
+            field("m_btCtrlBindRow").SetValue(win, 0);
+            var list = (ListView)field("listView_NGParameter").GetValue(win);
+            typeof(winFormNGParamters).GetMethod("editValMinItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { list.Items[0].SubItems[4] });
+            var box = (TextBox)field("txtValMin").GetValue(win);
+            box.Text = "ABCDEF1234";
+            new PartF_MainWindowTests().CloseDialogsDuring(() => typeof(winFormNGParamters).GetMethod("strCtrl_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { box, EventArgs.Empty }));
+            Assert.Equal(1f, ngs.m_vcNGParameterStS[0].fValueMin);
+            win.Close();
         }
     }
 }

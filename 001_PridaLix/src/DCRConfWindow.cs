@@ -622,6 +622,10 @@ namespace PridaLix
                 g.DrawLine(dWhitePen, rc.Left, (rc.Bottom - rc.Top) / 2 + rc.Top, rc.Right, (rc.Bottom - rc.Top) / 2 + rc.Top);
                 g.DrawString(strInfo, drawFont, dWhitePaintBrush, rc.Left - 7, (rc.Bottom - rc.Top) / 2 + rc.Top - 4);
 
+                g.Dispose();
+                dWhitePen.Dispose();
+                dWhitePaintBrush.Dispose();
+                drawFont.Dispose();
                 return;
             }
             strInfo = String.Format("{0}", dwVRange);
@@ -688,6 +692,10 @@ namespace PridaLix
                 dwVRange += nVNumInc;
                 nPosY -= (int)drVSectioHeight;
             }
+            g.Dispose();
+            dWhitePen.Dispose();
+            dWhitePaintBrush.Dispose();
+            drawFont.Dispose();
 
         }
 
@@ -732,6 +740,8 @@ namespace PridaLix
             // m_nHLineNum, e.g. 100 ms of 360 ms across 400 px is about 111 px.
             m_LastPoint.X = (int)(nPosX + (nTime / (double)(m_nHNumInc * m_nHLineNum)) * ((double)nWidth / (double)m_nHLineNum * m_nHLineNum));
             g.DrawLine(rPen, nPosX, nPosY, m_LastPoint.X, m_LastPoint.Y);
+            g.Dispose();
+            rPen.Dispose();
         }
 
         /// <summary>
@@ -761,6 +771,7 @@ namespace PridaLix
         {
             string strInfo = "";
             uint dwtmp = 0;
+            ulong uTime = 0;
             // An index from 0 to 2 is mapped through listCtrlMode and saved as btCurrMode; -1
             // (nothing selected) keeps the previous mode.
             int currModeIndex = cmBoxCurrMode.SelectedIndex;
@@ -770,11 +781,16 @@ namespace PridaLix
                 m_stDCRPrm.btCurrMode = (byte)currModeIndex;
             }
             strInfo = this.itxtPulseOneTime.Text.Trim();
-            // An empty time or one under 10 ms is rejected. Milliseconds are split back into
-            // seconds and nanoseconds, e.g. 1500 gives dwS 1 and dwNS 500 * 1000000.
-            if (strInfo == "" || System.Convert.ToUInt64(strInfo) < 10)
+            // An empty or non-numeric time or one under 10 ms is rejected. Milliseconds are split
+            // back into seconds and nanoseconds, e.g. 1500 gives dwS 1 and dwNS 500 * 1000000.
+            if (!ulong.TryParse(strInfo, out uTime) || uTime < 10)
             {
                 MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessthan) + "10");
+                return;
+            }
+            if (System.Convert.ToUInt64(strInfo) > uint.MaxValue)
+            {
+                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
                 return;
             }
             dwtmp = System.Convert.ToUInt32(strInfo);
@@ -802,14 +818,24 @@ namespace PridaLix
             }
             else
             {
+                if (!ulong.TryParse(strInfo, out uTime) || uTime > uint.MaxValue)
+                {
+                    MessageBox.Show(multLangMng.GetLangStr(EnumLangID.Include_StepDF_RestTimeS) + "1" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
+                    return;
+                }
                 dwtmp = System.Convert.ToUInt32(strInfo);
                 m_stDCRPrm.tmRest.dwS = dwtmp / 1000;
                 m_stDCRPrm.tmRest.dwNS = dwtmp % 1000 * 1000000;
             }
             strInfo = this.itxtPulseTwoTime.Text.Trim();
-            if (strInfo == "" || System.Convert.ToUInt64(strInfo) < 10)
+            if (!ulong.TryParse(strInfo, out uTime) || uTime < 10)
             {
                 MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "2" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessthan) + "10");
+                return;
+            }
+            if (System.Convert.ToUInt64(strInfo) > uint.MaxValue)
+            {
+                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Pulse) + "2" + multLangMng.GetLangStr(EnumLangID.Include_StepDF_Time) + multLangMng.GetLangStr(EnumLangID.Include_LightenAct_Invalid));
                 return;
             }
             dwtmp = System.Convert.ToUInt32(strInfo);
@@ -863,7 +889,7 @@ namespace PridaLix
             {
                 strInfo = "0";
             }
-            m_nData[0] = System.Convert.ToUInt64(strInfo);
+            ulong.TryParse(strInfo, out m_nData[0]);
             paintPulse();
         }
 
@@ -923,7 +949,7 @@ namespace PridaLix
             {
                 strInfo = "0";
             }
-            m_nData[1] = System.Convert.ToUInt64(strInfo);
+            ulong.TryParse(strInfo, out m_nData[1]);
             paintPulse();
         }
 
@@ -937,7 +963,7 @@ namespace PridaLix
             {
                 strInfo = "0";
             }
-            m_nData[2] = System.Convert.ToUInt64(strInfo);
+            ulong.TryParse(strInfo, out m_nData[2]);
             paintPulse();
         }
 

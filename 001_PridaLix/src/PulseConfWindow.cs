@@ -228,16 +228,23 @@ namespace PridaLix
             // System.Timers.Timer raises Elapsed on a thread-pool thread here, because no
             // SynchronizingObject is set. Invoke is therefore needed to run the list handlers on
             // the UI thread.
+            this.Invoke(new list_DoubleClickInvoke(DispatchClick));
+        }
+        /// <summary>
+        /// DispatchClick
+        /// </summary>
+        private void DispatchClick()
+        {
             if (m_nClick == 2)
             {
-                this.Invoke(new list_DoubleClickInvoke(listPulse_DoubleClick));
+                listPulse_DoubleClick();
             }
             else if (m_nClick == 1)
             {
-                this.Invoke(new list_DoubleClickInvoke(listPulse_Click));
+                listPulse_Click();
             }
-            // Cleared after dispatch so that the next MouseDown starts a fresh single-or-double
-            // decision.
+            // Cleared after dispatch, on the UI thread, so that the next MouseDown starts a fresh
+            // single-or-double decision.
             m_nClick = 0;
         }
         /// <summary>
@@ -987,8 +994,10 @@ namespace PridaLix
                             {
                                 m_stPulse.pulseProfile[row].fValue = 0;
                             }
-                            else if (!m_stPulse.pulseProfile[row].bfValueType)
+                            else if (!m_stPulse.pulseProfile[row].bfValueType || Misc.IsMinusNumber(str))
                             {
+                                m_stPulse.pulseProfile[row].bfValueType = false;
+                                m_stPulse.pulseProfile[row].dwfValueID = 0;
                                 if (row == 0)
                                 {
                                     if ((UInt32)EnumUnitType.eUnit_Curr == m_stPulse.dwPrmType)
@@ -1116,8 +1125,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x01;
                             m_stPulse.pulseProfile[row].fPrtVoltUpper = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltUpperType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltUpperType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtVoltUpperType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtVoltUpperID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x01;
                             if (mParamUnit.VolUnit > 0)
                             {
@@ -1138,8 +1149,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x02;
                             m_stPulse.pulseProfile[row].fPrtVoltLower = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltLowerType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtVoltLowerType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtVoltLowerType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtVoltLowerID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x02;
                             if (mParamUnit.VolUnit > 0)
                             {
@@ -1160,8 +1173,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x04;
                             m_stPulse.pulseProfile[row].fPrtCurrUpper = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrUpperType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrUpperType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtCurrUpperType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtCurrUpperID = 0;
                             // Current limits are stored as a magnitude with the sign of row 0's
                             // value, the same rule that applies to pulse values. So on a discharge
                             // step, a typed 100 is stored as -100.
@@ -1190,8 +1205,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x08;
                             m_stPulse.pulseProfile[row].fPrtCurrLower = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrLowerType)
+                        else if (!m_stPulse.pulseProfile[row].bfPrtCurrLowerType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfPrtCurrLowerType = false;
+                            m_stPulse.pulseProfile[row].dwfPrtCurrLowerID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x08;
                             double dz = (float)Math.Abs(Misc.ChangeToValue(str, EnumUnitType.eUnit_Curr));
                             if (mParamUnit.CurUnit > 0)
@@ -1218,8 +1235,10 @@ namespace PridaLix
                             m_stPulse.pulseProfile[row].dwPrtPrmMask &= ~(UInt64)0x40;
                             m_stPulse.pulseProfile[row].fCndVolt = 0;
                         }
-                        else if (!m_stPulse.pulseProfile[row].bfCndVoltType)
+                        else if (!m_stPulse.pulseProfile[row].bfCndVoltType || Misc.IsMinusNumber(str))
                         {
+                            m_stPulse.pulseProfile[row].bfCndVoltType = false;
+                            m_stPulse.pulseProfile[row].dwfCndVoltID = 0;
                             m_stPulse.pulseProfile[row].dwPrtPrmMask |= 0x40;
                             if (mParamUnit.VolUnit > 0)
                             {
@@ -1349,7 +1368,8 @@ namespace PridaLix
             if (rBtnCycleCount.Checked)
             {
                 strCycle = tBoxCycleCount.Text;
-                double nTemp = Convert.ToDouble(strCycle);
+                double nTemp = 0;
+                double.TryParse(strCycle, out nTemp);
                 // A count above eCnst_MaxLoopCountInStepPulse or below 1 is replaced by 1000.
                 if (nTemp > btsDefines.eCnst_MaxLoopCountInStepPulse || nTemp < 1)
                 {
@@ -1362,7 +1382,9 @@ namespace PridaLix
             {
                 strTime = tBoxPulseTime.Text;
                 strCycle = tBoxCycleCount.Text;
-                nCont = (UInt64)Convert.ToDouble(strCycle);
+                double dCycle = 0;
+                double.TryParse(strCycle, out dCycle);
+                nCont = (UInt64)dCycle;
                 nCycle = nTime * nCont;
                 string strNewTime = Misc.UnitValueToShow(EnumUnitType.eUnit_Time_HMSMillS, nCycle);
                 // If the time box already shows count × sum, the user has not changed it, and both
@@ -1413,7 +1435,8 @@ namespace PridaLix
             if (rBtnCycleCount.Checked)
             {
                 strCycle = tBoxCycleCount.Text;
-                double nTemp = Convert.ToDouble(strCycle);
+                double nTemp = 0;
+                double.TryParse(strCycle, out nTemp);
                 if (nTemp > btsDefines.eCnst_MaxLoopCountInStepPulse || nTemp < 1)
                 {
                     nTemp = 1000;
@@ -1425,7 +1448,9 @@ namespace PridaLix
             {
                 strTime = tBoxPulseTime.Text;
                 strCycle = tBoxCycleCount.Text;
-                nCont = (UInt64)Convert.ToDouble(strCycle);
+                double dCycle = 0;
+                double.TryParse(strCycle, out dCycle);
+                nCont = (UInt64)dCycle;
                 nCycle = nTime * nCont;
                 string strNewTime = Misc.UnitValueToShow(EnumUnitType.eUnit_Time_HMSMillS, nCycle);
                 if (strTime == strNewTime)
@@ -1526,7 +1551,8 @@ namespace PridaLix
                 //检查数据
                 //==============检查周期===================
                 str = tBoxCycleCount.Text;
-                double dCont = Convert.ToDouble(str);
+                double dCont = 0;
+                double.TryParse(str, out dCont);
                 // A count outside 1 to eCnst_MaxLoopCountInStepPulse shows a message, sets dwCycle
                 // to 0 and keeps the dialog open.
                 if (dCont > btsDefines.eCnst_MaxLoopCountInStepPulse)
@@ -1555,10 +1581,10 @@ namespace PridaLix
 
                 //检查周期记录间隔
                 str = tBoxPulseCycleRecGaps.Text;
-                // Convert.ToUInt64 throws on empty or non-integer text. A value of 0 is refused.
+                // Empty or non-integer text counts as 0, and a value of 0 is refused.
                 // An interval larger than the cycle count is refused only when the step has at
                 // least one segment.
-                m_stPulse.dwCylePerRcrd = Convert.ToUInt64(str);
+                UInt64.TryParse(str, out m_stPulse.dwCylePerRcrd);
                 if (0 == m_stPulse.dwCylePerRcrd)
                 {
                     //"请重新设置周期记录间隔，不能为0！"
@@ -1657,6 +1683,7 @@ namespace PridaLix
             DialogResult result = MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DelData), multLangMng.GetLangStr(EnumLangID.Setup_Mode_Warn), MessageBoxButtons.OKCancel);
             if (DialogResult.OK != result)
             {
+                comboxPulseMode.SelectedIndex = listCtrlMode.IndexOf(m_ctrlMode);
                 return;
             }
             // The wave list is cleared here, and pulseListShow is called without bInitWave, so the
@@ -2253,13 +2280,17 @@ namespace PridaLix
         private void pulseList_MouseDown(object sender, MouseEventArgs e)
         {
 
-            // A second press within the interval sets m_nClick to 2 without restarting the timer.
-            // The timer started by the first press then fires and dispatches a double click. A
-            // single press restarts the timer.
+            // A second press within the interval sets m_nClick to 2 without restarting a running
+            // timer (an elapsed one is started again). One timer run then dispatches a double
+            // click. A single press restarts the timer.
             if(e.Clicks > 1)
             {
                 m_nClick = 2;
                 //双击
+                if (!m_Timer1.Enabled)
+                {
+                    m_Timer1.Start();
+                }
             }
             else
             {
@@ -2418,6 +2449,10 @@ namespace PridaLix
             // rows 1 and 2 move to 2 and 3.
             string strTemp = "";
             Int32 ncheck = pulseList.Items.Count;
+            if (pulseList.SelectedItems.Count == 0)
+            {
+                return;
+            }
             Int32 nstart = pulseList.Items.IndexOf(pulseList.SelectedItems[0]);
             //只复制使用过的步骤数量
             Int32 ncopy = GetSelectListRowData(true, false, false, ref strTemp);
@@ -2495,7 +2530,7 @@ namespace PridaLix
                 {
                     if (bAuxUsed)
                     {
-                        InputStPulse(nRow, j, nID);
+                        InputStPulse(ni, j, nID);
                     }
                 }
                 j++;
@@ -2536,7 +2571,8 @@ namespace PridaLix
         {
             // Classifies a cell text. Text starting with a digit, or with '-' (0x2d) followed by a
             // digit, is a number and gives true with bIsVar false. Anything else is a variable: a
-            // custom-variable name gives its ID, a sub-pack name gives ID 0, and an unknown name
+            // custom-variable name gives its ID, a sub-pack name gives a new m_vcParamNameS index,
+            // and an unknown name
             // returns false. Empty text is a non-variable.
             UInt32 uResult = 0;
             bool bValue = false;
@@ -2565,7 +2601,7 @@ namespace PridaLix
                     {
                         if (null != m_MsgPackAddS.gGetMsgSubPackTByName(strData))
                         {
-                            uResult = 0;
+                            uResult = gGetVarIDByVarNameType(strData, 2);
                         }
                         else
                         {
@@ -2602,7 +2638,14 @@ namespace PridaLix
             List<Int32> nFocsList = new List<int>(0);
             foreach (ListViewItem item in pulseList.SelectedItems)
             {
-                nFocsList.Add(pulseList.Items.IndexOf(item));
+                if (item.Index < (Int32)m_stPulse.dwPulseCount)
+                {
+                    nFocsList.Add(pulseList.Items.IndexOf(item));
+                }
+            }
+            if (nFocsList.Count == 0)
+            {
+                return;
             }
 
             Int32 nis = nFocsList[0];
@@ -2842,7 +2885,8 @@ namespace PridaLix
             if (rBtnCycleCount.Checked)
             {
                 strCycle = tBoxCycleCount.Text;
-                double nTemp = Convert.ToDouble(strCycle);
+                double nTemp = 0;
+                double.TryParse(strCycle, out nTemp);
                 if (nTemp > btsDefines.eCnst_MaxLoopCountInStepPulse || nTemp < 1)
                 {
                     nTemp = 1000;
@@ -2944,6 +2988,10 @@ namespace PridaLix
 
                 g.DrawLine(pen, rc.Left, (rc.Bottom - rc.Top) / 2 + rc.Top, rc.Right, (rc.Bottom - rc.Top) / 2 + rc.Top);
                 g.DrawString(strTemp, font, brush, rc.Left - 7, (rc.Bottom - rc.Top) / 2 + rc.Top - 4);
+                g.Dispose();
+                pen.Dispose();
+                brush.Dispose();
+                font.Dispose();
                 return;
             }
             //刻度线宽度
@@ -3014,6 +3062,10 @@ namespace PridaLix
                 }
                 hPos -= sh;
             }
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            font.Dispose();
         }
         /// <summary>
         /// DrawPulse
@@ -3094,6 +3146,8 @@ namespace PridaLix
             // segment starts at the base point's x.
             m_LastPoint.X = (Int32)((xbottom + (double)jtime / (double)(UInt64)((Int64)m_nHNumInc * m_nHLineNum) * ((double)nWidth / m_nHLineNum * m_nHLineNum)));
             g.DrawLine(pen, xbottom, yTop, m_LastPoint.X, m_LastPoint.Y);
+            g.Dispose();
+            pen.Dispose();
         }
         /// <summary>
         /// 获取本数值的长度

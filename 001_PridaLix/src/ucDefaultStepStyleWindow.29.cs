@@ -573,7 +573,7 @@ namespace PridaLix
                                     // This operator check leaves bRet unchanged, so a wrong
                                     // comparison on a current stop condition is reported but does
                                     // not fail validation.
-                                    bRet = true;
+                                    bRet &= true;
                                     vcstrError.Add(st_Err);
                                 }
                             }
@@ -591,7 +591,7 @@ namespace PridaLix
                                         // This one only warns as well, the same as the discharge
                                         // branch above, and it uses the same current-operator
                                         // message.
-                                        bRet = true;
+                                        bRet &= true;
                                         vcstrError.Add(st_Err);
                                     }
                             }
@@ -644,7 +644,7 @@ namespace PridaLix
                                                 + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Cap) + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_CutOPLogical);
                                 // A capacity stop condition with a non-greater operator is
                                 // reported with bRet left unchanged, so it stays a warning.
-                                bRet = true;
+                                bRet &= true;
                                 vcstrError.Add(st_Err);
                             }
                             if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
@@ -664,7 +664,7 @@ namespace PridaLix
                                         // Zero or negative capacity, and a capacity at or above
                                         // the protection limit below, also only warn; bRet keeps
                                         // its value.
-                                        bRet = true;
+                                        bRet &= true;
                                         vcstrError.Add(st_Err);
                                     }
 
@@ -680,7 +680,7 @@ namespace PridaLix
                                                               + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_PrtCapUper)
                                                               + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_ShoudldGre) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon) + " "
                                                               + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Cap);
-                                            bRet = true;
+                                            bRet &= true;
                                             vcstrError.Add(st_Err);
                                         }
                                     }
@@ -705,7 +705,7 @@ namespace PridaLix
                                 // Energy follows the capacity rules: operator, non-positive value
                                 // and protection-limit problems add messages but leave bRet
                                 // unchanged.
-                                bRet = true;
+                                bRet &= true;
                                 vcstrError.Add(st_Err);
                             }
 
@@ -723,7 +723,7 @@ namespace PridaLix
                                         st_Err.strError = multLangMng.GetLangStr((int)EnumLangID.BuildTest_Sec) + " " + (i + 1).ToString() + " "
                                                         + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon) + " "
                                                         + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Eng) + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_NotLessEqualZero);
-                                        bRet = true;
+                                        bRet &= true;
                                         vcstrError.Add(st_Err);
                                     }
 
@@ -739,7 +739,7 @@ namespace PridaLix
                                                               + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_PrtEngUper)
                                                                + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_ShoudldGre) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon) + " "
                                                                + multLangMng.GetLangStr((int)EnumLangID.Include_Unit_Eng);
-                                            bRet = true;
+                                            bRet &= true;
                                             vcstrError.Add(st_Err);
                                         }
                                     }
@@ -779,7 +779,7 @@ namespace PridaLix
                                                     + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_CutOPLogical);
                                     // Pulse-count operator and value problems are warnings; bRet
                                     // is not changed.
-                                    bRet = true;
+                                    bRet &= true;
                                     vcstrError.Add(st_Err);
                                 }
                                 if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].endCondOp == EnumCndStep_Operator.CMP_LARGE
@@ -796,7 +796,7 @@ namespace PridaLix
                                             st_Err.strError = multLangMng.GetLangStr((int)EnumLangID.BuildTest_Sec) + " " + (i + 1).ToString() + " "
                                                             + multLangMng.GetLangStr((int)EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr((int)EnumLangID.BuildTest_CutCon)
                                                             + multLangMng.GetLangStr((int)EnumLangID.Include_StepDF_NotLessEqualZero);
-                                            bRet = true;
+                                            bRet &= true;
                                             vcstrError.Add(st_Err);
                                         }
                                     }

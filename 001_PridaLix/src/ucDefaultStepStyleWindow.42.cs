@@ -29,9 +29,7 @@ namespace PridaLix
             if (!bEditVarNameOk) return;
             if (!m_bInitStep) return;
             // m_bInitStep works as a re-entry guard. It is cleared here and set back to true on
-            // every path that reaches the end or one of the explicit restore points. Some early
-            // returns below leave it false, and in that case later clicks are ignored until
-            // something else sets it again.
+            // every path that reaches the end, and before each early return below.
             m_bInitStep = false;
             hideDynamicCtrls();
             // Step styles above 0x01 use the simplified click handler. Nothing below runs for
@@ -67,6 +65,7 @@ namespace PridaLix
                 // there.
                 if (m_dataAdv.Count > 0)//没点击到记录列表列表
                 {
+                    m_bInitStep = true;
                     return;
                 }
                 else
@@ -79,7 +78,7 @@ namespace PridaLix
                     // thrown.
                     int headHeight = lv.Columns[0].ImageList.ImageSize.Height + lv.Margin.Top;
                     headHeight = headHeight * 2;
-                    if (y > headHeight) { return; }
+                    if (y > headHeight) { m_bInitStep = true; return; }
                     // Row 0 becomes the insertion point for the context menu when the list is
                     // empty.
                     m_currRow = 0;//弹出菜单插入时top
@@ -103,6 +102,7 @@ namespace PridaLix
             // column, and it is ignored.
             if (clmID >= this.listDftStyleStepCfg.Columns.Count)//点在行最右面空余区
             {
+                m_bInitStep = true;
                 return;
             }
             m_currClm = clmID;
@@ -158,8 +158,8 @@ namespace PridaLix
                     ListView lv = listDftStyleStepCfg;
                     int headHeight = lv.Columns[0].ImageList.ImageSize.Height + lv.Margin.Top; ;
                     headHeight = headHeight * 2;
-                    // This mirrors the header-band test above. Here the guard is restored before
-                    // returning, unlike in the empty-list branch earlier.
+                    // This mirrors the header-band test above, and the guard is restored before
+                    // returning there too.
                     if (pt.Y > headHeight) { m_bInitStep = true; return; }
                     m_currRow = 0;//弹出菜单插入时top
                 }
@@ -248,8 +248,8 @@ namespace PridaLix
                     bModify = true;
                 }
                 // Step IDs of 255 and above are system-reserved rows, and the click does nothing
-                // on them. This return leaves m_bInitStep false.
-                if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepID >= 255) return;//系统保留标志不操作
+                // on them. This return restores m_bInitStep first.
+                if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepID >= 255) { m_bInitStep = true; return; }//系统保留标志不操作
                 if (bInsBla && !m_bReadOnly)
                 {
                     m_nRowCnt++;
@@ -350,10 +350,10 @@ namespace PridaLix
                 }
                 // In mode 2 the clicked row's step ID is shown as the jump or start step. An ID of
                 // 0 leaves the box unchanged.
-                if (2 == mainForm.m_mode)
+                if (2 == mainForm.m_mode && m_currRow < m_dataAdv.Count)
                 {
-                    // With an empty list m_currRow is 0 and m_dataAdv[0] throws here, unless rows
-                    // were added above.
+                    // With an empty list there is no row to read, so that case takes the else
+                    // branch.
                     m_nJumpStepLineID = (int)m_dataAdv[m_currRow].dwStepID;
                     if (m_nJumpStepLineID > 0) itxtStartStepIdx.Text = m_nJumpStepLineID.ToString();
                 }
@@ -530,9 +530,8 @@ namespace PridaLix
                                     #region
                                     {
                                         // The path is cut to 255 characters to fit the fixed name
-                                        // field. This assumes vcSimFileName holds at least as many
-                                        // bytes as the encoded name, otherwise the Array.Copy
-                                        // below throws.
+                                        // field. With multibyte encodings the byte count can still
+                                        // exceed it, so the Array.Copy below stops at its end.
                                         if (strTmpFile.Length >= 256) strTmpFile = strTmpFile.Substring(0, 255);
                                         //计算SIM的CRC
                                         transCounts = SIMLoadForm.m_nTransCnt;
@@ -547,7 +546,7 @@ namespace PridaLix
                                         // The old name is zeroed before the copy, so a shorter new
                                         // name leaves no tail from the old one.
                                         Array.Clear(tmStepCfg.vcSimFileName, 0, tmStepCfg.vcSimFileName.Length);
-                                        Array.Copy(asciiValues, tmStepCfg.vcSimFileName, asciiValues.Length);
+                                        Array.Copy(asciiValues, tmStepCfg.vcSimFileName, Math.Min(asciiValues.Length, tmStepCfg.vcSimFileName.Length));
 
                                         //存入dictSIMDatas
                                         if (newCrc > 0 && !dictSIMDatas.ContainsKey(newCrc))
@@ -676,8 +675,9 @@ namespace PridaLix
                                             {
                                                 // Auxiliary variables store only the display name in
                                                 // the cell, and the inline editor then takes over.
-                                                // This writes SubItems[m_currClm] without checking
-                                                // its count first.
+                                                // Empty cells are added up to the clicked column
+                                                // before SubItems[m_currClm] is written.
+                                                while (listDftStyleStepCfg.Items[m_currRow].SubItems.Count <= m_currClm) listDftStyleStepCfg.Items[m_currRow].SubItems.Add("");
                                                 listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = SysVarWindow.strAuxName;
                                                 ListViewItem.ListViewSubItem tmpLabel = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
                                                 if (4 == m_currClm)
@@ -777,6 +777,7 @@ namespace PridaLix
                                             }
                                             else//辅助变量
                                             {
+                                                while (listDftStyleStepCfg.Items[m_currRow].SubItems.Count <= m_currClm) listDftStyleStepCfg.Items[m_currRow].SubItems.Add("");
                                                 listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = SysVarWindow.strAuxName;//添加辅助变量  //获取该项以便回写启动条件和更改其背景色
                                                 ListViewItem.ListViewSubItem tmpLabel = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
                                                 if (7 == m_currClm)

@@ -729,6 +729,8 @@ namespace PridaLix
             string strReadErr = "";
             int offBufLen = 0;
             string strFileName = "";
+            try
+            {
             if (strStepFilePath.EndsWith(".njob"))
             {
                 strFileName = strStepFilePath;
@@ -745,7 +747,7 @@ namespace PridaLix
                     // Clearing first stops bytes from a longer earlier name from remaining after a
                     // shorter one is copied in.
                     Array.Clear(m_testInfo.szFileName, 0, m_testInfo.szFileName.Length);
-                    Array.Copy(bytefileNameToT, m_testInfo.szFileName, bytefileNameToT.Length);
+                    Array.Copy(bytefileNameToT, m_testInfo.szFileName, Math.Min(bytefileNameToT.Length, m_testInfo.szFileName.Length - 1));
                 }
             }
             
@@ -774,9 +776,13 @@ namespace PridaLix
 
             // The writer is closed before the delete below, because an open handle would block
             // File.Delete.
+            }
+            finally
+            {
             w.Flush();
             w.Close();
             fs.Close();
+            }
 
             if (!ret)
             {

@@ -242,6 +242,7 @@ namespace PridaLix {
                                 string strConstomVarName = new string(mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_vcchName);
                                 string strConstomVarExp = new string(mainForm.m_AddConstomVarS.m_vcConstomVar[nConstomVarIdx].m_vcchExpStr);
                                 strConstomVarExp = strConstomVarExp.Trim("\0".ToCharArray());
+                                strConstomVarName = strConstomVarName.Trim("\0".ToCharArray());
                                 if (strConstomVarExp.Length == 0)
                                 {
                                     continue;
@@ -560,6 +561,7 @@ namespace PridaLix {
 
         public bool AddProfPrtParamToConstVar(ProfessialProtectParam mProfProtectParam)
         {
+            ProfessialProtectParam m_ProfProtectParam = mProfProtectParam;
             if (mProfProtectParam.btProPrtEnable > 0)
             {
                 if (m_ProfProtectParam.bTelletia_CVSpeedSetting == true)

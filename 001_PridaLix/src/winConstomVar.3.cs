@@ -314,7 +314,7 @@ namespace PridaLix
                                         strTmp + "\" DBC " +
                                         multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
 
-                    this.textBox_SetVarName.Focus();
+                    this.itxtConstomFunName.Focus();
                     return;
                 }
             }
@@ -365,7 +365,7 @@ namespace PridaLix
             {
                 string s;
                 string s1;
-                s = dataGridView[m_nCol, m_nRow].Value.ToString();
+                s = Convert.ToString(dataGridView[m_nCol, m_nRow].Value);
                 // Type 1 is a custom variable and type 2 a function. Any other type compares
                 // against the variable name box.
                 if (m_btCurEditVarType == 1)
@@ -724,10 +724,15 @@ namespace PridaLix
                 else
                 {
                     // A left single-click restarts m_Timer1 so a second click can still arrive
-                    // before anything acts. A double-click only records m_nClick = 2.
+                    // before anything acts. A double-click records m_nClick = 2 and starts the
+                    // timer again if it has already elapsed.
                     if (e.Clicks > 1)
                     {
                         m_nClick = 2;
+                        if (!m_Timer1.Enabled)
+                        {
+                            m_Timer1.Start();
+                        }
                     }
                     else
                     {
@@ -868,7 +873,7 @@ namespace PridaLix
             btn_SaveConstomFun.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomFunUpdate);
 
             value = "";
-            value = dataGridView[m_nCol, m_nRow].Value.ToString();
+            value = Convert.ToString(dataGridView[m_nCol, m_nRow].Value);
             if (!value.Equals(""))
             {
                 if (m_nCol < 4)

@@ -166,15 +166,17 @@ namespace PridaLix
 		//定时器的定时已到：执行单击或双击
 		private void Timer_Out(object source, System.Timers.ElapsedEventArgs e)
 		{
-			if (this.m_nClick == 2)
+			// Taken and cleared in one step before dispatch, so a click during the handler starts
+			// a fresh count.
+			int nClick = System.Threading.Interlocked.Exchange(ref this.m_nClick, 0);
+			if (nClick == 2)
 			{
 				this.Invoke(new MethodInvoker(this.dataGridView_CellDoubleClick));
 			}
-			else if (this.m_nClick == 1)
+			else if (nClick == 1)
 			{
 				this.Invoke(new MethodInvoker(this.dataGridView_CellClick));
 			}
-			this.m_nClick = 0;
 		}
 
 		private void btn_Save_Click(object sender, EventArgs e)
@@ -1332,6 +1334,10 @@ namespace PridaLix
 						// black right away.
 						if (c == '_' || c >= '\u007f' || c == '.' || (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9'))
 						{
+							if (num2 >= array2.Length)
+							{
+								Array.Resize(ref array2, array2.Length * 2);
+							}
 							array2[num2++] = c;
 						}
 						else
@@ -1379,11 +1385,14 @@ namespace PridaLix
 			}
 			else
 			{
+				if (text.Length > array2.Length)
+				{
+					array2 = new char[text.Length];
+				}
 				foreach (char c3 in text)
 				{
 					char c4 = c3;
-					// The plain path writes into the 400-char buffer without a bound; the buffer
-					// size caps how long the text can be.
+					// The plain path writes into a buffer grown to fit the whole text.
 					array2[num2++] = c4;
 				}
 				if (num2 > 0)
@@ -1398,7 +1407,7 @@ namespace PridaLix
 						array7[num6] = array2[num6];
 					}
 					text2 = new string(array7);
-					text2 = text2.Trim();
+					text2 = text2.Trim("\0".ToCharArray());
 					this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
 					this.richTextBox_SetVarValue.AppendText(text2);
 					num2 = 0;

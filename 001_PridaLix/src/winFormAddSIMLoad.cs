@@ -2000,6 +2000,10 @@ namespace PridaLix
                     nYPosLast -= nYLineInc;
                 }
             }
+            sBrush.Dispose();
+            dashPen.Dispose();
+            font.Dispose();
+            graphics.Dispose();
         }
 
         /// <summary>
@@ -2103,6 +2107,8 @@ namespace PridaLix
                 }
             }
             graphics.DrawLine(dashPen, xpos, ypos, m_LastPoint.X, m_LastPoint.Y);
+            graphics.Dispose();
+            dashPen.Dispose();
         }
 
         /// <summary>

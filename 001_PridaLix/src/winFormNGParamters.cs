@@ -131,7 +131,7 @@ namespace PridaLix
         private NGParameterStS m_ngParameters; // NG参数集合
         /// <summary>
         /// 1 while a single press is pending, 2 once a second press arrives, and 0 after the timer
-        /// has dispatched. Only Timer_Out reads it.
+        /// takes it for dispatch. Only Timer_Out reads it.
         /// </summary>
         private int m_nClick;
         System.Timers.Timer m_Timer2;
@@ -380,19 +380,20 @@ namespace PridaLix
         /// Runs once per timer period after the latest single press. If a second press arrived in
         /// the meantime (m_nClick 2), only the double-click handler runs; otherwise the
         /// single-click handler runs, so a double click never also opens the single-click editor.
-        /// Resetting to 0 keeps a stray elapse from dispatching again.
+        /// Taking it and resetting it to 0 before the dispatch keeps a stray elapse from
+        /// dispatching again, and a press during the handler starts a fresh count.
         /// </summary>
         public void Timer_Out(object source, ElapsedEventArgs e)
         {
-            if (m_nClick == 2)
+            int nClick = Interlocked.Exchange(ref m_nClick, 0);
+            if (nClick == 2)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_NGParameter_DoubleClick));
             }
-            else if (m_nClick == 1)
+            else if (nClick == 1)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_NGParameter_Click));
             }
-            m_nClick = 0;
         }
         #endregion
 
@@ -709,7 +710,7 @@ namespace PridaLix
             }
             else if (e.KeyCode == Keys.V)
             {
-                if (m_bCtrl)
+                if (m_bCtrl && bHasCopy)
                 {
                     menuItemPaste_Click(null, null);
                 }
@@ -965,7 +966,7 @@ namespace PridaLix
             else if (m_currClm >= NEW_COL_NGVAR)
             {
                 int nItemCount = listView_NGParameter.Items.Count;
-                if (listView_NGParameter.Items[nItemCount - 1].SubItems[2].Text.Equals("*"))
+                if (listView_NGParameter.Items[nItemCount - 1].SubItems[NEW_COL_NGVAR].Text.Equals("*"))
                 {
                     System.Windows.Forms.MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataInsertFullRow));
                     return;
@@ -1535,11 +1536,19 @@ namespace PridaLix
                     else
                     {
                         // Convert.ToUInt32 with base 16 reads the text as hex, so "1A" is stored
-                        // as 26. No range check is made on this path.
+                        // as 26. It is not compared with the maximum on this path.
                         if (Misc.IsHexNumNonLen(strText))
                         {
                             UInt32 uiValue = 0;
-                            uiValue = Convert.ToUInt32(strText, 16);
+                            try
+                            {
+                                uiValue = Convert.ToUInt32(strText, 16);
+                            }
+                            catch (OverflowException)
+                            {
+                                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+                                return;
+                            }
                             pWork.bValMinVar = false;
                             pWork.fValueMin = uiValue;
                             m_bEdited = true;
@@ -1551,13 +1560,13 @@ namespace PridaLix
                             // Any other text is taken as a custom-variable name. A name that is
                             // found sets source 1, its ID and its name; a name that is not found
                             // shows the retry message and keeps the editor.
-                            pWork.bValMinVar = true;
-                            pWork.fValueMin = 0;
                             if (!strText.Equals(""))
                             {
                                 cvWork = maddConstomVarS.gGetConstomVarByName(strText);
                                 if (cvWork != null)
                                 {
+                                    pWork.bValMinVar = true;
+                                    pWork.fValueMin = 0;
                                     UInt32 uiVarID = 0;
                                     uiVarID = maddConstomVarS.gGetVarID(new string(cvWork.m_vcchName));
                                     pWork.dwValueMinID = uiVarID;
@@ -1602,7 +1611,15 @@ namespace PridaLix
                         if (Misc.IsHexNumNonLen(strText))
                     {
                         UInt32 uiValue = 0;
-                        uiValue = Convert.ToUInt32(strText, 16);
+                        try
+                        {
+                            uiValue = Convert.ToUInt32(strText, 16);
+                        }
+                        catch (OverflowException)
+                        {
+                            MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
+                            return;
+                        }
                         pWork.bValMaxVar = false;
                         pWork.fValueMax = uiValue;
                         m_bEdited = true;
@@ -1624,13 +1641,13 @@ namespace PridaLix
                     {
                         // Any other text is taken as a custom-variable name for the maximum,
                         // resolved the same way as for the minimum.
-                        pWork.bValMaxVar = true;
-                        pWork.fValueMax = 0;
                         if (!strText.Equals(""))
                         {
                             cvWork = maddConstomVarS.gGetConstomVarByName(strText);
                             if (cvWork != null)
                             {
+                                pWork.bValMaxVar = true;
+                                pWork.fValueMax = 0;
                                 UInt32 uiVarID = 0;
                                 uiVarID = maddConstomVarS.gGetVarID(new string(cvWork.m_vcchName));
                                 pWork.dwValueMaxID = uiVarID;
@@ -1774,14 +1791,17 @@ namespace PridaLix
         // 鼠标按下就响应
         private void listView_NGParameter_MouseDown(object sender, MouseEventArgs e)
         {
-            // The first press sets 1 and restarts the timer. A press with Clicks > 1 only raises
-            // the count to 2 without restarting, so the elapse already pending decides. The button
+            // The first press sets 1 and restarts the timer. A press with Clicks > 1 raises the
+            // count to 2, restarting the timer only if it elapsed, so one elapse decides. The button
             // and the position, read again from Control.MousePosition, are stored for the handlers
             // that run later.
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
-
+                if (!m_Timer2.Enabled)
+                {
+                    m_Timer2.Start();
+                }
             }
             else
             {

@@ -27,11 +27,10 @@ namespace PridaLix
             }
             // This flag is set as soon as the table has rows, whether or not any row is enabled.
             m_ProfProtectParam.bTelletia_CurBiasSetting = true;
-            // In the first row each value passes through a cast to long, so fractions are dropped.
-            // For example, 2.7 becomes 2. Rows two and three keep the full double.
-            dCurBias1Value = (long)Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[1].Text, EnumUnitType.eUnit_Cap);
-            dCurBias2Value = (long)Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = (long)Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            // The first row keeps the full double for each value, as rows two and three do.
+            dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[1].Text, EnumUnitType.eUnit_Cap);
+            dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[2].Text, EnumUnitType.eUnit_Cap);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[0].SubItems[3].Text, EnumUnitType.eUnit_Curr);
             // If all three values are zero or negative, row 1 is disabled. Its previous array
             // contents stay in place but are not used.
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
@@ -52,7 +51,7 @@ namespace PridaLix
             dCurBias3Value = 0;
             dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[1].Text, EnumUnitType.eUnit_Cap);
             dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[1].SubItems[3].Text, EnumUnitType.eUnit_Curr);
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
             {
                 m_ProfProtectParam.bCurBiasSetting2 = true;
@@ -69,7 +68,7 @@ namespace PridaLix
             dCurBias3Value = 0;
             dCurBias1Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[1].Text, EnumUnitType.eUnit_Cap);
             dCurBias2Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[2].Text, EnumUnitType.eUnit_Cap);
-            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[3].Text, EnumUnitType.eUnit_Volt);
+            dCurBias3Value = Misc.ChangeToValue(listCurrFluctuate.Items[2].SubItems[3].Text, EnumUnitType.eUnit_Curr);
             if (dCurBias1Value > 0 || dCurBias2Value > 0 || dCurBias3Value > 0)
             {
                 m_ProfProtectParam.bCurBiasSetting3 = true;
@@ -160,7 +159,7 @@ namespace PridaLix
                 string buff = this.tBoxVoltFlucUpCount.Text;
                 // The parsed value goes through a cast to uint, so any fractional part is dropped
                 // before the comparison with 5.
-                m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_Volt);
+                m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_CycleID);
                 if (m_ProfProtectParam.dwTelletia_VoltRiseErrorCount>5)
                 {
                     m_ProfProtectParam.dwTelletia_VoltRiseErrorCount = 5;
@@ -228,7 +227,7 @@ namespace PridaLix
             if (this.cBoxCurrFluctuate.Checked)
             {
                 string buff = this.tBoxCurrFlucUpCount.Text;
-                m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_Volt);
+                m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = (uint)Misc.ChangeToValue(buff, EnumUnitType.eUnit_CycleID);
                 if (m_ProfProtectParam.dwTelletia_CurrRiseErrorCount>5)
                 {
                     m_ProfProtectParam.dwTelletia_CurrRiseErrorCount = 5;

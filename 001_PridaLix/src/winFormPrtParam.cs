@@ -109,9 +109,8 @@ namespace PridaLix
         /// </summary>
         private ChlParamUnitVal mParamUnit;
         /// <summary>
-        /// Index of the edited step; Load returns early when it is negative, but GetParam and the
-        /// copy handlers index the list with it unchecked, so they need a valid index or the List
-        /// indexer throws.
+        /// Index of the edited step; Load, GetParam and the copy handlers return early when it is
+        /// negative, so the list is only indexed with a non-negative row.
         /// </summary>
         private int m_nStepRow = 0;
         /// <summary>
@@ -214,7 +213,7 @@ namespace PridaLix
             }
 
             // With a negative row only the captions and unit labels are set and every box stays
-            // empty; the handlers that call GetParam do not repeat this check.
+            // empty; GetParam and the copy handlers make the same check.
             if (m_nStepRow < 0)
                 return;
 
@@ -623,18 +622,18 @@ namespace PridaLix
             {
                 sti.dwPrtCapUpper = 0;
                 // The value is cast to float before dividing, so very large stored values lose
-                // precision. Example: 36000000 / 3600 gives 10000; with the mAh unit code this
-                // becomes 10 below; with CapUnit 0 or any other unit it stays 10000.
+                // precision. Example: 36000000 / 3600 gives 10000; with the Ah unit code this
+                // becomes 10 below; with CapUnit 0, mAh or any other unit it stays 10000.
                 float nCap = ((float)sti.dPrtCapUpperValue) / 3600.0f;
                 if (mParamUnit.CapUnit > 0)
                 {
                     if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                     {
-                        nCap = nCap / 1000F;
+                        nCap = nCap * 1F;
                     }
                     else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                     {
-                        nCap = nCap * 3600;
+                        nCap = nCap / 1000F;
                     }
                 }
 
@@ -680,11 +679,11 @@ namespace PridaLix
                             {
                                 if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap / 1000F;
+                                    nCap = nCap * 1F;
                                 }
                                 else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap * 3600;
+                                    nCap = nCap / 1000F;
                                 }
                             }
 
@@ -718,11 +717,11 @@ namespace PridaLix
                             {
                                 if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap / 1000F;
+                                    nCap = nCap * 1F;
                                 }
                                 else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap * 3600;
+                                    nCap = nCap / 1000F;
                                 }
                             }
 
@@ -758,11 +757,11 @@ namespace PridaLix
                             {
                                 if ((uint)EnumUnitType.eUnit_mAh == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap / 1000F;
+                                    nCap = nCap * 1F;
                                 }
                                 else if ((uint)EnumUnitType.eUnit_Ah == mParamUnit.CapUnit)
                                 {
-                                    nCap = nCap * 3600;
+                                    nCap = nCap / 1000F;
                                 }
                             }
 
@@ -794,18 +793,18 @@ namespace PridaLix
             {
                 sti.dwPrtEngUpper = 0;
                 // Same scaling as capacity with energy units: divide by 3600, then divide by 1000
-                // for the mWh code or multiply by 3600 for the Wh code. Example: 7200 / 3600 = 2,
+                // for the Wh code (mWh keeps it). Example: 7200 / 3600 = 2,
                 // and with EngUnit 0 it is shown as 2.000.
                 float nEng = ((float)sti.dPrtEngUpperValue) / 3600.0f;
                 if (mParamUnit.EngUnit > 0)
                 {
                     if ((uint)EnumUnitType.eUnit_mWh == mParamUnit.EngUnit)
                     {
-                        nEng = nEng / 1000F;
+                        nEng = nEng * 1F;
                     }
                     else if ((uint)EnumUnitType.eUnit_Wh == mParamUnit.EngUnit)
                     {
-                        nEng = nEng * 3600;
+                        nEng = nEng / 1000F;
                     }
                 }
                 // Same three precision bands as capacity: under 10 three decimals, under 999 two,
@@ -982,8 +981,9 @@ namespace PridaLix
         /// </summary>
         private void GetParam()
         {
-            // m_nStepRow must be a valid index here; unlike Load, there is no check for a negative
-            // row.
+            // Like Load, a negative row leaves every step untouched.
+            if (m_nStepRow < 0)
+                return;
             StepInfoT sti = m_stepTCfg[m_nStepRow];
             String strPrt = itxtBoxPrtVoltUpper.Text.Trim();
 
@@ -1734,6 +1734,11 @@ namespace PridaLix
         private void btnSaveByStep_Click(Object sender, EventArgs e)
         {
             GetParam();
+            if (m_nStepRow < 0)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
             StepInfoT sti = m_stepTCfg[m_nStepRow];
 
             for (int i = 0; i < m_stepTCfg.Count; i++)
@@ -1759,6 +1764,11 @@ namespace PridaLix
         private void btnSaveAllStep_Click(Object sender, EventArgs e)
         {
             GetParam();
+            if (m_nStepRow < 0)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
 
             StepInfoT sti = m_stepTCfg[m_nStepRow];
 
@@ -1847,11 +1857,12 @@ namespace PridaLix
 
         /// <summary>
         /// FormClosing fires for every way the dialog closes, including after a button handler has
-        /// set DialogResult, and this handler sets Abort each time it runs.
+        /// set DialogResult, and this handler sets Abort unless the result is already OK.
         /// </summary>
         private void winFormPrtParam_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DialogResult = DialogResult.Abort;
+            if (DialogResult != DialogResult.OK)
+                DialogResult = DialogResult.Abort;
         }
 
         /// <summary>

@@ -133,8 +133,8 @@ namespace PridaLix
         /// </summary>
         private int m_lastRow = -1;
         /// <summary>
-        /// Pending click count: MouseDown sets 1 or 2, and Timer_Out acts on it and sets it back to
-        /// 0.
+        /// Pending click count: MouseDown sets 1 or 2, and Timer_Out sets it back to 0 as it takes
+        /// it.
         /// </summary>
         public int m_nClick = 0;
         /// <summary>
@@ -472,31 +472,35 @@ namespace PridaLix
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so the click handlers are
         /// run on the form's thread with Invoke. A count of 2 runs the double-click path and 1 the
-        /// single-click path. The count is then cleared so an old value cannot fire on a later
-        /// expiry.
+        /// single-click path. The count is taken and cleared before the dispatch, so an old value
+        /// cannot fire on a later expiry and a click during the handler starts a fresh count.
         /// </summary>
         public void Timer_Out(Object source, System.Timers.ElapsedEventArgs e)
         {
-            if (m_nClick == 2)
+            int nClick = System.Threading.Interlocked.Exchange(ref m_nClick, 0);
+            if (nClick == 2)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_RTDataList_DoubleClick));
             }
-            else if (m_nClick == 1)
+            else if (nClick == 1)
             {
                 this.Invoke(new list_DoubleClickInvoke(listView_RTDataList_Click));
             }
-            m_nClick = 0;
         }
         /// <summary>
         /// A first press sets the count to 1 and restarts the timer. A second press within the
-        /// system interval reports Clicks &gt; 1 and only raises the count to 2, without
-        /// restarting, so one timer expiry handles the pair as a double click.
+        /// system interval reports Clicks &gt; 1 and raises the count to 2, without restarting a
+        /// running timer, so one timer expiry handles the pair as a double click.
         /// </summary>
         private void listView_RTDataList_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
+                if (!m_Timer1.Enabled)
+                {
+                    m_Timer1.Start();
+                }
             }
             else
             {
@@ -906,8 +910,11 @@ namespace PridaLix
                 {
                     return;
                 }
-                e.Graphics.FillRectangle(new SolidBrush(bkColor), e.Bounds);
-                e.Graphics.DrawString(cbxTrans.Items[e.Index].ToString(), e.Font, new SolidBrush(fColor), e.Bounds);
+                using (SolidBrush bkBrush = new SolidBrush(bkColor), fBrush = new SolidBrush(fColor))
+                {
+                    e.Graphics.FillRectangle(bkBrush, e.Bounds);
+                    e.Graphics.DrawString(cbxTrans.Items[e.Index].ToString(), e.Font, fBrush, e.Bounds);
+                }
             }
         }
         /// <summary>
@@ -1062,9 +1069,9 @@ namespace PridaLix
 
                             // Default decimals: the two range-based IDs get them from the channel
                             // range helpers, and other float and double values get 5. Three IDs
-                            // get time formats, and everything else gets '###'. Only the float
-                            // branches change btFixPoint.
+                            // get time formats, and everything else gets '###' and no decimals.
                             string strFormat = "###";
+                            selDataSt.btFixPoint = 0;
                             if (selConstomVar.m_btValueType == TagValueType.eValue_float
              || selConstomVar.m_btValueType == TagValueType.eValue_double)
                             {
@@ -1120,7 +1127,8 @@ namespace PridaLix
                     }
                     selDataSt.m_vcchShortName = strRealValue.ToArray();
                     m_bEdited = true;
-                    hideDynamicCtrls();
+                    curCtrl.Visible = false;
+                    m_btCtrlBindRow = -1;
                 }
                 else if (m_currClm == NEW_COL_VAR_UNIT)
                 {
@@ -1130,7 +1138,8 @@ namespace PridaLix
                     }
                     selDataSt.m_vcchUnitName = strRealValue.ToArray();
                     m_bEdited = true;
-                    hideDynamicCtrls();
+                    curCtrl.Visible = false;
+                    m_btCtrlBindRow = -1;
                 }
                 else if (m_currClm == NEW_COL_VAL_FORMATE)
                 {
@@ -1147,7 +1156,8 @@ namespace PridaLix
                         selDataSt.btFixPoint = (byte)PosFixPoint(strRealValue);
                     }
                     m_bEdited = true;
-                    hideDynamicCtrls();
+                    curCtrl.Visible = false;
+                    m_btCtrlBindRow = -1;
                 }
                 (curCtrl.Tag as ListViewItem.ListViewSubItem).Text = strRealValue;
             }
@@ -1261,6 +1271,7 @@ namespace PridaLix
                             listView_RTDataList.Items[m_currRow].SubItems[NEW_COL_VAR_UNIT].Text = strUnit;
 
                             string strFormat = "###";
+                            rSt.btFixPoint = 0;
                             if (by.m_btValueType == TagValueType.eValue_float
              || by.m_btValueType == TagValueType.eValue_double)
                             {
@@ -1449,7 +1460,7 @@ namespace PridaLix
             if (m_bShift)
             {
                 //shift不刷新重置单选记录
-                for (int Ci = m_lastRow; Ci <= nCurrRow; Ci++)
+                for (int Ci = (m_lastRow < 0 ? nCurrRow : m_lastRow); Ci <= nCurrRow; Ci++)
                 {
                     RTDataSt selDataSt = m_RTDataSt.m_vcRTDataSt.ElementAt(Ci);
                     for (int i = 0; i < listView_RTDataList.Items[Ci].SubItems.Count; i++)
@@ -1505,7 +1516,7 @@ namespace PridaLix
             if (m_bShift)
             {
                 //shift不刷新重置单选记录
-                for (int Ci = m_lastRow; Ci <= nCurrRow; Ci++)
+                for (int Ci = (m_lastRow < 0 ? nCurrRow : m_lastRow); Ci <= nCurrRow; Ci++)
                 {
                     RTDataSt selDataSt = m_RTDataSt.m_vcRTDataSt.ElementAt(Ci);
                     for (int i = 0; i < listView_RTDataList.Items[Ci].SubItems.Count; i++)
@@ -1941,6 +1952,7 @@ namespace PridaLix
             dataSt.m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName;
             dataSt.m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName;
             dataSt.btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint;
+            dataSt.dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit;
             if (m_currRow - 1 >= 0)
             {
                 m_RTDataSt.m_vcRTDataSt[m_currRow].dwVarID = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].dwVarID;
@@ -1949,6 +1961,7 @@ namespace PridaLix
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].m_vcchUnitName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].m_vcchShortName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].btFixPoint;
+                m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow - 1].dwTransUnit;
                 m_RTDataSt.m_vcRTDataSt[m_currRow - 1] = dataSt;
             }
             updateDataList();
@@ -1992,6 +2005,7 @@ namespace PridaLix
             dataSt.m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName;
             dataSt.m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName;
             dataSt.btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint;
+            dataSt.dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit;
             if (m_currRow + 1 < m_RTDataSt.m_vcRTDataSt.Count)
             {
                 // The entry below is the blank row, so the move stops and the blank row stays
@@ -2006,6 +2020,7 @@ namespace PridaLix
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchUnitName = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].m_vcchUnitName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].m_vcchShortName = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].m_vcchShortName;
                 m_RTDataSt.m_vcRTDataSt[m_currRow].btFixPoint = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].btFixPoint;
+                m_RTDataSt.m_vcRTDataSt[m_currRow].dwTransUnit = m_RTDataSt.m_vcRTDataSt[m_currRow + 1].dwTransUnit;
                 m_RTDataSt.m_vcRTDataSt[m_currRow + 1] = dataSt;
             }
             updateDataList();

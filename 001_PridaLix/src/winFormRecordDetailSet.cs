@@ -233,7 +233,7 @@ namespace PridaLix
 
         /// <summary>
         /// Fills the working list from a step's stored rules, skipping null entries. The entries
-        /// are added without CopyClone. Commits later replace the step's list with clones.
+        /// are added as clones. Commits later replace the step's list with clones.
         /// </summary>
         private void setRecordDetailSet(StepInfoT stepInfo)
         {
@@ -247,7 +247,7 @@ namespace PridaLix
                 if (stepInfo.setRecordDetailSetStS.m_vcRecordDetailSetStS[l] != null)
                 {
                     RecordDetailSt rcSt;
-                    rcSt = stepInfo.setRecordDetailSetStS.m_vcRecordDetailSetStS[l];
+                    rcSt = stepInfo.setRecordDetailSetStS.m_vcRecordDetailSetStS[l].CopyClone();
                     m_vcRecordDetailSetData.Add(rcSt);
                 }
             }
@@ -578,17 +578,17 @@ namespace PridaLix
             // A System.Timers.Timer raises Elapsed on a thread-pool thread, so the handler is
             // marshalled to the UI thread with Invoke. A second mouse-down before expiry turns 1
             // into 2, so a double click runs only the double-click handler, never the single-click
-            // one.
-            if (2 == m_nClick)
+            // one. The count is taken and reset in one step before dispatch, so a mouse-down during
+            // the handler starts a new click sequence.
+            int nClick = System.Threading.Interlocked.Exchange(ref m_nClick, 0);
+            if (2 == nClick)
             {
                 this.Invoke(new list_DoubleClickInvoke(RecordDStlist_DoubleClick));
             }
-            else if (1 == m_nClick)
+            else if (1 == nClick)
             {
                 this.Invoke(new list_DoubleClickInvoke(RecordDStlist_Click));
             }
-            // Reset so the next mouse-down starts a new click sequence.
-            m_nClick = 0;
         }
         /// <summary>
         /// Lists as import sources every step that already has recording rules and is not a
@@ -1923,7 +1923,7 @@ namespace PridaLix
                     case EnumStepType.stSim:
                         displayStr = Misc.EnumStepTypeToStr(data.dwStepType);
                         newItem.SubItems[NEW_COL_STEP_NAME].Text = displayStr; //>   工步名称
-                        displayStr = string.Format("%s", m_stepTCfg[i].vcSimFileName);
+                        displayStr = System.Text.Encoding.Default.GetString(m_stepTCfg[i].vcSimFileName).Trim('\0');
                         newItem.SubItems[NEW_COL_STEP_ARG].Text = displayStr;  //>   工步参数
                         break;
                     // Discharge-voltage rows show only their name, in red; their argument and
@@ -2429,14 +2429,19 @@ namespace PridaLix
         }
         /// <summary>
         /// Every mouse-down saves the button, position and row. A first click restarts the timer. A
-        /// second click within the system interval has Clicks &gt; 1 and only raises m_nClick to 2
-        /// without restarting, so the pending expiry runs the double-click handler.
+        /// second click within the system interval has Clicks &gt; 1 and raises m_nClick to 2
+        /// without restarting a running timer (an elapsed one is started again), so one expiry
+        /// runs the double-click handler.
         /// </summary>
         private void listRecordDST_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Clicks > 1)
             {
                 m_nClick = 2;
+                if (!m_Timer2.Enabled)
+                {
+                    m_Timer2.Start();
+                }
             }
             else
             {
@@ -2877,8 +2882,12 @@ namespace PridaLix
                     return;
                 }
 
-                e.Graphics.FillRectangle(new SolidBrush(bakColor), e.Bounds);
-                e.Graphics.DrawString(cbxSrcType.Items[e.Index].ToString(), e.Font, new SolidBrush(foreColor), e.Bounds);//>  plus
+                using (SolidBrush bakBrush = new SolidBrush(bakColor))
+                using (SolidBrush foreBrush = new SolidBrush(foreColor))
+                {
+                    e.Graphics.FillRectangle(bakBrush, e.Bounds);
+                    e.Graphics.DrawString(cbxSrcType.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);//>  plus
+                }
             }
         }
         /// <summary>
@@ -3057,7 +3066,7 @@ namespace PridaLix
                 nCpy = m_vcRecordDetailCopy.Count();
                 for (int i = 0; i < nCpy; i++)
                 {
-                    m_vcRecordDetailSetData.Add(m_vcRecordDetailCopy[i]);
+                    m_vcRecordDetailSetData.Add(m_vcRecordDetailCopy[i].CopyClone());
                 }
                 int TranCount;
                 TranCount = m_vcRecordDetailTrans.Count();
