@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    public class PartE_RecordPrintTests
+    public class RecordPrintTests
     {
         static object Call(object o, string name, params object[] args)
         {

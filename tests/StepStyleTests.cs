@@ -6,7 +6,7 @@ namespace PridaLix.Tests
 {
     // The style combo cmbBulidStyle: index 1 is the special set, style 2, whose layout shows the
     // other-parameter column 23; the choice is stored as mainStyle and brought back by the next start.
-    public partial class PartF_MainWindowTests
+    public partial class MainWindowTests
     {
         [Fact]
         public void SpecialStyleChosenShownAndStartedAgain()

@@ -10,12 +10,12 @@ namespace PridaLix.Tests
     // The Settings button of a hosted start (show mode 0, as buildTestInit reads it from the host's
     // command line): the dialog's OK writes device type, ranges and language to the ini, here a copy
     // the editor starts from, and keeps the step style stored there (0 standard, 2 special).
-    public class PartI_SettingsTests
+    public class SettingsTests
     {
         [Theory, InlineData(0), InlineData(2)]
         public void SettingsOkWritesIni(int style)
         {
-            string ini = Path.Combine(Path.GetTempPath(), "PartI_defTypeConf.ini");
+            string ini = Path.Combine(Path.GetTempPath(), "Settings_defTypeConf.ini");
             File.Copy(Path.Combine(Application.StartupPath, "defTypeConf.ini"), ini, true);
             new nbtInitConf { iniFilePath = ini }.SaveMainStyleCfg(style);
             mainWindow win = new mainWindow();

@@ -7,14 +7,14 @@ using Xunit;
 namespace PridaLix.Tests
 {
     // An NG row on a bus signal: source 2, as winFormNGParamters sets it for a picked DBC signal.
-    public class PartN_NGParamTests
+    public class NGParamTests
     {
         [Fact]
         public void NGRowOnBusSignalSavedWithSignalIdAndFloatLimitConstants()
         {
-            string file = Path.Combine(Path.GetTempPath(), "PartN_ng.njob");
+            string file = Path.Combine(Path.GetTempPath(), "NGParam_ng.njob");
             File.Delete(file);
-            var f = new PartF_MainWindowTests();
+            var f = new MainWindowTests();
             f.Start();
             f.BuildPlan("1");
             // A float signal bound to the plan, as the DBC tab's Bind leaves it, and its NG row as
@@ -50,9 +50,9 @@ namespace PridaLix.Tests
         [Fact]
         public void NGRowLimitsSavedAsTheirOwnVariableOrTheTypeMaximum()
         {
-            string file = Path.Combine(Path.GetTempPath(), "PartN_ngvar.njob");
+            string file = Path.Combine(Path.GetTempPath(), "NGParam_ngvar.njob");
             File.Delete(file);
-            var f = new PartF_MainWindowTests();
+            var f = new MainWindowTests();
             f.Start();
             f.BuildPlan("1");
             f.win.m_AddConstomVarS.m_vcConstomVar.Add(new ConstomVar { m_vcchName = "big".ToCharArray(), m_btValueType = TagValueType.eValue_i64, m_btVarSrc = EnumConstomType.eConstomType_ConstomerVar, m_btDefineStatus = EnumVarDefineType.eVarDefineStatus_HasDefine });
@@ -85,7 +85,7 @@ namespace PridaLix.Tests
             typeof(winFormNGParamters).GetMethod("editValMinItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { list.Items[0].SubItems[4] });
             var box = (TextBox)field("txtValMin").GetValue(win);
             box.Text = "ABCDEF1234";
-            new PartF_MainWindowTests().CloseDialogsDuring(() => typeof(winFormNGParamters).GetMethod("strCtrl_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { box, EventArgs.Empty }));
+            new MainWindowTests().CloseDialogsDuring(() => typeof(winFormNGParamters).GetMethod("strCtrl_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { box, EventArgs.Empty }));
             Assert.Equal(1f, ngs.m_vcNGParameterStS[0].fValueMin);
             win.Close();
         }

@@ -13,7 +13,7 @@ namespace PridaLix.Tests
     /// The step dialogs as the step list drives them: built with the caller's arguments, shown,
     /// their inputs filled, their OK handler run, and the result read where the caller reads it.
     /// </summary>
-    public class PartD_StepDialogTests
+    public class StepDialogTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -202,7 +202,7 @@ namespace PridaLix.Tests
         [Fact]
         public void TextProfileInMilliampsIsReadWithItsPeriodAndGapsFilled()
         {
-            string path = Path.Combine(Path.GetTempPath(), "PartD_sim.txt");
+            string path = Path.Combine(Path.GetTempPath(), "StepDialog_sim.txt");
             File.WriteAllLines(path, new[] { "_DEF_CycCnt 4", "Current(mA)", "0,100", "10,200", "20,300", "40,500" });
             var dlg = LoadSimFile(path, null);
             Assert.Equal(5, dlg.m_nTransCnt);
@@ -216,7 +216,7 @@ namespace PridaLix.Tests
         [Fact]
         public void WorkbookProfileInAmpsWithSecondsIsStoredInMilliamps()
         {
-            string path = Path.Combine(Path.GetTempPath(), "PartD_sim.xlsx");
+            string path = Path.Combine(Path.GetTempPath(), "StepDialog_sim.xlsx");
             File.Delete(path);
             using (var package = new ExcelPackage(new FileInfo(path)))
             {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    public class PartC_DbcTests
+    public class DbcTests
     {
         [Fact]
         public void SignalPackedIntoMsgSubPackTAndStoredComesBackTheSame()

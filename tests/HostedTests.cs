@@ -10,7 +10,7 @@ namespace PridaLix.Tests
     // The hosted start: the host hands the channel over in a named file mapping (a file under /dev/shm)
     // and answers the editor's connect with Msg_WinConnect, posted to the main window as the host
     // posts it; WndProc switches to client mode and getShareMemory puts the channel's plan in the step list.
-    public class PartH_HostedTests
+    public class HostedTests
     {
         [Fact]
         public void HostConnectLoadsChannelFromMapping()
@@ -27,11 +27,11 @@ namespace PridaLix.Tests
             byte[] map = new byte[8388608];
             string err = "";
             Assert.NotEqual(0, chl.Encode(ref map, map.Length, ref err));
-            File.WriteAllBytes("/dev/shm/PartH_channel", map);
+            File.WriteAllBytes("/dev/shm/Hosted_channel", map);
 
             mainWindow win = new mainWindow();
             win.Show();
-            win.m_mapName = "PartH_channel";
+            win.m_mapName = "Hosted_channel";
             mainWindow.PostMessage(win.Handle, (int)win.WM_COMMUNICATION, (int)EnumMsgType.Msg_WinConnect, 0);
             for (int i = 0; i < 100 && EnumShowMode.eShowMode_Client != win.m_eShowMode; i++)
             {
@@ -43,7 +43,7 @@ namespace PridaLix.Tests
             Assert.Equal(new[] { Misc.EnumStepTypeToStr(EnumStepType.stRest), Misc.EnumStepTypeToStr(EnumStepType.stDChgCurr) },
                 new[] { list.Items[0].SubItems[2].Text, list.Items[2].SubItems[2].Text });
             win.Dispose();
-            File.Delete("/dev/shm/PartH_channel");
+            File.Delete("/dev/shm/Hosted_channel");
         }
     }
 }

@@ -7,10 +7,10 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    // The step code the editor writes (ucDefaultStepStyleWindow.15.cs) read back by its own readCodeFile
-    // (.7.cs), which loadStepFile calls: each command word must fall in a segment it places, else
+    // The step code the editor writes (ucDefaultStepStyleWindow.StepSpecialParams.cs) read back by its own readCodeFile
+    // (ucDefaultStepStyleWindow.StepCodeRead.cs), which loadStepFile calls: each command word must fall in a segment it places, else
     // Trace.Assert(false, "Error Type!! ").
-    public class PartM_StepCodeTests
+    public class StepCodeTests
     {
         class Failures : TraceListener
         {
@@ -23,9 +23,9 @@ namespace PridaLix.Tests
         [Fact]
         public void VariableCutOffAndPulseBlocksPlacedByReadCodeFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "PartM_plan.njob");
+            string file = Path.Combine(Path.GetTempPath(), "StepCode_plan.njob");
             File.Delete(file);
-            var f = new PartF_MainWindowTests();
+            var f = new MainWindowTests();
             f.Start();
             // The two dialogs the cells open, given what a user enters there: choosing "other variable"
             // as cut-off opens the variable picker, whose double-click on a custom variable sets these

@@ -4,17 +4,17 @@ using Xunit;
 namespace PridaLix.Tests
 {
     // Paths as Mono's file dialogs give them, with '/'.
-    public class PartK_PathTests
+    public class PathTests
     {
         [Fact]
         public void MainWindowSaveWritesSlashPath()
         {
             // A folder long enough that a whole path would not fit the plan's 64-byte file name.
-            string dir = Path.Combine(Path.GetTempPath(), "PartK folder of the plans that the main window's Save button writes");
+            string dir = Path.Combine(Path.GetTempPath(), "Path test folder of the plans that the main window's Save button writes");
             string file = Path.Combine(dir, "plan.njob");
             Directory.CreateDirectory(dir);
             File.Delete(file);
-            var f = new PartF_MainWindowTests();
+            var f = new MainWindowTests();
             f.Start();
             f.BuildPlan("1");
             // As after a first save: no dialog, the file is the current one.

@@ -9,7 +9,7 @@ namespace PridaLix.Tests
 {
     // A cell editor shown by a click on the step list, under Mono, where the list draws its rows in
     // a child window of its own (its item_control): the editor's X window is stacked above that one.
-    public partial class PartF_MainWindowTests
+    public partial class MainWindowTests
     {
         [DllImport("libX11")]
         static extern IntPtr XOpenDisplay(IntPtr name);

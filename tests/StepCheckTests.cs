@@ -5,9 +5,9 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    // The jump, cut-off and cycle-count rules of the step check (ucDefaultStepStyleWindow.28.cs)
-    // and its limit checks (.29.cs), on plans as MergeMainAndCndStepTToStep hands them to it.
-    public class PartF2_StepCheckTests
+    // The jump, cut-off and cycle-count rules of the step check (ucDefaultStepStyleWindow.JumpCycleCheck.cs)
+    // and its limit checks (ucDefaultStepStyleWindow.PrtValueCheck.cs), on plans as MergeMainAndCndStepTToStep hands them to it.
+    public class StepCheckTests
     {
         static StepInfoT Step(int nStepID, EnumStepType eType)
         {

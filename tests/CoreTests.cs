@@ -6,12 +6,12 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    public class PartA_CoreTests
+    public class CoreTests
     {
         [Fact]
         public void IniConfigurationSavedAndLoadedBack()
         {
-            string strIni = Path.Combine(Path.GetTempPath(), "PartA_defTypeConf.ini");
+            string strIni = Path.Combine(Path.GetTempPath(), "Core_defTypeConf.ini");
             File.WriteAllText(strIni, "");
             var conf = new nbtInitConf();
             conf.loadInitCfg(strIni);

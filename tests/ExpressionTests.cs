@@ -8,7 +8,7 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    public class PartB_ExpressionTests
+    public class ExpressionTests
     {
         // Custom float variables a, b, c and x, and the 64 compiler intermediates.
         private static ConstomVarS Vars()

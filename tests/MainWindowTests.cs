@@ -14,7 +14,7 @@ namespace PridaLix.Tests
     // The editor as Program starts it: mainWindow created and loaded, its step list (dftStyleWindow)
     // edited as a click on a cell and the Leave of the cell's editor edit it, then saved, loaded and
     // checked. The runner's own command line is the editor's: fewer than 11 entries, a standalone start.
-    public partial class PartF_MainWindowTests
+    public partial class MainWindowTests
     {
         internal mainWindow win;
         ListView list;
@@ -135,7 +135,7 @@ namespace PridaLix.Tests
         [Fact]
         public void PlanBuiltInStepListSavedAndLoadedBack()
         {
-            string file = Path.Combine(Path.GetTempPath(), "PartF_plan.njob");
+            string file = Path.Combine(Path.GetTempPath(), "MainWindow_plan.njob");
             File.Delete(file);
             Start();
             BuildPlan("1");
@@ -163,7 +163,7 @@ namespace PridaLix.Tests
         [Fact]
         public void NominalCapacityInMilliampHoursSavedAndShownBack()
         {
-            string file = Path.Combine(Path.GetTempPath(), "PartF_capacity.njob");
+            string file = Path.Combine(Path.GetTempPath(), "MainWindow_capacity.njob");
             File.Delete(file);
             Start();
             win.m_ParamUnit.CapUnit = (int)EnumUnitType.eUnit_mAh;
@@ -210,7 +210,7 @@ namespace PridaLix.Tests
         [Fact]
         public void StartWithNjobArgumentOpensThatFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "PartF_start.njob");
+            string file = Path.Combine(Path.GetTempPath(), "MainWindow_start.njob");
             File.Delete(file);
             Start();
             BuildPlan("1");

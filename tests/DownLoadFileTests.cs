@@ -11,7 +11,7 @@ namespace PridaLix.Tests
 {
     // These run with build-and-test.sh's servers up on 127.0.0.1 (002_DownLoadFile/with-servers.sh):
     // the SQL Server stand-in over stubs/sqlserver/seed.sql and an FTP server over 002_DownLoadFile/ftproot.
-    public class PartG_DownLoadFileTests
+    public class DownLoadFileTests
     {
         static string NewDir()
         {
