@@ -47,19 +47,19 @@ namespace PridaLix
             this.Controls.Remove(CpnCtrlParam.textBox1);
             // The composite editors are also recreated, so their labels and text boxes start with
             // no handlers attached.
-            CpnCtrlParam = new Component1();
+            CpnCtrlParam = new CtrlParamEditor();
             this.Controls.Remove(CpnRecordParam.label1);
             this.Controls.Remove(CpnRecordParam.textBox1);
             this.Controls.Remove(CpnRecordParam.label2);
             this.Controls.Remove(CpnRecordParam.textBox2);
             this.Controls.Remove(CpnRecordParam.label3);
             this.Controls.Remove(CpnRecordParam.textBox3);
-            CpnRecordParam = new Component2();
+            CpnRecordParam = new RecordParamEditor();
             this.Controls.Remove(CpnDiffParam.textBox1);
             this.Controls.Remove(CpnDiffParam.label1);
             this.Controls.Remove(CpnDiffParam.textBox2);
             this.Controls.Remove(CpnDiffParam.label2);
-            CpnDiffParam = new Component3();
+            CpnDiffParam = new DiffParamEditor();
 
             // Column 2 is the step-name column and is the first editor column. Its width sets the
             // step-name drop-down width in both layouts.
@@ -266,7 +266,7 @@ namespace PridaLix
 
 
                 // Only textBox1 of the record composite is given a location and size here. The
-                // other labels and boxes keep the position they had when Component2 was
+                // other labels and boxes keep the position they had when RecordParamEditor was
                 // constructed.
                 CpnRecordParam.textBox1.Location = new Point(iStartX, iStartY);
                 CpnRecordParam.textBox1.Size = new Size(iWidth, iHeight);

@@ -338,7 +338,7 @@ namespace PridaLix
         private System.Windows.Forms.TextBox txtStopOpr = new System.Windows.Forms.TextBox();
 
         private System.Windows.Forms.TextBox txtEndTime = new System.Windows.Forms.TextBox();
-        private Component1 CpnCtrlParam = new Component1();
+        private CtrlParamEditor CpnCtrlParam = new CtrlParamEditor();
 
         private System.Windows.Forms.ComboBox cbxJumpTo = new System.Windows.Forms.ComboBox();
         private List<TagCondActType> listJumpTo = new List<TagCondActType>(0);
@@ -346,8 +346,8 @@ namespace PridaLix
         private System.Windows.Forms.ComboBox cbxUpdateVar = new System.Windows.Forms.ComboBox();
         private List<uint> listUpdateVarID = new List<uint>(0);
 
-        private Component2 CpnRecordParam = new Component2();
-        private Component3 CpnDiffParam = new Component3();
+        private RecordParamEditor CpnRecordParam = new RecordParamEditor();
+        private DiffParamEditor CpnDiffParam = new DiffParamEditor();
         private System.Windows.Forms.ToolTip listToolTip = new ToolTip();
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace PridaLix
     /// Composite in-place editor of the step list: three labels and three text boxes (the record parameters of a step row).
     /// ucDefaultStepStyleWindow places the parts over a row of listDftStyleStepCfg itself.
     /// </summary>
-    public class Component2 : Component
+    public class RecordParamEditor : Component
     {
         public Label label1 = new Label();
         public TextBox textBox1 = new TextBox();
