@@ -175,7 +175,7 @@ namespace DownLoadFile
         internal DataTable GetRecordById(string id)
         {
             DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.OiUUhmees5(1714), id);
+            string sqlStr = string.Format(StringTable.GetString(1714), id);
             SqlParameter[] parameters = new SqlParameter[0];
             dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
             return dt;
@@ -184,7 +184,7 @@ namespace DownLoadFile
         internal DataTable GetRecordsByFields(string field1, string field2, string field3)
         {
             DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.OiUUhmees5(1966), field1, field2, field3);
+            string sqlStr = string.Format(StringTable.GetString(1966), field1, field2, field3);
             SqlParameter[] parameters = new SqlParameter[0];
             dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
             return dt;
@@ -193,7 +193,7 @@ namespace DownLoadFile
         internal DataTable GetRecordsByPair(string field1, string field2)
         {
             DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.OiUUhmees5(2294), field1, field2);
+            string sqlStr = string.Format(StringTable.GetString(2294), field1, field2);
             SqlParameter[] parameters = new SqlParameter[0];
             dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
             return dt;
@@ -201,24 +201,24 @@ namespace DownLoadFile
 
         internal bool SearchRecords(string condition1, string condition2, string condition3, string condition4, string LocalTestFilePath, out string Msg)
         {
-            string sqlStr = StringTable.OiUUhmees5(2558);
+            string sqlStr = StringTable.GetString(2558);
             SqlParameter[] parameters = new SqlParameter[0];
             string where = "";
             if (condition3.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(2914), condition3);
+                where += string.Format(StringTable.GetString(2914), condition3);
             }
             if (condition1.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(2972), condition1);
+                where += string.Format(StringTable.GetString(2972), condition1);
             }
             if (condition2.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(3036), condition2);
+                where += string.Format(StringTable.GetString(3036), condition2);
             }
             if (condition4.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(3100), condition4);
+                where += string.Format(StringTable.GetString(3100), condition4);
             }
             DataTable dt = SqlHelper.GetTextDataSet(sqlStr + where, parameters).Tables[0];
             if (dt.Rows.Count == 0)
@@ -226,10 +226,10 @@ namespace DownLoadFile
                 Msg = "没有找到这个打印纸";
                 return false;
             }
-            string TestFile = Convert.ToString(dt.Rows[dt.Rows.Count - 1][StringTable.OiUUhmees5(3152)]);
+            string TestFile = Convert.ToString(dt.Rows[dt.Rows.Count - 1][StringTable.GetString(3152)]);
             if (TestFile.Trim().Length == 0)
             {
-                Msg = StringTable.OiUUhmees5(3164);
+                Msg = StringTable.GetString(3164);
                 return false;
             }
             if (!Analysis(TestFile, LocalTestFilePath, out Msg))

@@ -9,7 +9,7 @@ namespace Localization
     /// </summary>
     internal static class StringTable
     {
-        internal static string OiUUhmees5(int n)
+        internal static string GetString(int n)
         {
             throw new NotSupportedException("StringTable entry " + n + " is hidden and not in the source");
         }
