@@ -139,7 +139,7 @@ namespace DownLoadFile
         /// 取得IC配置文件.
         /// </summary>
         /// <returns></returns>
-        internal DataTable GetAllRecords()
+        internal DataTable GetSuppliers()
         {
             string sqlStr= string.Format(@" select Test.FilePath+ '/'+Test.FileName+Test.testType+'.refdes' BCMC,IC.FilePath /*FBLXFile*/
             +'/'+IC.FileName COPFile from [Product_ICconfig] IC Join [Product_TestFile] Test on Test.ProductID =IC.TestFileID   
@@ -172,53 +172,53 @@ namespace DownLoadFile
             return dt;
         }
 
-        internal DataTable GetRecordById(string id)
+        internal DataTable GetDeals(string supplier)
         {
             DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.GetString(1714), id);
+            string sqlStr = string.Format(StringTable.GetString(1714), supplier);
             SqlParameter[] parameters = new SqlParameter[0];
             dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
             return dt;
         }
 
-        internal DataTable GetRecordsByFields(string field1, string field2, string field3)
+        internal DataTable GetFileCategories(string deal, string supplier, string model)
         {
             DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.GetString(1966), field1, field2, field3);
+            string sqlStr = string.Format(StringTable.GetString(1966), deal, supplier, model);
             SqlParameter[] parameters = new SqlParameter[0];
             dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
             return dt;
         }
 
-        internal DataTable GetRecordsByPair(string field1, string field2)
+        internal DataTable GetModels(string deal, string supplier)
         {
             DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.GetString(2294), field1, field2);
+            string sqlStr = string.Format(StringTable.GetString(2294), deal, supplier);
             SqlParameter[] parameters = new SqlParameter[0];
             dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
             return dt;
         }
 
-        internal bool SearchRecords(string condition1, string condition2, string condition3, string condition4, string LocalTestFilePath, out string Msg)
+        internal bool DownloadTestFile(string fileCategory, string deal, string supplier, string model, string LocalTestFilePath, out string Msg)
         {
             string sqlStr = StringTable.GetString(2558);
             SqlParameter[] parameters = new SqlParameter[0];
             string where = "";
-            if (condition3.Trim().Length > 0)
+            if (supplier.Trim().Length > 0)
             {
-                where += string.Format(StringTable.GetString(2914), condition3);
+                where += string.Format(StringTable.GetString(2914), supplier);
             }
-            if (condition1.Trim().Length > 0)
+            if (fileCategory.Trim().Length > 0)
             {
-                where += string.Format(StringTable.GetString(2972), condition1);
+                where += string.Format(StringTable.GetString(2972), fileCategory);
             }
-            if (condition2.Trim().Length > 0)
+            if (deal.Trim().Length > 0)
             {
-                where += string.Format(StringTable.GetString(3036), condition2);
+                where += string.Format(StringTable.GetString(3036), deal);
             }
-            if (condition4.Trim().Length > 0)
+            if (model.Trim().Length > 0)
             {
-                where += string.Format(StringTable.GetString(3100), condition4);
+                where += string.Format(StringTable.GetString(3100), model);
             }
             DataTable dt = SqlHelper.GetTextDataSet(sqlStr + where, parameters).Tables[0];
             if (dt.Rows.Count == 0)

@@ -54,7 +54,7 @@ namespace DownLoadFile
 
         private void frmDownloadFile_Lab_Load(object o, EventArgs s)
         {
-            this.cboSupplier.DataSource = oDownLoadFile.GetAllRecords();
+            this.cboSupplier.DataSource = oDownLoadFile.GetSuppliers();
             this.cboSupplier.DisplayMember = "Supplier";
             this.cboSupplier.SelectedIndex = -1;
         }
@@ -70,7 +70,7 @@ namespace DownLoadFile
                 return;
 
             string strMsg = "";
-            if (oDownLoadFile.SearchRecords(this.cboFileCategory.Text.Trim(), this.cboDeal.Text.Trim(), this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim(), ShowMsg, out strMsg)==false)
+            if (oDownLoadFile.DownloadTestFile(this.cboFileCategory.Text.Trim(), this.cboDeal.Text.Trim(), this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim(), ShowMsg, out strMsg)==false)
             {
                 MessageBox.Show(strMsg);
                 this.DialogResult = DialogResult.No;
@@ -90,7 +90,7 @@ namespace DownLoadFile
         {
             if ( this.cboDeal.Text.Trim().Length > 0 &&  !this.cboDeal.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
-                this.cboModelName.DataSource = oDownLoadFile.GetRecordsByPair(this.cboDeal.Text, this.cboSupplier.Text.Trim());
+                this.cboModelName.DataSource = oDownLoadFile.GetModels(this.cboDeal.Text, this.cboSupplier.Text.Trim());
                 this.cboModelName.DisplayMember = "Model_Name";
                 this.cboModelName.SelectedIndex = -1;
             }
@@ -100,7 +100,7 @@ namespace DownLoadFile
         {
             if ( this.cboSupplier.Text.Trim().Length > 0 && !this.cboSupplier.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
-                this.cboDeal.DataSource = oDownLoadFile.GetRecordById( this.cboSupplier.Text.Trim());
+                this.cboDeal.DataSource = oDownLoadFile.GetDeals( this.cboSupplier.Text.Trim());
                 this.cboDeal.DisplayMember = "Deal";
                 this.cboDeal.SelectedIndex = -1;
             }
@@ -110,7 +110,7 @@ namespace DownLoadFile
             
             if (cboModelName.Text.Trim().Length > 0 && !cboModelName.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
-                this.cboFileCategory.DataSource = oDownLoadFile.GetRecordsByFields(this.cboDeal.Text, this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim());
+                this.cboFileCategory.DataSource = oDownLoadFile.GetFileCategories(this.cboDeal.Text, this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim());
                 this.cboFileCategory.DisplayMember = "File_Category";
                 this.cboFileCategory.SelectedIndex = -1;
                 
