@@ -27,16 +27,16 @@ namespace DownLoadFile
             //
             InitializeComponent();
         }
-        string _ShowMsg;
-        public string ShowMsg
+        string _DownloadFolder;
+        public string DownloadFolder
         {
             get
             {
-                return _ShowMsg;
+                return _DownloadFolder;
             }
             set
             {
-                _ShowMsg = value;
+                _DownloadFolder = value;
             }
         }
 
@@ -48,7 +48,7 @@ namespace DownLoadFile
             //
             InitializeComponent();
 
-            ShowMsg = Download_File_Path_Loacl;
+            DownloadFolder = Download_File_Path_Loacl;
             this.BringToFront();
         }
 
@@ -61,16 +61,16 @@ namespace DownLoadFile
         
         private void btn_Execute_Download_Click(object o, EventArgs s)
         {
-            if (!System.IO.Directory.Exists(ShowMsg))
+            if (!System.IO.Directory.Exists(DownloadFolder))
             {
-                System.IO.Directory.CreateDirectory(ShowMsg);
+                System.IO.Directory.CreateDirectory(DownloadFolder);
             }
             string strShowMsg = Resources.Strings.strConfirmDownLoadFileReport;
             if (MessageBox.Show(string.Format(strShowMsg, this.cboSupplier.Text.Trim(), this.cboDeal.Text.Trim(), this.cboModelName.Text.Trim(), this.cboFileCategory.Text.Trim()),Resources.Strings.strSystem, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
                 return;
 
             string strMsg = "";
-            if (oDownLoadFile.DownloadTestFile(this.cboFileCategory.Text.Trim(), this.cboDeal.Text.Trim(), this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim(), ShowMsg, out strMsg)==false)
+            if (oDownLoadFile.DownloadTestFile(this.cboFileCategory.Text.Trim(), this.cboDeal.Text.Trim(), this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim(), DownloadFolder, out strMsg)==false)
             {
                 MessageBox.Show(strMsg);
                 this.DialogResult = DialogResult.No;
