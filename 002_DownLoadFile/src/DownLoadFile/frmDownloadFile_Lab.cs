@@ -52,14 +52,14 @@ namespace DownLoadFile
             this.BringToFront();
         }
 
-        private void frmDownloadFile_Lab_Load(object o, EventArgs s)
+        private void frmDownloadFile_Lab_Load(object sender, EventArgs e)
         {
             this.cboSupplier.DataSource = oDownLoadFile.GetSuppliers();
             this.cboSupplier.DisplayMember = "Supplier";
             this.cboSupplier.SelectedIndex = -1;
         }
         
-        private void btn_Execute_Download_Click(object o, EventArgs s)
+        private void btn_Execute_Download_Click(object sender, EventArgs e)
         {
             if (!System.IO.Directory.Exists(DownloadFolder))
             {
@@ -86,7 +86,7 @@ namespace DownLoadFile
         }
 
        
-        private void cboSupplier_SelectedIndexChanged(object o, EventArgs s)
+        private void cboSupplier_SelectedIndexChanged(object sender, EventArgs e)
         {
             if ( this.cboDeal.Text.Trim().Length > 0 &&  !this.cboDeal.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
@@ -96,7 +96,7 @@ namespace DownLoadFile
             }
         }
 
-        private void cboDeal_SelectedIndexChanged(object o, EventArgs s)
+        private void cboDeal_SelectedIndexChanged(object sender, EventArgs e)
         {
             if ( this.cboSupplier.Text.Trim().Length > 0 && !this.cboSupplier.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
@@ -105,7 +105,7 @@ namespace DownLoadFile
                 this.cboDeal.SelectedIndex = -1;
             }
         }
-        private void cboModelName_SelectedIndexChanged(object o, EventArgs s)
+        private void cboModelName_SelectedIndexChanged(object sender, EventArgs e)
         {            
             
             if (cboModelName.Text.Trim().Length > 0 && !cboModelName.Text.StartsWith(Resources.Strings.strPleaseSelect))
