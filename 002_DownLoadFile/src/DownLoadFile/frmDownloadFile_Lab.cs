@@ -86,7 +86,7 @@ namespace DownLoadFile
         }
 
        
-        private void cboSupplier_SelectedIndexChanged(object sender, EventArgs e)
+        private void cboDeal_SelectedIndexChanged(object sender, EventArgs e)
         {
             if ( this.cboDeal.Text.Trim().Length > 0 &&  !this.cboDeal.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
@@ -96,7 +96,7 @@ namespace DownLoadFile
             }
         }
 
-        private void cboDeal_SelectedIndexChanged(object sender, EventArgs e)
+        private void cboSupplier_SelectedIndexChanged(object sender, EventArgs e)
         {
             if ( this.cboSupplier.Text.Trim().Length > 0 && !this.cboSupplier.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
@@ -160,7 +160,7 @@ namespace DownLoadFile
             this.cboSupplier.Name = "cboSupplier";
             this.cboSupplier.Size = new System.Drawing.Size(382, 33);
             this.cboSupplier.TabIndex = 112;
-            this.cboSupplier.SelectedIndexChanged += new System.EventHandler(this.cboDeal_SelectedIndexChanged);
+            this.cboSupplier.SelectedIndexChanged += new System.EventHandler(this.cboSupplier_SelectedIndexChanged);
             // 
             // lblSupplier
             // 
@@ -183,7 +183,7 @@ namespace DownLoadFile
             this.cboDeal.Name = "cboDeal";
             this.cboDeal.Size = new System.Drawing.Size(382, 33);
             this.cboDeal.TabIndex = 110;
-            this.cboDeal.SelectedIndexChanged += new System.EventHandler(this.cboSupplier_SelectedIndexChanged);
+            this.cboDeal.SelectedIndexChanged += new System.EventHandler(this.cboDeal_SelectedIndexChanged);
             // 
             // lblDeal
             // 
