@@ -67,10 +67,10 @@ namespace DownLoadFile
                 return false;
             }
 
-            bool IsTrue = Analysis(ICCongfigFile, LocalICConfigPath,out Msg);
+            bool IsDownloaded = Analysis(ICCongfigFile, LocalICConfigPath,out Msg);
 
-            IsTrue=Analysis(TestFile,LocalTestFilePath,out Msg);
-            return IsTrue;
+            IsDownloaded=Analysis(TestFile,LocalTestFilePath,out Msg);
+            return IsDownloaded;
         }
 
 
