@@ -43,15 +43,12 @@ namespace SqlDataAccess
 
         public static int ExecuteSqlNonQuery(string sqlString)
         {
-            string connectionString = ConnectionString;
-            using (SqlConnection cn = new SqlConnection(connectionString))
+            using (SqlConnection cn = new SqlConnection(ConnectionString))
             {
                 cn.Open();
                 using (SqlCommand cmd = new SqlCommand(sqlString, cn))
                 {
-                    int val = cmd.ExecuteNonQuery();
-
-                    return val;
+                    return cmd.ExecuteNonQuery();
                 }
             }
         }
@@ -73,8 +70,7 @@ namespace SqlDataAccess
                 da.SelectCommand = cmd;
                 da.Fill(ds);
             }
-            DataTableCollection dt = ds.Tables;
-            return dt;
+            return ds.Tables;
         }
 
 		public static DataTableCollection GetDataTables(CommandType commandType, string commandText, SqlParameter[] commandParameters)
@@ -176,8 +172,6 @@ namespace SqlDataAccess
         /// <returns></returns>
         public static bool ExecuteBatchWithBulkCopy(List<string> sqlString, System.Collections.Generic.Dictionary<DataTable, string> dataTable)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
             dbCommand.Connection = dbConnection;
@@ -243,8 +237,6 @@ namespace SqlDataAccess
 
         public static bool BulkCopyTables(System.Collections.Generic.Dictionary<DataTable, string> dataTable)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
             dbCommand.Connection = dbConnection;
@@ -301,8 +293,6 @@ namespace SqlDataAccess
         public static bool BulkCopyWithScalarColumn(string sqlString, DataTable dataTable
            , string TableName)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
             dbCommand.Connection = dbConnection;
@@ -366,9 +356,7 @@ namespace SqlDataAccess
         /// <returns></returns>
         public static bool BulkCopyTable(DataTable dataTable,string SignalTableName,DataColumnCollection ColumnArray)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
-            SqlConnection dbConnection = new SqlConnection(connectionString);
+            SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             dbConnection.Open();
             bool isok = true;
             try
@@ -493,8 +481,7 @@ namespace SqlDataAccess
 
         public static bool ExistsText(string Barcode)
         {
-            string sql = Barcode;
-            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sql, null));
+            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, Barcode, null));
             if (Count == 0)
             {
                 return false;
@@ -504,8 +491,7 @@ namespace SqlDataAccess
 
         public static bool Exists(string sqlstr, SqlParameter[] sqlParameter)
         {
-            string sql = sqlstr;
-            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sql, sqlParameter));
+            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sqlstr, sqlParameter));
             if (Count == 0)
             {
                 return false;
