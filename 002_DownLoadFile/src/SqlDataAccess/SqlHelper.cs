@@ -205,7 +205,7 @@ namespace SqlDataAccess
                         sqlbulkcopy.DestinationTableName = dataTable[dt].Trim();
                         for (int i = 0; i < dt.Columns.Count; i++)//设置映射关系                
                         {
-                            sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName.ToString(), columns[i].ColumnName.ToString());
+                            sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
                         }
                         sqlbulkcopy.WriteToServer(dt);
                     }
@@ -255,7 +255,7 @@ namespace SqlDataAccess
                     sqlbulkcopy.DestinationTableName = dataTable[dt].Trim();
                     for (int i = 0; i < dt.Columns.Count; i++)//设置映射关系                
                     {
-                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName.ToString(), columns[i].ColumnName.ToString());
+                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
                     }
                     sqlbulkcopy.WriteToServer(dt);
                 }
@@ -320,7 +320,7 @@ namespace SqlDataAccess
                     sqlbulkcopy.DestinationTableName = TableName.Trim();
                     for (int i = 0; i < dataTable.Columns.Count; i++)//设置映射关系                
                     {
-                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName.ToString(), columns[i].ColumnName.ToString());
+                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
                     }
                     sqlbulkcopy.WriteToServer(dataTable);
                 }
@@ -372,7 +372,7 @@ namespace SqlDataAccess
                     //源数据的列集合与目标表的列集合SqlBulkCopy需要一个   方法将源数据列集合映射到目标列集合。
                     for (int i = 0; i < ColumnArray.Count; i++)
                     {
-                        bulkCopy.ColumnMappings.Add(ColumnArray[i].ColumnName.ToString(), ColumnArray[i].ColumnName.ToString());
+                        bulkCopy.ColumnMappings.Add(ColumnArray[i].ColumnName, ColumnArray[i].ColumnName);
                     }
                     //3.3将数据写到工作表中
                     bulkCopy.WriteToServer(dataTable);
