@@ -18,10 +18,10 @@ namespace SqlDataAccess
         {
         }
 
-        public static int ExecuteNonQueryWithConnection(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        public static int ExecuteNonQueryWithConnection(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
 			SqlCommand cmd = new SqlCommand();
-			using(SqlConnection conn = new SqlConnection(sqlServerString))
+			using(SqlConnection conn = new SqlConnection(connectionString))
 			{
 				PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
 				int retval = cmd.ExecuteNonQuery();
@@ -59,11 +59,11 @@ namespace SqlDataAccess
            
 		}
 
-        public static DataTableCollection GetDataTablesWithConnection(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        public static DataTableCollection GetDataTablesWithConnection(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
         {
             SqlCommand cmd = new SqlCommand();
             DataSet ds = new DataSet();
-            using (SqlConnection conn = new SqlConnection(sqlServerString))
+            using (SqlConnection conn = new SqlConnection(connectionString))
             {
                 PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
                 SqlDataAdapter da = new SqlDataAdapter();
@@ -108,10 +108,10 @@ namespace SqlDataAccess
 			}
 		}
 
-		public static SqlDataReader ExecuteReader(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
 			SqlCommand cmd = new SqlCommand();
-			SqlConnection conn = new SqlConnection(sqlServerString);
+			SqlConnection conn = new SqlConnection(connectionString);
 			try
 			{
 				PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
@@ -126,9 +126,9 @@ namespace SqlDataAccess
 			}
 		}
 
-		public static DataSet GetDataSet(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		public static DataSet GetDataSet(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
-			using(SqlConnection conn = new SqlConnection(sqlServerString))
+			using(SqlConnection conn = new SqlConnection(connectionString))
 				using(SqlCommand cmd = new SqlCommand())
 			{
 				try
@@ -167,10 +167,10 @@ namespace SqlDataAccess
         /// <summary>
         /// 批量保存
         /// </summary>
-        /// <param name="sqlString"></param>
-        /// <param name="dataTable"></param>
+        /// <param name="sqlStrings"></param>
+        /// <param name="destinationTableNames"></param>
         /// <returns></returns>
-        public static bool ExecuteBatchWithBulkCopy(List<string> sqlString, System.Collections.Generic.Dictionary<DataTable, string> dataTable)
+        public static bool ExecuteBatchWithBulkCopy(List<string> sqlStrings, System.Collections.Generic.Dictionary<DataTable, string> destinationTableNames)
         {
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
@@ -182,7 +182,7 @@ namespace SqlDataAccess
             {
                 dbConnection.Open();
                 dbCommand.Transaction = dbConnection.BeginTransaction();
-                foreach (string sql in sqlString)
+                foreach (string sql in sqlStrings)
                 {
                     if (sql.Trim().Length == 0)
                     {
@@ -198,11 +198,11 @@ namespace SqlDataAccess
                 if (isok == true)
                 {
 
-                    foreach (DataTable dt in dataTable.Keys)
+                    foreach (DataTable dt in destinationTableNames.Keys)
                     {
                         DataColumnCollection columns = dt.Columns;
                         SqlBulkCopy sqlbulkcopy = new SqlBulkCopy(dbConnection, SqlBulkCopyOptions.CheckConstraints, dbCommand.Transaction);
-                        sqlbulkcopy.DestinationTableName = dataTable[dt].Trim();
+                        sqlbulkcopy.DestinationTableName = destinationTableNames[dt].Trim();
                         for (int i = 0; i < dt.Columns.Count; i++)//设置映射关系                
                         {
                             sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
@@ -235,7 +235,7 @@ namespace SqlDataAccess
         }
 
 
-        public static bool BulkCopyTables(System.Collections.Generic.Dictionary<DataTable, string> dataTable)
+        public static bool BulkCopyTables(System.Collections.Generic.Dictionary<DataTable, string> destinationTableNames)
         {
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
@@ -248,11 +248,11 @@ namespace SqlDataAccess
                 dbConnection.Open();
                 dbCommand.Transaction = dbConnection.BeginTransaction();
 
-                foreach (DataTable dt in dataTable.Keys)
+                foreach (DataTable dt in destinationTableNames.Keys)
                 {
                     DataColumnCollection columns = dt.Columns;
                     SqlBulkCopy sqlbulkcopy = new SqlBulkCopy(dbConnection, SqlBulkCopyOptions.CheckConstraints, dbCommand.Transaction);
-                    sqlbulkcopy.DestinationTableName = dataTable[dt].Trim();
+                    sqlbulkcopy.DestinationTableName = destinationTableNames[dt].Trim();
                     for (int i = 0; i < dt.Columns.Count; i++)//设置映射关系                
                     {
                         sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
@@ -391,7 +391,7 @@ namespace SqlDataAccess
         }
 
 
-		public static DataView GetSortedDataView(string connectionString, string sort1, string sort2, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		public static DataView GetSortedDataView(string connectionString, string sortColumn, string sortDirection, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
 			using(SqlConnection conn = new SqlConnection(connectionString))
 				using(SqlCommand cmd = new SqlCommand())
@@ -404,7 +404,7 @@ namespace SqlDataAccess
 					da.SelectCommand = cmd;
 					da.Fill(ds);
 					DataView dv = ds.Tables[0].DefaultView;
-					dv.Sort = sort1 + " " + sort2;
+					dv.Sort = sortColumn + " " + sortDirection;
 					return dv;
 			}
 			catch
@@ -431,11 +431,11 @@ namespace SqlDataAccess
 			return ExecuteScalar(ConnectionString, CommandType.Text, commandText, commandParameters);
 		}
 
-        public static object ExecuteScalar(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        public static object ExecuteScalar(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
         {
             SqlCommand cmd = new SqlCommand();
 
-            using (SqlConnection conn = new SqlConnection(sqlServerString))
+            using (SqlConnection conn = new SqlConnection(connectionString))
             {
                 PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
                 object val = cmd.ExecuteScalar();
@@ -479,9 +479,9 @@ namespace SqlDataAccess
 			return clonedParms;
 		}
 
-        public static bool ExistsText(string Barcode)
+        public static bool ExistsText(string sql)
         {
-            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, Barcode, null));
+            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sql, null));
             if (Count == 0)
             {
                 return false;
