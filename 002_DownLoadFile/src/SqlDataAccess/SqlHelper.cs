@@ -351,10 +351,10 @@ namespace SqlDataAccess
         /// 批量保存
         /// </summary>
         /// <param name="dataTable"></param>
-        /// <param name="SignalTableName"></param>
+        /// <param name="TableName"></param>
         /// <param name="ColumnArray"></param>
         /// <returns></returns>
-        public static bool BulkCopyTable(DataTable dataTable,string SignalTableName,DataColumnCollection ColumnArray)
+        public static bool BulkCopyTable(DataTable dataTable,string TableName,DataColumnCollection ColumnArray)
         {
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             dbConnection.Open();
@@ -366,7 +366,7 @@ namespace SqlDataAccess
                     bulkCopy.BatchSize = 1000;
                     bulkCopy.BulkCopyTimeout = 60;
                     bulkCopy.NotifyAfter = 10000;
-                    bulkCopy.DestinationTableName = SignalTableName;
+                    bulkCopy.DestinationTableName = TableName;
                     //3.1如果您的源数据和目标的数据的架构相同，      可以省略，  则无此步骤；如果架构不同，  就必须设置
                     //这也是目标表中有IDENTITY列时必须要进行映射的原因，  此列在目录表中出现，  但却没有包含在我们的源数据中，  因此SqlBulkCopy不知道该列的独特性
                     //源数据的列集合与目标表的列集合SqlBulkCopy需要一个   方法将源数据列集合映射到目标列集合。
