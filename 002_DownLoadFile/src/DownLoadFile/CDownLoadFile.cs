@@ -67,10 +67,10 @@ namespace DownLoadFile
                 return false;
             }
 
-            bool IsTrue = Analysis(ICCongfigFile, LocalICConfigPath,out Msg);
+            bool IsDownloaded = Analysis(ICCongfigFile, LocalICConfigPath,out Msg);
 
-            IsTrue=Analysis(TestFile,LocalTestFilePath,out Msg);
-            return IsTrue;
+            IsDownloaded=Analysis(TestFile,LocalTestFilePath,out Msg);
+            return IsDownloaded;
         }
 
 
@@ -139,13 +139,13 @@ namespace DownLoadFile
         /// 取得IC配置文件.
         /// </summary>
         /// <returns></returns>
-        internal DataTable GetAllRecords()
+        internal DataTable GetSuppliers()
         {
             string sqlStr= string.Format(@" select Test.FilePath+ '/'+Test.FileName+Test.testType+'.refdes' BCMC,IC.FilePath /*FBLXFile*/
             +'/'+IC.FileName COPFile from [Product_ICconfig] IC Join [Product_TestFile] Test on Test.ProductID =IC.TestFileID   
             and Test.Inspectmethod IN(2) Join Product_General PN 
             on Test.ProductID =PN.ProductCode and IC.Classify=PN.ProductName
-            /*where test.ProductID IN('A524E152DE6J', 'A521E712DEQJ')*/ where test.ProductID IN('LAA160Y318EF', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA160Y318EF', 'LAA213Y22EGQ', 'LAA213Y22EGQ', 'LAA213Y291P3', 'LAA113Y161H7', 'LAA113Y161H7', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EW', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63','LAA117Y22ELM','LAA117Y22ELM', 'LAA117Y22ELM', 'LAA117Y22ELM', 'LAA117Y22ELM', 'LAA213Y29GXN', 'LAA213Y29GZ2', 'LAA213Y291P3', 'LAA213Y291P3', 'LAA213Y291P3', 'LAA213Y37EZ1', 'LAA213Y37EZ1', 'LAA213Y371FF', 'LAA213Y32E8R', 'LAA213Y29GW7', 'LAA213Y29GW7', 'LAA213Y37F40', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA213Y29GWH', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y37EZ3', 'LAA213Y37EZ3', 'LAA213Y37EZ3', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA113Y161HD', 'LAA113Y161HD', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA213Y22EGM', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y37F07', 'LAA213Y37F07', 'LAA213Y37F07', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA213Y37F31', 'LAA117Y22ELP', 'LAA213Y32E6B', 'LAA213Y29K8A', 'LAA213Y29K7P', 'LAA213Y22ELC', 'LAA117Y32ELH', 'LAA213Y37F36', 'LAA117Y22ELP', 'LAA213Y32E6F', 'LAA213Y32E6F', 'LAA213Y32EH5', 'LAA213Y32ELC', 'LAA213Y24EKE', 'LAA213Y449AU', 'LAA213Y449AU', 'LAA213Y37EZ3', 'LAA213Y37EZ3', 'LAA213Y22ELP', 'LAA213Y22ELP', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y23EC5', 'LAA213Y23EC5', 'LAA213Y23E9A', 'LAA213Y23E9A', 'LAA213Y29GW7', 'LAA213Y32EJ2', 'LAA213Y32EJ2', 'LAA213Y32EJD', 'LAA213Y32EJD', 'LAA213Y522C2', 'LAA213Y522C4', 'LAA213Y37F22', 'LAA213Y291HC', 'LAA213Y321YY', 'LAA213Y37F22', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA213Y37EYP', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA213Y29FM0', 'LAA213Y29FM0', 'LAA213Y29FM0', 'LAA213Y32EKL', 'LAA213Y32EKL', 'LAA213Y32EKL', 'LAA213Y32EKL', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EHF', 'LAA213Y37EXM', 'LAA213Y37EXM', 'LAA213Y37EXM', 'LAA213Y371J0', 'LAA213Y32E8M', 'LAA213Y32E8M', 'LAA213Y32E8M', 'LAA213Y32E6V', 'LAA213Y32E6V', 'LAA213Y32EHA', 'LAA213Y32EHA', 'LAA160Y318JH', 'LAA213Y32EKH', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA213Y32GZ9', 'LAA213Y32GWL', 'LAA213Y32GWM', 'LAA213Y37H11', 'LAA213Y37H12', 'LAA213Y32GZA', ' ')", new object[0]);
+            /*where test.ProductID IN('A524E152DE6J', 'A521E712DEQJ')*/ where test.ProductID IN('LAA160Y318EF', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA213Y24ELN', 'LAA160Y318EF', 'LAA213Y22EGQ', 'LAA213Y22EGQ', 'LAA213Y291P3', 'LAA113Y161H7', 'LAA113Y161H7', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EW', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63', 'LAA160Y31N63','LAA117Y22ELM','LAA117Y22ELM', 'LAA117Y22ELM', 'LAA117Y22ELM', 'LAA117Y22ELM', 'LAA213Y29GXN', 'LAA213Y29GZ2', 'LAA213Y291P3', 'LAA213Y291P3', 'LAA213Y291P3', 'LAA213Y37EZ1', 'LAA213Y37EZ1', 'LAA213Y371FF', 'LAA213Y32E8R', 'LAA213Y29GW7', 'LAA213Y29GW7', 'LAA213Y37F40', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA160Y318EW', 'LAA213Y29GWH', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y32E67', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y22EGJ', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y32E6C', 'LAA213Y37EZ3', 'LAA213Y37EZ3', 'LAA213Y37EZ3', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA213Y22ELE', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA113Y161HD', 'LAA113Y161HD', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA213Y22EGM', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y32E6Y', 'LAA213Y37F07', 'LAA213Y37F07', 'LAA213Y37F07', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA117Y22ELP', 'LAA213Y37F31', 'LAA117Y22ELP', 'LAA213Y32E6B', 'LAA213Y29K8A', 'LAA213Y29K7P', 'LAA213Y22ELC', 'LAA117Y32ELH', 'LAA213Y37F36', 'LAA117Y22ELP', 'LAA213Y32E6F', 'LAA213Y32E6F', 'LAA213Y32EH5', 'LAA213Y32ELC', 'LAA213Y24EKE', 'LAA213Y449AU', 'LAA213Y449AU', 'LAA213Y37EZ3', 'LAA213Y37EZ3', 'LAA213Y22ELP', 'LAA213Y22ELP', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y22EGN', 'LAA213Y23EC5', 'LAA213Y23EC5', 'LAA213Y23E9A', 'LAA213Y23E9A', 'LAA213Y29GW7', 'LAA213Y32EJ2', 'LAA213Y32EJ2', 'LAA213Y32EJD', 'LAA213Y32EJD', 'LAA213Y522C2', 'LAA213Y522C4', 'LAA213Y37F22', 'LAA213Y291HC', 'LAA213Y321YY', 'LAA213Y37F22', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA117Y22ELN', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA113Y161J8', 'LAA213Y37EYP', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA117Y22EK0', 'LAA213Y29FM0', 'LAA213Y29FM0', 'LAA213Y29FM0', 'LAA213Y32EKL', 'LAA213Y32EKL', 'LAA213Y32EKL', 'LAA213Y32EKL', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EK9', 'LAA213Y32EHF', 'LAA213Y37EXM', 'LAA213Y37EXM', 'LAA213Y37EXM', 'LAA213Y371J0', 'LAA213Y32E8M', 'LAA213Y32E8M', 'LAA213Y32E8M', 'LAA213Y32E6V', 'LAA213Y32E6V', 'LAA213Y32EHA', 'LAA213Y32EHA', 'LAA160Y318JH', 'LAA213Y32EKH', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA160Y318EF', 'LAA213Y32GZ9', 'LAA213Y32GWL', 'LAA213Y32GWM', 'LAA213Y37H11', 'LAA213Y37H12', 'LAA213Y32GZA', ' ')");
 
             SqlParameter[] parameters ={
                                            };
@@ -167,58 +167,50 @@ namespace DownLoadFile
             List<SqlParameter> list = new List<SqlParameter>();
             list.Add(new SqlParameter("@BarCode", Barcode ?? string.Empty));
 
-            SqlParameter[] arrayList = list.ToArray();
-            DataTable dt = SqlHelper.GetTextDataSet(sqlStr, arrayList).Tables[0];
-            return dt;
+            return SqlHelper.GetTextDataSet(sqlStr, list.ToArray()).Tables[0];
         }
 
-        internal DataTable GetRecordById(string id)
+        internal DataTable GetDeals(string supplier)
         {
-            DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.OiUUhmees5(1714), id);
+            string sqlStr = string.Format(StringTable.GetString(1714), supplier);
             SqlParameter[] parameters = new SqlParameter[0];
-            dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
-            return dt;
+            return SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
         }
 
-        internal DataTable GetRecordsByFields(string field1, string field2, string field3)
+        internal DataTable GetFileCategories(string deal, string supplier, string model)
         {
-            DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.OiUUhmees5(1966), field1, field2, field3);
+            string sqlStr = string.Format(StringTable.GetString(1966), deal, supplier, model);
             SqlParameter[] parameters = new SqlParameter[0];
-            dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
-            return dt;
+            return SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
         }
 
-        internal DataTable GetRecordsByPair(string field1, string field2)
+        internal DataTable GetModels(string deal, string supplier)
         {
-            DataTable dt = new DataTable();
-            string sqlStr = string.Format(StringTable.OiUUhmees5(2294), field1, field2);
+            string sqlStr = string.Format(StringTable.GetString(2294), deal, supplier);
             SqlParameter[] parameters = new SqlParameter[0];
-            dt = SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
-            return dt;
+            return SqlHelper.GetTextDataSet(sqlStr, parameters).Tables[0];
         }
 
-        internal bool SearchRecords(string condition1, string condition2, string condition3, string condition4, string LocalTestFilePath, out string Msg)
+        internal bool DownloadTestFile(string fileCategory, string deal, string supplier, string model, string LocalTestFilePath, out string Msg)
         {
-            string sqlStr = StringTable.OiUUhmees5(2558);
+            string sqlStr = StringTable.GetString(2558);
             SqlParameter[] parameters = new SqlParameter[0];
             string where = "";
-            if (condition3.Trim().Length > 0)
+            if (supplier.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(2914), condition3);
+                where += string.Format(StringTable.GetString(2914), supplier);
             }
-            if (condition1.Trim().Length > 0)
+            if (fileCategory.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(2972), condition1);
+                where += string.Format(StringTable.GetString(2972), fileCategory);
             }
-            if (condition2.Trim().Length > 0)
+            if (deal.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(3036), condition2);
+                where += string.Format(StringTable.GetString(3036), deal);
             }
-            if (condition4.Trim().Length > 0)
+            if (model.Trim().Length > 0)
             {
-                where += string.Format(StringTable.OiUUhmees5(3100), condition4);
+                where += string.Format(StringTable.GetString(3100), model);
             }
             DataTable dt = SqlHelper.GetTextDataSet(sqlStr + where, parameters).Tables[0];
             if (dt.Rows.Count == 0)
@@ -226,10 +218,10 @@ namespace DownLoadFile
                 Msg = "没有找到这个打印纸";
                 return false;
             }
-            string TestFile = Convert.ToString(dt.Rows[dt.Rows.Count - 1][StringTable.OiUUhmees5(3152)]);
+            string TestFile = Convert.ToString(dt.Rows[dt.Rows.Count - 1][StringTable.GetString(3152)]);
             if (TestFile.Trim().Length == 0)
             {
-                Msg = StringTable.OiUUhmees5(3164);
+                Msg = StringTable.GetString(3164);
                 return false;
             }
             if (!Analysis(TestFile, LocalTestFilePath, out Msg))

@@ -27,16 +27,16 @@ namespace DownLoadFile
             //
             InitializeComponent();
         }
-        string _ShowMsg;
-        public string ShowMsg
+        string _DownloadFolder;
+        public string DownloadFolder
         {
             get
             {
-                return _ShowMsg;
+                return _DownloadFolder;
             }
             set
             {
-                _ShowMsg = value;
+                _DownloadFolder = value;
             }
         }
 
@@ -48,29 +48,29 @@ namespace DownLoadFile
             //
             InitializeComponent();
 
-            ShowMsg = Download_File_Path_Loacl;
+            DownloadFolder = Download_File_Path_Loacl;
             this.BringToFront();
         }
 
-        private void frmDownloadFile_Lab_Load(object o, EventArgs s)
+        private void frmDownloadFile_Lab_Load(object sender, EventArgs e)
         {
-            this.cboSupplier.DataSource = oDownLoadFile.GetAllRecords();
+            this.cboSupplier.DataSource = oDownLoadFile.GetSuppliers();
             this.cboSupplier.DisplayMember = "Supplier";
             this.cboSupplier.SelectedIndex = -1;
         }
         
-        private void btn_Execute_Download_Click(object o, EventArgs s)
+        private void btn_Execute_Download_Click(object sender, EventArgs e)
         {
-            if (!System.IO.Directory.Exists(ShowMsg))
+            if (!System.IO.Directory.Exists(DownloadFolder))
             {
-                System.IO.Directory.CreateDirectory(ShowMsg);
+                System.IO.Directory.CreateDirectory(DownloadFolder);
             }
             string strShowMsg = Resources.Strings.strConfirmDownLoadFileReport;
             if (MessageBox.Show(string.Format(strShowMsg, this.cboSupplier.Text.Trim(), this.cboDeal.Text.Trim(), this.cboModelName.Text.Trim(), this.cboFileCategory.Text.Trim()),Resources.Strings.strSystem, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
                 return;
 
             string strMsg = "";
-            if (oDownLoadFile.SearchRecords(this.cboFileCategory.Text.Trim(), this.cboDeal.Text.Trim(), this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim(), ShowMsg, out strMsg)==false)
+            if (oDownLoadFile.DownloadTestFile(this.cboFileCategory.Text.Trim(), this.cboDeal.Text.Trim(), this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim(), DownloadFolder, out strMsg)==false)
             {
                 MessageBox.Show(strMsg);
                 this.DialogResult = DialogResult.No;
@@ -86,31 +86,31 @@ namespace DownLoadFile
         }
 
        
-        private void cboSupplier_SelectedIndexChanged(object o, EventArgs s)
+        private void cboDeal_SelectedIndexChanged(object sender, EventArgs e)
         {
             if ( this.cboDeal.Text.Trim().Length > 0 &&  !this.cboDeal.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
-                this.cboModelName.DataSource = oDownLoadFile.GetRecordsByPair(this.cboDeal.Text, this.cboSupplier.Text.Trim());
+                this.cboModelName.DataSource = oDownLoadFile.GetModels(this.cboDeal.Text, this.cboSupplier.Text.Trim());
                 this.cboModelName.DisplayMember = "Model_Name";
                 this.cboModelName.SelectedIndex = -1;
             }
         }
 
-        private void cboDeal_SelectedIndexChanged(object o, EventArgs s)
+        private void cboSupplier_SelectedIndexChanged(object sender, EventArgs e)
         {
             if ( this.cboSupplier.Text.Trim().Length > 0 && !this.cboSupplier.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
-                this.cboDeal.DataSource = oDownLoadFile.GetRecordById( this.cboSupplier.Text.Trim());
+                this.cboDeal.DataSource = oDownLoadFile.GetDeals( this.cboSupplier.Text.Trim());
                 this.cboDeal.DisplayMember = "Deal";
                 this.cboDeal.SelectedIndex = -1;
             }
         }
-        private void cboModelName_SelectedIndexChanged(object o, EventArgs s)
+        private void cboModelName_SelectedIndexChanged(object sender, EventArgs e)
         {            
             
             if (cboModelName.Text.Trim().Length > 0 && !cboModelName.Text.StartsWith(Resources.Strings.strPleaseSelect))
             {
-                this.cboFileCategory.DataSource = oDownLoadFile.GetRecordsByFields(this.cboDeal.Text, this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim());
+                this.cboFileCategory.DataSource = oDownLoadFile.GetFileCategories(this.cboDeal.Text, this.cboSupplier.Text.Trim(), this.cboModelName.Text.Trim());
                 this.cboFileCategory.DisplayMember = "File_Category";
                 this.cboFileCategory.SelectedIndex = -1;
                 
@@ -160,7 +160,7 @@ namespace DownLoadFile
             this.cboSupplier.Name = "cboSupplier";
             this.cboSupplier.Size = new System.Drawing.Size(382, 33);
             this.cboSupplier.TabIndex = 112;
-            this.cboSupplier.SelectedIndexChanged += new System.EventHandler(this.cboDeal_SelectedIndexChanged);
+            this.cboSupplier.SelectedIndexChanged += new System.EventHandler(this.cboSupplier_SelectedIndexChanged);
             // 
             // lblSupplier
             // 
@@ -183,7 +183,7 @@ namespace DownLoadFile
             this.cboDeal.Name = "cboDeal";
             this.cboDeal.Size = new System.Drawing.Size(382, 33);
             this.cboDeal.TabIndex = 110;
-            this.cboDeal.SelectedIndexChanged += new System.EventHandler(this.cboSupplier_SelectedIndexChanged);
+            this.cboDeal.SelectedIndexChanged += new System.EventHandler(this.cboDeal_SelectedIndexChanged);
             // 
             // lblDeal
             // 

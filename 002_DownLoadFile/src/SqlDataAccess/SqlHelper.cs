@@ -18,10 +18,10 @@ namespace SqlDataAccess
         {
         }
 
-        public static int ExecuteNonQueryWithConnection(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        public static int ExecuteNonQueryWithConnection(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
 			SqlCommand cmd = new SqlCommand();
-			using(SqlConnection conn = new SqlConnection(sqlServerString))
+			using(SqlConnection conn = new SqlConnection(connectionString))
 			{
 				PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
 				int retval = cmd.ExecuteNonQuery();
@@ -43,15 +43,12 @@ namespace SqlDataAccess
 
         public static int ExecuteSqlNonQuery(string sqlString)
         {
-            string connectionString = ConnectionString;
-            using (SqlConnection cn = new SqlConnection(connectionString))
+            using (SqlConnection cn = new SqlConnection(ConnectionString))
             {
                 cn.Open();
                 using (SqlCommand cmd = new SqlCommand(sqlString, cn))
                 {
-                    int val = cmd.ExecuteNonQuery();
-
-                    return val;
+                    return cmd.ExecuteNonQuery();
                 }
             }
         }
@@ -62,19 +59,18 @@ namespace SqlDataAccess
            
 		}
 
-        public static DataTableCollection GetDataTablesWithConnection(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        public static DataTableCollection GetDataTablesWithConnection(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
         {
             SqlCommand cmd = new SqlCommand();
             DataSet ds = new DataSet();
-            using (SqlConnection conn = new SqlConnection(sqlServerString))
+            using (SqlConnection conn = new SqlConnection(connectionString))
             {
                 PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
                 SqlDataAdapter da = new SqlDataAdapter();
                 da.SelectCommand = cmd;
                 da.Fill(ds);
             }
-            DataTableCollection dt = ds.Tables;
-            return dt;
+            return ds.Tables;
         }
 
 		public static DataTableCollection GetDataTables(CommandType commandType, string commandText, SqlParameter[] commandParameters)
@@ -112,10 +108,10 @@ namespace SqlDataAccess
 			}
 		}
 
-		public static SqlDataReader ExecuteReader(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
 			SqlCommand cmd = new SqlCommand();
-			SqlConnection conn = new SqlConnection(sqlServerString);
+			SqlConnection conn = new SqlConnection(connectionString);
 			try
 			{
 				PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
@@ -130,9 +126,9 @@ namespace SqlDataAccess
 			}
 		}
 
-		public static DataSet GetDataSet(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		public static DataSet GetDataSet(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
-			using(SqlConnection conn = new SqlConnection(sqlServerString))
+			using(SqlConnection conn = new SqlConnection(connectionString))
 				using(SqlCommand cmd = new SqlCommand())
 			{
 				try
@@ -171,13 +167,11 @@ namespace SqlDataAccess
         /// <summary>
         /// 批量保存
         /// </summary>
-        /// <param name="sqlString"></param>
-        /// <param name="dataTable"></param>
+        /// <param name="sqlStrings"></param>
+        /// <param name="destinationTableNames"></param>
         /// <returns></returns>
-        public static bool ExecuteBatchWithBulkCopy(List<string> sqlString, System.Collections.Generic.Dictionary<DataTable, string> dataTable)
+        public static bool ExecuteBatchWithBulkCopy(List<string> sqlStrings, System.Collections.Generic.Dictionary<DataTable, string> destinationTableNames)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
             dbCommand.Connection = dbConnection;
@@ -188,7 +182,7 @@ namespace SqlDataAccess
             {
                 dbConnection.Open();
                 dbCommand.Transaction = dbConnection.BeginTransaction();
-                foreach (string sql in sqlString)
+                foreach (string sql in sqlStrings)
                 {
                     if (sql.Trim().Length == 0)
                     {
@@ -204,14 +198,14 @@ namespace SqlDataAccess
                 if (isok == true)
                 {
 
-                    foreach (DataTable dt in dataTable.Keys)
+                    foreach (DataTable dt in destinationTableNames.Keys)
                     {
                         DataColumnCollection columns = dt.Columns;
                         SqlBulkCopy sqlbulkcopy = new SqlBulkCopy(dbConnection, SqlBulkCopyOptions.CheckConstraints, dbCommand.Transaction);
-                        sqlbulkcopy.DestinationTableName = dataTable[dt].Trim();
+                        sqlbulkcopy.DestinationTableName = destinationTableNames[dt].Trim();
                         for (int i = 0; i < dt.Columns.Count; i++)//设置映射关系                
                         {
-                            sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName.ToString(), columns[i].ColumnName.ToString());
+                            sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
                         }
                         sqlbulkcopy.WriteToServer(dt);
                     }
@@ -241,10 +235,8 @@ namespace SqlDataAccess
         }
 
 
-        public static bool BulkCopyTables(System.Collections.Generic.Dictionary<DataTable, string> dataTable)
+        public static bool BulkCopyTables(System.Collections.Generic.Dictionary<DataTable, string> destinationTableNames)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
             dbCommand.Connection = dbConnection;
@@ -256,14 +248,14 @@ namespace SqlDataAccess
                 dbConnection.Open();
                 dbCommand.Transaction = dbConnection.BeginTransaction();
 
-                foreach (DataTable dt in dataTable.Keys)
+                foreach (DataTable dt in destinationTableNames.Keys)
                 {
                     DataColumnCollection columns = dt.Columns;
                     SqlBulkCopy sqlbulkcopy = new SqlBulkCopy(dbConnection, SqlBulkCopyOptions.CheckConstraints, dbCommand.Transaction);
-                    sqlbulkcopy.DestinationTableName = dataTable[dt].Trim();
+                    sqlbulkcopy.DestinationTableName = destinationTableNames[dt].Trim();
                     for (int i = 0; i < dt.Columns.Count; i++)//设置映射关系                
                     {
-                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName.ToString(), columns[i].ColumnName.ToString());
+                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
                     }
                     sqlbulkcopy.WriteToServer(dt);
                 }
@@ -301,8 +293,6 @@ namespace SqlDataAccess
         public static bool BulkCopyWithScalarColumn(string sqlString, DataTable dataTable
            , string TableName)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
             SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             SqlCommand dbCommand = new SqlCommand();
             dbCommand.Connection = dbConnection;
@@ -330,7 +320,7 @@ namespace SqlDataAccess
                     sqlbulkcopy.DestinationTableName = TableName.Trim();
                     for (int i = 0; i < dataTable.Columns.Count; i++)//设置映射关系                
                     {
-                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName.ToString(), columns[i].ColumnName.ToString());
+                        sqlbulkcopy.ColumnMappings.Add(columns[i].ColumnName, columns[i].ColumnName);
                     }
                     sqlbulkcopy.WriteToServer(dataTable);
                 }
@@ -361,14 +351,12 @@ namespace SqlDataAccess
         /// 批量保存
         /// </summary>
         /// <param name="dataTable"></param>
-        /// <param name="SignalTableName"></param>
+        /// <param name="TableName"></param>
         /// <param name="ColumnArray"></param>
         /// <returns></returns>
-        public static bool BulkCopyTable(DataTable dataTable,string SignalTableName,DataColumnCollection ColumnArray)
+        public static bool BulkCopyTable(DataTable dataTable,string TableName,DataColumnCollection ColumnArray)
         {
-            string connectionString = SqlDataAccess.SqlHelper.ConnectionString;
-
-            SqlConnection dbConnection = new SqlConnection(connectionString);
+            SqlConnection dbConnection = new SqlConnection(SqlDataAccess.SqlHelper.ConnectionString);
             dbConnection.Open();
             bool isok = true;
             try
@@ -378,13 +366,13 @@ namespace SqlDataAccess
                     bulkCopy.BatchSize = 1000;
                     bulkCopy.BulkCopyTimeout = 60;
                     bulkCopy.NotifyAfter = 10000;
-                    bulkCopy.DestinationTableName = SignalTableName;
+                    bulkCopy.DestinationTableName = TableName;
                     //3.1如果您的源数据和目标的数据的架构相同，      可以省略，  则无此步骤；如果架构不同，  就必须设置
                     //这也是目标表中有IDENTITY列时必须要进行映射的原因，  此列在目录表中出现，  但却没有包含在我们的源数据中，  因此SqlBulkCopy不知道该列的独特性
                     //源数据的列集合与目标表的列集合SqlBulkCopy需要一个   方法将源数据列集合映射到目标列集合。
                     for (int i = 0; i < ColumnArray.Count; i++)
                     {
-                        bulkCopy.ColumnMappings.Add(ColumnArray[i].ColumnName.ToString(), ColumnArray[i].ColumnName.ToString());
+                        bulkCopy.ColumnMappings.Add(ColumnArray[i].ColumnName, ColumnArray[i].ColumnName);
                     }
                     //3.3将数据写到工作表中
                     bulkCopy.WriteToServer(dataTable);
@@ -403,7 +391,7 @@ namespace SqlDataAccess
         }
 
 
-		public static DataView GetSortedDataView(string connectionString, string sort1, string sort2, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+		public static DataView GetSortedDataView(string connectionString, string sortColumn, string sortDirection, CommandType commandType, string commandText, SqlParameter[] commandParameters)
 		{
 			using(SqlConnection conn = new SqlConnection(connectionString))
 				using(SqlCommand cmd = new SqlCommand())
@@ -416,7 +404,7 @@ namespace SqlDataAccess
 					da.SelectCommand = cmd;
 					da.Fill(ds);
 					DataView dv = ds.Tables[0].DefaultView;
-					dv.Sort = sort1 + " " + sort2;
+					dv.Sort = sortColumn + " " + sortDirection;
 					return dv;
 			}
 			catch
@@ -443,11 +431,11 @@ namespace SqlDataAccess
 			return ExecuteScalar(ConnectionString, CommandType.Text, commandText, commandParameters);
 		}
 
-        public static object ExecuteScalar(string sqlServerString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        public static object ExecuteScalar(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters)
         {
             SqlCommand cmd = new SqlCommand();
 
-            using (SqlConnection conn = new SqlConnection(sqlServerString))
+            using (SqlConnection conn = new SqlConnection(connectionString))
             {
                 PrepareCommand(cmd, conn, null, commandType, commandText, commandParameters);
                 object val = cmd.ExecuteScalar();
@@ -491,9 +479,8 @@ namespace SqlDataAccess
 			return clonedParms;
 		}
 
-        public static bool ExistsText(string Barcode)
+        public static bool ExistsText(string sql)
         {
-            string sql = Barcode;
             int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sql, null));
             if (Count == 0)
             {
@@ -504,8 +491,7 @@ namespace SqlDataAccess
 
         public static bool Exists(string sqlstr, SqlParameter[] sqlParameter)
         {
-            string sql = sqlstr;
-            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sql, sqlParameter));
+            int Count = Convert.ToInt32(ExecuteScalar(SqlDataAccess.SqlHelper.ConnectionString, CommandType.Text, sqlstr, sqlParameter));
             if (Count == 0)
             {
                 return false;
