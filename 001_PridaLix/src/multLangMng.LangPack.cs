@@ -124,7 +124,7 @@ namespace PridaLix
             // Only the first child of the root's MultiLang node is read; a pack without that node
             // throws here rather than returning false with strError set.
             XmlNodeList childNodes = xmlDocument.DocumentElement.SelectSingleNode("MultiLang").ChildNodes;
-            bool flag = false;
+            bool bFoundLang = false;
             foreach (XmlNode xmlNode in childNodes)
             {
                 // Every child is cast to XmlElement, so a comment or text node directly under
@@ -134,47 +134,47 @@ namespace PridaLix
                 {
                     if (!(xmlElement.GetAttribute("ItemsCount") == "0"))
                     {
-                        string attribute = xmlElement.GetAttribute("LangType");
-                        if (!("" == attribute))
+                        string strLangType = xmlElement.GetAttribute("LangType");
+                        if (!("" == strLangType))
                         {
                             // A pack may hold several languages; the call succeeds only if one of
                             // them matches the requested type, but all listed languages are still
                             // loaded.
-                            if (attribute == multLangMng.EnumLangTypeToShowStr(eLang))
+                            if (strLangType == multLangMng.EnumLangTypeToShowStr(eLang))
                             {
-                                flag = true;
+                                bFoundLang = true;
                             }
-                            multLangMng.EnumLangType eLang2 = multLangMng.ShowStrToEnumLangType(attribute);
+                            multLangMng.EnumLangType eLangType = multLangMng.ShowStrToEnumLangType(strLangType);
                             // A language counts as enabled unless IsEnable is exactly "0"; a
                             // missing attribute reads as "" and therefore enables it.
                             multLangMng.MapLangInfo mapLangInfo = new multLangMng.MapLangInfo("0" != xmlElement.GetAttribute("IsEnable"));
                             mapLangInfo.m_LangTypeStr = xmlElement.GetAttribute("LangTypeStr");
-                            string attribute2 = xmlElement.GetAttribute("ItemsCount");
-                            if (!("" == attribute2))
+                            string strItemsCount = xmlElement.GetAttribute("ItemsCount");
+                            if (!("" == strItemsCount))
                             {
                                 // ItemsCount only gates loading; the actual entry count comes from
                                 // the child elements, so a count of 5 with 3 children loads 3
                                 // entries.
-                                if (Convert.ToInt32(attribute2) > 0)
+                                if (Convert.ToInt32(strItemsCount) > 0)
                                 {
-                                    long num = 0L;
-                                    long num2 = 0L;
-                                    XmlNodeList childNodes2 = xmlNode.ChildNodes;
-                                    for (int i = 0; i < childNodes2.Count; i++)
+                                    long nEntryCount = 0L;
+                                    long nLoadedCount = 0L;
+                                    XmlNodeList entryNodes = xmlNode.ChildNodes;
+                                    for (int i = 0; i < entryNodes.Count; i++)
                                     {
-                                        if (XmlNodeType.Element == childNodes2[i].NodeType)
+                                        if (XmlNodeType.Element == entryNodes[i].NodeType)
                                         {
-                                            XmlElement xmlElement2 = childNodes2[i] as XmlElement;
-                                            num += 1L;
-                                            XmlAttributeCollection attributes = xmlElement2.Attributes;
+                                            XmlElement xmlEntry = entryNodes[i] as XmlElement;
+                                            nEntryCount += 1L;
+                                            XmlAttributeCollection attributes = xmlEntry.Attributes;
                                             // Only the first attribute of each entry is used: its
                                             // name is the string ID and its value is the text. An
                                             // entry with no attributes throws.
-                                            string name = attributes[0].Name;
-                                            string value = attributes[0].Value;
-                                            if ("" != name && "" != value)
+                                            string strLangID = attributes[0].Name;
+                                            string strText = attributes[0].Value;
+                                            if ("" != strLangID && "" != strText)
                                             {
-                                                EnumLangID enumLangID = multLangMng.LangIDStrToEnum(name);
+                                                EnumLangID enumLangID = multLangMng.LangIDStrToEnum(strLangID);
                                                 // Names that are not in m_StrToEnumLang map to
                                                 // SysCnfg_Undefine and are skipped instead of being
                                                 // stored.
@@ -182,22 +182,22 @@ namespace PridaLix
                                                 {
                                                     // Add throws on a duplicate ID within one language,
                                                     // which aborts the whole load.
-                                                    mapLangInfo.m_mapLang.Add(enumLangID, value);
-                                                    num2 += 1L;
+                                                    mapLangInfo.m_mapLang.Add(enumLangID, strText);
+                                                    nLoadedCount += 1L;
                                                 }
                                             }
                                         }
                                     }
                                     // This replaces any earlier table for the same language, and
                                     // an unknown LangType is stored under eLang_Invld.
-                                    multLangMng.m_mapLang[eLang2] = mapLangInfo;
+                                    multLangMng.m_mapLang[eLangType] = mapLangInfo;
                                 }
                             }
                         }
                     }
                 }
             }
-            if (!flag)
+            if (!bFoundLang)
             {
                 strError = "未到找此类型的语言: " + multLangMng.EnumLangTypeToShowStr(eLang) + ", 文件: " + strPath;
                 return false;
@@ -211,7 +211,7 @@ namespace PridaLix
 
         public static string GetLangStr(EnumLangID eLangID)
         {
-            string empty = "";
+            string strLangText = "";
 
             // Lazy initialisation means strings can be requested before a pack has been explicitly
             // loaded.
@@ -225,7 +225,7 @@ namespace PridaLix
             {
                 if (!multLangMng.m_mapLang.ContainsKey(multLangMng.EnumLangType.eLang_Ch))
                 {
-                    return empty;
+                    return strLangText;
                 }
                 Log.WarnRecord(string.Format("未找到对应的语言类型{0}", multLangMng.m_eLang));
                 multLangMng.m_eLang = multLangMng.EnumLangType.eLang_Ch;
@@ -234,10 +234,10 @@ namespace PridaLix
             // fallback language.
             if (multLangMng.m_mapLang[multLangMng.m_eLang].m_mapLang.ContainsKey(eLangID))
             {
-                empty = multLangMng.m_mapLang[multLangMng.m_eLang].m_mapLang[eLangID];
+                strLangText = multLangMng.m_mapLang[multLangMng.m_eLang].m_mapLang[eLangID];
             }
 
-            return empty;
+            return strLangText;
         }
 
         public static string GetLangStr(int nLangID)
@@ -251,42 +251,42 @@ namespace PridaLix
             xmlDocument.XmlResolver = null;
             xmlDocument.Load(strPath);
             XmlElement documentElement = xmlDocument.DocumentElement;
-            string text = "CnfgBTSClnt/CnfgS";
-            XmlElement xmlElement = (XmlElement)documentElement.SelectSingleNode(text);
+            string strNodePath = "CnfgBTSClnt/CnfgS";
+            XmlElement xmlElement = (XmlElement)documentElement.SelectSingleNode(strNodePath);
             if (xmlElement == null)
             {
-                strError = "不存在" + text + "节点";
+                strError = "不存在" + strNodePath + "节点";
                 return multLangMng.EnumLangType.eLang_Invld;
             }
             // Only the first CnfgGroup is examined; if there is none, indexing [0] yields null and
             // the next line throws.
-            XmlElement xmlElement2 = (XmlElement)xmlElement.SelectNodes("CnfgGroup")[0];
-            ulong num = Convert.ToUInt64(xmlElement2.GetAttribute("CnfgItemCount"));
-            if (num < 0uL)
+            XmlElement xmlGroup = (XmlElement)xmlElement.SelectNodes("CnfgGroup")[0];
+            ulong nItemCount = Convert.ToUInt64(xmlGroup.GetAttribute("CnfgItemCount"));
+            if (nItemCount < 0uL)
             {
                 strError = "CnfgGroup 节点 CnfgItemCount 个数不正确";
                 return multLangMng.EnumLangType.eLang_Invld;
             }
-            if (0uL < num && !xmlElement2.HasChildNodes)
+            if (0uL < nItemCount && !xmlGroup.HasChildNodes)
             {
                 strError = "CnfgGroup 节点无子节点";
                 return multLangMng.EnumLangType.eLang_Invld;
             }
-            XmlNodeList childNodes = xmlElement2.ChildNodes;
+            XmlNodeList childNodes = xmlGroup.ChildNodes;
             // The first item whose Value is non-empty decides the result: "1" means English, "0"
             // means Chinese, and anything else is invalid. Items with an empty Value are skipped.
-            for (int i = 0; i < (int)num && i < childNodes.Count; i++)
+            for (int i = 0; i < (int)nItemCount && i < childNodes.Count; i++)
             {
-                string attribute = ((XmlElement)childNodes[i]).GetAttribute("Value");
-                if ("1" == attribute)
+                string strValue = ((XmlElement)childNodes[i]).GetAttribute("Value");
+                if ("1" == strValue)
                 {
                     return multLangMng.EnumLangType.eLang_En;
                 }
-                if ("0" == attribute)
+                if ("0" == strValue)
                 {
                     return multLangMng.EnumLangType.eLang_Ch;
                 }
-                if ("" != attribute)
+                if ("" != strValue)
                 {
                     return multLangMng.EnumLangType.eLang_Invld;
                 }
