@@ -454,19 +454,19 @@ namespace PridaLix
 			startID = 17896U;
 			startID = 18896U;
 			this.m_AddConstomVarS.SetVarID(ref startID, this.m_bResetStepMode);
-			string text = "";
-			text = new string(hConstomVar.m_vcchName);
+			string strName = "";
+			strName = new string(hConstomVar.m_vcchName);
 			// Character arrays may carry NUL padding, so NULs are trimmed before the emptiness
 			// tests.
-			text = text.Trim("\0".ToCharArray());
-			if (text.Length == 0)
+			strName = strName.Trim("\0".ToCharArray());
+			if (strName.Length == 0)
 			{
 				return true;
 			}
 			string errStr = "";
-			string text2 = new string(hConstomVar.m_vcchExpStr);
-			text2 = text2.Trim("\0".ToCharArray());
-			if (text2.Length == 0)
+			string strExpr = new string(hConstomVar.m_vcchExpStr);
+			strExpr = strExpr.Trim("\0".ToCharArray());
+			if (strExpr.Length == 0)
 			{
 				return true;
 			}
@@ -474,16 +474,16 @@ namespace PridaLix
 			{
 				// A variable is parsed as an assignment "name=expr" so the result binds to the
 				// name; for example x with 1+2 becomes "x=1+2".
-				text2 = text + "=" + text2;
+				strExpr = strName + "=" + strExpr;
 				exCodeS.m_vcExcuteCodes.Clear();
-				byte b = 0;
+				byte btParseMode = 0;
 				if (hConstomVar.m_btValueType == TagValueType.eValue_float)
 				{
 					// Parser mode 7 is used only for float variables; every other type parses with
 					// 0.
-					b = 7;
+					btParseMode = 7;
 				}
-				if (!cReverseOrPolish.ExplainPoloshUseID(b, ref text2, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref msgSubPackIDVar, ref fconstVar, ref @const, ref constvar, ref exCodeS, ref busSubPackTS, ref errStr))
+				if (!cReverseOrPolish.ExplainPoloshUseID(btParseMode, ref strExpr, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref msgSubPackIDVar, ref fconstVar, ref @const, ref constvar, ref exCodeS, ref busSubPackTS, ref errStr))
 				{
 					MessageBox.Show(errStr);
 					return false;
@@ -498,22 +498,22 @@ namespace PridaLix
 			}
 			else if (hConstomVar.m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 			{
-				string text3 = "";
+				string strStatement = "";
 				// A function body is parsed one statement at a time, split on ';' with empty
 				// pieces dropped; any bad statement rejects the whole body.
-				string[] array = text2.Split(new string[]
+				string[] vcStatements = strExpr.Split(new string[]
 				{
 					";"
 				}, StringSplitOptions.RemoveEmptyEntries);
-				int num = array.Count<string>();
-				for (int j = 0; j < num; j++)
+				int nStatementCount = vcStatements.Count<string>();
+				for (int j = 0; j < nStatementCount; j++)
 				{
-					text3 = array[j];
-					text3 = text3.Trim("\0".ToCharArray());
-					if (text3.Length != 0)
+					strStatement = vcStatements[j];
+					strStatement = strStatement.Trim("\0".ToCharArray());
+					if (strStatement.Length != 0)
 					{
 						exCodeS.m_vcExcuteCodes.Clear();
-						if (!cReverseOrPolish.ExplainPoloshUseID(0, ref text3, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref msgSubPackIDVar, ref fconstVar, ref @const, ref constvar, ref exCodeS, ref busSubPackTS, ref errStr))
+						if (!cReverseOrPolish.ExplainPoloshUseID(0, ref strStatement, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref msgSubPackIDVar, ref fconstVar, ref @const, ref constvar, ref exCodeS, ref busSubPackTS, ref errStr))
 						{
 							MessageBox.Show(errStr);
 							return false;
@@ -521,9 +521,9 @@ namespace PridaLix
 						cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref msgSubPackIDVar, ref exCodeS);
 						for (int k = 0; k < exCodeS.m_vcExcuteCodes.Count; k++)
 						{
-							ExcuteCode code2 = default(ExcuteCode);
-							code2 = exCodeS.m_vcExcuteCodes[k];
-							exCode.m_vcExcuteCodes.Add(code2);
+							ExcuteCode code = default(ExcuteCode);
+							code = exCodeS.m_vcExcuteCodes[k];
+							exCode.m_vcExcuteCodes.Add(code);
 						}
 					}
 				}
@@ -551,9 +551,9 @@ namespace PridaLix
 		/// </summary>
 		private bool SaveConstomFun()
 		{
-			string text2 = "";
-			string text3 = "";
-			string text4 = "";
+			string strErrItem = "";
+			string strName = "";
+			string strExp = "";
 			ConstomVar constomVar = new ConstomVar();
 			constomVar.m_btVarSrc = EnumConstomType.eConstomType_ConstomerFun;
 			constomVar.m_dValue = 0f;
@@ -561,66 +561,66 @@ namespace PridaLix
 			constomVar.m_dwUnit = 255U;
 			constomVar.m_btUpdateTime = EnumVarUpdateTime.eVarUpdateTime_Call;
 			constomVar.m_btDefineStatus = EnumVarDefineType.eVarDefineStatus_HasDefine;
-			text3 = this.itxtConstomFunName.Text;
-			if (text3.Length <= 0)
+			strName = this.itxtConstomFunName.Text;
+			if (strName.Length <= 0)
 			{
 				MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
 				return false;
 			}
 			for (int i = 0; i <= 9; i++)
 			{
-				if (text3.StartsWith(i.ToString()))
+				if (strName.StartsWith(i.ToString()))
 				{
 					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVarNameErrorRetryInput));
 					return false;
 				}
 			}
-			int num = -1;
-			bool flag = false;
+			int nFoundIndex = -1;
+			bool bFound = false;
 			for (int j = 0; j < this.m_AddConstomVarS.m_vcConstomVar.Count; j++)
 			{
-				if (new string(this.m_AddConstomVarS.m_vcConstomVar[j].m_vcchName) == text3)
+				if (new string(this.m_AddConstomVarS.m_vcConstomVar[j].m_vcchName) == strName)
 				{
-					flag = true;
-					num = j;
+					bFound = true;
+					nFoundIndex = j;
 					break;
 				}
 			}
 			int k = 0;
 			while (k < this.m_vcStringMsgName.Count)
 			{
-				if (this.m_vcStringMsgName[k] == text3)
+				if (this.m_vcStringMsgName[k] == strName)
 				{
-					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSetVarName) + " \"" + text3 + "\" DBC " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomSetVarName) + " \"" + strName + "\" DBC " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomExistRetryInput));
 					this.textBox_SetVarName.Focus();
 					return false;
 				}
 				k++;
 			}
-			if (flag)
+			if (bFound)
 			{
 				bool flagBuildInVar = true;
-				text3 = this.itxtConstomFunName.Text;
-				text4 = this.richTextBoxConstomFun.Text;
+				strName = this.itxtConstomFunName.Text;
+				strExp = this.richTextBoxConstomFun.Text;
 				// Newlines are removed so a body entered over several lines forms single
 				// statements for the split on ';'.
-				text4 = text4.Replace("\n", "");
-				string text5 = "";
-				string expr = "";
-				expr = text4;
-				this.PreFixZeroToExpr(ref expr);
-				string[] array = expr.Split(new string[]
+				strExp = strExp.Replace("\n", "");
+				string strStatement = "";
+				string strCheck = "";
+				strCheck = strExp;
+				this.PreFixZeroToExpr(ref strCheck);
+				string[] vcStatements = strCheck.Split(new string[]
 				{
 					";"
 				}, StringSplitOptions.RemoveEmptyEntries);
-				int num2 = array.Count<string>();
-				for (int l = 0; l < num2; l++)
+				int nStatementCount = vcStatements.Count<string>();
+				for (int l = 0; l < nStatementCount; l++)
 				{
-					text5 = array[l];
-					text5 = text5.Trim("\0".ToCharArray());
+					strStatement = vcStatements[l];
+					strStatement = strStatement.Trim("\0".ToCharArray());
 					// A statement made only of NULs trims to empty, and indexing Length-1 on it
 					// would throw.
-					char c = text5[text5.Length - 1];
+					char c = strStatement[strStatement.Length - 1];
 					if (c != ')' && c != ']' && c != '}')
 					{
 						if (c != ' ')
@@ -633,7 +633,7 @@ namespace PridaLix
 									{
 										if (c != '_')
 										{
-											MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + text5 + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+											MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + strStatement + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 											return false;
 										}
 									}
@@ -642,21 +642,21 @@ namespace PridaLix
 						}
 					}
 				}
-				if (this.CheckVarSetValue(text3, ref expr, ref text2))
+				if (this.CheckVarSetValue(strName, ref strCheck, ref strErrItem))
 				{
-					constomVar.m_vcchName = text3.ToArray<char>();
-					constomVar.m_vcchExpStr = text4.ToArray<char>();
+					constomVar.m_vcchName = strName.ToArray<char>();
+					constomVar.m_vcchExpStr = strExp.ToArray<char>();
 					constomVar.m_vcchComment = constomVar.m_vcchName;
 					if (!this.CheckExprValid(constomVar))
 					{
 						return false;
 					}
-					if (flagBuildInVar && num >= 0 && num < this.m_AddConstomVarS.m_vcConstomVar.Count)
+					if (flagBuildInVar && nFoundIndex >= 0 && nFoundIndex < this.m_AddConstomVarS.m_vcConstomVar.Count)
 					{
 						// An update keeps the existing ID so references to the variable stay
 						// valid.
-						constomVar.m_dwVarID = this.m_AddConstomVarS.m_vcConstomVar[num].m_dwVarID;
-						this.m_AddConstomVarS.m_vcConstomVar[num] = constomVar;
+						constomVar.m_dwVarID = this.m_AddConstomVarS.m_vcConstomVar[nFoundIndex].m_dwVarID;
+						this.m_AddConstomVarS.m_vcConstomVar[nFoundIndex] = constomVar;
 					}
 					this.m_strLastExpression = "";
 					this.m_bExpressionEdit = false;
@@ -666,42 +666,42 @@ namespace PridaLix
 				}
 				else
 				{
-					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + text2 + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + strErrItem + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 					return false;
 				}
 			}
 			else
 			{
-				text3 = this.itxtConstomFunName.Text;
-				text4 = this.richTextBoxConstomFun.Text;
-				text4 = text4.Replace("\n", "");
-				string text6 = "";
-				string expr2 = "";
-				expr2 = text4;
-				this.PreFixZeroToExpr(ref expr2);
-				string[] array2 = expr2.Split(new string[]
+				strName = this.itxtConstomFunName.Text;
+				strExp = this.richTextBoxConstomFun.Text;
+				strExp = strExp.Replace("\n", "");
+				string strStatement = "";
+				string strCheck = "";
+				strCheck = strExp;
+				this.PreFixZeroToExpr(ref strCheck);
+				string[] vcStatements = strCheck.Split(new string[]
 				{
 					";"
 				}, StringSplitOptions.RemoveEmptyEntries);
-				int num3 = array2.Count<string>();
-				for (int m = 0; m < num3; m++)
+				int nStatementCount = vcStatements.Count<string>();
+				for (int m = 0; m < nStatementCount; m++)
 				{
-					text6 = array2[m];
-					text6 = text6.Trim("\0".ToCharArray());
-					char c2 = text6[text6.Length - 1];
-					if (c2 != ')' && c2 != ']' && c2 != '}')
+					strStatement = vcStatements[m];
+					strStatement = strStatement.Trim("\0".ToCharArray());
+					char c = strStatement[strStatement.Length - 1];
+					if (c != ')' && c != ']' && c != '}')
 					{
-						if (c2 != ' ')
+						if (c != ' ')
 						{
-							if (c2 < 'a' || c2 > 'z')
+							if (c < 'a' || c > 'z')
 							{
-								if (c2 < 'A' || c2 > 'Z')
+								if (c < 'A' || c > 'Z')
 								{
-									if (c2 < '0' || c2 > '9')
+									if (c < '0' || c > '9')
 									{
-										if (c2 != '_')
+										if (c != '_')
 										{
-											MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + text6 + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+											MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + " : " + strStatement + " : " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 											return false;
 										}
 									}
@@ -710,10 +710,10 @@ namespace PridaLix
 						}
 					}
 				}
-				if (this.CheckVarSetValue(text3, ref expr2, ref text2))
+				if (this.CheckVarSetValue(strName, ref strCheck, ref strErrItem))
 				{
-					constomVar.m_vcchName = text3.ToArray<char>();
-					constomVar.m_vcchExpStr = text4.ToArray<char>();
+					constomVar.m_vcchName = strName.ToArray<char>();
+					constomVar.m_vcchExpStr = strExp.ToArray<char>();
 					constomVar.m_vcchComment = constomVar.m_vcchName;
 					constomVar.m_dwVarID = 0U;
 					constomVar.m_btDefineStatus = EnumVarDefineType.eVarDefineStatus_HasDefine;
@@ -730,7 +730,7 @@ namespace PridaLix
 				}
 				else
 				{
-					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + text2 + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
+					MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomCheckFailed) + strErrItem + ", " + multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomRetryInput));
 					return false;
 				}
 			}
@@ -744,12 +744,12 @@ namespace PridaLix
 		/// </summary>
 		private bool bIsAuxVolt(uint dwAuxVarID)
 		{
-			uint num = 0U;
+			uint dwID = 0U;
 			bool result = false;
 			for (int i = 0; i < 256; i++)
 			{
-				num = (uint)(24117320L + (long)i * 3L);
-				if (dwAuxVarID == num)
+				dwID = (uint)(24117320L + (long)i * 3L);
+				if (dwAuxVarID == dwID)
 				{
 					result = true;
 					break;
@@ -760,12 +760,12 @@ namespace PridaLix
 
 		private bool bIsAuxTemp(uint dwAuxVarID)
 		{
-			uint num = 0U;
+			uint dwID = 0U;
 			bool result = false;
 			for (int i = 0; i < 256; i++)
 			{
-				num = (uint)(24117321L + (long)i * 3L);
-				if (dwAuxVarID == num)
+				dwID = (uint)(24117321L + (long)i * 3L);
+				if (dwAuxVarID == dwID)
 				{
 					result = true;
 					break;
@@ -781,75 +781,75 @@ namespace PridaLix
 		/// </summary>
 		private void FreshUIConstomVarList()
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			bool flag = true;
-			bool flag2 = true;
-			num = this.mCertainAssist.m_nShowCertainVarCount;
+			int nRowCount = 0;
+			int nFunCount = 0;
+			int nVarCount = 0;
+			bool bAuxVoltShown = true;
+			bool bAuxTempShown = true;
+			nRowCount = this.mCertainAssist.m_nShowCertainVarCount;
 			for (int i = this.mCertainAssist.m_nCertainVarCount; i < this.m_AddConstomVarS.m_vcConstomVar.Count; i++)
 			{
 				if (this.m_AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
 				{
-					num3++;
+					nVarCount++;
 				}
 				else if (this.m_AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 				{
-					num2++;
+					nFunCount++;
 				}
 			}
 			// The row count is the largest of ceil(predefined/4), the number of custom vars, the
 			// number of functions and ceil(messages/2); for example 10 predefined give 3 rows.
-			if (num % 4 > 0)
+			if (nRowCount % 4 > 0)
 			{
-				num = num / 4 + 1;
+				nRowCount = nRowCount / 4 + 1;
 			}
 			else
 			{
-				num /= 4;
+				nRowCount /= 4;
 			}
-			if (num < num3)
+			if (nRowCount < nVarCount)
 			{
-				num = num3;
+				nRowCount = nVarCount;
 			}
-			if (num < num2)
+			if (nRowCount < nFunCount)
 			{
-				num = num2;
+				nRowCount = nFunCount;
 			}
 			if (this.m_btsmbusdbcMode > 0)
 			{
-				int num4 = 0;
-				num4 = this.m_vcStringMsgName.Count<string>();
-				if (num4 > 0)
+				int nMsgCount = 0;
+				nMsgCount = this.m_vcStringMsgName.Count<string>();
+				if (nMsgCount > 0)
 				{
-					if (num4 % 2 > 0)
+					if (nMsgCount % 2 > 0)
 					{
-						if (num < num4 / 2 + 1)
+						if (nRowCount < nMsgCount / 2 + 1)
 						{
-							num = num4 / 2 + 1;
+							nRowCount = nMsgCount / 2 + 1;
 						}
 					}
-					else if (num < num4 / 2)
+					else if (nRowCount < nMsgCount / 2)
 					{
-						num = num4 / 2;
+						nRowCount = nMsgCount / 2;
 					}
 				}
 			}
 			Color backColor = default(Color);
 			backColor = Color.FromArgb(243, 243, 243);
-			flag = false;
-			flag2 = false;
-			this.m_nRealRowCount = num;
+			bAuxVoltShown = false;
+			bAuxTempShown = false;
+			this.m_nRealRowCount = nRowCount;
 			this.dataGridView.Rows.Clear();
 			// Three spare rows are added, plus five more when a custom list sets the height, so
 			// the session entry appended below still has a free row.
-			for (int j = 0; j < num + 3; j++)
+			for (int j = 0; j < nRowCount + 3; j++)
 			{
-				string value = "";
+				string strCellText = "";
 				this.dataGridView.Rows.Add();
 				for (int k = 0; k < 8; k++)
 				{
-					this.dataGridView.Rows[j].Cells[k].Value = value;
+					this.dataGridView.Rows[j].Cells[k].Value = strCellText;
 					if (k <= 3 || k >= 6)
 					{
 						this.dataGridView.Rows[j].Cells[k].Style.BackColor = backColor;
@@ -857,7 +857,7 @@ namespace PridaLix
 				}
 			}
 			int count = this.dataGridView.Rows.Count;
-			if (num == num3 || num == num2)
+			if (nRowCount == nVarCount || nRowCount == nFunCount)
 			{
 				for (int l = 0; l < 5; l++)
 				{
@@ -872,63 +872,63 @@ namespace PridaLix
 					}
 				}
 			}
-			int num5 = 0;
-			int num6 = 0;
-			int num7 = 0;
-			int num8 = 0;
-			int num9 = 0;
-			int num10 = 0;
+			int nCertainRow = 0;
+			int nVarRow = 0;
+			int nFunRow = 0;
+			int nMsgRow = 0;
+			int nCertainCol = 0;
+			int nMsgCol = 0;
 			for (int n = 0; n < this.m_AddConstomVarS.m_vcConstomVar.Count; n++)
 			{
 				if (this.bIsAuxVolt(this.m_AddConstomVarS.m_vcConstomVar[n].m_dwVarID))
 				{
-					if (!flag)
+					if (!bAuxVoltShown)
 					{
-						flag = true;
-						string value;
+						bAuxVoltShown = true;
+						string strCellText;
 						if (multLangMng.GetLangType() == multLangMng.EnumLangType.eLang_Ch)
 						{
-							value = "辅助电压_?";
+							strCellText = "辅助电压_?";
 						}
 						else
 						{
-							value = "AuxVolt_?";
+							strCellText = "AuxVolt_?";
 						}
-						this.dataGridView.Rows[num5].Cells[num9].Value = value;
-						if (num9 < 3)
+						this.dataGridView.Rows[nCertainRow].Cells[nCertainCol].Value = strCellText;
+						if (nCertainCol < 3)
 						{
-							num9++;
+							nCertainCol++;
 						}
 						else
 						{
-							num5++;
-							num9 = 0;
+							nCertainRow++;
+							nCertainCol = 0;
 						}
 					}
 				}
 				else if (this.bIsAuxTemp(this.m_AddConstomVarS.m_vcConstomVar[n].m_dwVarID))
 				{
-					if (!flag2)
+					if (!bAuxTempShown)
 					{
-						flag2 = true;
-						string value;
+						bAuxTempShown = true;
+						string strCellText;
 						if (multLangMng.GetLangType() == multLangMng.EnumLangType.eLang_Ch)
 						{
-							value = "辅助温度_?";
+							strCellText = "辅助温度_?";
 						}
 						else
 						{
-							value = "AuxTemp_?";
+							strCellText = "AuxTemp_?";
 						}
-						this.dataGridView.Rows[num5].Cells[num9].Value = value;
-						if (num9 < 3)
+						this.dataGridView.Rows[nCertainRow].Cells[nCertainCol].Value = strCellText;
+						if (nCertainCol < 3)
 						{
-							num9++;
+							nCertainCol++;
 						}
 						else
 						{
-							num5++;
-							num9 = 0;
+							nCertainRow++;
+							nCertainCol = 0;
 						}
 					}
 				}
@@ -936,63 +936,63 @@ namespace PridaLix
 				{
 					if (this.m_AddConstomVarS.m_vcConstomVar[n].m_btVarSrc == EnumConstomType.eConstomType_Certain)
 					{
-						string value;
+						string strCellText;
 						if (multLangMng.GetLangType() == multLangMng.EnumLangType.eLang_Ch)
 						{
-							value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchNameCN);
+							strCellText = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchNameCN);
 						}
 						else
 						{
-							value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
+							strCellText = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
 						}
-						this.dataGridView.Rows[num5].Cells[num9].Value = value;
-						if (num9 < 3)
+						this.dataGridView.Rows[nCertainRow].Cells[nCertainCol].Value = strCellText;
+						if (nCertainCol < 3)
 						{
-							num9++;
+							nCertainCol++;
 						}
 						else
 						{
-							num5++;
-							num9 = 0;
+							nCertainRow++;
+							nCertainCol = 0;
 						}
 					}
 					else if (this.m_AddConstomVarS.m_vcConstomVar[n].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
 					{
-						string value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
-						this.dataGridView.Rows[num6++].Cells[4].Value = value;
+						string strCellText = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
+						this.dataGridView.Rows[nVarRow++].Cells[4].Value = strCellText;
 					}
 					else if (this.m_AddConstomVarS.m_vcConstomVar[n].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 					{
-						string value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
-						this.dataGridView.Rows[num7++].Cells[5].Value = value;
+						string strCellText = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
+						this.dataGridView.Rows[nFunRow++].Cells[5].Value = strCellText;
 					}
 				}
 			}
 			// The entry still being edited is shown after the saved ones in its own column.
 			if (this.m_sessionCustomVar.m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
 			{
-				string value = new string(this.m_sessionCustomVar.m_vcchName);
-				this.dataGridView.Rows[num6++].Cells[4].Value = value;
+				string strCellText = new string(this.m_sessionCustomVar.m_vcchName);
+				this.dataGridView.Rows[nVarRow++].Cells[4].Value = strCellText;
 			}
 			else if (this.m_sessionCustomVar.m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 			{
-				string value = new string(this.m_sessionCustomVar.m_vcchName);
-				this.dataGridView.Rows[num7++].Cells[5].Value = value;
+				string strCellText = new string(this.m_sessionCustomVar.m_vcchName);
+				this.dataGridView.Rows[nFunRow++].Cells[5].Value = strCellText;
 			}
 			if (this.m_btsmbusdbcMode > 0)
 			{
-				for (int num11 = 0; num11 < this.m_vcStringMsgName.Count; num11++)
+				for (int nMsg = 0; nMsg < this.m_vcStringMsgName.Count; nMsg++)
 				{
-					string value = this.m_vcStringMsgName[num11];
-					this.dataGridView.Rows[num8].Cells[num10 + 6].Value = value;
-					if (num10 < 1)
+					string strCellText = this.m_vcStringMsgName[nMsg];
+					this.dataGridView.Rows[nMsgRow].Cells[nMsgCol + 6].Value = strCellText;
+					if (nMsgCol < 1)
 					{
-						num10++;
+						nMsgCol++;
 					}
 					else
 					{
-						num8++;
-						num10 = 0;
+						nMsgRow++;
+						nMsgCol = 0;
 					}
 				}
 				this.richTextBox_Comment.Text = this.strDBCPath;
@@ -1007,18 +1007,18 @@ namespace PridaLix
 			this.richTextBox_SetVarValue.TextChanged -= this.richTextBox_SetVarValue_TextChanged;
 			// The caret is read before Clear so it can be put back after the text is rebuilt;
 			// after inserting a variable name it is moved to just past that name instead.
-			int num = this.richTextBox_SetVarValue.SelectionStart;
-			string text = this.richTextBox_SetVarValue.Text;
+			int nCaretPos = this.richTextBox_SetVarValue.SelectionStart;
+			string strExpr = this.richTextBox_SetVarValue.Text;
 			if (this.m_bAddVar)
 			{
 				if (this.m_nAddVarPos >= 0)
 				{
-					num = this.m_nAddVarPos;
+					nCaretPos = this.m_nAddVarPos;
 					// Moves past the inserted name only when the name fits in the current text;
 					// otherwise the caret stays at the insert position.
-					if (this.m_nAddVarNameLen + this.m_nAddVarPos <= text.Length)
+					if (this.m_nAddVarNameLen + this.m_nAddVarPos <= strExpr.Length)
 					{
-						num += this.m_nAddVarNameLen;
+						nCaretPos += this.m_nAddVarNameLen;
 					}
 				}
 				this.m_bAddVar = false;
@@ -1027,83 +1027,83 @@ namespace PridaLix
 			// baseline and not counted as an edit; later differing text sets m_bExpressionEdit.
 			if (!this.m_strLastExpression.Equals(""))
 			{
-				if (!text.Equals(this.m_strLastExpression))
+				if (!strExpr.Equals(this.m_strLastExpression))
 				{
-					this.m_strLastExpression = text;
+					this.m_strLastExpression = strExpr;
 					this.m_bExpressionEdit = true;
 				}
 			}
 			else
 			{
-				this.m_strLastExpression = text;
+				this.m_strLastExpression = strExpr;
 				this.m_bExpressionEdit = false;
 			}
 			// Empty text returns early, with the handler reattached and the caret restored, so no
 			// colouring runs on nothing.
-			if (text.Length == 0)
+			if (strExpr.Length == 0)
 			{
 				this.richTextBox_SetVarValue.Clear();
 				this.richTextBox_SetVarValue.TextChanged += this.richTextBox_SetVarValue_TextChanged;
 				this.richTextBox_SetVarValue.Focus();
-				this.richTextBox_SetVarValue.SelectionStart = num;
+				this.richTextBox_SetVarValue.SelectionStart = nCaretPos;
 				return;
 			}
 			// The bracket colour table is filled once and reused; entry n colours a bracket at
 			// nesting depth n+1.
 			if (this.m_vcColor.Count == 0)
 			{
-				Color item = default(Color);
-				item = Color.FromArgb(50, 205, 50);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(0, 0, 139);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(255, 20, 147);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(255, 0, 255);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(218, 165, 32);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(75, 0, 130);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(255, 182, 193);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(199, 21, 112);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(123, 104, 238);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(154, 205, 50);
-				this.m_vcColor.Add(item);
-				item = Color.FromArgb(188, 143, 143);
-				this.m_vcColor.Add(item);
+				Color bracketColor = default(Color);
+				bracketColor = Color.FromArgb(50, 205, 50);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(0, 0, 139);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(255, 20, 147);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(255, 0, 255);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(218, 165, 32);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(75, 0, 130);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(255, 182, 193);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(199, 21, 112);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(123, 104, 238);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(154, 205, 50);
+				this.m_vcColor.Add(bracketColor);
+				bracketColor = Color.FromArgb(188, 143, 143);
+				this.m_vcColor.Add(bracketColor);
 			}
 			Color selectionColor = default(Color);
 			selectionColor = Color.FromArgb(220, 20, 60);
 			this.richTextBox_SetVarValue.Clear();
-			char[] array = new char[2];
-			array[1] = '\0';
-			int num2 = 0;
-			char[] array2 = new char[400];
-			array2.Initialize();
+			char[] vcOneChar = new char[2];
+			vcOneChar[1] = '\0';
+			int nTokenLen = 0;
+			char[] vcToken = new char[400];
+			vcToken.Initialize();
 			List<char> vcChars = new List<char>();
-			string text2 = "";
-			bool flag = false;
-			bool flag2 = false;
-			string text3 = "";
+			string strToken = "";
+			bool bFoundType = false;
+			bool bSyntaxColour = false;
+			string strValueType = "";
 			TagValueType varType = TagValueType.eValue_u8;
 			if (this.cmb_SetVarType.SelectedIndex >= 0)
 			{
-				flag = false;
-				text3 = this.cmb_SetVarType.SelectedItem.ToString();
+				bFoundType = false;
+				strValueType = this.cmb_SetVarType.SelectedItem.ToString();
 				for (int i = 0; i < this.m_vcValueType.Count; i++)
 				{
-					if (Misc.EnumVarValueTypeToStr(this.m_vcValueType[i]) == text3)
+					if (Misc.EnumVarValueTypeToStr(this.m_vcValueType[i]) == strValueType)
 					{
 						varType = this.m_vcValueType[i];
-						flag = true;
+						bFoundType = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!bFoundType)
 				{
 					varType = TagValueType.eValue_u8;
 				}
@@ -1114,64 +1114,64 @@ namespace PridaLix
 			{
 			case TagValueType.eValue_u8:
 			case TagValueType.eValue_sz16:
-				flag2 = false;
+				bSyntaxColour = false;
 				break;
 			default:
 				if (varType != TagValueType.eValue_sz32 && varType != TagValueType.eValue_sz64)
 				{
-					flag2 = true;
+					bSyntaxColour = true;
 				}
 				else
 				{
-					flag2 = false;
+					bSyntaxColour = false;
 				}
 				break;
 			}
-			if (flag2)
+			if (bSyntaxColour)
 			{
-				// Identifier characters collect in array2 until a bracket, operator or separator
+				// Identifier characters collect in vcToken until a bracket, operator or separator
 				// ends the token; the token is then written red if it matches an m_vcFunStr entry,
 				// black otherwise.
-				foreach (char c in text)
+				foreach (char c in strExpr)
 				{
 					switch (c)
 					{
 					case '(':
 					case '[':
 					case '{':
-						if (num2 > 0)
+						if (nTokenLen > 0)
 						{
 							// Clamps the token length to the 400-char buffer before copying the
 							// pending token out.
-							if (num2 > array2.Length)
+							if (nTokenLen > vcToken.Length)
 							{
-								num2 = array2.Length;
+								nTokenLen = vcToken.Length;
 							}
-							char[] array3 = new char[num2];
-							for (int j = 0; j < num2; j++)
+							char[] vcTokenChars = new char[nTokenLen];
+							for (int j = 0; j < nTokenLen; j++)
 							{
-								array3[j] = array2[j];
+								vcTokenChars[j] = vcToken[j];
 							}
-							text2 = new string(array3);
-							text2 = text2.Trim();
-							bool flag3 = false;
+							strToken = new string(vcTokenChars);
+							strToken = strToken.Trim();
+							bool bIsFun = false;
 							for (int k = 0; k < this.m_vcFunStr.Count; k++)
 							{
-								if (text2 == this.m_vcFunStr[k])
+								if (strToken == this.m_vcFunStr[k])
 								{
 									this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(255, 0, 0);
-									this.richTextBox_SetVarValue.AppendText(text2);
-									flag3 = true;
+									this.richTextBox_SetVarValue.AppendText(strToken);
+									bIsFun = true;
 									break;
 								}
 							}
-							if (!flag3)
+							if (!bIsFun)
 							{
 								this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-								this.richTextBox_SetVarValue.AppendText(text2);
+								this.richTextBox_SetVarValue.AppendText(strToken);
 							}
-							num2 = 0;
-							Array.Clear(array2, 0, 400);
+							nTokenLen = 0;
+							Array.Clear(vcToken, 0, 400);
 						}
 						// The opening bracket is pushed first, so the stack count is its depth;
 						// depth 1 takes m_vcColor[0]. At or beyond the table size, for example 11
@@ -1185,43 +1185,43 @@ namespace PridaLix
 						{
 							this.richTextBox_SetVarValue.SelectionColor = this.m_vcColor[vcChars.Count - 1];
 						}
-						array[0] = c;
-						this.richTextBox_SetVarValue.AppendText(new string(array));
+						vcOneChar[0] = c;
+						this.richTextBox_SetVarValue.AppendText(new string(vcOneChar));
 						break;
 					case ')':
 					case ']':
 					case '}':
-						if (num2 > 0)
+						if (nTokenLen > 0)
 						{
-							if (num2 > array2.Length)
+							if (nTokenLen > vcToken.Length)
 							{
-								num2 = array2.Length;
+								nTokenLen = vcToken.Length;
 							}
-							char[] array4 = new char[num2];
-							for (int l = 0; l < num2; l++)
+							char[] vcTokenChars = new char[nTokenLen];
+							for (int l = 0; l < nTokenLen; l++)
 							{
-								array4[l] = array2[l];
+								vcTokenChars[l] = vcToken[l];
 							}
-							text2 = new string(array4);
-							text2 = text2.Trim();
-							bool flag4 = false;
+							strToken = new string(vcTokenChars);
+							strToken = strToken.Trim();
+							bool bIsFun = false;
 							for (int m = 0; m < this.m_vcFunStr.Count; m++)
 							{
-								if (text2 == this.m_vcFunStr[m])
+								if (strToken == this.m_vcFunStr[m])
 								{
 									this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(255, 0, 0);
-									this.richTextBox_SetVarValue.AppendText(text2);
-									flag4 = true;
+									this.richTextBox_SetVarValue.AppendText(strToken);
+									bIsFun = true;
 									break;
 								}
 							}
-							if (!flag4)
+							if (!bIsFun)
 							{
 								this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-								this.richTextBox_SetVarValue.AppendText(text2);
+								this.richTextBox_SetVarValue.AppendText(strToken);
 							}
-							num2 = 0;
-							Array.Clear(array2, 0, 400);
+							nTokenLen = 0;
+							Array.Clear(vcToken, 0, 400);
 						}
 						// A closer with an empty stack, or one that does not match the top opener,
 						// is drawn in the fallback colour and pops nothing, so later pairs keep
@@ -1272,8 +1272,8 @@ namespace PridaLix
 						{
 							this.richTextBox_SetVarValue.SelectionColor = selectionColor;
 						}
-						array[0] = c;
-						this.richTextBox_SetVarValue.AppendText(new string(array));
+						vcOneChar[0] = c;
+						this.richTextBox_SetVarValue.AppendText(new string(vcOneChar));
 						break;
 					case ' ':
 					case '+':
@@ -1292,41 +1292,41 @@ namespace PridaLix
 					case ':':
 					case ';':
 					case '\n':
-						if (num2 > 0)
+						if (nTokenLen > 0)
 						{
-							if (num2 > array2.Length)
+							if (nTokenLen > vcToken.Length)
 							{
-								num2 = array2.Length;
+								nTokenLen = vcToken.Length;
 							}
-							char[] array5 = new char[num2];
-							for (int n = 0; n < num2; n++)
+							char[] vcTokenChars = new char[nTokenLen];
+							for (int n = 0; n < nTokenLen; n++)
 							{
-								array5[n] = array2[n];
+								vcTokenChars[n] = vcToken[n];
 							}
-							text2 = new string(array5);
-							text2 = text2.Trim();
-							bool flag5 = false;
-							for (int num3 = 0; num3 < this.m_vcFunStr.Count; num3++)
+							strToken = new string(vcTokenChars);
+							strToken = strToken.Trim();
+							bool bIsFun = false;
+							for (int k = 0; k < this.m_vcFunStr.Count; k++)
 							{
-								if (text2 == this.m_vcFunStr[num3])
+								if (strToken == this.m_vcFunStr[k])
 								{
 									this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(255, 0, 0);
-									this.richTextBox_SetVarValue.AppendText(text2);
-									flag5 = true;
+									this.richTextBox_SetVarValue.AppendText(strToken);
+									bIsFun = true;
 									break;
 								}
 							}
-							if (!flag5)
+							if (!bIsFun)
 							{
 								this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-								this.richTextBox_SetVarValue.AppendText(text2);
+								this.richTextBox_SetVarValue.AppendText(strToken);
 							}
-							num2 = 0;
-							Array.Clear(array2, 0, 400);
+							nTokenLen = 0;
+							Array.Clear(vcToken, 0, 400);
 						}
 						this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-						array[0] = c;
-						this.richTextBox_SetVarValue.AppendText(new string(array));
+						vcOneChar[0] = c;
+						this.richTextBox_SetVarValue.AppendText(new string(vcOneChar));
 						break;
 					default:
 						// Characters at or above U+007F count as identifier characters, so
@@ -1334,84 +1334,84 @@ namespace PridaLix
 						// black right away.
 						if (c == '_' || c >= '\u007f' || c == '.' || (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9'))
 						{
-							if (num2 >= array2.Length)
+							if (nTokenLen >= vcToken.Length)
 							{
-								Array.Resize(ref array2, array2.Length * 2);
+								Array.Resize(ref vcToken, vcToken.Length * 2);
 							}
-							array2[num2++] = c;
+							vcToken[nTokenLen++] = c;
 						}
 						else
 						{
 							this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-							array[0] = c;
-							this.richTextBox_SetVarValue.AppendText(new string(array));
+							vcOneChar[0] = c;
+							this.richTextBox_SetVarValue.AppendText(new string(vcOneChar));
 						}
 						break;
 					}
 				}
 				// Writes the token still pending when the text ends without a separator.
-				if (num2 > 0)
+				if (nTokenLen > 0)
 				{
-					if (num2 > array2.Length)
+					if (nTokenLen > vcToken.Length)
 					{
-						num2 = array2.Length;
+						nTokenLen = vcToken.Length;
 					}
-					char[] array6 = new char[num2];
-					for (int num4 = 0; num4 < num2; num4++)
+					char[] vcTokenChars = new char[nTokenLen];
+					for (int j = 0; j < nTokenLen; j++)
 					{
-						array6[num4] = array2[num4];
+						vcTokenChars[j] = vcToken[j];
 					}
-					text2 = new string(array6);
-					text2 = text2.Trim();
-					bool flag6 = false;
-					for (int num5 = 0; num5 < this.m_vcFunStr.Count; num5++)
+					strToken = new string(vcTokenChars);
+					strToken = strToken.Trim();
+					bool bIsFun = false;
+					for (int k = 0; k < this.m_vcFunStr.Count; k++)
 					{
-						if (text2 == this.m_vcFunStr[num5])
+						if (strToken == this.m_vcFunStr[k])
 						{
 							this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(255, 0, 0);
-							this.richTextBox_SetVarValue.AppendText(text2);
-							flag6 = true;
+							this.richTextBox_SetVarValue.AppendText(strToken);
+							bIsFun = true;
 							break;
 						}
 					}
-					if (!flag6)
+					if (!bIsFun)
 					{
 						this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-						this.richTextBox_SetVarValue.AppendText(text2);
+						this.richTextBox_SetVarValue.AppendText(strToken);
 					}
-					num2 = 0;
-					Array.Clear(array2, 0, 400);
+					nTokenLen = 0;
+					Array.Clear(vcToken, 0, 400);
 				}
 			}
 			else
 			{
-				if (text.Length > array2.Length)
+				if (strExpr.Length > vcToken.Length)
 				{
-					array2 = new char[text.Length];
+					vcToken = new char[strExpr.Length];
 				}
-				foreach (char c3 in text)
+				foreach (char c in strExpr)
 				{
-					char c4 = c3;
+					char c4 = c;
 					// The plain path writes into a buffer grown to fit the whole text.
-					array2[num2++] = c4;
+					vcToken[nTokenLen++] = c4;
 				}
-				if (num2 > 0)
+				if (nTokenLen > 0)
 				{
-					if (num2 > array2.Length)
+					if (nTokenLen > vcToken.Length)
 					{
-						num2 = array2.Length;
+						nTokenLen = vcToken.Length;
 					}
-					char[] array7 = new char[num2];
-					for (int num6 = 0; num6 < num2; num6++)
+					char[] vcTokenChars = new char[nTokenLen];
+					for (int j = 0; j < nTokenLen; j++)
 					{
-						array7[num6] = array2[num6];
+						vcTokenChars[j] = vcToken[j];
 					}
-					text2 = new string(array7);
-					text2 = text2.Trim("\0".ToCharArray());
+					strToken = new string(vcTokenChars);
+					strToken = strToken.Trim("\0".ToCharArray());
 					this.richTextBox_SetVarValue.SelectionColor = Color.FromArgb(0, 0, 0);
-					this.richTextBox_SetVarValue.AppendText(text2);
-					num2 = 0;
-					Array.Clear(array2, 0, 400);
+					this.richTextBox_SetVarValue.AppendText(strToken);
+					nTokenLen = 0;
+					Array.Clear(vcToken, 0, 400);
 				}
 			}
 			// Reattaching must come after all appends; moving it earlier makes each AppendText
@@ -1420,7 +1420,7 @@ namespace PridaLix
 			this.richTextBox_SetVarValue.Focus();
 			// Restores the caret saved before the rebuild, since Clear and AppendText move it to
 			// the end of the text.
-			this.richTextBox_SetVarValue.SelectionStart = num;
+			this.richTextBox_SetVarValue.SelectionStart = nCaretPos;
 			// m_bChanged is raised only while editing or after a real change, not on the first
 			// baseline pass.
 			if (this.bEditMode || this.m_bExpressionEdit)
