@@ -454,8 +454,7 @@ namespace PridaLix
 			startID = 17896U;
 			startID = 18896U;
 			this.m_AddConstomVarS.SetVarID(ref startID, this.m_bResetStepMode);
-			string strName = "";
-			strName = new string(hConstomVar.m_vcchName);
+			string strName = new string(hConstomVar.m_vcchName);
 			// Character arrays may carry NUL padding, so NULs are trimmed before the emptiness
 			// tests.
 			strName = strName.Trim("\0".ToCharArray());
@@ -491,9 +490,7 @@ namespace PridaLix
 				cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref msgSubPackIDVar, ref exCodeS);
 				for (int i = 0; i < exCodeS.m_vcExcuteCodes.Count; i++)
 				{
-					ExcuteCode code = default(ExcuteCode);
-					code = exCodeS.m_vcExcuteCodes[i];
-					exCode.m_vcExcuteCodes.Add(code);
+					exCode.m_vcExcuteCodes.Add(exCodeS.m_vcExcuteCodes[i]);
 				}
 			}
 			else if (hConstomVar.m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
@@ -521,9 +518,7 @@ namespace PridaLix
 						cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref msgSubPackIDVar, ref exCodeS);
 						for (int k = 0; k < exCodeS.m_vcExcuteCodes.Count; k++)
 						{
-							ExcuteCode code = default(ExcuteCode);
-							code = exCodeS.m_vcExcuteCodes[k];
-							exCode.m_vcExcuteCodes.Add(code);
+							exCode.m_vcExcuteCodes.Add(exCodeS.m_vcExcuteCodes[k]);
 						}
 					}
 				}
@@ -606,8 +601,7 @@ namespace PridaLix
 				// statements for the split on ';'.
 				strExp = strExp.Replace("\n", "");
 				string strStatement = "";
-				string strCheck = "";
-				strCheck = strExp;
+				string strCheck = strExp;
 				this.PreFixZeroToExpr(ref strCheck);
 				string[] vcStatements = strCheck.Split(new string[]
 				{
@@ -676,8 +670,7 @@ namespace PridaLix
 				strExp = this.richTextBoxConstomFun.Text;
 				strExp = strExp.Replace("\n", "");
 				string strStatement = "";
-				string strCheck = "";
-				strCheck = strExp;
+				string strCheck = strExp;
 				this.PreFixZeroToExpr(ref strCheck);
 				string[] vcStatements = strCheck.Split(new string[]
 				{
@@ -818,8 +811,7 @@ namespace PridaLix
 			}
 			if (this.m_btsmbusdbcMode > 0)
 			{
-				int nMsgCount = 0;
-				nMsgCount = this.m_vcStringMsgName.Count<string>();
+				int nMsgCount = this.m_vcStringMsgName.Count<string>();
 				if (nMsgCount > 0)
 				{
 					if (nMsgCount % 2 > 0)
@@ -835,8 +827,7 @@ namespace PridaLix
 					}
 				}
 			}
-			Color backColor = default(Color);
-			backColor = Color.FromArgb(243, 243, 243);
+			Color backColor = Color.FromArgb(243, 243, 243);
 			bAuxVoltShown = false;
 			bAuxTempShown = false;
 			this.m_nRealRowCount = nRowCount;
@@ -958,33 +949,28 @@ namespace PridaLix
 					}
 					else if (this.m_AddConstomVarS.m_vcConstomVar[n].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
 					{
-						string strCellText = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
-						this.dataGridView.Rows[nVarRow++].Cells[4].Value = strCellText;
+						this.dataGridView.Rows[nVarRow++].Cells[4].Value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
 					}
 					else if (this.m_AddConstomVarS.m_vcConstomVar[n].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 					{
-						string strCellText = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
-						this.dataGridView.Rows[nFunRow++].Cells[5].Value = strCellText;
+						this.dataGridView.Rows[nFunRow++].Cells[5].Value = new string(this.m_AddConstomVarS.m_vcConstomVar[n].m_vcchName);
 					}
 				}
 			}
 			// The entry still being edited is shown after the saved ones in its own column.
 			if (this.m_sessionCustomVar.m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
 			{
-				string strCellText = new string(this.m_sessionCustomVar.m_vcchName);
-				this.dataGridView.Rows[nVarRow++].Cells[4].Value = strCellText;
+				this.dataGridView.Rows[nVarRow++].Cells[4].Value = new string(this.m_sessionCustomVar.m_vcchName);
 			}
 			else if (this.m_sessionCustomVar.m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 			{
-				string strCellText = new string(this.m_sessionCustomVar.m_vcchName);
-				this.dataGridView.Rows[nFunRow++].Cells[5].Value = strCellText;
+				this.dataGridView.Rows[nFunRow++].Cells[5].Value = new string(this.m_sessionCustomVar.m_vcchName);
 			}
 			if (this.m_btsmbusdbcMode > 0)
 			{
 				for (int nMsg = 0; nMsg < this.m_vcStringMsgName.Count; nMsg++)
 				{
-					string strCellText = this.m_vcStringMsgName[nMsg];
-					this.dataGridView.Rows[nMsgRow].Cells[nMsgCol + 6].Value = strCellText;
+					this.dataGridView.Rows[nMsgRow].Cells[nMsgCol + 6].Value = this.m_vcStringMsgName[nMsg];
 					if (nMsgCol < 1)
 					{
 						nMsgCol++;
@@ -1052,8 +1038,7 @@ namespace PridaLix
 			// nesting depth n+1.
 			if (this.m_vcColor.Count == 0)
 			{
-				Color bracketColor = default(Color);
-				bracketColor = Color.FromArgb(50, 205, 50);
+				Color bracketColor = Color.FromArgb(50, 205, 50);
 				this.m_vcColor.Add(bracketColor);
 				bracketColor = Color.FromArgb(0, 0, 139);
 				this.m_vcColor.Add(bracketColor);
@@ -1076,8 +1061,7 @@ namespace PridaLix
 				bracketColor = Color.FromArgb(188, 143, 143);
 				this.m_vcColor.Add(bracketColor);
 			}
-			Color selectionColor = default(Color);
-			selectionColor = Color.FromArgb(220, 20, 60);
+			Color selectionColor = Color.FromArgb(220, 20, 60);
 			this.richTextBox_SetVarValue.Clear();
 			char[] vcOneChar = new char[2];
 			vcOneChar[1] = '\0';
@@ -1391,9 +1375,8 @@ namespace PridaLix
 				}
 				foreach (char c in strExpr)
 				{
-					char c4 = c;
 					// The plain path writes into a buffer grown to fit the whole text.
-					vcToken[nTokenLen++] = c4;
+					vcToken[nTokenLen++] = c;
 				}
 				if (nTokenLen > 0)
 				{
