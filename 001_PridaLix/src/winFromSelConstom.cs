@@ -322,13 +322,13 @@ namespace PridaLix
         {
             // Returns true when the ID is 24117320 plus 3 times i for i from 0 to 255; for
             // example, 24117326 (i equals 2) matches, and 24117321 does not.
-            uint new24117320 = 0;
+            uint dwAuxVoltID = 0;
             bool bRet = false;
 
             for (int i = 0; i < 256; i++)
             {
-                new24117320 = (uint)(24117320 + i * 3);
-                if (dwAuxVarID == new24117320)
+                dwAuxVoltID = (uint)(24117320 + i * 3);
+                if (dwAuxVarID == dwAuxVoltID)
                 {
                     bRet = true;
                     break;
@@ -343,13 +343,13 @@ namespace PridaLix
         {
             // Same sequence as bIsAuxVolt shifted by one, starting at 24117321 in steps of 3, so
             // no ID matches both tests.
-            uint new24117321 = 0;
+            uint dwAuxTempID = 0;
             bool bRet = false;
 
             for (int i = 0; i < 256; i++)
             {
-                new24117321 = (uint)(24117321 + i * 3);
-                if (dwAuxVarID == new24117321)
+                dwAuxTempID = (uint)(24117321 + i * 3);
+                if (dwAuxVarID == dwAuxTempID)
                 {
                     bRet = true;
                     break;
@@ -708,11 +708,11 @@ namespace PridaLix
 
             Point NewDownList = new Point(xx, yy);
             // HitTest finds a row only when the point lies on an item's visible area.
-            System.Windows.Forms.ListViewItem item = listView_MsgParmVar.HitTest(NewDownList).Item;
+            System.Windows.Forms.ListViewItem itemHit = listView_MsgParmVar.HitTest(NewDownList).Item;
 
-            if (item != null)
+            if (itemHit != null)
             {
-                m_nRow = listView_MsgParmVar.Items.IndexOf(item);  //找到点击项的列坐标
+                m_nRow = listView_MsgParmVar.Items.IndexOf(itemHit);  //找到点击项的列坐标
             }
             else
             {
@@ -720,10 +720,10 @@ namespace PridaLix
                 Point NewDownList0 = new Point(5, yy);  //学工点击 鼠标不动，第二次就点击不了, 防止点击上边缘外  
                 // A retry at x equals 5 catches clicks whose row exists but whose X lies outside
                 // the item's hit area.
-                System.Windows.Forms.ListViewItem item0 = listView_MsgParmVar.HitTest(NewDownList0).Item;
-                if (item0 != null)
+                System.Windows.Forms.ListViewItem itemAtLeft = listView_MsgParmVar.HitTest(NewDownList0).Item;
+                if (itemAtLeft != null)
                 {
-                    m_nRow = listView_MsgParmVar.Items.IndexOf(item0);  //找到点击项的列坐标
+                    m_nRow = listView_MsgParmVar.Items.IndexOf(itemAtLeft);  //找到点击项的列坐标
                 }
                 else
                 {
@@ -765,14 +765,14 @@ namespace PridaLix
                 }
             }
 
-            int yyy = 0;
+            int nWidthSum = 0;
             int k;
             for (k = 0; k < listView_MsgParmVar.Columns.Count; k++)
             {
                 // The column is the first one whose running width sum exceeds xx; with 145-pixel
                 // columns, xx equal to 300 gives sums 145, 290 and 435, so column 2.
-                yyy += listView_MsgParmVar.Columns[k].Width;
-                if (yyy > xx)  //点击的误差在左边为整列，右边为半列
+                nWidthSum += listView_MsgParmVar.Columns[k].Width;
+                if (nWidthSum > xx)  //点击的误差在左边为整列，右边为半列
                 {
                     break;
                 }
@@ -802,24 +802,24 @@ namespace PridaLix
             listView_MsgParmVar.Items[m_nRow].UseItemStyleForSubItems = false;
             strAuxName = "";
 
-            string str;
+            string strCellText;
             string strClickStr = "";
 
             if (m_nCol < NEW_COL_CONSTOM_VAR)          //综合变量列
             {
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
 
                 string strTmpAux = "";
                 
                 // Only the first 9 characters are compared, the length of the "AuxVolt_?" and
                 // "AuxTemp_?" placeholders.
-                if(str.Length >= 9)
+                if(strCellText.Length >= 9)
                 {
-                    strTmpAux = str.Substring(0, 9);
+                    strTmpAux = strCellText.Substring(0, 9);
                 }
                 else
                 {
-                    strTmpAux = str;
+                    strTmpAux = strCellText;
                 }
 
                 // The aux group placeholder is chosen as a group: strAuxName keeps the prefix
@@ -874,7 +874,7 @@ namespace PridaLix
                 }
                 else if(strTmpAux.Equals("AuxPress"))  //add aux air pressure variable
                 {
-                    if (str.Substring(0, 13).Equals("AuxPressure_?"))
+                    if (strCellText.Substring(0, 13).Equals("AuxPressure_?"))
                     {
                         m_btMode = 1;
                         m_bAuxVar = true;
@@ -905,7 +905,7 @@ namespace PridaLix
                     strAuxName = "";
 
                     ConstomVar TmpConstomVar = new ConstomVar();
-                    TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(str);
+                    TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(strCellText);
                     if (TmpConstomVar != null)    //constom auxplus and auxneg variable
                     {
                         m_btMode = 1;
@@ -940,9 +940,9 @@ namespace PridaLix
                 m_bAuxVar = false;
                 strAuxName = "";
 
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
                 ConstomVar TmpConstomVar = new ConstomVar();
-                TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(str);
+                TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(strCellText);
                 if (TmpConstomVar != null)    //constom auxplus and auxneg variable
                 {
                     m_btMode = 1;
@@ -987,11 +987,11 @@ namespace PridaLix
                 m_bAuxVar = false;
                 strAuxName = "";
 
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
                 if (btVarDBCMode == (byte)EnumMsgDBCMode.eMsg_ComplexDBC)  // match DBC item
                 {
                     MsgSubPackT msgTmpSub = new MsgSubPackT();
-                    msgTmpSub = m_MsgPackAddS.gGetMsgSubPackTByName(str);
+                    msgTmpSub = m_MsgPackAddS.gGetMsgSubPackTByName(strCellText);
                     if (msgTmpSub != null)   // cell item
                     {
                         m_bSelSta = true;
@@ -1037,20 +1037,20 @@ namespace PridaLix
             int yy = m_MuseDownList.Y;
 
             Point NewDownList = new Point(xx, yy);
-            System.Windows.Forms.ListViewItem item = listView_MsgParmVar.HitTest(NewDownList).Item;
+            System.Windows.Forms.ListViewItem itemHit = listView_MsgParmVar.HitTest(NewDownList).Item;
 
-            if (item != null)
+            if (itemHit != null)
             {
-                m_nRow = listView_MsgParmVar.Items.IndexOf(item);  //找到点击项的列坐标
+                m_nRow = listView_MsgParmVar.Items.IndexOf(itemHit);  //找到点击项的列坐标
             }
             else
             {
                 //如果鼠标点击不在某行信息,运用计算方式确定行值
                 Point NewDownList0 = new Point(5, yy);  //学工点击 鼠标不动，第二次就点击不了, 防止点击上边缘外  
-                System.Windows.Forms.ListViewItem item0 = listView_MsgParmVar.HitTest(NewDownList0).Item;
-                if (item0 != null)
+                System.Windows.Forms.ListViewItem itemAtLeft = listView_MsgParmVar.HitTest(NewDownList0).Item;
+                if (itemAtLeft != null)
                 {
-                    m_nRow = listView_MsgParmVar.Items.IndexOf(item0);  //找到点击项的列坐标
+                    m_nRow = listView_MsgParmVar.Items.IndexOf(itemAtLeft);  //找到点击项的列坐标
                 }
                 else
                 {
@@ -1086,12 +1086,12 @@ namespace PridaLix
                 }
             }
 
-            int yyy = 0;
+            int nWidthSum = 0;
             int k;
             for (k = 0; k < listView_MsgParmVar.Columns.Count; k++)
             {
-                yyy += listView_MsgParmVar.Columns[k].Width;
-                if (yyy > xx)  //点击的误差在左边为整列，右边为半列
+                nWidthSum += listView_MsgParmVar.Columns[k].Width;
+                if (nWidthSum > xx)  //点击的误差在左边为整列，右边为半列
                 {
                     break;
                 }
@@ -1119,22 +1119,22 @@ namespace PridaLix
             listView_MsgParmVar.Items[m_nRow].UseItemStyleForSubItems = false;
             strAuxName = "";
 
-            string str;
+            string strCellText;
             string strClickStr = "";
 
             if (m_nCol < NEW_COL_CONSTOM_VAR)          //综合变量列
             {
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
 
                 string strTmpAux = "";
 
-                if (str.Length >= 9)
+                if (strCellText.Length >= 9)
                 {
-                    strTmpAux = str.Substring(0, 9);
+                    strTmpAux = strCellText.Substring(0, 9);
                 }
                 else
                 {
-                    strTmpAux = str;
+                    strTmpAux = strCellText;
                 }
 
                 if (strTmpAux.Equals("AuxVolt_?"))
@@ -1183,7 +1183,7 @@ namespace PridaLix
                 }
                 else if (strTmpAux.Equals("AuxPress"))  //add aux air pressure variable
                 {
-                    if (str.Substring(0, 13).Equals("AuxPressure_?"))
+                    if (strCellText.Substring(0, 13).Equals("AuxPressure_?"))
                     {
                         m_btMode = 1;
                         m_bAuxVar = true;
@@ -1211,7 +1211,7 @@ namespace PridaLix
                     strAuxName = "";
 
                     ConstomVar TmpConstomVar = new ConstomVar();
-                    TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(str);
+                    TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(strCellText);
                     if (TmpConstomVar != null)    //constom auxplus and auxneg variable
                     {
                         m_btMode = 1;
@@ -1244,9 +1244,9 @@ namespace PridaLix
                 m_bAuxVar = false;
                 strAuxName = "";
 
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
                 ConstomVar TmpConstomVar = new ConstomVar();
-                TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(str);
+                TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(strCellText);
                 if (TmpConstomVar != null)    //constom auxplus and auxneg variable
                 {
                     m_btMode = 1;
@@ -1288,11 +1288,11 @@ namespace PridaLix
                 m_bAuxVar = false;
                 strAuxName = "";
 
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
                 if (btVarDBCMode == (byte)EnumMsgDBCMode.eMsg_ComplexDBC)  // match DBC item
                 {
                     MsgSubPackT msgTmpSub = new MsgSubPackT();
-                    msgTmpSub = m_MsgPackAddS.gGetMsgSubPackTByName(str);
+                    msgTmpSub = m_MsgPackAddS.gGetMsgSubPackTByName(strCellText);
                     if (msgTmpSub != null)   // cell item
                     {
                         m_bSelSta = true;
@@ -1373,22 +1373,22 @@ namespace PridaLix
             int x = e.X;
             int y = e.Y;
             Point NewDownList = new Point(x, y);
-            System.Windows.Forms.ListViewItem item = listView_MsgParmVar.HitTest(NewDownList).Item;
+            System.Windows.Forms.ListViewItem itemHit = listView_MsgParmVar.HitTest(NewDownList).Item;
             int nRow = -1;
             int nCol = -1;
 
-            if (item != null)
+            if (itemHit != null)
             {
-                nRow = listView_MsgParmVar.Items.IndexOf(item);  //找到点击项的列坐标
+                nRow = listView_MsgParmVar.Items.IndexOf(itemHit);  //找到点击项的列坐标
             }
             else
             {
                 //如果鼠标点击不在某行信息,运用计算方式确定行值
                 Point NewDownList0 = new Point(5, y);  //学工点击 鼠标不动，第二次就点击不了, 防止点击上边缘外  
-                System.Windows.Forms.ListViewItem item0 = listView_MsgParmVar.HitTest(NewDownList0).Item;
-                if (item0 != null)
+                System.Windows.Forms.ListViewItem itemAtLeft = listView_MsgParmVar.HitTest(NewDownList0).Item;
+                if (itemAtLeft != null)
                 {
-                    nRow = listView_MsgParmVar.Items.IndexOf(item0);  //找到点击项的列坐标
+                    nRow = listView_MsgParmVar.Items.IndexOf(itemAtLeft);  //找到点击项的列坐标
                 }
                 else
                 {
@@ -1426,13 +1426,13 @@ namespace PridaLix
                 }
             }
 
-            int yyy = 0;
+            int nWidthSum = 0;
             int k;
             for (k = 0; k < listView_MsgParmVar.Columns.Count; k++)
             {
-                yyy += listView_MsgParmVar.Columns[k].Width;
+                nWidthSum += listView_MsgParmVar.Columns[k].Width;
                 // Adds the horizontal scroll position to the pointer X, as the click handlers do.
-                if (yyy > x + mainWindow.GetScrollPos(this.listView_MsgParmVar.Handle, mainWindow.SB_HORZ))  //点击的误差在左边为整列，右边为半列
+                if (nWidthSum > x + mainWindow.GetScrollPos(this.listView_MsgParmVar.Handle, mainWindow.SB_HORZ))  //点击的误差在左边为整列，右边为半列
                 {
                     break;
                 }
@@ -1455,21 +1455,21 @@ namespace PridaLix
             }
 
             System.Windows.Forms.ListViewItem.ListViewSubItem itemChild = listView_MsgParmVar.Items[nRow].SubItems[nCol];
-            string str;
+            string strCellText;
             string strClickStr = "";
 
             if (nCol < NEW_COL_CONSTOM_VAR)          //综合变量列
             {
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
                 string strTmpAux = "";
 
-                if (str.Length >= 9)
+                if (strCellText.Length >= 9)
                 {
-                    strTmpAux = str.Substring(0, 9);
+                    strTmpAux = strCellText.Substring(0, 9);
                 }
                 else
                 {
-                    strTmpAux = str;
+                    strTmpAux = strCellText;
                 }
 
                 if (strTmpAux.Equals("AuxVolt_?"))
@@ -1497,7 +1497,7 @@ namespace PridaLix
                 }
                 else if (strTmpAux.Equals("AuxPress"))
                 {
-                    if (str.Substring(0, 13).Equals("AuxPressure_?"))
+                    if (strCellText.Substring(0, 13).Equals("AuxPressure_?"))
                     {
                         strClickStr = "AuxPressure_";
                         if (this.nshowTRow != nRow || this.nShowTCol != nCol)
@@ -1512,7 +1512,7 @@ namespace PridaLix
                 else
                 {
                     ConstomVar TmpConstomVar = new ConstomVar();
-                    TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(str);
+                    TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(strCellText);
                     if (TmpConstomVar != null)    //constom auxplus and auxneg variable
                     {
                         // Base variables show their comment characters as the tooltip.
@@ -1534,9 +1534,9 @@ namespace PridaLix
                     return;
                 }
 
-                str = itemChild.Text;
+                strCellText = itemChild.Text;
                 ConstomVar TmpConstomVar = new ConstomVar();
-                TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(str);
+                TmpConstomVar = m_AddConstomVarS.gGetConstomVarByName(strCellText);
                 if (TmpConstomVar != null)    //constom auxplus and auxneg variable
                 {
                     // User variables show their expression string instead; function and message
