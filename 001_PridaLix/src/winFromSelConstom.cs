@@ -192,14 +192,14 @@ namespace PridaLix
             this.Text = multLangMng.GetLangStr(EnumLangID.BuildTest_SelVarSet);
             // Columns 0 to 3 share one header text, as do columns 6 and 7, because they form the
             // base group and the message group.
-            this.listView_MsgParmVar.Columns[0].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
-            this.listView_MsgParmVar.Columns[1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
-            this.listView_MsgParmVar.Columns[2].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
-            this.listView_MsgParmVar.Columns[3].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
-            this.listView_MsgParmVar.Columns[4].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVar);
-            this.listView_MsgParmVar.Columns[5].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomFun);
-            this.listView_MsgParmVar.Columns[6].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_DBCVar);
-            this.listView_MsgParmVar.Columns[7].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_DBCVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_CERTAIN_0].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_CERTAIN_1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_CERTAIN_2].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_CERTAIN_3].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_CertainVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_CONSTOM_VAR].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_CONSTOM_FUN].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomFun);
+            this.listView_MsgParmVar.Columns[NEW_COL_DBC_VAR_0].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_DBCVar);
+            this.listView_MsgParmVar.Columns[NEW_COL_DBC_VAR_1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_DBCVar);
 
             // All three delays are in milliseconds: 5 s visible, 1 s before first show, 0.5 s
             // between cells.
@@ -547,7 +547,7 @@ namespace PridaLix
             // nVoltIndex (row) and nCertainTmp1 (column 0 to 3) form a cursor over the base area
             // that moves to the next row after column 3.
             int nCertainTmp = 0;
-            int nCertainTmp1 = 0;
+            int nCertainTmp1 = NEW_COL_CERTAIN_0;
             // Uses the same branch order as the counting pass, so no cursor can pass the rows that
             // pass allocated.
             for (i = 0; i < this.m_AddConstomVarS.m_vcConstomVar.Count(); i++)
@@ -563,14 +563,14 @@ namespace PridaLix
                         listView_MsgParmVar.Items[nVoltIndex].SubItems[nCertainTmp1].Text = strItem;
                         // After column 3, the cursor moves to column 0 of the next row; for
                         // example, the fifth entry lands at row 1, column 0.
-                        if(nCertainTmp1 < 3)
+                        if(nCertainTmp1 < NEW_COL_CERTAIN_3)
                         {
                             nCertainTmp1 += 1;
                         }
                         else
                         {
                             nVoltIndex += 1;
-                            nCertainTmp1 = 0;
+                            nCertainTmp1 = NEW_COL_CERTAIN_0;
                         }
                     }
                 }
@@ -581,14 +581,14 @@ namespace PridaLix
                         bAuxTempted = true;
                         strItem = "AuxTemp_?";
                         listView_MsgParmVar.Items[nVoltIndex].SubItems[nCertainTmp1].Text = strItem;
-                        if (nCertainTmp1 < 3)
+                        if (nCertainTmp1 < NEW_COL_CERTAIN_3)
                         {
                             nCertainTmp1 += 1;
                         }
                         else
                         {
                             nVoltIndex += 1;
-                            nCertainTmp1 = 0;
+                            nCertainTmp1 = NEW_COL_CERTAIN_0;
                         }
                     }
                 }
@@ -596,14 +596,14 @@ namespace PridaLix
                 {
                     strItem = new string(m_AddConstomVarS.m_vcConstomVar[i].m_vcchName);
                     listView_MsgParmVar.Items[nVoltIndex].SubItems[nCertainTmp1].Text = strItem;
-                    if(nCertainTmp1 < 3)
+                    if(nCertainTmp1 < NEW_COL_CERTAIN_3)
                     {
                         nCertainTmp1 += 1;
                     }
                     else
                     {
                         nVoltIndex += 1;
-                        nCertainTmp1 = 0;
+                        nCertainTmp1 = NEW_COL_CERTAIN_0;
                     }
                 }
                 else if (this.m_AddConstomVarS.m_vcConstomVar[i].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
@@ -791,7 +791,7 @@ namespace PridaLix
             }
 
             // Only the eight data columns are selectable.
-            if (m_nCol > 7)
+            if (m_nCol > NEW_COL_DBC_VAR_1)
             {
                 return;
             }
@@ -1110,7 +1110,7 @@ namespace PridaLix
                 return;
             }
 
-            if (m_nCol > 7)
+            if (m_nCol > NEW_COL_DBC_VAR_1)
             {
                 return;
             }
@@ -1449,7 +1449,7 @@ namespace PridaLix
                 return;
             }
 
-            if (nCol > 7)
+            if (nCol > NEW_COL_DBC_VAR_1)
             {
                 return;
             }
