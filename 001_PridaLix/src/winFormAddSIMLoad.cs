@@ -271,7 +271,7 @@ namespace PridaLix
             // rows[0].Count as the sheet's column count.
             try
             {
-                List<List<object>> list = new List<List<object>>();
+                List<List<object>> rows = new List<List<object>>();
                 for (int i = 1; i <= sheet.Dimension.End.Row; i++)
                 {
                     List<object> items = new List<object>();
@@ -280,9 +280,9 @@ namespace PridaLix
                         var valueCell = sheet.Cells[i, j];
                         items.Add(valueCell == null ? null : valueCell.Value);
                     }
-                    list.Add(items);
+                    rows.Add(items);
                 }
-                return list;
+                return rows;
             }
             catch
             {
@@ -643,8 +643,8 @@ namespace PridaLix
                                     // The text is parsed as a float and cast, so "2.0" gives 2 and
                                     // a fraction such as 2.7 is truncated to 2; period and cycle
                                     // count are read the same way.
-                                    float wey = Convert.ToSingle(str);
-                                    stSIMPros.nMode = (UInt32)wey;
+                                    float fValue = Convert.ToSingle(str);
+                                    stSIMPros.nMode = (UInt32)fValue;
                                 }
                             }
                         }
@@ -656,8 +656,8 @@ namespace PridaLix
                                 str = sep[1].Trim();
                                 if (Misc.IsNumber(str))
                                 {
-                                    float wey = Convert.ToSingle(str);
-                                    stSIMPros.nPeriod = (UInt32)wey;
+                                    float fValue = Convert.ToSingle(str);
+                                    stSIMPros.nPeriod = (UInt32)fValue;
                                 }
                             }
                         }
@@ -669,8 +669,8 @@ namespace PridaLix
                                 str = sep[1].Trim();
                                 if (Misc.IsNumber(str))
                                 {
-                                    float wey = Convert.ToSingle(str);
-                                    stSIMPros.nCycCnt = (UInt32)wey;
+                                    float fValue = Convert.ToSingle(str);
+                                    stSIMPros.nCycCnt = (UInt32)fValue;
                                 }
                             }
                         }
@@ -684,8 +684,8 @@ namespace PridaLix
                                 // mode, period and cycle count go through Misc.IsNumber.
                                 if (Misc.IsMinusNumber(str))
                                 {
-                                    float wey = Convert.ToSingle(str);
-                                    stSIMPros.fFactor = (float)(wey);
+                                    float fValue = Convert.ToSingle(str);
+                                    stSIMPros.fFactor = (float)(fValue);
                                 }
                             }
                         }
@@ -697,8 +697,8 @@ namespace PridaLix
                                 str = sep[1].Trim();
                                 if (Misc.IsMinusNumber(str))
                                 {
-                                    float wey = Convert.ToSingle(str);
-                                    stSIMPros.fOffset = (float)(wey);
+                                    float fValue = Convert.ToSingle(str);
+                                    stSIMPros.fOffset = (float)(fValue);
                                 }
                             }
                         }
@@ -1019,13 +1019,13 @@ namespace PridaLix
             nColumn = e.ColumnIndex;
             if (dataGridView_SIM.Rows[nRow].Cells[nColumn].Value != null)
             {
-                string str = (string)dataGridView_SIM.Rows[nRow].Cells[nColumn].Value;
-                if (str != null && str.Length > 0)
+                string strCellText = (string)dataGridView_SIM.Rows[nRow].Cells[nColumn].Value;
+                if (strCellText != null && strCellText.Length > 0)
                 {
                     int nArrayIndex = nRow * 10 + nColumn - 1;
-                    if (Misc.IsMinusNumber(str))
+                    if (Misc.IsMinusNumber(strCellText))
                     {
-                        double value = Convert.ToDouble(str);
+                        double dValue = Convert.ToDouble(strCellText);
                         // Slots at or beyond nMaxPointCnt are dropped silently, keeping writes
                         // below the buffer limit.
                         if (nArrayIndex < nMaxPointCnt)
@@ -1034,7 +1034,7 @@ namespace PridaLix
                             {
                                m_nTransCnt = nArrayIndex + 1;//更新多余数据为0，旧数据被覆盖
                             }
-                            m_fData[nArrayIndex] = (float)value;
+                            m_fData[nArrayIndex] = (float)dValue;
                         }
                     }
                     else
@@ -1086,7 +1086,7 @@ namespace PridaLix
             using (ExcelPackage package = new ExcelPackage(existingFile))
             {
                 ExcelWorkbook workbook = package.Workbook;
-                List<string> list0 = new List<string>();
+                List<string> vecSheetName = new List<string>();
                 foreach (ExcelWorksheet worksheet in workbook.Worksheets)
                 {
                     bool isshow = false;
@@ -1100,9 +1100,9 @@ namespace PridaLix
                             break;
                         }
                     }
-                    if (isshow == true) { list0.Add(worksheet.Name); }
+                    if (isshow == true) { vecSheetName.Add(worksheet.Name); }
                 }
-                return list0;
+                return vecSheetName;
             }
         }
         /// <summary>
@@ -1127,12 +1127,12 @@ namespace PridaLix
                 if (m_strFile.Length > 0)
                 {
                     UInt32 nPeriod = 0;
-                    string str = txtPeriod.Text;
+                    string strPeriod = txtPeriod.Text;
                     // A period not divisible by 10, e.g. 25, aborts before anything is cleared;
                     // non-integer text leaves stSIMPros.nPeriod as it was.
-                    if (Misc.IsIntegerNum(str))
+                    if (Misc.IsIntegerNum(strPeriod))
                     {
-                        nPeriod = Convert.ToUInt32(str);
+                        nPeriod = Convert.ToUInt32(strPeriod);
                         if (nPeriod % 10 > 0)
                         {
                             MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Error) + ": " + multLangMng.GetLangStr(EnumLangID.BuildTest_SimPeriod10MS));
@@ -1193,14 +1193,14 @@ namespace PridaLix
             dataGridView_SIM.Rows.Clear();
             //刷新相关控件
             UInt32 nPeriod = 10;
-            string str = txtPeriod.Text;
+            string strPeriod = txtPeriod.Text;
             // Without fresh properties the period comes from the text box: a value not divisible
             // by 10 is reported and replaced by 10, and non-integer text keeps stSIMPros.nPeriod.
             // With them, the period just loaded stays and goes into the box below. The resulting
             // stSIMPros.nPeriod is the duration of every preview sample.
-            if (!bFreshProces && Misc.IsIntegerNum(str))
+            if (!bFreshProces && Misc.IsIntegerNum(strPeriod))
             {
-                nPeriod = Convert.ToUInt32(str);
+                nPeriod = Convert.ToUInt32(strPeriod);
                 if (nPeriod % 10 > 0)
                 {
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Error) + ": " + multLangMng.GetLangStr(EnumLangID.BuildTest_SimPeriod10MS));
@@ -1325,10 +1325,10 @@ namespace PridaLix
             if (m_strFile.Length > 0)
             {
                 UInt32 nPeriod = 0;
-                string str = txtPeriod.Text;
-                if (Misc.IsIntegerNum(str))
+                string strPeriod = txtPeriod.Text;
+                if (Misc.IsIntegerNum(strPeriod))
                 {
-                    nPeriod = Convert.ToUInt32(str);
+                    nPeriod = Convert.ToUInt32(strPeriod);
                     if (nPeriod % 10 > 0)
                     {
                         MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Error) + ": " + multLangMng.GetLangStr(EnumLangID.BuildTest_SimPeriod10MS));
@@ -1349,10 +1349,10 @@ namespace PridaLix
         /// </summary>
         private void btn_OK_Click(object sender, EventArgs e)
         {
-            string str = txtPeriod.Text;
-            string str0 = txtCyc.Text;
-            string str2 = txtKFactor.Text;
-            string str3 = txtOffset.Text;
+            string strPeriod = txtPeriod.Text;
+            string strCycCnt = txtCyc.Text;
+            string strFactor = txtKFactor.Text;
+            string strOffset = txtOffset.Text;
             UInt32 nPeriod = 0;
             // Combo entries 0 and 1 are current in A and mA, 2 and 3 are power in W and mW;
             // btnSaveAs_Click repeats the same decoding.
@@ -1380,9 +1380,9 @@ namespace PridaLix
                     m_uSIMUnit = (uint)eSIMUnit.UnitPowerMW;
                 }
             }
-            if (Misc.IsIntegerNum(str))
+            if (Misc.IsIntegerNum(strPeriod))
             {
-                nPeriod = Convert.ToUInt32(str);
+                nPeriod = Convert.ToUInt32(strPeriod);
                 if (nPeriod % 10 > 0)
                 {
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Error) + ": " + multLangMng.GetLangStr(EnumLangID.BuildTest_SimPeriod10MS));
@@ -1390,15 +1390,15 @@ namespace PridaLix
                 }
                 stSIMPros.nPeriod = nPeriod;
             }
-            if (Misc.IsIntegerNum(str0))
+            if (Misc.IsIntegerNum(strCycCnt))
             {
-                stSIMPros.nCycCnt = Convert.ToUInt32(str0);
+                stSIMPros.nCycCnt = Convert.ToUInt32(strCycCnt);
             }
 
             // Factor and offset are both parsed by Misc.ChangeToValue with the volt unit type,
             // whatever the mode.
-            stSIMPros.fFactor = (float)Misc.ChangeToValue(str2, EnumUnitType.eUnit_Volt);
-            stSIMPros.fOffset = (float)Misc.ChangeToValue(str3, EnumUnitType.eUnit_Volt);
+            stSIMPros.fFactor = (float)Misc.ChangeToValue(strFactor, EnumUnitType.eUnit_Volt);
+            stSIMPros.fOffset = (float)Misc.ChangeToValue(strOffset, EnumUnitType.eUnit_Volt);
             //最大值 自动转换 运算 已有单位转化 1A/5V?
             if (stSIMPros.nMode == 0)
             {
@@ -1512,10 +1512,10 @@ namespace PridaLix
                 MessageBox.Show("Load SIM File First!");
                 return;
             }
-            string str = txtPeriod.Text;
-            string str0 = txtCyc.Text;
-            string str2 = txtKFactor.Text;
-            string str3 = txtOffset.Text;
+            string strPeriod = txtPeriod.Text;
+            string strCycCnt = txtCyc.Text;
+            string strFactor = txtKFactor.Text;
+            string strOffset = txtOffset.Text;
             UInt32 nPeriod = 0;
             if (CmbSIMMode.SelectedIndex >= 0 && CmbSIMMode.SelectedIndex <= 1)
             {
@@ -1541,9 +1541,9 @@ namespace PridaLix
                     m_uSIMUnit = (uint)eSIMUnit.UnitPowerMW;
                 }
             }
-            if (Misc.IsIntegerNum(str))
+            if (Misc.IsIntegerNum(strPeriod))
             {
-                nPeriod = Convert.ToUInt32(str);
+                nPeriod = Convert.ToUInt32(strPeriod);
                 if (nPeriod % 10 > 0)
                 {
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Error) + ": " + multLangMng.GetLangStr(EnumLangID.BuildTest_SimPeriod10MS));
@@ -1551,12 +1551,12 @@ namespace PridaLix
                 }
                 stSIMPros.nPeriod = nPeriod;
             }
-            if (Misc.IsIntegerNum(str0))
+            if (Misc.IsIntegerNum(strCycCnt))
             {
-                stSIMPros.nCycCnt = Convert.ToUInt32(str0);
+                stSIMPros.nCycCnt = Convert.ToUInt32(strCycCnt);
             }
-            stSIMPros.fFactor = (float)Misc.ChangeToValue(str2, EnumUnitType.eUnit_Volt);
-            stSIMPros.fOffset = (float)Misc.ChangeToValue(str3, EnumUnitType.eUnit_Volt);
+            stSIMPros.fFactor = (float)Misc.ChangeToValue(strFactor, EnumUnitType.eUnit_Volt);
+            stSIMPros.fOffset = (float)Misc.ChangeToValue(strOffset, EnumUnitType.eUnit_Volt);
             ////SIM file
 
             SaveFileDialog dialog = new SaveFileDialog();
@@ -1577,60 +1577,60 @@ namespace PridaLix
                 // Each directive string already ends in CRLF, and WriteStreamString adds
                 // WriteLine's own line end, so a blank line follows every directive; LoadSIM drops
                 // blank lines, so the file still loads.
-                string str4 = "";
-                string str5 = "";
+                string strLines = "";
+                string strValue = "";
                 //构建文件头
-                str4 = "_DEF_Mode ";
-                str5 = stSIMPros.nMode.ToString();
-                str4 += str5;
-                str4 += "\r\n";
-                WriteStreamString(sw, str4);
-                str4 = "_DEF_Period ";
-                str5 = stSIMPros.nPeriod.ToString();
-                str4 += str5;
-                str4 += "\r\n";
-                WriteStreamString(sw, str4);
-                str4 = "_DEF_CycCnt ";
-                str5 = stSIMPros.nCycCnt.ToString();
-                str4 += str5;
-                str4 += "\r\n";
-                WriteStreamString(sw, str4);
-                str4 = "_DEF_Factor ";
-                str5 = stSIMPros.fFactor.ToString();
-                str4 += str5;
-                str4 += "\r\n";
-                WriteStreamString(sw, str4);
-                str4 = "_DEF_Offset ";
-                str5 = stSIMPros.fOffset.ToString();
-                str4 += str5;
-                str4 += "\r\n";
-                WriteStreamString(sw, str4);
-                str4 = "";
-                str5 = "";
+                strLines = "_DEF_Mode ";
+                strValue = stSIMPros.nMode.ToString();
+                strLines += strValue;
+                strLines += "\r\n";
+                WriteStreamString(sw, strLines);
+                strLines = "_DEF_Period ";
+                strValue = stSIMPros.nPeriod.ToString();
+                strLines += strValue;
+                strLines += "\r\n";
+                WriteStreamString(sw, strLines);
+                strLines = "_DEF_CycCnt ";
+                strValue = stSIMPros.nCycCnt.ToString();
+                strLines += strValue;
+                strLines += "\r\n";
+                WriteStreamString(sw, strLines);
+                strLines = "_DEF_Factor ";
+                strValue = stSIMPros.fFactor.ToString();
+                strLines += strValue;
+                strLines += "\r\n";
+                WriteStreamString(sw, strLines);
+                strLines = "_DEF_Offset ";
+                strValue = stSIMPros.fOffset.ToString();
+                strLines += strValue;
+                strLines += "\r\n";
+                WriteStreamString(sw, strLines);
+                strLines = "";
+                strValue = "";
                 string decfmt = "0.0";
                 string fmt = string.Format("{{0:{0}}}", decfmt);
                 // Values use the grid's formatting rule: exponent forms are rewritten with one
                 // decimal, so 1E-05 is saved as 0.0.
                 for (int i = 0; i < m_nTransCnt; i++)
                 {
-                    float value = m_fData[i];
-                    str5 = value.ToString();
-                    if ((str5.Contains("E")) || (str5.Contains("e")))
+                    float fValue = m_fData[i];
+                    strValue = fValue.ToString();
+                    if ((strValue.Contains("E")) || (strValue.Contains("e")))
                     {
-                        str5 = string.Format(fmt, value);
+                        strValue = string.Format(fmt, fValue);
                     }
-                    str4 = str4 + str5 + "\r\n";
+                    strLines = strLines + strValue + "\r\n";
                     // Lines are collected and written in blocks at every thousandth index, e.g.
                     // 2500 points go out as slots 0 to 1000, 1001 to 2000 and the rest; the call
                     // after the loop writes what remains.
                     if (i > 0 && ((i % 1000) == 0))
                     {
-                        WriteStreamString(sw, str4);
-                        str4 = "";
-                        str5 = "";
+                        WriteStreamString(sw, strLines);
+                        strLines = "";
+                        strValue = "";
                     }
                 }
-                WriteStreamString(sw, str4);
+                WriteStreamString(sw, strLines);
                 sw.Close();
                 MessageBox.Show("Save Ok");
             }
@@ -2045,7 +2045,7 @@ namespace PridaLix
             Pen dashPen = new Pen(Color.Red, 1);//06f2ff
             Graphics graphics = gpbPreview.CreateGraphics();
             int rate = 1;
-            double num1 = waveMsg.NumSwgK;
+            double dValue = waveMsg.NumSwgK;
             int len = rc.Right - rc.Left;
             // The horizontal scale length is the plot width, capped by nDrawXLen; at the designer
             // size it is 1331 px.
@@ -2061,13 +2061,13 @@ namespace PridaLix
                 // whole grid steps as DrawBkWebLine does. Example: baseline 567, height 552 and 10
                 // lines give 550; value 42 with min -5 and range 50 gives 567 - 47 * 550 / 50 =
                 // 50.
-                if (num1 > 0)
+                if (dValue > 0)
                 {
-                    ypos = (int)(m_BasePoint.Y - (0 - dYMins + num1) * (width / m_nVLineNum * m_nVLineNum) / (rate * (int)range));
+                    ypos = (int)(m_BasePoint.Y - (0 - dYMins + dValue) * (width / m_nVLineNum * m_nVLineNum) / (rate * (int)range));
                 }
                 else
                 {
-                    ypos = (int)(m_BasePoint.Y - (num1 - dYMins) * (width / m_nVLineNum * m_nVLineNum) / (rate * (int)range));
+                    ypos = (int)(m_BasePoint.Y - (dValue - dYMins) * (width / m_nVLineNum * m_nVLineNum) / (rate * (int)range));
                 }
             }
             // Skipped for the first sample, so no edge is drawn from the top-right corner where
@@ -2091,8 +2091,8 @@ namespace PridaLix
                 // End x is the running time divided by the time of the last grid line, times the
                 // scale length; e.g. 10 ms on a 250 ms axis of 1331 px gives 30 + 0.04 * 1331 =
                 // 83.
-                double rate1 = uTotalCurrTime / dRealXLen;
-                m_LastPoint.X = ((int)(m_BasePoint.X + (rate1) * (uint)(len)));
+                double dTimeRatio = uTotalCurrTime / dRealXLen;
+                m_LastPoint.X = ((int)(m_BasePoint.X + (dTimeRatio) * (uint)(len)));
             }
             else
             {
@@ -2102,8 +2102,8 @@ namespace PridaLix
                 temp = (ulong)m_nHLineNum * m_nHNumInc;
                 if (temp > 0)
                 {
-                    double rate1 = uTotalCurrTime / (double)temp;
-                    m_LastPoint.X = ((int)(m_BasePoint.X + (rate1) * (uint)(len)));
+                    double dTimeRatio = uTotalCurrTime / (double)temp;
+                    m_LastPoint.X = ((int)(m_BasePoint.X + (dTimeRatio) * (uint)(len)));
                 }
             }
             graphics.DrawLine(dashPen, xpos, ypos, m_LastPoint.X, m_LastPoint.Y);
@@ -2153,10 +2153,10 @@ namespace PridaLix
         private void txtPeriod_Leave(object sender, EventArgs e)
         {
             UInt32 nPeriod = 10;
-            string str = txtPeriod.Text;
-            if (Misc.IsIntegerNum(str))
+            string strPeriod = txtPeriod.Text;
+            if (Misc.IsIntegerNum(strPeriod))
             {
-                nPeriod = Convert.ToUInt32(str);
+                nPeriod = Convert.ToUInt32(strPeriod);
                 if (nPeriod % 10 > 0)
                 {
                     MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_Error) + ": " + multLangMng.GetLangStr(EnumLangID.BuildTest_SimPeriod10MS));
