@@ -685,7 +685,7 @@ namespace PridaLix
                                 if (Misc.IsMinusNumber(str))
                                 {
                                     float fValue = Convert.ToSingle(str);
-                                    stSIMPros.fFactor = (float)(fValue);
+                                    stSIMPros.fFactor = fValue;
                                 }
                             }
                         }
@@ -698,7 +698,7 @@ namespace PridaLix
                                 if (Misc.IsMinusNumber(str))
                                 {
                                     float fValue = Convert.ToSingle(str);
-                                    stSIMPros.fOffset = (float)(fValue);
+                                    stSIMPros.fOffset = fValue;
                                 }
                             }
                         }
@@ -1890,10 +1890,10 @@ namespace PridaLix
         /// </summary>
         private void DrawBkWebLine(Rectangle rc, int nHLineNum, int nVLineNum, ulong nHNumInc, double nVNumInc,ref double dRealXLen, ref int nDrawXLen, double dwY0MaxRange, double dwYMinusMaxRange)
         {
-            int nWidth = (int)rc.Width;
+            int nWidth = rc.Width;
             // The bottom 10 px are kept for time labels, so the grid and trace use rc.Height - 10,
             // e.g. 552 px of a 562 px area.
-            int nHeight = (int)rc.Height - 10;//底部刻度也需要显示
+            int nHeight = rc.Height - 10;//底部刻度也需要显示
             m_bFirstDraw = true;
             m_BasePoint.X = 0 + rc.Left; m_BasePoint.Y = rc.Bottom - 10;
             m_LastPoint.X = rc.Right; m_LastPoint.Y = 0 + rc.Top;
