@@ -367,15 +367,15 @@ namespace PridaLix
 		{
 			for (int i = 0; i < inMediateVarS.m_vcInterMediateVars.Length; i++)
 			{
-				Var var = new Var();
-				var.m_dwVarID = (uint)EnumTypeVarID.eInterMediateVarTypeID | ((uint)TagValueType.eValue_float << 20) | dwGlbalIDNoMemIn;
+				Var pVar = new Var();
+				pVar.m_dwVarID = (uint)EnumTypeVarID.eInterMediateVarTypeID | ((uint)TagValueType.eValue_float << 20) | dwGlbalIDNoMemIn;
 				dwGlbalIDNoMemIn++;
-				var.m_btVarType = TagValueType.eValue_float;
-				var.m_dwUnit = 2;
-				var.m_vcchName = Misc.EnumInterMediateVarTypeToEStr((EnumeInterMediateVarType)i).ToArray<char>();
-				var.m_vcchComment = var.m_vcchName;
-				var.m_btStatus = 0;
-				inMediateVarS.m_vcInterMediateVars[i] = var;
+				pVar.m_btVarType = TagValueType.eValue_float;
+				pVar.m_dwUnit = 2;
+				pVar.m_vcchName = Misc.EnumInterMediateVarTypeToEStr((EnumeInterMediateVarType)i).ToArray<char>();
+				pVar.m_vcchComment = pVar.m_vcchName;
+				pVar.m_btStatus = 0;
+				inMediateVarS.m_vcInterMediateVars[i] = pVar;
 			}
 		}
 
@@ -438,19 +438,19 @@ namespace PridaLix
 			ExcuteCodeS exCode = new ExcuteCodeS();
 			ExcuteCodeS exCodeS = new ExcuteCodeS();
 			ReversePolish cReverseOrPolish = new ReversePolish();
-			FConstVarS fconstVar = new FConstVarS();
-			IntConstVarS @const = new IntConstVarS();
-			U32ConstVarS constvar = new U32ConstVarS();
+			FConstVarS fConstVar = new FConstVarS();
+			IntConstVarS intConstVar = new IntConstVarS();
+			U32ConstVarS u32ConstVar = new U32ConstVarS();
 			MsgSubPackTS busSubPackTS = new MsgSubPackTS();
 			VirtualDBCSwitchVarS vSwitchVar = new VirtualDBCSwitchVarS();
-			InterMediateVarS msgSubPackIDVar = new InterMediateVarS();
+			InterMediateVarS interMediateVarS = new InterMediateVarS();
 			// IDs are handed out in fixed bands: message sub-packs start at 16384, intermediate
 			// vars at 17384 and custom vars at 18896. The IDs must be set before parsing, because
 			// the parser resolves names through them.
 			uint startID = 16384U;
 			this.CheckMsgPackAddS.TransSubMsgToSubPackTSNew(ref busSubPackTS, vSwitchVar, ref startID, this.m_btsmbusdbcMode);
 			startID = 17384U;
-			this.SetInterMediateVarID(ref startID, ref msgSubPackIDVar);
+			this.SetInterMediateVarID(ref startID, ref interMediateVarS);
 			startID = 17896U;
 			startID = 18896U;
 			this.m_AddConstomVarS.SetVarID(ref startID, this.m_bResetStepMode);
@@ -482,12 +482,12 @@ namespace PridaLix
 					// 0.
 					btParseMode = 7;
 				}
-				if (!cReverseOrPolish.ExplainPoloshUseID(btParseMode, ref strExpr, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref msgSubPackIDVar, ref fconstVar, ref @const, ref constvar, ref exCodeS, ref busSubPackTS, ref errStr))
+				if (!cReverseOrPolish.ExplainPoloshUseID(btParseMode, ref strExpr, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref interMediateVarS, ref fConstVar, ref intConstVar, ref u32ConstVar, ref exCodeS, ref busSubPackTS, ref errStr))
 				{
 					MessageBox.Show(errStr);
 					return false;
 				}
-				cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref msgSubPackIDVar, ref exCodeS);
+				cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref interMediateVarS, ref exCodeS);
 				for (int i = 0; i < exCodeS.m_vcExcuteCodes.Count; i++)
 				{
 					exCode.m_vcExcuteCodes.Add(exCodeS.m_vcExcuteCodes[i]);
@@ -510,12 +510,12 @@ namespace PridaLix
 					if (strStatement.Length != 0)
 					{
 						exCodeS.m_vcExcuteCodes.Clear();
-						if (!cReverseOrPolish.ExplainPoloshUseID(0, ref strStatement, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref msgSubPackIDVar, ref fconstVar, ref @const, ref constvar, ref exCodeS, ref busSubPackTS, ref errStr))
+						if (!cReverseOrPolish.ExplainPoloshUseID(0, ref strStatement, ref this.m_AddConstomVarS, ref this.m_PtrVarS, ref interMediateVarS, ref fConstVar, ref intConstVar, ref u32ConstVar, ref exCodeS, ref busSubPackTS, ref errStr))
 						{
 							MessageBox.Show(errStr);
 							return false;
 						}
-						cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref msgSubPackIDVar, ref exCodeS);
+						cReverseOrPolish.CancelExcuteStatus(exCodeS.m_vcExcuteCodes.Count, ref interMediateVarS, ref exCodeS);
 						for (int k = 0; k < exCodeS.m_vcExcuteCodes.Count; k++)
 						{
 							exCode.m_vcExcuteCodes.Add(exCodeS.m_vcExcuteCodes[k]);
