@@ -56,8 +56,7 @@ namespace PridaLix
 
 		private void editJumpToItem(ListViewItem.ListViewSubItem subItem)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				// The combo box is placed over the clicked cell, nudged 1 pixel so it covers the
@@ -74,8 +73,7 @@ namespace PridaLix
 
 		private void editStepParamValueItem(ListViewItem.ListViewSubItem subItem, Color ckColor)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				this.txtStepParam.Bounds = new Rectangle(bounds.Left + 2, bounds.Top + 5, bounds.Width - 3, bounds.Height - 3);
@@ -110,24 +108,19 @@ namespace PridaLix
 				winFromSelConstom winFromSelConstom = new winFromSelConstom(this.msgPackAddS, this.addConstomVarS, b, 1);
 				winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
 				DialogResult dialogResult = winFromSelConstom.ShowDialog();
-				bool flag = dialogResult == DialogResult.OK && !this.m_bReadOnly && winFromSelConstom.m_bSelSta;
-				if (flag)
+				if (dialogResult == DialogResult.OK && !this.m_bReadOnly && winFromSelConstom.m_bSelSta)
 				{
-					bool flag2 = !winFromSelConstom.m_bAuxVar;
-					if (flag2)
+					if (!winFromSelConstom.m_bAuxVar)
 					{
-						bool flag3 = winFromSelConstom.m_btMode == 1;
-						if (flag3)
+						if (winFromSelConstom.m_btMode == 1)
 						{
 							ConstomVar constomSel = winFromSelConstom.m_ConstomSel;
-							bool flag4 = !this.m_bReadOnly;
-							if (flag4)
+							if (!this.m_bReadOnly)
 							{
 								// The sub-item for the column may not exist yet, so it is added
 								// instead of overwritten. This assumes m_currClm is at most one
 								// past the last sub-item.
-								bool flag5 = this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm;
-								if (flag5)
+								if (this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm)
 								{
 									this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(constomSel.m_vcchName);
 								}
@@ -140,15 +133,12 @@ namespace PridaLix
 						}
 						else
 						{
-							bool flag6 = winFromSelConstom.m_btMode == 2;
-							if (flag6)
+							if (winFromSelConstom.m_btMode == 2)
 							{
 								MsgSubPackT msgSubPack = winFromSelConstom.m_MsgSubPack;
-								bool flag7 = !this.m_bReadOnly;
-								if (flag7)
+								if (!this.m_bReadOnly)
 								{
-									bool flag8 = this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm;
-									if (flag8)
+									if (this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm)
 									{
 										this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(msgSubPack.m_vcchName);
 									}
@@ -160,16 +150,14 @@ namespace PridaLix
 								}
 							}
 						}
-						bool flag9 = !this.m_bReadOnly;
-						if (flag9)
+						if (!this.m_bReadOnly)
 						{
 							ITEM_VALUE_SINGLE item_VALUE_SINGLE = this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow];
 							ListViewItem.ListViewSubItem listViewSubItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
 							// Only column 2 holds the control value. Picking a variable sets the
 							// value to 0 and marks it as a variable, then stores the variable's ID
 							// in dwCtlParam.
-							bool flag10 = 2 == this.m_currClm;
-							if (flag10)
+							if (2 == this.m_currClm)
 							{
 								item_VALUE_SINGLE.modeArgValue = 0.0;
 								item_VALUE_SINGLE.m_bModeArgValueSetVar = true;
@@ -191,8 +179,7 @@ namespace PridaLix
 					{
 						this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = winFromSelConstom.strAuxName;
 						ListViewItem.ListViewSubItem listViewSubItem2 = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
-						bool flag11 = 2 == this.m_currClm;
-						if (flag11)
+						if (2 == this.m_currClm)
 						{
 							this.editStepParamValueItem(listViewSubItem2, this.m_clkTxtBackColor);
 						}
@@ -205,11 +192,9 @@ namespace PridaLix
 		{
 			// Only column 2 is saved, and only when the row's bitMap has pos_modePara set. Other
 			// cells are left unchanged.
-			bool flag = column == 2 && (clickedItem.bitMap & bts_single_new.pos_modePara) != 0;
-			if (flag)
+			if (column == 2 && (clickedItem.bitMap & bts_single_new.pos_modePara) != 0)
 			{
-				bool visible = this.txtStepParam.Visible;
-				if (visible)
+				if (this.txtStepParam.Visible)
 				{
 					this.txtStepParam.Visible = false;
 					// Hiding the editor also clears the shared bound row, so no other row stays
@@ -218,15 +203,12 @@ namespace PridaLix
 				}
 				// For a numeric value, a unit is chosen for each unit kind: the user's unit
 				// setting when it is above 0, otherwise the row's own modeArg unit.
-				bool flag2 = Misc.IsMinusNumber(value);
-				if (flag2)
+				if (Misc.IsMinusNumber(value))
 				{
 					double num = 0.0;
-					bool flag3 = EnumUnitType.eUnit_Curr == clickedItem.modeArg;
-					if (flag3)
+					if (EnumUnitType.eUnit_Curr == clickedItem.modeArg)
 					{
-						bool flag4 = this.mParamUnit.CurUnit > 0;
-						if (flag4)
+						if (this.mParamUnit.CurUnit > 0)
 						{
 							num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
 						}
@@ -237,11 +219,9 @@ namespace PridaLix
 					}
 					else
 					{
-						bool flag5 = EnumUnitType.eUnit_Volt == clickedItem.modeArg;
-						if (flag5)
+						if (EnumUnitType.eUnit_Volt == clickedItem.modeArg)
 						{
-							bool flag6 = this.mParamUnit.VolUnit > 0;
-							if (flag6)
+							if (this.mParamUnit.VolUnit > 0)
 							{
 								num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
 							}
@@ -252,11 +232,9 @@ namespace PridaLix
 						}
 						else
 						{
-							bool flag7 = EnumUnitType.eUnit_Cap == clickedItem.modeArg;
-							if (flag7)
+							if (EnumUnitType.eUnit_Cap == clickedItem.modeArg)
 							{
-								bool flag8 = this.mParamUnit.CapUnit > 0;
-								if (flag8)
+								if (this.mParamUnit.CapUnit > 0)
 								{
 									num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
 								}
@@ -267,11 +245,9 @@ namespace PridaLix
 							}
 							else
 							{
-								bool flag9 = EnumUnitType.eUnit_Power == clickedItem.modeArg;
-								if (flag9)
+								if (EnumUnitType.eUnit_Power == clickedItem.modeArg)
 								{
-									bool flag10 = this.mParamUnit.PowerUnit > 0;
-									if (flag10)
+									if (this.mParamUnit.PowerUnit > 0)
 									{
 										num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.PowerUnit);
 									}
@@ -282,11 +258,9 @@ namespace PridaLix
 								}
 								else
 								{
-									bool flag11 = EnumUnitType.eUnit_IR == clickedItem.modeArg;
-									if (flag11)
+									if (EnumUnitType.eUnit_IR == clickedItem.modeArg)
 									{
-										bool flag12 = this.mParamUnit.IRUnit > 0;
-										if (flag12)
+										if (this.mParamUnit.IRUnit > 0)
 										{
 											num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.IRUnit);
 										}
@@ -318,8 +292,7 @@ namespace PridaLix
 					// with type 1.
 					this.listView_ModeArg.Items[line].UseItemStyleForSubItems = false;
 					int num2 = 0;
-					bool flag13 = this.parentForm.CheckIsVar(value, ref num2);
-					if (flag13)
+					if (this.parentForm.CheckIsVar(value, ref num2))
 					{
 						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Black;
 					}
@@ -337,8 +310,7 @@ namespace PridaLix
 				}
 				// The value flag in bitMap tracks whether the cell has text. An empty entry clears
 				// it even after the branches above have run.
-				bool flag14 = value.Length > 0;
-				if (flag14)
+				if (value.Length > 0)
 				{
 					clickedItem.bitMap |= bts_single_new.pos_modeParaValue;
 				}
@@ -351,15 +323,13 @@ namespace PridaLix
 
 		private void cmboxStepParam_DrawItem(object sender, DrawItemEventArgs e)
 		{
-			bool flag = this.cbxStepParam.Items.Count > 0;
-			if (flag)
+			if (this.cbxStepParam.Items.Count > 0)
 			{
 				// The brushes made here are disposed after each draw.
 				Brush brush = new SolidBrush(Color.White);
 				Brush brush2 = new SolidBrush(Color.Black);
 				e.Graphics.FillRectangle(brush, e.Bounds);
-				bool flag2 = e.Index >= 0;
-				if (flag2)
+				if (e.Index >= 0)
 				{
 					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
 				}
@@ -370,8 +340,7 @@ namespace PridaLix
 
 		private void editPrtRecParamValueItem(ListViewItem.ListViewSubItem subItem, Color ckColor)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				this.txtPrtRecCond.Bounds = new Rectangle(bounds.Left + 2, bounds.Top + 5, bounds.Width - 3, bounds.Height - 3);
@@ -422,68 +391,55 @@ namespace PridaLix
 				// Each optional protection type is offered only while its m_dictPrtParam flag is
 				// false. Keys 10 to 22 are read directly, so each key must be present in the
 				// dictionary.
-				bool flag4 = !this.m_dictPrtParam[10];
-				if (flag4)
+				if (!this.m_dictPrtParam[10])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)6);
 				}
-				bool flag5 = !this.m_dictPrtParam[11];
-				if (flag5)
+				if (!this.m_dictPrtParam[11])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)7);
 				}
-				bool flag6 = !this.m_dictPrtParam[12];
-				if (flag6)
+				if (!this.m_dictPrtParam[12])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)4);
 				}
-				bool flag7 = !this.m_dictPrtParam[13];
-				if (flag7)
+				if (!this.m_dictPrtParam[13])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)5);
 				}
-				bool flag8 = !this.m_dictPrtParam[14];
-				if (flag8)
+				if (!this.m_dictPrtParam[14])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)8);
 				}
-				bool flag9 = !this.m_dictPrtParam[15];
-				if (flag9)
+				if (!this.m_dictPrtParam[15])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)9);
 				}
-				bool flag10 = !this.m_dictPrtParam[16];
-				if (flag10)
+				if (!this.m_dictPrtParam[16])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)10);
 				}
-				bool flag11 = !this.m_dictPrtParam[17];
-				if (flag11)
+				if (!this.m_dictPrtParam[17])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)13);
 				}
-				bool flag12 = !this.m_dictPrtParam[18];
-				if (flag12)
+				if (!this.m_dictPrtParam[18])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)14);
 				}
-				bool flag13 = !this.m_dictPrtParam[19];
-				if (flag13)
+				if (!this.m_dictPrtParam[19])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)11);
 				}
-				bool flag14 = !this.m_dictPrtParam[20];
-				if (flag14)
+				if (!this.m_dictPrtParam[20])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)12);
 				}
-				bool flag15 = !this.m_dictPrtParam[21];
-				if (flag15)
+				if (!this.m_dictPrtParam[21])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)17);
 				}
-				bool flag16 = !this.m_dictPrtParam[22];
-				if (flag16)
+				if (!this.m_dictPrtParam[22])
 				{
 					this.listPrtRecParam.Add((EnumStepTPrmPos)18);
 				}
@@ -501,13 +457,11 @@ namespace PridaLix
 				// a chamber item.
 				for (int k = 0; k < this.m_prtAndRecParams.Count; k++)
 				{
-					bool flag17 = k != this.m_currRow;
-					if (flag17)
+					if (k != this.m_currRow)
 					{
 						for (int l = 0; l < this.listPrtRecParam.Count; l++)
 						{
-							bool flag18 = this.listPrtRecParam[l] == this.m_prtAndRecParams[k].dwParamType;
-							if (flag18)
+							if (this.listPrtRecParam[l] == this.m_prtAndRecParams[k].dwParamType)
 							{
 								this.listPrtRecParam.RemoveAt(l);
 								break;
@@ -523,13 +477,11 @@ namespace PridaLix
 				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
 				for (int i = 0; i < this.m_prtAndRecParams.Count; i++)
 				{
-					bool flag2 = i != this.m_currRow;
-					if (flag2)
+					if (i != this.m_currRow)
 					{
 						for (int j = 0; j < this.listPrtRecParam.Count; j++)
 						{
-							bool flag3 = this.listPrtRecParam[j] == this.m_prtAndRecParams[i].dwParamType;
-							if (flag3)
+							if (this.listPrtRecParam[j] == this.m_prtAndRecParams[i].dwParamType)
 							{
 								this.listPrtRecParam.RemoveAt(j);
 								break;
@@ -548,12 +500,10 @@ namespace PridaLix
 			// items are listed after that.
 			for (int m = 0; m < this.listPrtRecParam.Count; m++)
 			{
-				bool flag19 = this.listPrtRecParam[m] == EnumStepTPrmPos.ePos_ChamberParam;
-				if (flag19)
+				if (this.listPrtRecParam[m] == EnumStepTPrmPos.ePos_ChamberParam)
 				{
 					this.GetChamberParam(ref num4, ref num3);
-					bool flag20 = num3 == 8;
-					if (flag20)
+					if (num3 == 8)
 					{
 						break;
 					}
@@ -561,8 +511,7 @@ namespace PridaLix
 				}
 				// A pause step whose only remaining option is one chamber entry is always shown
 				// with bit 128, whatever GetChamberParam returned.
-				bool flag21 = this.m_curritemSimple.dwStepType == EnumStepType.stPause && this.listPrtRecParam.Count == 1;
-				if (flag21)
+				if (this.m_curritemSimple.dwStepType == EnumStepType.stPause && this.listPrtRecParam.Count == 1)
 				{
 					num4 = 128;
 				}
@@ -571,14 +520,11 @@ namespace PridaLix
 				// A chamber entry is picked only when its bit matches the row's nChamberParam,
 				// because all chamber entries share one type value. That bit is then cleared from
 				// nChamberParamIndex.
-				bool flag22 = this.listPrtRecParam[m] == this.m_prtAndRecParams[this.m_currRow].dwParamType;
-				if (flag22)
+				if (this.listPrtRecParam[m] == this.m_prtAndRecParams[this.m_currRow].dwParamType)
 				{
-					bool flag23 = this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam;
-					if (flag23)
+					if (this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam)
 					{
-						bool flag24 = num4 == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam;
-						if (flag24)
+						if (num4 == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam)
 						{
 							this.cbxPrtRecParam.SelectedIndex = m;
 							this.nChamberParamIndex &= ~num4;
@@ -594,8 +540,7 @@ namespace PridaLix
 
 		private void selectPrtRecCondItem(ListViewItem.ListViewSubItem subItem)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				this.cbxPrtRecParam.Bounds = new Rectangle(bounds.Left + 1, bounds.Top - 1, bounds.Width - 1, bounds.Height);
@@ -716,14 +661,12 @@ namespace PridaLix
 
 		private void cmboxPrtRecParam_DrawItem(object sender, DrawItemEventArgs e)
 		{
-			bool flag = this.cbxPrtRecParam.Items.Count > 0;
-			if (flag)
+			if (this.cbxPrtRecParam.Items.Count > 0)
 			{
 				Brush brush = new SolidBrush(Color.White);
 				Brush brush2 = new SolidBrush(Color.Black);
 				e.Graphics.FillRectangle(brush, e.Bounds);
-				bool flag2 = e.Index >= 0;
-				if (flag2)
+				if (e.Index >= 0)
 				{
 					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
 				}
@@ -734,24 +677,20 @@ namespace PridaLix
 
 		private void strSavePrtRec_VALUE(int line, int column, ref string value)
 		{
-			bool flag = column == 2;
-			if (flag)
+			if (column == 2)
 			{
-				bool visible = this.txtPrtRecCond.Visible;
-				if (visible)
+				if (this.txtPrtRecCond.Visible)
 				{
 					this.txtPrtRecCond.Visible = false;
 					winFormStepOtherParam.m_btCtrlBindRow = -1;
 				}
 				// A row past the end of m_prtAndRecParams has no entry to update, so the edit is
 				// dropped once the editor box is hidden.
-				bool flag2 = line >= this.m_prtAndRecParams.Count;
-				if (flag2)
+				if (line >= this.m_prtAndRecParams.Count)
 				{
 					return;
 				}
-				bool flag3 = Misc.IsMinusNumber(value);
-				if (flag3)
+				if (Misc.IsMinusNumber(value))
 				{
 					double num = 0.0;
 					// The entry is copied into value2 and written back only at the end, because a
@@ -769,8 +708,7 @@ namespace PridaLix
 					case EnumStepTPrmPos.ePos_PrtSingleVoltLower:
 					case EnumStepTPrmPos.ePos_RcrVolt:
 					{
-						bool flag14 = this.mParamUnit.VolUnit > 0;
-						if (flag14)
+						if (this.mParamUnit.VolUnit > 0)
 						{
 							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
 						}
@@ -784,8 +722,7 @@ namespace PridaLix
 					case EnumStepTPrmPos.ePos_PrtCurrLower:
 					case EnumStepTPrmPos.ePos_RcrCurr:
 					{
-						bool flag13 = this.mParamUnit.CurUnit > 0;
-						if (flag13)
+						if (this.mParamUnit.CurUnit > 0)
 						{
 							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
 						}
@@ -797,8 +734,7 @@ namespace PridaLix
 					}
 					case EnumStepTPrmPos.ePos_PrtCapUpper:
 					{
-						bool flag15 = this.mParamUnit.CapUnit > 0;
-						if (flag15)
+						if (this.mParamUnit.CapUnit > 0)
 						{
 							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
 						}
@@ -810,8 +746,7 @@ namespace PridaLix
 					}
 					case EnumStepTPrmPos.ePos_PrtEngUpper:
 					{
-						bool flag16 = this.mParamUnit.EngUnit > 0;
-						if (flag16)
+						if (this.mParamUnit.EngUnit > 0)
 						{
 							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.EngUnit);
 						}
@@ -830,8 +765,7 @@ namespace PridaLix
 						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 						// Only a positive difference sets bDefaultType; zero or a negative value
 						// leaves the flag as it was and never clears it.
-						bool flag4 = value2.dParamValue > 0.0;
-						if (flag4)
+						if (value2.dParamValue > 0.0)
 						{
 							value2.bDefaultType = true;
 						}
@@ -840,8 +774,7 @@ namespace PridaLix
 					case EnumStepTPrmPos.ePos_PrtCurrDiff:
 					{
 						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
-						bool flag18 = value2.dParamValue > 0.0;
-						if (flag18)
+						if (value2.dParamValue > 0.0)
 						{
 							value2.bDefaultType = true;
 						}
@@ -851,57 +784,49 @@ namespace PridaLix
 					// temperature. Any other nChamberParam leaves dParamValue unchanged.
 					case EnumStepTPrmPos.ePos_ChamberParam:
 					{
-						bool flag5 = value2.nChamberParam == 1;
-						if (flag5)
+						if (value2.nChamberParam == 1)
 						{
 							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 						}
 						else
 						{
-							bool flag6 = value2.nChamberParam == 2;
-							if (flag6)
+							if (value2.nChamberParam == 2)
 							{
 								value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 							}
 							else
 							{
-								bool flag7 = value2.nChamberParam == 4;
-								if (flag7)
+								if (value2.nChamberParam == 4)
 								{
 									value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 								}
 								else
 								{
-									bool flag8 = value2.nChamberParam == 8;
-									if (flag8)
+									if (value2.nChamberParam == 8)
 									{
 										value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 									}
 									else
 									{
-										bool flag9 = value2.nChamberParam == 16;
-										if (flag9)
+										if (value2.nChamberParam == 16)
 										{
 											value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 										}
 										else
 										{
-											bool flag10 = value2.nChamberParam == 32;
-											if (flag10)
+											if (value2.nChamberParam == 32)
 											{
 												value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 											}
 											else
 											{
-												bool flag11 = value2.nChamberParam == 64;
-												if (flag11)
+												if (value2.nChamberParam == 64)
 												{
 													value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
 												}
 												else
 												{
-													bool flag12 = value2.nChamberParam == 128;
-													if (flag12)
+													if (value2.nChamberParam == 128)
 													{
 														value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
 													}
@@ -924,8 +849,7 @@ namespace PridaLix
 				// When the text is not a number, only an empty string is acted on: it removes the
 				// row's entry, so later indices in m_prtAndRecParams shift down by one. Other
 				// non-numeric text leaves the entry as it was.
-				bool flag17 = value == "";
-				if (flag17)
+				if (value == "")
 				{
 					this.m_prtAndRecParams.RemoveAt(line);
 				}
