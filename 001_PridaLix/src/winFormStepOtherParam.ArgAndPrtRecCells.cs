@@ -93,7 +93,7 @@ namespace PridaLix
 
 		private void itxtStepParam_Click(object sender, EventArgs e)
 		{
-			string text = "";
+			string strVarName = "";
 			// The variable picker opens only when this click comes within uTimerOut of the moment
 			// the editor was shown. Resetting the time to 0 stops a later click from opening it
 			// again.
@@ -102,10 +102,10 @@ namespace PridaLix
 				this.u64TimeStepParam = 0UL;
 				// Each step's rows are stored from its first row's dwLineID, counted from one. So
 				// the row's entry in m_stepTCfg is at dwLineID - 1 + row.
-				StepInfoT item = this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + this.m_currRow];
-				byte b = 0;
-				this.parentForm.GetVarDBCMode(ref b);
-				winFromSelConstom winFromSelConstom = new winFromSelConstom(this.msgPackAddS, this.addConstomVarS, b, 1);
+				StepInfoT info = this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + this.m_currRow];
+				byte btDBCMode = 0;
+				this.parentForm.GetVarDBCMode(ref btDBCMode);
+				winFromSelConstom winFromSelConstom = new winFromSelConstom(this.msgPackAddS, this.addConstomVarS, btDBCMode, 1);
 				winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
 				DialogResult dialogResult = winFromSelConstom.ShowDialog();
 				if (dialogResult == DialogResult.OK && !this.m_bReadOnly && winFromSelConstom.m_bSelSta)
@@ -152,25 +152,25 @@ namespace PridaLix
 						}
 						if (!this.m_bReadOnly)
 						{
-							ITEM_VALUE_SINGLE item_VALUE_SINGLE = this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow];
-							ListViewItem.ListViewSubItem listViewSubItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
+							ITEM_VALUE_SINGLE clickedItem = this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow];
+							ListViewItem.ListViewSubItem subItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
 							// Only column 2 holds the control value. Picking a variable sets the
 							// value to 0 and marks it as a variable, then stores the variable's ID
 							// in dwCtlParam.
 							if (2 == this.m_currClm)
 							{
-								item_VALUE_SINGLE.modeArgValue = 0.0;
-								item_VALUE_SINGLE.m_bModeArgValueSetVar = true;
+								clickedItem.modeArgValue = 0.0;
+								clickedItem.m_bModeArgValueSetVar = true;
 								// ITEM_VALUE_SINGLE is written back after it changes, so the copy
 								// is stored in the list again.
-								this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow] = item_VALUE_SINGLE;
-								item.dwCtlParam = 0U;
-								item.boCtlParamValType = true;
-								item.dwCtlParam = this.parentForm.gGetParamNameIDBywinSel(ref winFromSelConstom, ref text);
+								this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow] = clickedItem;
+								info.dwCtlParam = 0U;
+								info.boCtlParamValType = true;
+								info.dwCtlParam = this.parentForm.gGetParamNameIDBywinSel(ref winFromSelConstom, ref strVarName);
 								// The editor is reopened over the cell so the picked name stays
 								// visible for editing. The early return skips the rest of the
 								// handler.
-								this.editStepParamValueItem(listViewSubItem, this.m_clkTxtBackColor);
+								this.editStepParamValueItem(subItem, this.m_clkTxtBackColor);
 								return;
 							}
 						}
@@ -178,10 +178,10 @@ namespace PridaLix
 					else
 					{
 						this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = winFromSelConstom.strAuxName;
-						ListViewItem.ListViewSubItem listViewSubItem2 = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
+						ListViewItem.ListViewSubItem subItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
 						if (2 == this.m_currClm)
 						{
-							this.editStepParamValueItem(listViewSubItem2, this.m_clkTxtBackColor);
+							this.editStepParamValueItem(subItem, this.m_clkTxtBackColor);
 						}
 					}
 				}
@@ -205,16 +205,16 @@ namespace PridaLix
 				// setting when it is above 0, otherwise the row's own modeArg unit.
 				if (Misc.IsMinusNumber(value))
 				{
-					double num = 0.0;
+					double dModeArgValue = 0.0;
 					if (EnumUnitType.eUnit_Curr == clickedItem.modeArg)
 					{
 						if (this.mParamUnit.CurUnit > 0)
 						{
-							num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
+							dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
 						}
 						else
 						{
-							num = Misc.ChangeToValue(value, clickedItem.modeArg);
+							dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 						}
 					}
 					else
@@ -223,11 +223,11 @@ namespace PridaLix
 						{
 							if (this.mParamUnit.VolUnit > 0)
 							{
-								num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
+								dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
 							}
 							else
 							{
-								num = Misc.ChangeToValue(value, clickedItem.modeArg);
+								dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 							}
 						}
 						else
@@ -236,11 +236,11 @@ namespace PridaLix
 							{
 								if (this.mParamUnit.CapUnit > 0)
 								{
-									num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
+									dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
 								}
 								else
 								{
-									num = Misc.ChangeToValue(value, clickedItem.modeArg);
+									dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 								}
 							}
 							else
@@ -249,11 +249,11 @@ namespace PridaLix
 								{
 									if (this.mParamUnit.PowerUnit > 0)
 									{
-										num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.PowerUnit);
+										dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.PowerUnit);
 									}
 									else
 									{
-										num = Misc.ChangeToValue(value, clickedItem.modeArg);
+										dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 									}
 								}
 								else
@@ -262,28 +262,28 @@ namespace PridaLix
 									{
 										if (this.mParamUnit.IRUnit > 0)
 										{
-											num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.IRUnit);
+											dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.IRUnit);
 										}
 										else
 										{
-											num = Misc.ChangeToValue(value, clickedItem.modeArg);
+											dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 										}
 									}
 									else
 									{
-										num = Misc.ChangeToValue(value, clickedItem.modeArg);
+										dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 									}
 								}
 							}
 						}
 					}
 					clickedItem.m_bModeArgValueSetVar = false;
-					clickedItem.modeArgValue = num;
+					clickedItem.modeArgValue = dModeArgValue;
 					// A typed number replaces any variable, so the value-type flag and the
 					// variable ID in the step settings are both cleared.
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].boCtlParamValType = false;
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = 0U;
-					value = num.ToString();
+					value = dModeArgValue.ToString();
 				}
 				else
 				{
@@ -291,8 +291,8 @@ namespace PridaLix
 					// means a known variable; red means an unknown name, which is then looked up
 					// with type 1.
 					this.listView_ModeArg.Items[line].UseItemStyleForSubItems = false;
-					int num2 = 0;
-					if (this.parentForm.CheckIsVar(value, ref num2))
+					int nVarType = 0;
+					if (this.parentForm.CheckIsVar(value, ref nVarType))
 					{
 						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Black;
 					}
@@ -300,13 +300,13 @@ namespace PridaLix
 					{
 						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Red;
 						this.listView_ModeArg.Items[line].SubItems[column].Text = value;
-						num2 = 1;
+						nVarType = 1;
 					}
 					clickedItem.modeArgValue = 0.0;
 					clickedItem.m_bModeArgValueSetVar = true;
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dCtlParamValue = 0.0;
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].boCtlParamValType = true;
-					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = this.parentForm.gGetVarIDByVarNameType(value, num2);
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = this.parentForm.gGetVarIDByVarNameType(value, nVarType);
 				}
 				// The value flag in bitMap tracks whether the cell has text. An empty entry clears
 				// it even after the branches above have run.
@@ -326,15 +326,15 @@ namespace PridaLix
 			if (this.cbxStepParam.Items.Count > 0)
 			{
 				// The brushes made here are disposed after each draw.
-				Brush brush = new SolidBrush(Color.White);
-				Brush brush2 = new SolidBrush(Color.Black);
-				e.Graphics.FillRectangle(brush, e.Bounds);
+				Brush backBrush = new SolidBrush(Color.White);
+				Brush foreBrush = new SolidBrush(Color.Black);
+				e.Graphics.FillRectangle(backBrush, e.Bounds);
 				if (e.Index >= 0)
 				{
-					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
 				}
-				brush.Dispose();
-				brush2.Dispose();
+				backBrush.Dispose();
+				foreBrush.Dispose();
 			}
 		}
 
@@ -492,31 +492,31 @@ namespace PridaLix
 				break;
 			}
 			this.cbxPrtRecParam.Items.Clear();
-			string text = "";
-			int num3 = 0;
-			int num4 = 0;
-			// Each ePos_ChamberParam entry asks GetChamberParam for the next chamber bit (num4)
-			// and its running count (num3). Once the count reaches 8, the loop stops, so no more
+			string strParamText = "";
+			int nChamberPos = 0;
+			int nChamberBit = 0;
+			// Each ePos_ChamberParam entry asks GetChamberParam for the next chamber bit (nChamberBit)
+			// and its running count (nChamberPos). Once the count reaches 8, the loop stops, so no more
 			// items are listed after that.
 			for (int m = 0; m < this.listPrtRecParam.Count; m++)
 			{
 				if (this.listPrtRecParam[m] == EnumStepTPrmPos.ePos_ChamberParam)
 				{
-					this.GetChamberParam(ref num4, ref num3);
-					if (num3 == 8)
+					this.GetChamberParam(ref nChamberBit, ref nChamberPos);
+					if (nChamberPos == 8)
 					{
 						break;
 					}
-					num3++;
+					nChamberPos++;
 				}
 				// A pause step whose only remaining option is one chamber entry is always shown
 				// with bit 128, whatever GetChamberParam returned.
 				if (this.m_curritemSimple.dwStepType == EnumStepType.stPause && this.listPrtRecParam.Count == 1)
 				{
-					num4 = 128;
+					nChamberBit = 128;
 				}
-				text = this.EnumStepTPrmPosToStr(this.listPrtRecParam[m], num4);
-				this.cbxPrtRecParam.Items.Add(text);
+				strParamText = this.EnumStepTPrmPosToStr(this.listPrtRecParam[m], nChamberBit);
+				this.cbxPrtRecParam.Items.Add(strParamText);
 				// A chamber entry is picked only when its bit matches the row's nChamberParam,
 				// because all chamber entries share one type value. That bit is then cleared from
 				// nChamberParamIndex.
@@ -524,10 +524,10 @@ namespace PridaLix
 				{
 					if (this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam)
 					{
-						if (num4 == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam)
+						if (nChamberBit == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam)
 						{
 							this.cbxPrtRecParam.SelectedIndex = m;
-							this.nChamberParamIndex &= ~num4;
+							this.nChamberParamIndex &= ~nChamberBit;
 						}
 					}
 					else
@@ -663,15 +663,15 @@ namespace PridaLix
 		{
 			if (this.cbxPrtRecParam.Items.Count > 0)
 			{
-				Brush brush = new SolidBrush(Color.White);
-				Brush brush2 = new SolidBrush(Color.Black);
-				e.Graphics.FillRectangle(brush, e.Bounds);
+				Brush backBrush = new SolidBrush(Color.White);
+				Brush foreBrush = new SolidBrush(Color.Black);
+				e.Graphics.FillRectangle(backBrush, e.Bounds);
 				if (e.Index >= 0)
 				{
-					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
 				}
-				brush.Dispose();
-				brush2.Dispose();
+				backBrush.Dispose();
+				foreBrush.Dispose();
 			}
 		}
 
@@ -693,13 +693,13 @@ namespace PridaLix
 				if (Misc.IsMinusNumber(value))
 				{
 					double num = 0.0;
-					// The entry is copied into value2 and written back only at the end, because a
+					// The entry is copied into prtRecParam and written back only at the end, because a
 					// changed copy is not stored into the list by itself.
-					PrtAndRecParam value2 = this.m_prtAndRecParams[line];
+					PrtAndRecParam prtRecParam = this.m_prtAndRecParams[line];
 					switch (this.m_prtAndRecParams[line].dwParamType)
 					{
 					case EnumStepTPrmPos.ePos_RcrTime:
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Time);
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Time);
 						break;
 					case EnumStepTPrmPos.ePos_PrtVoltUpper:
 					case EnumStepTPrmPos.ePos_PrtVoltLower:
@@ -710,11 +710,11 @@ namespace PridaLix
 					{
 						if (this.mParamUnit.VolUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 						}
 						break;
 					}
@@ -724,11 +724,11 @@ namespace PridaLix
 					{
 						if (this.mParamUnit.CurUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
 						}
 						break;
 					}
@@ -736,11 +736,11 @@ namespace PridaLix
 					{
 						if (this.mParamUnit.CapUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
 						}
 						break;
 					}
@@ -748,35 +748,35 @@ namespace PridaLix
 					{
 						if (this.mParamUnit.EngUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.EngUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.EngUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Eng);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Eng);
 						}
 						break;
 					}
 					case EnumStepTPrmPos.ePos_PrtTemptureUpper:
 					case EnumStepTPrmPos.ePos_PrtTemptureLower:
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 						break;
 					case EnumStepTPrmPos.ePos_PrtVoltDiff:
 					{
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 						// Only a positive difference sets bDefaultType; zero or a negative value
 						// leaves the flag as it was and never clears it.
-						if (value2.dParamValue > 0.0)
+						if (prtRecParam.dParamValue > 0.0)
 						{
-							value2.bDefaultType = true;
+							prtRecParam.bDefaultType = true;
 						}
 						break;
 					}
 					case EnumStepTPrmPos.ePos_PrtCurrDiff:
 					{
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
-						if (value2.dParamValue > 0.0)
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+						if (prtRecParam.dParamValue > 0.0)
 						{
-							value2.bDefaultType = true;
+							prtRecParam.bDefaultType = true;
 						}
 						break;
 					}
@@ -784,51 +784,51 @@ namespace PridaLix
 					// temperature. Any other nChamberParam leaves dParamValue unchanged.
 					case EnumStepTPrmPos.ePos_ChamberParam:
 					{
-						if (value2.nChamberParam == 1)
+						if (prtRecParam.nChamberParam == 1)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 						}
 						else
 						{
-							if (value2.nChamberParam == 2)
+							if (prtRecParam.nChamberParam == 2)
 							{
-								value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+								prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 							}
 							else
 							{
-								if (value2.nChamberParam == 4)
+								if (prtRecParam.nChamberParam == 4)
 								{
-									value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+									prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 								}
 								else
 								{
-									if (value2.nChamberParam == 8)
+									if (prtRecParam.nChamberParam == 8)
 									{
-										value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+										prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 									}
 									else
 									{
-										if (value2.nChamberParam == 16)
+										if (prtRecParam.nChamberParam == 16)
 										{
-											value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+											prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 										}
 										else
 										{
-											if (value2.nChamberParam == 32)
+											if (prtRecParam.nChamberParam == 32)
 											{
-												value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+												prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 											}
 											else
 											{
-												if (value2.nChamberParam == 64)
+												if (prtRecParam.nChamberParam == 64)
 												{
-													value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
+													prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
 												}
 												else
 												{
-													if (value2.nChamberParam == 128)
+													if (prtRecParam.nChamberParam == 128)
 													{
-														value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
+														prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
 													}
 												}
 											}
@@ -842,8 +842,8 @@ namespace PridaLix
 					}
 					// Only the unit-converted dParamValue is stored for the row; the value handed
 					// back here is taken from that converted dParamValue.
-					value = value2.dParamValue.ToString();
-					this.m_prtAndRecParams[line] = value2;
+					value = prtRecParam.dParamValue.ToString();
+					this.m_prtAndRecParams[line] = prtRecParam;
 					return;
 				}
 				// When the text is not a number, only an empty string is acted on: it removes the
