@@ -385,72 +385,72 @@ namespace PridaLix
 			{
 				// Types 19, 20 and 21 are always offered for these step types. The other types
 				// depend on m_dictPrtParam, and type 34 is the chamber entry.
-				this.listPrtRecParam.Add((EnumStepTPrmPos)19);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)20);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)21);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_RcrTime);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_RcrVolt);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_RcrCurr);
 				// Each optional protection type is offered only while its m_dictPrtParam flag is
 				// false. Keys 10 to 22 are read directly, so each key must be present in the
 				// dictionary.
 				if (!this.m_dictPrtParam[10])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)6);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCurrUpper);
 				}
 				if (!this.m_dictPrtParam[11])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)7);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCurrLower);
 				}
 				if (!this.m_dictPrtParam[12])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)4);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltUpper);
 				}
 				if (!this.m_dictPrtParam[13])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)5);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltLower);
 				}
 				if (!this.m_dictPrtParam[14])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)8);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCapUpper);
 				}
 				if (!this.m_dictPrtParam[15])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)9);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtEngUpper);
 				}
 				if (!this.m_dictPrtParam[16])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)10);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltInspect);
 				}
 				if (!this.m_dictPrtParam[17])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)13);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtSingleVoltUpper);
 				}
 				if (!this.m_dictPrtParam[18])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)14);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtSingleVoltLower);
 				}
 				if (!this.m_dictPrtParam[19])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)11);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtTemptureUpper);
 				}
 				if (!this.m_dictPrtParam[20])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)12);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtTemptureLower);
 				}
 				if (!this.m_dictPrtParam[21])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)17);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltDiff);
 				}
 				if (!this.m_dictPrtParam[22])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)18);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCurrDiff);
 				}
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
 				// The same list is offered to every row, so a type already used by another row is
 				// dropped here. Only one copy is removed per other row, which is why eight
 				// ePos_ChamberParam entries are added above: one can be used up per row that holds
@@ -474,7 +474,7 @@ namespace PridaLix
 			// A pause step offers only one chamber entry. It is dropped if another row already
 			// uses that type.
 			case EnumStepType.stPause:
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
 				for (int i = 0; i < this.m_prtAndRecParams.Count; i++)
 				{
 					if (i != this.m_currRow)
@@ -524,7 +524,7 @@ namespace PridaLix
 				{
 					if (this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam)
 					{
-						if (nChamberBit == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam)
+						if (nChamberBit == this.m_prtAndRecParams[this.m_currRow].nChamberParam)
 						{
 							this.cbxPrtRecParam.SelectedIndex = m;
 							this.nChamberParamIndex &= ~nChamberBit;
@@ -692,7 +692,6 @@ namespace PridaLix
 				}
 				if (Misc.IsMinusNumber(value))
 				{
-					double num = 0.0;
 					// The entry is copied into prtRecParam and written back only at the end, because a
 					// changed copy is not stored into the list by itself.
 					PrtAndRecParam prtRecParam = this.m_prtAndRecParams[line];
