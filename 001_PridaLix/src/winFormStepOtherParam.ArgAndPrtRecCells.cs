@@ -12,8 +12,7 @@ namespace PridaLix
 			// The jump options are rebuilt from the step type on every call. Step types not listed
 			// below get an empty combo box.
 			this.listJumpTo.Clear();
-			EnumStepType dwStepType = this.m_curritemSimple.dwStepType;
-			switch (dwStepType)
+			switch (this.m_curritemSimple.dwStepType)
 			{
 			case EnumStepType.stChgCurr:
 			case EnumStepType.stDChgCurr:
@@ -358,8 +357,7 @@ namespace PridaLix
 		private void getPrtRecCond()
 		{
 			this.listPrtRecParam.Clear();
-			EnumStepType dwStepType = this.m_curritemSimple.dwStepType;
-			switch (dwStepType)
+			switch (this.m_curritemSimple.dwStepType)
 			{
 			case EnumStepType.stChgCurr:
 			case EnumStepType.stDChgCurr:
