@@ -862,7 +862,7 @@ namespace PridaLix
                 {
                     // Lets this subitem keep its own colour. A recognized variable is shown in
                     // black. An unknown name is shown in red and looked up as type 1.
-                    System.Windows.Forms.ListView lvEdit = (this.tabControl1.SelectedIndex == 1) ? (System.Windows.Forms.ListView)listView_ModeArg : listView_EndCond;
+                    System.Windows.Forms.ListView lvEdit = (this.tabControl1.SelectedIndex == 1) ? listView_ModeArg : listView_EndCond;
                     lvEdit.Items[line].UseItemStyleForSubItems = false;  //设定该项的子项拥有自己的风格
                     int nVarType = 0;
                     if(parentForm.CheckIsVar(value, ref nVarType))
@@ -880,7 +880,7 @@ namespace PridaLix
                     // the name.
                     clickedItem.endCondValue = 0;
                     clickedItem.m_bEndCondValueSetVar = true;
-                   clickedItem.endCondValVarID = parentForm.gGetVarIDByVarNameType(value, (int)nVarType);
+                   clickedItem.endCondValVarID = parentForm.gGetVarIDByVarNameType(value, nVarType);
                 }
 
                 // Empty text clears the value flag, so the cell counts as unset.
@@ -956,7 +956,7 @@ namespace PridaLix
                     }
                     else
                     {
-                        clickedItem.dwJumpNo = (uint)nVal;
+                        clickedItem.dwJumpNo = nVal;
                     }
                 }
             }
