@@ -177,17 +177,17 @@ namespace PridaLix
         {
             if (cbxStopOpr.Items.Count > 0)
             {
-                Color cr1 = Color.White;
-                Color cr2 = Color.Black;
-                using (SolidBrush brush1 = new SolidBrush(cr1))
+                Color crBack = Color.White;
+                Color crFore = Color.Black;
+                using (SolidBrush backBrush = new SolidBrush(crBack))
                 {
-                    e.Graphics.FillRectangle(brush1, e.Bounds);
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 }
                 if (e.Index >= 0)
                 {
-                    using (SolidBrush brush2 = new SolidBrush(cr2))
+                    using (SolidBrush foreBrush = new SolidBrush(crFore))
                     {
-                        e.Graphics.DrawString(cbxStopOpr.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+                        e.Graphics.DrawString(cbxStopOpr.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
                     }
                 }
             }
@@ -237,7 +237,7 @@ namespace PridaLix
         /// </summary>
         private void itxtStopOpr_Click(object sender, EventArgs e)
         {
-            string kk = "";
+            string strVarName = "";
 
             if ( (GetCurrentTimeUnix() - u64TimeStepParam) <= uTimerOut)
             {
@@ -339,7 +339,7 @@ namespace PridaLix
 
                                         info.m_vcStopParamS.m_vcStopCondParam[0].endCondValue = 0;
                                         info.m_vcStopParamS.m_vcStopCondParam[0].m_bEndCondValueType = true;
-                                        info.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = parentForm.gGetParamNameIDBywinSel(ref winFromConst, ref kk);
+                                        info.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = parentForm.gGetParamNameIDBywinSel(ref winFromConst, ref strVarName);
                                     }
 
                                     // Reopens the editor so the chosen name then goes through the
@@ -371,10 +371,10 @@ namespace PridaLix
                     this.listView_EndCond.Focus();
                 }
 
-                string strll = txtBox.Text;
-                strll = strll.Trim();
+                string strText = txtBox.Text;
+                strText = strText.Trim();
 
-                (txtBox.Tag as System.Windows.Forms.ListViewItem.ListViewSubItem).Text = strll;
+                (txtBox.Tag as System.Windows.Forms.ListViewItem.ListViewSubItem).Text = strText;
             }
 
             hideDynamicCtrls();
@@ -825,10 +825,10 @@ namespace PridaLix
                         // endCondID is used as an index into the parameter-name list when it is in
                         // range. Otherwise it is taken directly as the variable ID.
                         uint varNameId = 0;
-                        int nCount = (int)clickedItem.endCondID;
-                        if (nCount < listParamName.Count())
+                        int nParamNameIndex = (int)clickedItem.endCondID;
+                        if (nParamNameIndex < listParamName.Count())
                         {
-                            varNameId = parentForm.gGetVarIDByParamName(listParamName[nCount]);
+                            varNameId = parentForm.gGetVarIDByParamName(listParamName[nParamNameIndex]);
                         }
                         else
                         {
@@ -1009,8 +1009,8 @@ namespace PridaLix
         /// </summary>
         private void itxtIntegerControl_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string ch = "1234567890";
-            if (e.KeyChar != (char)Keys.Back && ch.IndexOf(e.KeyChar) == -1)
+            string strDigits = "1234567890";
+            if (e.KeyChar != (char)Keys.Back && strDigits.IndexOf(e.KeyChar) == -1)
             {
                 e.Handled = true;
             }
@@ -1020,17 +1020,17 @@ namespace PridaLix
         {
             if (cbxJumpTo.Items.Count > 0)
             {
-                Color cr1 = Color.White;
-                Color cr2 = Color.Black;
-                using (SolidBrush brush1 = new SolidBrush(cr1))
+                Color crBack = Color.White;
+                Color crFore = Color.Black;
+                using (SolidBrush backBrush = new SolidBrush(crBack))
                 {
-                    e.Graphics.FillRectangle(brush1, e.Bounds);
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
                 }
                 if (e.Index >= 0)
                 {
-                    using (SolidBrush brush2 = new SolidBrush(cr2))
+                    using (SolidBrush foreBrush = new SolidBrush(crFore))
                     {
-                        e.Graphics.DrawString(cbxJumpTo.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+                        e.Graphics.DrawString(cbxJumpTo.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
                     }
                 }
             }
