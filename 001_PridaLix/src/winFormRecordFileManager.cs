@@ -65,12 +65,12 @@ public class winFormRecordFileManager : Form
                 // apart from the working list m_RecordDataSt.
                 for (var j = 0; j < inRecordDataSts.m_vcRecordDataSt.Count(); j++)
                 {
-                    var recordDataSt2 = new RecordDataSt();
-                    recordDataSt2.dwVarID = inRecordDataSts.m_vcRecordDataSt[j].dwVarID;
-                    recordDataSt2.btDataSrc = inRecordDataSts.m_vcRecordDataSt[j].btDataSrc;
-                    recordDataSt2.btToExport = inRecordDataSts.m_vcRecordDataSt[j].btToExport;
-                    recordDataSt2.m_vcchName = inRecordDataSts.m_vcRecordDataSt[j].m_vcchName;
-                    m_CurrRecordDataSt.m_vcRecordDataSt.Add(recordDataSt2);
+                    var currRecordDataSt = new RecordDataSt();
+                    currRecordDataSt.dwVarID = inRecordDataSts.m_vcRecordDataSt[j].dwVarID;
+                    currRecordDataSt.btDataSrc = inRecordDataSts.m_vcRecordDataSt[j].btDataSrc;
+                    currRecordDataSt.btToExport = inRecordDataSts.m_vcRecordDataSt[j].btToExport;
+                    currRecordDataSt.m_vcchName = inRecordDataSts.m_vcRecordDataSt[j].m_vcchName;
+                    m_CurrRecordDataSt.m_vcRecordDataSt.Add(currRecordDataSt);
                 }
                 // The order matters. The built-in names must exist before
                 // RemoveInnerVarInRecordData can match them, and the default record is added after
@@ -92,26 +92,26 @@ public class winFormRecordFileManager : Form
             {
                 if (!m_bReadOnly)
                 {
-                    bool flag = false;
+                    bool bFound = false;
                     // The name is looked up through the custom-variable list each time, so the
                     // comparison uses whatever name that ID currently carries.
-                    string text = new string(m_addConstomVarS.gGetConstomVarByID(22020116u).m_vcchName);
+                    string strDefaultName = new string(m_addConstomVarS.gGetConstomVarByID(22020116u).m_vcchName);
                     for (int i = 0; i < m_RecordDataSt.m_vcRecordDataSt.Count; i++)
                     {
                         RecordDataSt recordDataSt = m_RecordDataSt.m_vcRecordDataSt[i];
-                        if (!recordDataSt.m_bSpaceRow && new string(recordDataSt.m_vcchName).Equals(text))
+                        if (!recordDataSt.m_bSpaceRow && new string(recordDataSt.m_vcchName).Equals(strDefaultName))
                         {
-                            flag = true;
+                            bFound = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!bFound)
                     {
-                        RecordDataSt recordDataSt2 = new RecordDataSt();
-                        recordDataSt2.dwVarID = 22020116u;
-                        recordDataSt2.btDataSrc = 1;
-                        recordDataSt2.m_vcchName = m_addConstomVarS.gGetConstomVarByID(22020116u).m_vcchName;
-                        m_RecordDataSt.m_vcRecordDataSt.Add(recordDataSt2);
+                        RecordDataSt defaultRecordDataSt = new RecordDataSt();
+                        defaultRecordDataSt.dwVarID = 22020116u;
+                        defaultRecordDataSt.btDataSrc = 1;
+                        defaultRecordDataSt.m_vcchName = m_addConstomVarS.gGetConstomVarByID(22020116u).m_vcchName;
+                        m_RecordDataSt.m_vcRecordDataSt.Add(defaultRecordDataSt);
                     }
                 }
             }
@@ -147,20 +147,20 @@ public class winFormRecordFileManager : Form
             private void initDynamicCtrls()
             {
                 var columnHeader = this.listView_RecordFileList.Columns[2];
-                var num = columnHeader.Width;
-                var num3 = 0;
-                var num4 = this.listView_RecordFileList.Columns[2].Width;
+                var nWidth = columnHeader.Width;
+                var nDoubleClickTime = 0;
+                var nOffsetX = this.listView_RecordFileList.Columns[2].Width;
                 // The editor height is the 21-pixel row height from the image list plus 2, which
                 // gives 23.
-                var num5 = imgListHight.ImageSize.Height + 2;
-                var num6 = imgListHight.ImageSize.Height + 2;
+                var nOffsetY = imgListHight.ImageSize.Height + 2;
+                var nHeight = imgListHight.ImageSize.Height + 2;
                 txtStrParamName.Text = "";
                 // The starting X is twice the width of column 2. editStrParamNameItem later moves
                 // the editor over the clicked cell, so this position only holds until the first
                 // edit.
-                num4 += columnHeader.Width;
+                nOffsetX += columnHeader.Width;
                 columnHeader = this.listView_RecordFileList.Columns[2];
-                num = columnHeader.Width;
+                nWidth = columnHeader.Width;
                 // Leaving the editor is what commits the typed name. There is no Enter handling,
                 // so a commit happens only when focus moves away.
                 txtStrParamName.Leave += strCtrl_Leave;
@@ -171,8 +171,8 @@ public class winFormRecordFileManager : Form
                 txtStrParamName.BringToFront();
                 txtStrParamName.BackColor = m_clkTxtBackColor;
                 txtStrParamName.TextAlign = HorizontalAlignment.Center;
-                txtStrParamName.Location = new Point(num4, num5);
-                txtStrParamName.Size = new Size(num, num6);
+                txtStrParamName.Location = new Point(nOffsetX, nOffsetY);
+                txtStrParamName.Size = new Size(nWidth, nHeight);
                 // The editor is a child of the list view, so its bounds are in list client
                 // coordinates, the same space as ListViewSubItem.Bounds.
                 this.listView_RecordFileList.Controls.Add(txtStrParamName);
@@ -180,14 +180,14 @@ public class winFormRecordFileManager : Form
                 // The system double-click time, in milliseconds, becomes the wait before a press
                 // is resolved. Values outside 200 to 950 are replaced by 450. For example, 500 is
                 // kept, while 100 and 1000 both become 450.
-                num3 = GetDoubleClickTime();
-                if (num3 > 950 || num3 < 200)
+                nDoubleClickTime = GetDoubleClickTime();
+                if (nDoubleClickTime > 950 || nDoubleClickTime < 200)
                 {
-                    num3 = 450;
+                    nDoubleClickTime = 450;
                 }
                 // AutoReset is false, so each Start gives exactly one Elapsed. Enabling it here
                 // starts one run at load, which finds m_nClick at 0 and so does nothing.
-                m_Timer1 = new System.Timers.Timer(num3);
+                m_Timer1 = new System.Timers.Timer(nDoubleClickTime);
                 m_Timer1.Elapsed += Timer_Out;
                 m_Timer1.AutoReset = false;
                 m_Timer1.Enabled = true;
@@ -203,7 +203,7 @@ public class winFormRecordFileManager : Form
             /// </summary>
             private bool hideDynamicCtrls()
             {
-                var flag = true;
+                var bWasVisible = true;
                 if (txtStrParamName.Visible)
                 {
                     txtStrParamName.Visible = false;
@@ -211,9 +211,9 @@ public class winFormRecordFileManager : Form
                 }
                 else
                 {
-                    flag = false;
+                    bWasVisible = false;
                 }
-                return flag;
+                return bWasVisible;
             }
 
             /// <summary>
@@ -581,26 +581,26 @@ public class winFormRecordFileManager : Form
                 }
                 // Bar 0 is the horizontal scroll position and bar 1 is the vertical one. The
                 // horizontal offset is added to the press X before hit testing.
-                int scrollPos = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 0);
-                int scrollPos2 = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 1);
-                int x = this.m_MuseDownList.X + scrollPos;
-                int num = this.m_MuseDownList.Y;
-                Point point = new Point(x, num);
-                int scrollPos3 = GetScrollPos(this.listView_RecordFileList.Handle, 0);
-                ListViewItem listViewItem = this.listView_RecordFileList.HitTest(point).Item;
-                if (listViewItem != null)
+                int xScrollPos = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 0);
+                int yScrollPos = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 1);
+                int x = this.m_MuseDownList.X + xScrollPos;
+                int y = this.m_MuseDownList.Y;
+                Point pt = new Point(x, y);
+                int xClmScrollPos = GetScrollPos(this.listView_RecordFileList.Handle, 0);
+                ListViewItem hitItem = this.listView_RecordFileList.HitTest(pt).Item;
+                if (hitItem != null)
                 {
-                    this.m_currRow = this.listView_RecordFileList.Items.IndexOf(listViewItem);
+                    this.m_currRow = this.listView_RecordFileList.Items.IndexOf(hitItem);
                 }
                 else
                 {
                     // If no item was hit, for example to the right of the last column, it retries
                     // at X = 5. That point falls in column 1, because column 0 is 0 pixels wide.
-                    Point point2 = new Point(5, this.m_MuseDownList.Y);
-                    ListViewItem listViewItem2 = this.listView_RecordFileList.HitTest(point2).Item;
-                    if (listViewItem2 != null)
+                    Point ptRetry = new Point(5, this.m_MuseDownList.Y);
+                    ListViewItem retryHitItem = this.listView_RecordFileList.HitTest(ptRetry).Item;
+                    if (retryHitItem != null)
                     {
-                        this.m_currRow = this.listView_RecordFileList.Items.IndexOf(listViewItem2);
+                        this.m_currRow = this.listView_RecordFileList.Items.IndexOf(retryHitItem);
                     }
                     else
                     {
@@ -608,8 +608,8 @@ public class winFormRecordFileManager : Form
                         // pixels per row, until the running total passes the adjusted Y. Example:
                         // Y = 100 with no vertical scroll gives totals 42, 63, 84 and 105, so row
                         // 3 is chosen. A press below the last row returns with nothing done.
-                        num = this.m_MuseDownList.Y + scrollPos2 * 10;
-                        int height = this.listView_RecordFileList.Columns[0].ImageList.ImageSize.Height;
+                        y = this.m_MuseDownList.Y + yScrollPos * 10;
+                        int headHeight = this.listView_RecordFileList.Columns[0].ImageList.ImageSize.Height;
                         if (this.listView_RecordFileList.Items.Count == 0)
                         {
                             this.m_currRow = 0;
@@ -617,11 +617,11 @@ public class winFormRecordFileManager : Form
                         else
                         {
                             int i = 0;
-                            int num2 = height;
+                            int sumRowHeight = headHeight;
                             while (i < this.listView_RecordFileList.Items.Count)
                             {
-                                num2 += this.listView_RecordFileList.Items[i].ImageList.ImageSize.Height;
-                                if (num2 > num)
+                                sumRowHeight += this.listView_RecordFileList.Items[i].ImageList.ImageSize.Height;
+                                if (sumRowHeight > y)
                                 {
                                     break;
                                 }
@@ -638,12 +638,12 @@ public class winFormRecordFileManager : Form
                 // Sums column widths left to right until the total passes the adjusted X. With
                 // widths 0, 80, 240 and 920, an X of 150 stops at column 2, the name cell. An X
                 // past 1240 returns without doing anything.
-                int num3 = 0;
+                int sumClmWidth = 0;
                 int j;
                 for (j = 0; j < this.listView_RecordFileList.Columns.Count; j++)
                 {
-                    num3 += this.listView_RecordFileList.Columns[j].Width;
-                    if (num3 > point.X + scrollPos3)
+                    sumClmWidth += this.listView_RecordFileList.Columns[j].Width;
+                    if (sumClmWidth > pt.X + xClmScrollPos)
                     {
                         break;
                     }
@@ -714,29 +714,29 @@ public class winFormRecordFileManager : Form
                 {
                     return;
                 }
-                int scrollPos = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 0);
-                int scrollPos2 = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 1);
-                int x = this.m_MuseDownList.X + scrollPos;
-                int num = this.m_MuseDownList.Y;
-                Point point = new Point(x, num);
-                int scrollPos3 = GetScrollPos(this.listView_RecordFileList.Handle, 0);
-                ListViewItem listViewItem = this.listView_RecordFileList.HitTest(point).Item;
-                if (listViewItem != null)
+                int xScrollPos = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 0);
+                int yScrollPos = mainWindow.GetScrollPos(this.listView_RecordFileList.Handle, 1);
+                int x = this.m_MuseDownList.X + xScrollPos;
+                int y = this.m_MuseDownList.Y;
+                Point pt = new Point(x, y);
+                int xClmScrollPos = GetScrollPos(this.listView_RecordFileList.Handle, 0);
+                ListViewItem hitItem = this.listView_RecordFileList.HitTest(pt).Item;
+                if (hitItem != null)
                 {
-                    this.m_currRow = this.listView_RecordFileList.Items.IndexOf(listViewItem);
+                    this.m_currRow = this.listView_RecordFileList.Items.IndexOf(hitItem);
                 }
                 else
                 {
-                    Point point2 = new Point(5, this.m_MuseDownList.Y);
-                    ListViewItem listViewItem2 = this.listView_RecordFileList.HitTest(point2).Item;
-                    if (listViewItem2 != null)
+                    Point ptRetry = new Point(5, this.m_MuseDownList.Y);
+                    ListViewItem retryHitItem = this.listView_RecordFileList.HitTest(ptRetry).Item;
+                    if (retryHitItem != null)
                     {
-                        this.m_currRow = this.listView_RecordFileList.Items.IndexOf(listViewItem2);
+                        this.m_currRow = this.listView_RecordFileList.Items.IndexOf(retryHitItem);
                     }
                     else
                     {
-                        num = this.m_MuseDownList.Y + scrollPos2 * 10;
-                        int height = this.listView_RecordFileList.Columns[0].ImageList.ImageSize.Height;
+                        y = this.m_MuseDownList.Y + yScrollPos * 10;
+                        int headHeight = this.listView_RecordFileList.Columns[0].ImageList.ImageSize.Height;
                         if (this.listView_RecordFileList.Items.Count == 0)
                         {
                             this.m_currRow = 0;
@@ -744,11 +744,11 @@ public class winFormRecordFileManager : Form
                         else
                         {
                             int i = 0;
-                            int num2 = height;
+                            int sumRowHeight = headHeight;
                             while (i < this.listView_RecordFileList.Items.Count)
                             {
-                                num2 += this.listView_RecordFileList.Items[i].ImageList.ImageSize.Height;
-                                if (num2 > num)
+                                sumRowHeight += this.listView_RecordFileList.Items[i].ImageList.ImageSize.Height;
+                                if (sumRowHeight > y)
                                 {
                                     break;
                                 }
@@ -762,14 +762,14 @@ public class winFormRecordFileManager : Form
                         }
                     }
                 }
-                int num3 = 0;
+                int sumClmWidth = 0;
                 int j;
                 for (j = 0; j < this.listView_RecordFileList.Columns.Count; j++)
                 {
-                    num3 += this.listView_RecordFileList.Columns[j].Width;
+                    sumClmWidth += this.listView_RecordFileList.Columns[j].Width;
                     // The column test here adds the horizontal scroll position to the raw press X,
                     // while the row test above used X already shifted once.
-                    if (num3 > this.m_MuseDownList.X + scrollPos3)
+                    if (sumClmWidth > this.m_MuseDownList.X + xClmScrollPos)
                     {
                         break;
                     }
@@ -782,8 +782,8 @@ public class winFormRecordFileManager : Form
                 // With an empty view, any press creates the placeholder row.
                 if (this.listView_RecordFileList.Items.Count <= 0)
                 {
-                    var listViewItem3 = this.listView_RecordFileList.Items.Add("");
-                    this.AddDataItem(listViewItem3);
+                    var newItem = this.listView_RecordFileList.Items.Add("");
+                    this.AddDataItem(newItem);
                 }
                 else if (this.m_currRow < this.listView_RecordFileList.Items.Count && this.m_currRow >= this.mvcDFInnerVarName.Count)
                 {
@@ -794,7 +794,7 @@ public class winFormRecordFileManager : Form
                     {
                         this.menuOnList.Items[0].Visible = true;
                         this.menuOnList.Items[1].Visible = true;
-                        this.menuOnList.Show(this.listView_RecordFileList, point.X, point.Y);
+                        this.menuOnList.Show(this.listView_RecordFileList, pt.X, pt.Y);
                         for (int k = 0; k < this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count; k++)
                         {
                             this.listView_RecordFileList.Items[this.m_currRow].SubItems[k].BackColor = this.m_clkRowBackColor;
@@ -810,26 +810,26 @@ public class winFormRecordFileManager : Form
                         if (this.m_currClm == 2)
                         {
                             ListViewItem.ListViewSubItem subCurrItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm];
-                            bool flag = false;
-                            string str = "";
-                            string text = subCurrItem.Text;
-                            if (text.Length >= 8)
+                            bool bAuxName = false;
+                            string strPrefix = "";
+                            string strName = subCurrItem.Text;
+                            if (strName.Length >= 8)
                             {
-                                str = text.Substring(0, 8);
-                                if (str.Equals("AuxVolt_"))
+                                strPrefix = strName.Substring(0, 8);
+                                if (strPrefix.Equals("AuxVolt_"))
                                 {
-                                    flag = true;
+                                    bAuxName = true;
                                 }
-                                else if (str.Equals("AuxTemp_"))
+                                else if (strPrefix.Equals("AuxTemp_"))
                                 {
-                                    flag = true;
+                                    bAuxName = true;
                                 }
-                                else if (str.Equals("AuxPress") && text.Length >= 12 && text.Substring(0, 12).Equals("AuxPressure_"))
+                                else if (strPrefix.Equals("AuxPress") && strName.Length >= 12 && strName.Substring(0, 12).Equals("AuxPressure_"))
                                 {
-                                    flag = true;
+                                    bAuxName = true;
                                 }
                             }
-                            if (flag)
+                            if (bAuxName)
                             {
                                 m_btCtrlBindRow = this.m_currRow;
                                 // Stores the working-list index the inline commit will write to. With
@@ -859,8 +859,8 @@ public class winFormRecordFileManager : Form
                         MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataInsertFullRow));
                         return;
                     }
-                    var listViewItem3 = this.listView_RecordFileList.Items.Add("");
-                    this.AddDataItem(listViewItem3);
+                    var newItem = this.listView_RecordFileList.Items.Add("");
+                    this.AddDataItem(newItem);
                 }
                 // Restores the previous row's colour unless Shift or Ctrl is extending the
                 // selection, the row is the same one, or it lies outside the editable range.
@@ -917,13 +917,13 @@ public class winFormRecordFileManager : Form
             private void AddDataItem(ListViewItem dataItem)
             {
                 RecordDataSt recordDataSt = new RecordDataSt();
-                string text = "";
+                string strCellText = "";
                 recordDataSt.m_bSpaceRow = true;
-                text = (this.m_RecordDataSt.m_vcRecordDataSt.Count() + 1 + this.mvcDFInnerVarName.Count()).ToString();
-                dataItem.SubItems.Add(text);
-                text = "*";
-                recordDataSt.m_vcchName = text.ToArray();
-                dataItem.SubItems.Add(text);
+                strCellText = (this.m_RecordDataSt.m_vcRecordDataSt.Count() + 1 + this.mvcDFInnerVarName.Count()).ToString();
+                dataItem.SubItems.Add(strCellText);
+                strCellText = "*";
+                recordDataSt.m_vcchName = strCellText.ToArray();
+                dataItem.SubItems.Add(strCellText);
                 this.m_RecordDataSt.m_vcRecordDataSt.Add(recordDataSt);
             }
 
@@ -936,7 +936,7 @@ public class winFormRecordFileManager : Form
             /// </summary>
             private void selectStrParamNameItem()
             {
-                string text = "";
+                string strError = "";
                 using winFromSelConstom winFromSelConstom = new winFromSelConstom(this.m_MsgPackAddS, this.m_addConstomVarS, this.m_btVarDBCMode, 2);
                 winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
                 if (winFromSelConstom.ShowDialog() == DialogResult.OK)
@@ -946,35 +946,35 @@ public class winFormRecordFileManager : Form
                     // are collected into one message shown after the loop.
                     if (winFromSelConstom.m_bAllDBC)
                     {
-                        bool flag = false;
+                        bool bHasError = false;
                         for (int i = 0; i < winFromSelConstom.m_vcStringMsgName.Count(); i++)
                         {
-                            ListViewItem.ListViewSubItem listViewSubItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME];
+                            ListViewItem.ListViewSubItem subItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME];
                             // Recomputed on every pass because m_currRow moves forward after each
                             // accepted name.
                             this.m_nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                             RecordDataSt recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt[this.m_nRealRow];
-                            string text3 = "";
-                            string text2 = winFromSelConstom.m_vcStringMsgName[i];
-                            if (VarIsInList(text2, this.m_nRealRow, ref text3))
+                            string strNameError = "";
+                            string strMsgName = winFromSelConstom.m_vcStringMsgName[i];
+                            if (VarIsInList(strMsgName, this.m_nRealRow, ref strNameError))
                             {
-                                text = text + " " + text3;
-                                flag = true;
+                                strError = strError + " " + strNameError;
+                                bHasError = true;
                             }
-                            else if (!CheckMsgSubPackVarIsWatched(text2, ref text3))
+                            else if (!CheckMsgSubPackVarIsWatched(strMsgName, ref strNameError))
                             {
-                                text = text + " " + text3;
-                                flag = true;
+                                strError = strError + " " + strNameError;
+                                bHasError = true;
                             }
                             else
                             {
                                 if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_NAME)
                                 {
-                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME].Text = text2;
+                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME].Text = strMsgName;
                                 }
                                 else
                                 {
-                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems.Add(text2);
+                                    this.listView_RecordFileList.Items[this.m_currRow].SubItems.Add(strMsgName);
                                 }
                                 string langStr = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataImportComment);
                                 if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_COMMENT)
@@ -990,7 +990,7 @@ public class winFormRecordFileManager : Form
                                 recordDataSt.dwVarID = 0u;
                                 recordDataSt.btDataSrc = 2;
                                 recordDataSt.btToExport = 0;
-                                recordDataSt.m_vcchName = text2.ToArray();
+                                recordDataSt.m_vcchName = strMsgName.ToArray();
                                 this.m_bEdited = true;
                                 // When the filled row was the last entry, normally the
                                 // placeholder, it becomes real and a new placeholder is appended,
@@ -1004,16 +1004,16 @@ public class winFormRecordFileManager : Form
                                 m_currRow++;
                             }
                         }
-                        if (flag)
+                        if (bHasError)
                         {
-                            MessageBox.Show(text);
+                            MessageBox.Show(strError);
                             return;
                         }
                         return;
                     }
                     else
                     {
-                        ListViewItem.ListViewSubItem listViewSubItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME];
+                        ListViewItem.ListViewSubItem subItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[NEW_COL_VAR_NAME];
                         this.m_nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                         ConstomVar constomVar;
                         MsgSubPackT msgSubPackT;
@@ -1031,9 +1031,9 @@ public class winFormRecordFileManager : Form
                                 if (winFromSelConstom.m_btMode == 1)
                                 {
                                     constomVar = winFromSelConstom.m_ConstomSel;
-                                    if (VarIsInList(new string(constomVar.m_vcchName), this.m_nRealRow, ref text))
+                                    if (VarIsInList(new string(constomVar.m_vcchName), this.m_nRealRow, ref strError))
                                     {
-                                        MessageBox.Show(text);
+                                        MessageBox.Show(strError);
                                         return;
                                     }
                                     if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_NAME)
@@ -1056,14 +1056,14 @@ public class winFormRecordFileManager : Form
                                 else if (winFromSelConstom.m_btMode == 2)
                                 {
                                     msgSubPackT = winFromSelConstom.m_MsgSubPack;
-                                    if (VarIsInList(new string(msgSubPackT.m_vcchName), this.m_nRealRow, ref text))
+                                    if (VarIsInList(new string(msgSubPackT.m_vcchName), this.m_nRealRow, ref strError))
                                     {
-                                        MessageBox.Show(text);
+                                        MessageBox.Show(strError);
                                         return;
                                     }
-                                    if (!CheckMsgSubPackVarIsWatched(new string(msgSubPackT.m_vcchName), ref text))
+                                    if (!CheckMsgSubPackVarIsWatched(new string(msgSubPackT.m_vcchName), ref strError))
                                     {
-                                        MessageBox.Show(text);
+                                        MessageBox.Show(strError);
                                         return;
                                     }
                                     if (this.listView_RecordFileList.Items[this.m_currRow].SubItems.Count > NEW_COL_VAR_NAME)
@@ -1126,8 +1126,8 @@ public class winFormRecordFileManager : Form
                                 // editor opens for the user to finish them. The record is written
                                 // when the editor loses focus, and only if the text then names a
                                 // custom variable.
-                                listViewSubItem.Text = winFromSelConstom.strAuxName;
-                                editStrParamNameItem(listViewSubItem);
+                                subItem.Text = winFromSelConstom.strAuxName;
+                                editStrParamNameItem(subItem);
                                 return;
                             }
                         }
@@ -1172,8 +1172,8 @@ public class winFormRecordFileManager : Form
                 if (textBox.Tag is ListViewItem.ListViewSubItem && m_btCtrlBindRow >= 0 && m_btCtrlBindRow < this.listView_RecordFileList.Items.Count)
                 {
                     int btCtrlBindRow = m_btCtrlBindRow;
-                    string text = textBox.Text;
-                    text = text.Trim();
+                    string strName = textBox.Text;
+                    strName = strName.Trim();
                     for (int i = 0; i < this.listView_RecordFileList.Items[btCtrlBindRow].SubItems.Count; i++)
                     {
                         this.listView_RecordFileList.Items[btCtrlBindRow].SubItems[i].BackColor = this.m_clkRowBackColor;
@@ -1183,14 +1183,14 @@ public class winFormRecordFileManager : Form
                     var recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt[this.m_nRealRow];
                     this.m_currClm = NEW_COL_VAR_NAME;
                     // Empty text changes nothing, and the editor stays visible and bound.
-                    if (this.m_currClm == NEW_COL_VAR_NAME && !text.Equals(""))
+                    if (this.m_currClm == NEW_COL_VAR_NAME && !strName.Equals(""))
                     {
                         ConstomVar constomVar = new ConstomVar();
-                        constomVar = this.m_addConstomVarS.gGetConstomVarByName(text);
+                        constomVar = this.m_addConstomVarS.gGetConstomVarByName(strName);
                         if (constomVar != null)
                         {
-                            string text2 = "";
-                            if (VarIsInList(new string(constomVar.m_vcchName), this.m_nRealRow, ref text2))
+                            string strError = "";
+                            if (VarIsInList(new string(constomVar.m_vcchName), this.m_nRealRow, ref strError))
                             {
                                 // On a duplicate, focus is pulled back into the editor and the
                                 // message is shown only once. bTipsMode stays set, which blocks
@@ -1198,7 +1198,7 @@ public class winFormRecordFileManager : Form
                                 this.txtStrParamName.Focus();
                                 if (!this.bTipsMode)
                                 {
-                                    MessageBox.Show(text2);
+                                    MessageBox.Show(strError);
                                 }
                                 this.bTipsMode = true;
                                 return;
@@ -1253,12 +1253,12 @@ public class winFormRecordFileManager : Form
                     this.m_CtrlRecordDataSt.m_vcRecordDataSt.Clear();
                 }
                 int num = nCurrRow;
-                int num2 = -1;
+                int nRealRow = -1;
                 if (num >= this.mvcDFInnerVarName.Count())
                 {
                     // The working index comes from m_currRow, not from the parameter. Callers pass
                     // m_currRow, so the two are the same.
-                    num2 = this.m_currRow - this.mvcDFInnerVarName.Count();
+                    nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                 }
                 else
                 {
@@ -1273,14 +1273,14 @@ public class winFormRecordFileManager : Form
                     if (lastRow >= this.mvcDFInnerVarName.Count())
                     {
                         lastRow -= this.mvcDFInnerVarName.Count();
-                        for (int i = lastRow; i <= num2; i++)
+                        for (int i = lastRow; i <= nRealRow; i++)
                         {
-                            RecordDataSt item = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(i);
+                            RecordDataSt recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(i);
                             for (int j = 0; j < this.listView_RecordFileList.Items[i + this.mvcDFInnerVarName.Count()].SubItems.Count; j++)
                             {
                                 this.listView_RecordFileList.Items[i + this.mvcDFInnerVarName.Count()].SubItems[j].BackColor = this.m_clkRowBackColor;
                             }
-                            this.m_CtrlRecordDataSt.AddRecordDataSt(item);
+                            this.m_CtrlRecordDataSt.AddRecordDataSt(recordDataSt);
                         }
                     }
                     else
@@ -1290,20 +1290,20 @@ public class winFormRecordFileManager : Form
                 }
                 else
                 {
-                    bool flag = false;
-                    if (num2 <= this.m_RecordDataSt.m_vcRecordDataSt.Count)
+                    bool bSelected = false;
+                    if (nRealRow <= this.m_RecordDataSt.m_vcRecordDataSt.Count)
                     {
-                        var recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(num2);
-                        string text = new string(recordDataSt.m_vcchName);
+                        var recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(nRealRow);
+                        string strName = new string(recordDataSt.m_vcchName);
                         for (int k = 0; k < this.m_CtrlRecordDataSt.m_vcRecordDataSt.Count; k++)
                         {
-                            string text2 = new string(this.m_CtrlRecordDataSt.m_vcRecordDataSt[k].m_vcchName);
+                            string strSelName = new string(this.m_CtrlRecordDataSt.m_vcRecordDataSt[k].m_vcchName);
                             // A row already in the selection is removed and painted back to the
                             // normal colour. This is how Ctrl+click deselects. Without Ctrl the
                             // selection was just cleared, so every row is added.
-                            if (text2.Equals(text))
+                            if (strSelName.Equals(strName))
                             {
-                                flag = true;
+                                bSelected = true;
                                 this.m_CtrlRecordDataSt.DelRecordDataSt(recordDataSt);
                                 for (int l = 0; l < this.listView_RecordFileList.Items[nCurrRow].SubItems.Count; l++)
                                 {
@@ -1311,7 +1311,7 @@ public class winFormRecordFileManager : Form
                                 }
                             }
                         }
-                        if (!flag)
+                        if (!bSelected)
                         {
                             this.m_CtrlRecordDataSt.AddRecordDataSt(recordDataSt);
                             return true;
@@ -1333,10 +1333,10 @@ public class winFormRecordFileManager : Form
             private bool bRightCopyCtrlRecordDataSts(int nCurrRow)
             {
                 int num = nCurrRow;
-                int num2 = -1;
+                int nRealRow = -1;
                 if (num >= this.mvcDFInnerVarName.Count())
                 {
-                    num2 = this.m_currRow - this.mvcDFInnerVarName.Count();
+                    nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                 }
                 else
                 {
@@ -1348,14 +1348,14 @@ public class winFormRecordFileManager : Form
                     if (lastRow >= this.mvcDFInnerVarName.Count())
                     {
                         lastRow -= this.mvcDFInnerVarName.Count();
-                        for (int i = lastRow; i <= num2; i++)
+                        for (int i = lastRow; i <= nRealRow; i++)
                         {
-                            RecordDataSt item = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(i);
+                            RecordDataSt recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(i);
                             for (int j = 0; j < this.listView_RecordFileList.Items[i + this.mvcDFInnerVarName.Count()].SubItems.Count; j++)
                             {
                                 this.listView_RecordFileList.Items[i + this.mvcDFInnerVarName.Count()].SubItems[j].BackColor = this.m_clkRowBackColor;
                             }
-                            this.m_CtrlRecordDataSt.AddRecordDataSt(item);
+                            this.m_CtrlRecordDataSt.AddRecordDataSt(recordDataSt);
                         }
                     }
                     else
@@ -1365,20 +1365,20 @@ public class winFormRecordFileManager : Form
                 }
                 else
                 {
-                    bool flag = false;
-                    if (num2 <= this.m_RecordDataSt.m_vcRecordDataSt.Count)
+                    bool bSelected = false;
+                    if (nRealRow <= this.m_RecordDataSt.m_vcRecordDataSt.Count)
                     {
-                        var recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(num2);
-                        string text = new string(recordDataSt.m_vcchName);
+                        var recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt.ElementAt(nRealRow);
+                        string strName = new string(recordDataSt.m_vcchName);
                         for (int k = 0; k < this.m_CtrlRecordDataSt.m_vcRecordDataSt.Count; k++)
                         {
-                            string text2 = new string(this.m_CtrlRecordDataSt.m_vcRecordDataSt[k].m_vcchName);
-                            if (text2.Equals(text))
+                            string strSelName = new string(this.m_CtrlRecordDataSt.m_vcRecordDataSt[k].m_vcchName);
+                            if (strSelName.Equals(strName))
                             {
-                                flag = true;
+                                bSelected = true;
                             }
                         }
-                        if (!flag)
+                        if (!bSelected)
                         {
                             this.m_CtrlRecordDataSt.AddRecordDataSt(recordDataSt);
                             return true;
@@ -1401,14 +1401,14 @@ public class winFormRecordFileManager : Form
             /// </summary>
             private bool ClearValidVar()
             {
-                var flag = true;
+                var bRet = true;
                 var i = 0;
                 while (i < this.m_RecordDataSt.m_vcRecordDataSt.Count())
                 {
-                    var text = new string(this.m_RecordDataSt.m_vcRecordDataSt[i].m_vcchName);
+                    var strName = new string(this.m_RecordDataSt.m_vcRecordDataSt[i].m_vcchName);
                     if (this.m_RecordDataSt.m_vcRecordDataSt[i].btDataSrc == 2)
                     {
-                        if (this.m_MsgPackAddS.gGetMsgSubPackTByName(text) == null)
+                        if (this.m_MsgPackAddS.gGetMsgSubPackTByName(strName) == null)
                         {
                             this.m_RecordDataSt.m_vcRecordDataSt.RemoveAt(i);
                             this.m_bEdited = true;
@@ -1420,7 +1420,7 @@ public class winFormRecordFileManager : Form
                     }
                     else if (this.m_RecordDataSt.m_vcRecordDataSt[i].btDataSrc == 1)
                     {
-                        if (this.m_addConstomVarS.gGetConstomVarByName(text) == null)
+                        if (this.m_addConstomVarS.gGetConstomVarByName(strName) == null)
                         {
                             this.m_RecordDataSt.m_vcRecordDataSt.RemoveAt(i);
                             this.m_bEdited = true;
@@ -1435,7 +1435,7 @@ public class winFormRecordFileManager : Form
                         i++;
                     }
                 }
-                return flag;
+                return bRet;
             }
 
             /// <summary>
@@ -1504,21 +1504,21 @@ public class winFormRecordFileManager : Form
             {
                 this.listView_RecordFileList.BeginUpdate();
                 this.listView_RecordFileList.Items.Clear();
-                string text = "";
+                string strIndex = "";
                 for (int i = 0; i < this.mvcDFInnerVarName.Count; i++)
                 {
                     ListViewItem listViewItem = this.listView_RecordFileList.Items.Add("");
                     // Per-cell BackColor only takes effect when the item doesn't apply its own
                     // style to its subitems.
                     this.listView_RecordFileList.Items[i].UseItemStyleForSubItems = false;
-                    text = "";
-                    text = (i + 1).ToString();
-                    listViewItem.SubItems.Add(text);
+                    strIndex = "";
+                    strIndex = (i + 1).ToString();
+                    listViewItem.SubItems.Add(strIndex);
                     listViewItem.SubItems.Add(this.mvcDFInnerVarName[i]);
                     // Built-in comments come from the ID cast to TagID_Certain, not from the
                     // custom-variable list.
-                    string text2 = Misc.CertainVarCommentToEStr((TagID_Certain)this.mvcDFInnerVarID[i]);
-                    listViewItem.SubItems.Add(text2);
+                    string strComment = Misc.CertainVarCommentToEStr((TagID_Certain)this.mvcDFInnerVarID[i]);
+                    listViewItem.SubItems.Add(strComment);
                     this.listView_RecordFileList.Items[i].SubItems[0].BackColor = this.m_clkInnerVarBackColor;
                     this.listView_RecordFileList.Items[i].SubItems[1].BackColor = this.m_clkInnerVarBackColor;
                     this.listView_RecordFileList.Items[i].SubItems[2].BackColor = this.m_clkInnerVarBackColor;
@@ -1532,7 +1532,7 @@ public class winFormRecordFileManager : Form
                     this.listView_RecordFileList.EndUpdate();
                     return;
                 }
-                bool flag = false;
+                bool bHasSpaceRow = false;
                 for (int i = 0; i < this.m_RecordDataSt.m_vcRecordDataSt.Count; i++)
                 {
                     ListViewItem listViewItem = this.listView_RecordFileList.Items.Add("");
@@ -1540,50 +1540,50 @@ public class winFormRecordFileManager : Form
                     var recordDataSt = this.m_RecordDataSt.m_vcRecordDataSt[i];
                     if (recordDataSt.m_bSpaceRow)
                     {
-                        flag = true;
+                        bHasSpaceRow = true;
                     }
-                    text = "";
+                    strIndex = "";
                     // Entry i is numbered after the built-ins. With 8 built-ins, entry 0 shows as
                     // 9.
-                    text = (i + this.mvcDFInnerVarName.Count + 1).ToString();
-                    listViewItem.SubItems.Add(text);
-                    string text2 = "";
-                    text2 = new string(recordDataSt.m_vcchName);
-                    listViewItem.SubItems.Add(text2);
-                    string text3 = "";
+                    strIndex = (i + this.mvcDFInnerVarName.Count + 1).ToString();
+                    listViewItem.SubItems.Add(strIndex);
+                    string strName = "";
+                    strName = new string(recordDataSt.m_vcchName);
+                    listViewItem.SubItems.Add(strName);
+                    string strComment = "";
                     // A source 1 comment is looked up by name, then by stored ID, and otherwise
                     // falls back to the name itself. Source 2 gets the import comment, and any
                     // other source, placeholders included, gets an empty comment.
                     if (recordDataSt.btDataSrc == 1)
                     {
                         ConstomVar constomVar = new ConstomVar();
-                        constomVar = this.m_addConstomVarS.gGetConstomVarByName(text2);
+                        constomVar = this.m_addConstomVarS.gGetConstomVarByName(strName);
                         if (constomVar != null)
                         {
-                            text3 = new string(constomVar.m_vcchComment);
+                            strComment = new string(constomVar.m_vcchComment);
                         }
                         else
                         {
                             constomVar = this.m_addConstomVarS.gGetConstomVarByID(recordDataSt.dwVarID);
                             if (constomVar != null)
                             {
-                                text3 = new string(constomVar.m_vcchComment);
+                                strComment = new string(constomVar.m_vcchComment);
                             }
                             else
                             {
-                                text3 = text2;
+                                strComment = strName;
                             }
                         }
                     }
                     else if (recordDataSt.btDataSrc == 2)
                     {
-                        text3 = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataImportComment);
+                        strComment = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataImportComment);
                     }
-                    listViewItem.SubItems.Add(text3);
+                    listViewItem.SubItems.Add(strComment);
                 }
                 // A placeholder is appended only when no entry is marked as one. An existing
                 // placeholder keeps its place in the list.
-                if (!flag)
+                if (!bHasSpaceRow)
                 {
                     AddSpaceDataItem();
                 }
@@ -1634,28 +1634,28 @@ public class winFormRecordFileManager : Form
             /// </summary>
             public bool VarIsInList(string strName, int nRealRow, ref string strError)
             {
-                bool flag = false;
+                bool bInList = false;
                 for (int i = 0; i < this.mvcDFInnerVarName.Count(); i++)
                 {
                     string innerName = this.mvcDFInnerVarName[i];
                     if (strName.Equals(innerName))
                     {
-                        flag = true;
+                        bInList = true;
                         strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + (i + 1).ToString() + " : " + innerName + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataShowRepeat);
-                        return flag;
+                        return bInList;
                     }
                 }
                 for (int j = 0; j < this.m_RecordDataSt.m_vcRecordDataSt.Count(); j++)
                 {
-                    string text = new string(this.m_RecordDataSt.m_vcRecordDataSt[j].m_vcchName);
-                    if (strName.Equals(text) && nRealRow != j)
+                    string strEntryName = new string(this.m_RecordDataSt.m_vcRecordDataSt[j].m_vcchName);
+                    if (strName.Equals(strEntryName) && nRealRow != j)
                     {
-                        flag = true;
-                        strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + (j + 1 + this.mvcDFInnerVarName.Count()).ToString() + " : " + text + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataShowRepeat);
-                        return flag;
+                        bInList = true;
+                        strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + (j + 1 + this.mvcDFInnerVarName.Count()).ToString() + " : " + strEntryName + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataShowRepeat);
+                        return bInList;
                     }
                 }
-                return flag;
+                return bInList;
             }
 
             /// <summary>
