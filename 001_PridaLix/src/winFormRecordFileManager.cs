@@ -1252,9 +1252,8 @@ public class winFormRecordFileManager : Form
                 {
                     this.m_CtrlRecordDataSt.m_vcRecordDataSt.Clear();
                 }
-                int num = nCurrRow;
                 int nRealRow = -1;
-                if (num >= this.mvcDFInnerVarName.Count())
+                if (nCurrRow >= this.mvcDFInnerVarName.Count())
                 {
                     // The working index comes from m_currRow, not from the parameter. Callers pass
                     // m_currRow, so the two are the same.
@@ -1332,9 +1331,8 @@ public class winFormRecordFileManager : Form
             /// </summary>
             private bool bRightCopyCtrlRecordDataSts(int nCurrRow)
             {
-                int num = nCurrRow;
                 int nRealRow = -1;
-                if (num >= this.mvcDFInnerVarName.Count())
+                if (nCurrRow >= this.mvcDFInnerVarName.Count())
                 {
                     nRealRow = this.m_currRow - this.mvcDFInnerVarName.Count();
                 }
@@ -1489,8 +1487,7 @@ public class winFormRecordFileManager : Form
                 this.mvcDFInnerVarName.Clear();
                 for (int i = 0; i < this.mvcDFInnerVarID.Count; i++)
                 {
-                    string text = new string(this.m_addConstomVarS.gGetConstomVarByID(this.mvcDFInnerVarID[i]).m_vcchName);
-                    this.mvcDFInnerVarName.Add(text);
+                    this.mvcDFInnerVarName.Add(new string(this.m_addConstomVarS.gGetConstomVarByID(this.mvcDFInnerVarID[i]).m_vcchName));
                 }
             }
 
@@ -1517,8 +1514,7 @@ public class winFormRecordFileManager : Form
                     listViewItem.SubItems.Add(this.mvcDFInnerVarName[i]);
                     // Built-in comments come from the ID cast to TagID_Certain, not from the
                     // custom-variable list.
-                    string strComment = Misc.CertainVarCommentToEStr((TagID_Certain)this.mvcDFInnerVarID[i]);
-                    listViewItem.SubItems.Add(strComment);
+                    listViewItem.SubItems.Add(Misc.CertainVarCommentToEStr((TagID_Certain)this.mvcDFInnerVarID[i]));
                     this.listView_RecordFileList.Items[i].SubItems[0].BackColor = this.m_clkInnerVarBackColor;
                     this.listView_RecordFileList.Items[i].SubItems[1].BackColor = this.m_clkInnerVarBackColor;
                     this.listView_RecordFileList.Items[i].SubItems[2].BackColor = this.m_clkInnerVarBackColor;
