@@ -146,10 +146,10 @@ public class winFormRecordFileManager : Form
             /// </summary>
             private void initDynamicCtrls()
             {
-                var columnHeader = this.listView_RecordFileList.Columns[2];
+                var columnHeader = this.listView_RecordFileList.Columns[NEW_COL_VAR_NAME];
                 var nWidth = columnHeader.Width;
                 var nDoubleClickTime = 0;
-                var nOffsetX = this.listView_RecordFileList.Columns[2].Width;
+                var nOffsetX = this.listView_RecordFileList.Columns[NEW_COL_VAR_NAME].Width;
                 // The editor height is the 21-pixel row height from the image list plus 2, which
                 // gives 23.
                 var nOffsetY = imgListHight.ImageSize.Height + 2;
@@ -159,7 +159,7 @@ public class winFormRecordFileManager : Form
                 // the editor over the clicked cell, so this position only holds until the first
                 // edit.
                 nOffsetX += columnHeader.Width;
-                columnHeader = this.listView_RecordFileList.Columns[2];
+                columnHeader = this.listView_RecordFileList.Columns[NEW_COL_VAR_NAME];
                 nWidth = columnHeader.Width;
                 // Leaving the editor is what commits the typed name. There is no Enter handling,
                 // so a commit happens only when focus moves away.
@@ -233,9 +233,9 @@ public class winFormRecordFileManager : Form
                 // Menu item 0 is delete and item 1 is clear invalid. Timer_Out's context-menu code
                 // and the key shortcuts rely on this order.
                 Text = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataShowSet);
-                listView_RecordFileList.Columns[1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataIndex);
-                listView_RecordFileList.Columns[2].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataName);
-                listView_RecordFileList.Columns[3].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomComment);
+                listView_RecordFileList.Columns[NEW_COL_INDEX].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataIndex);
+                listView_RecordFileList.Columns[NEW_COL_VAR_NAME].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_RecordDataName);
+                listView_RecordFileList.Columns[NEW_COL_VAR_COMMENT].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_ConstomComment);
                 menuOnList.Items[0].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Menu_DeleteData);
                 menuOnList.Items[1].Text = multLangMng.GetLangStr(EnumLangID.BuildTest_Menu_ClearInvalid);
                 Console.WriteLine("RRLoad_End: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:fff:ffffff"));
@@ -807,7 +807,7 @@ public class winFormRecordFileManager : Form
                         // "AuxPressure_" open the inline editor. Example: "AuxPressure_3"
                         // qualifies, while "AuxPress1" matches the first 8 characters but is
                         // shorter than 12, so it does not.
-                        if (this.m_currClm == 2)
+                        if (this.m_currClm == NEW_COL_VAR_NAME)
                         {
                             ListViewItem.ListViewSubItem subCurrItem = this.listView_RecordFileList.Items[this.m_currRow].SubItems[this.m_currClm];
                             bool bAuxName = false;
@@ -854,7 +854,7 @@ public class winFormRecordFileManager : Form
                     // last row is already a placeholder, the user is told and nothing is added, so
                     // at most one placeholder sits at the end.
                     int count = this.listView_RecordFileList.Items.Count;
-                    if (this.listView_RecordFileList.Items[count - 1].SubItems[2].Text.Equals("*"))
+                    if (this.listView_RecordFileList.Items[count - 1].SubItems[NEW_COL_VAR_NAME].Text.Equals("*"))
                     {
                         MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_RTDataInsertFullRow));
                         return;
