@@ -12,8 +12,7 @@ namespace PridaLix
 			// The jump options are rebuilt from the step type on every call. Step types not listed
 			// below get an empty combo box.
 			this.listJumpTo.Clear();
-			EnumStepType dwStepType = this.m_curritemSimple.dwStepType;
-			switch (dwStepType)
+			switch (this.m_curritemSimple.dwStepType)
 			{
 			case EnumStepType.stChgCurr:
 			case EnumStepType.stDChgCurr:
@@ -56,8 +55,7 @@ namespace PridaLix
 
 		private void editJumpToItem(ListViewItem.ListViewSubItem subItem)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				// The combo box is placed over the clicked cell, nudged 1 pixel so it covers the
@@ -74,8 +72,7 @@ namespace PridaLix
 
 		private void editStepParamValueItem(ListViewItem.ListViewSubItem subItem, Color ckColor)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				this.txtStepParam.Bounds = new Rectangle(bounds.Left + 2, bounds.Top + 5, bounds.Width - 3, bounds.Height - 3);
@@ -95,7 +92,7 @@ namespace PridaLix
 
 		private void itxtStepParam_Click(object sender, EventArgs e)
 		{
-			string text = "";
+			string strVarName = "";
 			// The variable picker opens only when this click comes within uTimerOut of the moment
 			// the editor was shown. Resetting the time to 0 stops a later click from opening it
 			// again.
@@ -104,30 +101,25 @@ namespace PridaLix
 				this.u64TimeStepParam = 0UL;
 				// Each step's rows are stored from its first row's dwLineID, counted from one. So
 				// the row's entry in m_stepTCfg is at dwLineID - 1 + row.
-				StepInfoT item = this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + this.m_currRow];
-				byte b = 0;
-				this.parentForm.GetVarDBCMode(ref b);
-				winFromSelConstom winFromSelConstom = new winFromSelConstom(this.msgPackAddS, this.addConstomVarS, b, 1);
+				StepInfoT info = this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + this.m_currRow];
+				byte btDBCMode = 0;
+				this.parentForm.GetVarDBCMode(ref btDBCMode);
+				winFromSelConstom winFromSelConstom = new winFromSelConstom(this.msgPackAddS, this.addConstomVarS, btDBCMode, 1);
 				winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
 				DialogResult dialogResult = winFromSelConstom.ShowDialog();
-				bool flag = dialogResult == DialogResult.OK && !this.m_bReadOnly && winFromSelConstom.m_bSelSta;
-				if (flag)
+				if (dialogResult == DialogResult.OK && !this.m_bReadOnly && winFromSelConstom.m_bSelSta)
 				{
-					bool flag2 = !winFromSelConstom.m_bAuxVar;
-					if (flag2)
+					if (!winFromSelConstom.m_bAuxVar)
 					{
-						bool flag3 = winFromSelConstom.m_btMode == 1;
-						if (flag3)
+						if (winFromSelConstom.m_btMode == 1)
 						{
 							ConstomVar constomSel = winFromSelConstom.m_ConstomSel;
-							bool flag4 = !this.m_bReadOnly;
-							if (flag4)
+							if (!this.m_bReadOnly)
 							{
 								// The sub-item for the column may not exist yet, so it is added
 								// instead of overwritten. This assumes m_currClm is at most one
 								// past the last sub-item.
-								bool flag5 = this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm;
-								if (flag5)
+								if (this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm)
 								{
 									this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(constomSel.m_vcchName);
 								}
@@ -140,15 +132,12 @@ namespace PridaLix
 						}
 						else
 						{
-							bool flag6 = winFromSelConstom.m_btMode == 2;
-							if (flag6)
+							if (winFromSelConstom.m_btMode == 2)
 							{
 								MsgSubPackT msgSubPack = winFromSelConstom.m_MsgSubPack;
-								bool flag7 = !this.m_bReadOnly;
-								if (flag7)
+								if (!this.m_bReadOnly)
 								{
-									bool flag8 = this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm;
-									if (flag8)
+									if (this.listView_ModeArg.Items[this.m_currRow].SubItems.Count > this.m_currClm)
 									{
 										this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = new string(msgSubPack.m_vcchName);
 									}
@@ -160,29 +149,27 @@ namespace PridaLix
 								}
 							}
 						}
-						bool flag9 = !this.m_bReadOnly;
-						if (flag9)
+						if (!this.m_bReadOnly)
 						{
-							ITEM_VALUE_SINGLE item_VALUE_SINGLE = this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow];
-							ListViewItem.ListViewSubItem listViewSubItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
+							ITEM_VALUE_SINGLE clickedItem = this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow];
+							ListViewItem.ListViewSubItem subItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
 							// Only column 2 holds the control value. Picking a variable sets the
 							// value to 0 and marks it as a variable, then stores the variable's ID
 							// in dwCtlParam.
-							bool flag10 = 2 == this.m_currClm;
-							if (flag10)
+							if (2 == this.m_currClm)
 							{
-								item_VALUE_SINGLE.modeArgValue = 0.0;
-								item_VALUE_SINGLE.m_bModeArgValueSetVar = true;
+								clickedItem.modeArgValue = 0.0;
+								clickedItem.m_bModeArgValueSetVar = true;
 								// ITEM_VALUE_SINGLE is written back after it changes, so the copy
 								// is stored in the list again.
-								this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow] = item_VALUE_SINGLE;
-								item.dwCtlParam = 0U;
-								item.boCtlParamValType = true;
-								item.dwCtlParam = this.parentForm.gGetParamNameIDBywinSel(ref winFromSelConstom, ref text);
+								this.m_curritemSimple.m_ListSINGLEStep[this.m_currRow] = clickedItem;
+								info.dwCtlParam = 0U;
+								info.boCtlParamValType = true;
+								info.dwCtlParam = this.parentForm.gGetParamNameIDBywinSel(ref winFromSelConstom, ref strVarName);
 								// The editor is reopened over the cell so the picked name stays
 								// visible for editing. The early return skips the rest of the
 								// handler.
-								this.editStepParamValueItem(listViewSubItem, this.m_clkTxtBackColor);
+								this.editStepParamValueItem(subItem, this.m_clkTxtBackColor);
 								return;
 							}
 						}
@@ -190,11 +177,10 @@ namespace PridaLix
 					else
 					{
 						this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm].Text = winFromSelConstom.strAuxName;
-						ListViewItem.ListViewSubItem listViewSubItem2 = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
-						bool flag11 = 2 == this.m_currClm;
-						if (flag11)
+						ListViewItem.ListViewSubItem subItem = this.listView_ModeArg.Items[this.m_currRow].SubItems[this.m_currClm];
+						if (2 == this.m_currClm)
 						{
-							this.editStepParamValueItem(listViewSubItem2, this.m_clkTxtBackColor);
+							this.editStepParamValueItem(subItem, this.m_clkTxtBackColor);
 						}
 					}
 				}
@@ -205,11 +191,9 @@ namespace PridaLix
 		{
 			// Only column 2 is saved, and only when the row's bitMap has pos_modePara set. Other
 			// cells are left unchanged.
-			bool flag = column == 2 && (clickedItem.bitMap & bts_single_new.pos_modePara) != 0;
-			if (flag)
+			if (column == 2 && (clickedItem.bitMap & bts_single_new.pos_modePara) != 0)
 			{
-				bool visible = this.txtStepParam.Visible;
-				if (visible)
+				if (this.txtStepParam.Visible)
 				{
 					this.txtStepParam.Visible = false;
 					// Hiding the editor also clears the shared bound row, so no other row stays
@@ -218,98 +202,87 @@ namespace PridaLix
 				}
 				// For a numeric value, a unit is chosen for each unit kind: the user's unit
 				// setting when it is above 0, otherwise the row's own modeArg unit.
-				bool flag2 = Misc.IsMinusNumber(value);
-				if (flag2)
+				if (Misc.IsMinusNumber(value))
 				{
-					double num = 0.0;
-					bool flag3 = EnumUnitType.eUnit_Curr == clickedItem.modeArg;
-					if (flag3)
+					double dModeArgValue = 0.0;
+					if (EnumUnitType.eUnit_Curr == clickedItem.modeArg)
 					{
-						bool flag4 = this.mParamUnit.CurUnit > 0;
-						if (flag4)
+						if (this.mParamUnit.CurUnit > 0)
 						{
-							num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
+							dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
 						}
 						else
 						{
-							num = Misc.ChangeToValue(value, clickedItem.modeArg);
+							dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 						}
 					}
 					else
 					{
-						bool flag5 = EnumUnitType.eUnit_Volt == clickedItem.modeArg;
-						if (flag5)
+						if (EnumUnitType.eUnit_Volt == clickedItem.modeArg)
 						{
-							bool flag6 = this.mParamUnit.VolUnit > 0;
-							if (flag6)
+							if (this.mParamUnit.VolUnit > 0)
 							{
-								num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
+								dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
 							}
 							else
 							{
-								num = Misc.ChangeToValue(value, clickedItem.modeArg);
+								dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 							}
 						}
 						else
 						{
-							bool flag7 = EnumUnitType.eUnit_Cap == clickedItem.modeArg;
-							if (flag7)
+							if (EnumUnitType.eUnit_Cap == clickedItem.modeArg)
 							{
-								bool flag8 = this.mParamUnit.CapUnit > 0;
-								if (flag8)
+								if (this.mParamUnit.CapUnit > 0)
 								{
-									num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
+									dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
 								}
 								else
 								{
-									num = Misc.ChangeToValue(value, clickedItem.modeArg);
+									dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 								}
 							}
 							else
 							{
-								bool flag9 = EnumUnitType.eUnit_Power == clickedItem.modeArg;
-								if (flag9)
+								if (EnumUnitType.eUnit_Power == clickedItem.modeArg)
 								{
-									bool flag10 = this.mParamUnit.PowerUnit > 0;
-									if (flag10)
+									if (this.mParamUnit.PowerUnit > 0)
 									{
-										num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.PowerUnit);
+										dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.PowerUnit);
 									}
 									else
 									{
-										num = Misc.ChangeToValue(value, clickedItem.modeArg);
+										dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 									}
 								}
 								else
 								{
-									bool flag11 = EnumUnitType.eUnit_IR == clickedItem.modeArg;
-									if (flag11)
+									if (EnumUnitType.eUnit_IR == clickedItem.modeArg)
 									{
-										bool flag12 = this.mParamUnit.IRUnit > 0;
-										if (flag12)
+										if (this.mParamUnit.IRUnit > 0)
 										{
-											num = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.IRUnit);
+											dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.IRUnit);
 										}
 										else
 										{
-											num = Misc.ChangeToValue(value, clickedItem.modeArg);
+											dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 										}
 									}
 									else
 									{
-										num = Misc.ChangeToValue(value, clickedItem.modeArg);
+										dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
 									}
 								}
 							}
 						}
 					}
 					clickedItem.m_bModeArgValueSetVar = false;
-					clickedItem.modeArgValue = num;
+					clickedItem.modeArgValue = dModeArgValue;
 					// A typed number replaces any variable, so the value-type flag and the
 					// variable ID in the step settings are both cleared.
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].boCtlParamValType = false;
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = 0U;
-					value = num.ToString();
+					value = dModeArgValue.ToString();
 				}
 				else
 				{
@@ -317,9 +290,8 @@ namespace PridaLix
 					// means a known variable; red means an unknown name, which is then looked up
 					// with type 1.
 					this.listView_ModeArg.Items[line].UseItemStyleForSubItems = false;
-					int num2 = 0;
-					bool flag13 = this.parentForm.CheckIsVar(value, ref num2);
-					if (flag13)
+					int nVarType = 0;
+					if (this.parentForm.CheckIsVar(value, ref nVarType))
 					{
 						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Black;
 					}
@@ -327,18 +299,17 @@ namespace PridaLix
 					{
 						this.listView_ModeArg.Items[line].SubItems[column].ForeColor = Color.Red;
 						this.listView_ModeArg.Items[line].SubItems[column].Text = value;
-						num2 = 1;
+						nVarType = 1;
 					}
 					clickedItem.modeArgValue = 0.0;
 					clickedItem.m_bModeArgValueSetVar = true;
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dCtlParamValue = 0.0;
 					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].boCtlParamValType = true;
-					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = this.parentForm.gGetVarIDByVarNameType(value, num2);
+					this.m_stepTCfg[this.m_curritemSimple.m_ListSINGLEStep[0].dwLineID - 1 + line].dwCtlParam = this.parentForm.gGetVarIDByVarNameType(value, nVarType);
 				}
 				// The value flag in bitMap tracks whether the cell has text. An empty entry clears
 				// it even after the branches above have run.
-				bool flag14 = value.Length > 0;
-				if (flag14)
+				if (value.Length > 0)
 				{
 					clickedItem.bitMap |= bts_single_new.pos_modeParaValue;
 				}
@@ -351,27 +322,24 @@ namespace PridaLix
 
 		private void cmboxStepParam_DrawItem(object sender, DrawItemEventArgs e)
 		{
-			bool flag = this.cbxStepParam.Items.Count > 0;
-			if (flag)
+			if (this.cbxStepParam.Items.Count > 0)
 			{
 				// The brushes made here are disposed after each draw.
-				Brush brush = new SolidBrush(Color.White);
-				Brush brush2 = new SolidBrush(Color.Black);
-				e.Graphics.FillRectangle(brush, e.Bounds);
-				bool flag2 = e.Index >= 0;
-				if (flag2)
+				Brush backBrush = new SolidBrush(Color.White);
+				Brush foreBrush = new SolidBrush(Color.Black);
+				e.Graphics.FillRectangle(backBrush, e.Bounds);
+				if (e.Index >= 0)
 				{
-					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+					e.Graphics.DrawString(this.cbxStepParam.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
 				}
-				brush.Dispose();
-				brush2.Dispose();
+				backBrush.Dispose();
+				foreBrush.Dispose();
 			}
 		}
 
 		private void editPrtRecParamValueItem(ListViewItem.ListViewSubItem subItem, Color ckColor)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				this.txtPrtRecCond.Bounds = new Rectangle(bounds.Left + 2, bounds.Top + 5, bounds.Width - 3, bounds.Height - 3);
@@ -389,8 +357,7 @@ namespace PridaLix
 		private void getPrtRecCond()
 		{
 			this.listPrtRecParam.Clear();
-			EnumStepType dwStepType = this.m_curritemSimple.dwStepType;
-			switch (dwStepType)
+			switch (this.m_curritemSimple.dwStepType)
 			{
 			case EnumStepType.stChgCurr:
 			case EnumStepType.stDChgCurr:
@@ -416,98 +383,83 @@ namespace PridaLix
 			{
 				// Types 19, 20 and 21 are always offered for these step types. The other types
 				// depend on m_dictPrtParam, and type 34 is the chamber entry.
-				this.listPrtRecParam.Add((EnumStepTPrmPos)19);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)20);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)21);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_RcrTime);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_RcrVolt);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_RcrCurr);
 				// Each optional protection type is offered only while its m_dictPrtParam flag is
 				// false. Keys 10 to 22 are read directly, so each key must be present in the
 				// dictionary.
-				bool flag4 = !this.m_dictPrtParam[10];
-				if (flag4)
+				if (!this.m_dictPrtParam[10])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)6);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCurrUpper);
 				}
-				bool flag5 = !this.m_dictPrtParam[11];
-				if (flag5)
+				if (!this.m_dictPrtParam[11])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)7);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCurrLower);
 				}
-				bool flag6 = !this.m_dictPrtParam[12];
-				if (flag6)
+				if (!this.m_dictPrtParam[12])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)4);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltUpper);
 				}
-				bool flag7 = !this.m_dictPrtParam[13];
-				if (flag7)
+				if (!this.m_dictPrtParam[13])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)5);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltLower);
 				}
-				bool flag8 = !this.m_dictPrtParam[14];
-				if (flag8)
+				if (!this.m_dictPrtParam[14])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)8);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCapUpper);
 				}
-				bool flag9 = !this.m_dictPrtParam[15];
-				if (flag9)
+				if (!this.m_dictPrtParam[15])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)9);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtEngUpper);
 				}
-				bool flag10 = !this.m_dictPrtParam[16];
-				if (flag10)
+				if (!this.m_dictPrtParam[16])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)10);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltInspect);
 				}
-				bool flag11 = !this.m_dictPrtParam[17];
-				if (flag11)
+				if (!this.m_dictPrtParam[17])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)13);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtSingleVoltUpper);
 				}
-				bool flag12 = !this.m_dictPrtParam[18];
-				if (flag12)
+				if (!this.m_dictPrtParam[18])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)14);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtSingleVoltLower);
 				}
-				bool flag13 = !this.m_dictPrtParam[19];
-				if (flag13)
+				if (!this.m_dictPrtParam[19])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)11);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtTemptureUpper);
 				}
-				bool flag14 = !this.m_dictPrtParam[20];
-				if (flag14)
+				if (!this.m_dictPrtParam[20])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)12);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtTemptureLower);
 				}
-				bool flag15 = !this.m_dictPrtParam[21];
-				if (flag15)
+				if (!this.m_dictPrtParam[21])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)17);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtVoltDiff);
 				}
-				bool flag16 = !this.m_dictPrtParam[22];
-				if (flag16)
+				if (!this.m_dictPrtParam[22])
 				{
-					this.listPrtRecParam.Add((EnumStepTPrmPos)18);
+					this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_PrtCurrDiff);
 				}
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
 				// The same list is offered to every row, so a type already used by another row is
 				// dropped here. Only one copy is removed per other row, which is why eight
 				// ePos_ChamberParam entries are added above: one can be used up per row that holds
 				// a chamber item.
 				for (int k = 0; k < this.m_prtAndRecParams.Count; k++)
 				{
-					bool flag17 = k != this.m_currRow;
-					if (flag17)
+					if (k != this.m_currRow)
 					{
 						for (int l = 0; l < this.listPrtRecParam.Count; l++)
 						{
-							bool flag18 = this.listPrtRecParam[l] == this.m_prtAndRecParams[k].dwParamType;
-							if (flag18)
+							if (this.listPrtRecParam[l] == this.m_prtAndRecParams[k].dwParamType)
 							{
 								this.listPrtRecParam.RemoveAt(l);
 								break;
@@ -520,16 +472,14 @@ namespace PridaLix
 			// A pause step offers only one chamber entry. It is dropped if another row already
 			// uses that type.
 			case EnumStepType.stPause:
-				this.listPrtRecParam.Add((EnumStepTPrmPos)34);
+				this.listPrtRecParam.Add(EnumStepTPrmPos.ePos_ChamberParam);
 				for (int i = 0; i < this.m_prtAndRecParams.Count; i++)
 				{
-					bool flag2 = i != this.m_currRow;
-					if (flag2)
+					if (i != this.m_currRow)
 					{
 						for (int j = 0; j < this.listPrtRecParam.Count; j++)
 						{
-							bool flag3 = this.listPrtRecParam[j] == this.m_prtAndRecParams[i].dwParamType;
-							if (flag3)
+							if (this.listPrtRecParam[j] == this.m_prtAndRecParams[i].dwParamType)
 							{
 								this.listPrtRecParam.RemoveAt(j);
 								break;
@@ -540,48 +490,42 @@ namespace PridaLix
 				break;
 			}
 			this.cbxPrtRecParam.Items.Clear();
-			string text = "";
-			int num3 = 0;
-			int num4 = 0;
-			// Each ePos_ChamberParam entry asks GetChamberParam for the next chamber bit (num4)
-			// and its running count (num3). Once the count reaches 8, the loop stops, so no more
+			string strParamText = "";
+			int nChamberPos = 0;
+			int nChamberBit = 0;
+			// Each ePos_ChamberParam entry asks GetChamberParam for the next chamber bit (nChamberBit)
+			// and its running count (nChamberPos). Once the count reaches 8, the loop stops, so no more
 			// items are listed after that.
 			for (int m = 0; m < this.listPrtRecParam.Count; m++)
 			{
-				bool flag19 = this.listPrtRecParam[m] == EnumStepTPrmPos.ePos_ChamberParam;
-				if (flag19)
+				if (this.listPrtRecParam[m] == EnumStepTPrmPos.ePos_ChamberParam)
 				{
-					this.GetChamberParam(ref num4, ref num3);
-					bool flag20 = num3 == 8;
-					if (flag20)
+					this.GetChamberParam(ref nChamberBit, ref nChamberPos);
+					if (nChamberPos == 8)
 					{
 						break;
 					}
-					num3++;
+					nChamberPos++;
 				}
 				// A pause step whose only remaining option is one chamber entry is always shown
 				// with bit 128, whatever GetChamberParam returned.
-				bool flag21 = this.m_curritemSimple.dwStepType == EnumStepType.stPause && this.listPrtRecParam.Count == 1;
-				if (flag21)
+				if (this.m_curritemSimple.dwStepType == EnumStepType.stPause && this.listPrtRecParam.Count == 1)
 				{
-					num4 = 128;
+					nChamberBit = 128;
 				}
-				text = this.EnumStepTPrmPosToStr(this.listPrtRecParam[m], num4);
-				this.cbxPrtRecParam.Items.Add(text);
+				strParamText = this.EnumStepTPrmPosToStr(this.listPrtRecParam[m], nChamberBit);
+				this.cbxPrtRecParam.Items.Add(strParamText);
 				// A chamber entry is picked only when its bit matches the row's nChamberParam,
 				// because all chamber entries share one type value. That bit is then cleared from
 				// nChamberParamIndex.
-				bool flag22 = this.listPrtRecParam[m] == this.m_prtAndRecParams[this.m_currRow].dwParamType;
-				if (flag22)
+				if (this.listPrtRecParam[m] == this.m_prtAndRecParams[this.m_currRow].dwParamType)
 				{
-					bool flag23 = this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam;
-					if (flag23)
+					if (this.m_prtAndRecParams[this.m_currRow].dwParamType == EnumStepTPrmPos.ePos_ChamberParam)
 					{
-						bool flag24 = num4 == (int)this.m_prtAndRecParams[this.m_currRow].nChamberParam;
-						if (flag24)
+						if (nChamberBit == this.m_prtAndRecParams[this.m_currRow].nChamberParam)
 						{
 							this.cbxPrtRecParam.SelectedIndex = m;
-							this.nChamberParamIndex &= ~num4;
+							this.nChamberParamIndex &= ~nChamberBit;
 						}
 					}
 					else
@@ -594,8 +538,7 @@ namespace PridaLix
 
 		private void selectPrtRecCondItem(ListViewItem.ListViewSubItem subItem)
 		{
-			bool flag = subItem != null;
-			if (flag)
+			if (subItem != null)
 			{
 				Rectangle bounds = subItem.Bounds;
 				this.cbxPrtRecParam.Bounds = new Rectangle(bounds.Left + 1, bounds.Top - 1, bounds.Width - 1, bounds.Height);
@@ -716,51 +659,44 @@ namespace PridaLix
 
 		private void cmboxPrtRecParam_DrawItem(object sender, DrawItemEventArgs e)
 		{
-			bool flag = this.cbxPrtRecParam.Items.Count > 0;
-			if (flag)
+			if (this.cbxPrtRecParam.Items.Count > 0)
 			{
-				Brush brush = new SolidBrush(Color.White);
-				Brush brush2 = new SolidBrush(Color.Black);
-				e.Graphics.FillRectangle(brush, e.Bounds);
-				bool flag2 = e.Index >= 0;
-				if (flag2)
+				Brush backBrush = new SolidBrush(Color.White);
+				Brush foreBrush = new SolidBrush(Color.Black);
+				e.Graphics.FillRectangle(backBrush, e.Bounds);
+				if (e.Index >= 0)
 				{
-					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, brush2, e.Bounds);
+					e.Graphics.DrawString(this.cbxPrtRecParam.Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds);
 				}
-				brush.Dispose();
-				brush2.Dispose();
+				backBrush.Dispose();
+				foreBrush.Dispose();
 			}
 		}
 
 		private void strSavePrtRec_VALUE(int line, int column, ref string value)
 		{
-			bool flag = column == 2;
-			if (flag)
+			if (column == 2)
 			{
-				bool visible = this.txtPrtRecCond.Visible;
-				if (visible)
+				if (this.txtPrtRecCond.Visible)
 				{
 					this.txtPrtRecCond.Visible = false;
 					winFormStepOtherParam.m_btCtrlBindRow = -1;
 				}
 				// A row past the end of m_prtAndRecParams has no entry to update, so the edit is
 				// dropped once the editor box is hidden.
-				bool flag2 = line >= this.m_prtAndRecParams.Count;
-				if (flag2)
+				if (line >= this.m_prtAndRecParams.Count)
 				{
 					return;
 				}
-				bool flag3 = Misc.IsMinusNumber(value);
-				if (flag3)
+				if (Misc.IsMinusNumber(value))
 				{
-					double num = 0.0;
-					// The entry is copied into value2 and written back only at the end, because a
+					// The entry is copied into prtRecParam and written back only at the end, because a
 					// changed copy is not stored into the list by itself.
-					PrtAndRecParam value2 = this.m_prtAndRecParams[line];
+					PrtAndRecParam prtRecParam = this.m_prtAndRecParams[line];
 					switch (this.m_prtAndRecParams[line].dwParamType)
 					{
 					case EnumStepTPrmPos.ePos_RcrTime:
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Time);
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Time);
 						break;
 					case EnumStepTPrmPos.ePos_PrtVoltUpper:
 					case EnumStepTPrmPos.ePos_PrtVoltLower:
@@ -769,14 +705,13 @@ namespace PridaLix
 					case EnumStepTPrmPos.ePos_PrtSingleVoltLower:
 					case EnumStepTPrmPos.ePos_RcrVolt:
 					{
-						bool flag14 = this.mParamUnit.VolUnit > 0;
-						if (flag14)
+						if (this.mParamUnit.VolUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.VolUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 						}
 						break;
 					}
@@ -784,66 +719,61 @@ namespace PridaLix
 					case EnumStepTPrmPos.ePos_PrtCurrLower:
 					case EnumStepTPrmPos.ePos_RcrCurr:
 					{
-						bool flag13 = this.mParamUnit.CurUnit > 0;
-						if (flag13)
+						if (this.mParamUnit.CurUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CurUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
 						}
 						break;
 					}
 					case EnumStepTPrmPos.ePos_PrtCapUpper:
 					{
-						bool flag15 = this.mParamUnit.CapUnit > 0;
-						if (flag15)
+						if (this.mParamUnit.CapUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.CapUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Cap);
 						}
 						break;
 					}
 					case EnumStepTPrmPos.ePos_PrtEngUpper:
 					{
-						bool flag16 = this.mParamUnit.EngUnit > 0;
-						if (flag16)
+						if (this.mParamUnit.EngUnit > 0)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.EngUnit);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, (EnumUnitType)this.mParamUnit.EngUnit);
 						}
 						else
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Eng);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Eng);
 						}
 						break;
 					}
 					case EnumStepTPrmPos.ePos_PrtTemptureUpper:
 					case EnumStepTPrmPos.ePos_PrtTemptureLower:
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 						break;
 					case EnumStepTPrmPos.ePos_PrtVoltDiff:
 					{
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
 						// Only a positive difference sets bDefaultType; zero or a negative value
 						// leaves the flag as it was and never clears it.
-						bool flag4 = value2.dParamValue > 0.0;
-						if (flag4)
+						if (prtRecParam.dParamValue > 0.0)
 						{
-							value2.bDefaultType = true;
+							prtRecParam.bDefaultType = true;
 						}
 						break;
 					}
 					case EnumStepTPrmPos.ePos_PrtCurrDiff:
 					{
-						value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
-						bool flag18 = value2.dParamValue > 0.0;
-						if (flag18)
+						prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Curr);
+						if (prtRecParam.dParamValue > 0.0)
 						{
-							value2.bDefaultType = true;
+							prtRecParam.bDefaultType = true;
 						}
 						break;
 					}
@@ -851,59 +781,51 @@ namespace PridaLix
 					// temperature. Any other nChamberParam leaves dParamValue unchanged.
 					case EnumStepTPrmPos.ePos_ChamberParam:
 					{
-						bool flag5 = value2.nChamberParam == 1;
-						if (flag5)
+						if (prtRecParam.nChamberParam == 1)
 						{
-							value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+							prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 						}
 						else
 						{
-							bool flag6 = value2.nChamberParam == 2;
-							if (flag6)
+							if (prtRecParam.nChamberParam == 2)
 							{
-								value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+								prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 							}
 							else
 							{
-								bool flag7 = value2.nChamberParam == 4;
-								if (flag7)
+								if (prtRecParam.nChamberParam == 4)
 								{
-									value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+									prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 								}
 								else
 								{
-									bool flag8 = value2.nChamberParam == 8;
-									if (flag8)
+									if (prtRecParam.nChamberParam == 8)
 									{
-										value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+										prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 									}
 									else
 									{
-										bool flag9 = value2.nChamberParam == 16;
-										if (flag9)
+										if (prtRecParam.nChamberParam == 16)
 										{
-											value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+											prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 										}
 										else
 										{
-											bool flag10 = value2.nChamberParam == 32;
-											if (flag10)
+											if (prtRecParam.nChamberParam == 32)
 											{
-												value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
+												prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_Tempture);
 											}
 											else
 											{
-												bool flag11 = value2.nChamberParam == 64;
-												if (flag11)
+												if (prtRecParam.nChamberParam == 64)
 												{
-													value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
+													prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
 												}
 												else
 												{
-													bool flag12 = value2.nChamberParam == 128;
-													if (flag12)
+													if (prtRecParam.nChamberParam == 128)
 													{
-														value2.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
+														prtRecParam.dParamValue = Misc.ChangeToValue(value, EnumUnitType.eUnit_CycleID);
 													}
 												}
 											}
@@ -917,15 +839,14 @@ namespace PridaLix
 					}
 					// Only the unit-converted dParamValue is stored for the row; the value handed
 					// back here is taken from that converted dParamValue.
-					value = value2.dParamValue.ToString();
-					this.m_prtAndRecParams[line] = value2;
+					value = prtRecParam.dParamValue.ToString();
+					this.m_prtAndRecParams[line] = prtRecParam;
 					return;
 				}
 				// When the text is not a number, only an empty string is acted on: it removes the
 				// row's entry, so later indices in m_prtAndRecParams shift down by one. Other
 				// non-numeric text leaves the entry as it was.
-				bool flag17 = value == "";
-				if (flag17)
+				if (value == "")
 				{
 					this.m_prtAndRecParams.RemoveAt(line);
 				}
