@@ -9,8 +9,8 @@ using Xunit;
 
 namespace PridaLix.Tests
 {
-    // These run with build-and-test.sh's servers up on 127.0.0.1 (002_DownLoadFile/with-servers.sh):
-    // the SQL Server stand-in over stubs/sqlserver/seed.sql and an FTP server over 002_DownLoadFile/ftproot.
+    // These run with build-and-test.sh's servers up on 127.0.0.1 (DownLoadFile/with-servers.sh):
+    // the SQL Server stand-in over stubs/sqlserver/seed.sql and an FTP server over DownLoadFile/ftproot.
     public class DownLoadFileTests
     {
         static string NewDir()

@@ -1,6 +1,6 @@
 -- Seed of the SQL Server stand-in (tds_sqlite.py): the tables and columns that the SQL of
--- 002_DownLoadFile's CDownLoadFile names, with a few products whose files are on the test
--- FTP folder 002_DownLoadFile/ftproot. Text compares case-insensitively, as in SQL Server.
+-- DownLoadFile's CDownLoadFile names, with a few products whose files are on the test
+-- FTP folder DownLoadFile/ftproot. Text compares case-insensitively, as in SQL Server.
 CREATE TABLE BarCode (BarCode TEXT COLLATE NOCASE, ProductCode TEXT COLLATE NOCASE);
 CREATE TABLE Product_General (ProductCode TEXT COLLATE NOCASE, ProductName TEXT COLLATE NOCASE);
 CREATE TABLE Product_TestFile (ProductID TEXT COLLATE NOCASE, FilePath TEXT, FileName TEXT, testType TEXT, Inspectmethod INTEGER);

@@ -1,5 +1,5 @@
 #!/usr/bin/python3
-"""Stand-in for Microsoft SQL Server, the database that 002_DownLoadFile's SqlHelper reads.
+"""Stand-in for Microsoft SQL Server, the database that DownLoadFile's SqlHelper reads.
 
 A small TDS 7.4 endpoint on 127.0.0.1 (port 1433, or the first argument) for Mono's
 System.Data.SqlClient: it answers PRELOGIN (encryption not supported), takes any LOGIN7, and runs
