@@ -58,9 +58,9 @@ namespace PridaLix
 					{
 						// A disabled slot is zeroed so that stale values cannot reach the saved
 						// profile. This happens even if a later slot then fails.
-						for (int j = 0; j < 5; j++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_CVVoltSpeedSetting1[j] = 0.0;
+							m_ProfProtectParam.dTelletia_CVVoltSpeedSetting1[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bCVVSpeedSetting2)
@@ -75,9 +75,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ChgVoltSpeed) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int k = 0; k < 5; k++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_CVVoltSpeedSetting2[k] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_CVVoltSpeedSetting2[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -96,9 +96,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int l = 0; l < 5; l++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_CVVoltSpeedSetting2[l] = 0.0;
+							m_ProfProtectParam.dTelletia_CVVoltSpeedSetting2[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bCVVSpeedSetting3)
@@ -116,9 +116,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ChgVoltSpeed) + "2: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int m = 0; m < 5; m++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_CVVoltSpeedSetting3[m] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_CVVoltSpeedSetting3[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -137,9 +137,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int n = 0; n < 5; n++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_CVVoltSpeedSetting3[n] = 0.0;
+							m_ProfProtectParam.dTelletia_CVVoltSpeedSetting3[i] = 0.0;
 						}
 					}
 				}
@@ -150,16 +150,16 @@ namespace PridaLix
 						// This branch keeps its own flag, so result is untouched by the capacity
 						// slot 1 check. Slots 2 and 3 below reset result to true before they use
 						// it.
-						bool flag = true;
-						for (int num = 0; num < 5; num++)
+						bool bAllPositive = true;
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_CVCapSpeedSetting1[num] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_CVCapSpeedSetting1[i] <= 0.0)
 							{
-								flag = false;
+								bAllPositive = false;
 								break;
 							}
 						}
-						if (!flag)
+						if (!bAllPositive)
 						{
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ChgVoltSpeed) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
@@ -175,9 +175,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num2 = 0; num2 < 5; num2++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_CVCapSpeedSetting1[num2] = 0.0;
+							m_ProfProtectParam.dTelletia_CVCapSpeedSetting1[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bCVCapSpeedSetting2)
@@ -188,9 +188,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ChgVoltSpeed) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int num3 = 0; num3 < 5; num3++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_CVCapSpeedSetting2[num3] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_CVCapSpeedSetting2[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -209,9 +209,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num4 = 0; num4 < 5; num4++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_CVCapSpeedSetting2[num4] = 0.0;
+							m_ProfProtectParam.dTelletia_CVCapSpeedSetting2[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bCVCapSpeedSetting3)
@@ -227,9 +227,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_ChgVoltSpeed) + "2: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int num5 = 0; num5 < 5; num5++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_CVCapSpeedSetting3[num5] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_CVCapSpeedSetting3[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -248,9 +248,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num6 = 0; num6 < 5; num6++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_CVCapSpeedSetting3[num6] = 0.0;
+							m_ProfProtectParam.dTelletia_CVCapSpeedSetting3[i] = 0.0;
 						}
 					}
 				}
@@ -281,9 +281,9 @@ namespace PridaLix
 					result = true;
 					// All three band values must be positive; after that, element 0 must be
 					// strictly below element 1.
-					for (int num7 = 0; num7 < 3; num7++)
+					for (int i = 0; i < 3; i++)
 					{
-						if (m_ProfProtectParam.dTelletia_CCVolBiasSetting1[num7] <= 0.0)
+						if (m_ProfProtectParam.dTelletia_CCVolBiasSetting1[i] <= 0.0)
 						{
 							result = false;
 							break;
@@ -304,9 +304,9 @@ namespace PridaLix
 				}
 				else
 				{
-					for (int num8 = 0; num8 < 3; num8++)
+					for (int i = 0; i < 3; i++)
 					{
-						m_ProfProtectParam.dTelletia_CCVolBiasSetting1[num8] = 0.0;
+						m_ProfProtectParam.dTelletia_CCVolBiasSetting1[i] = 0.0;
 					}
 				}
 				if (m_ProfProtectParam.bCCVBiasSetting2)
@@ -319,9 +319,9 @@ namespace PridaLix
 						MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_VoltFlucDevi) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 						return false;
 					}
-					for (int num9 = 0; num9 < 3; num9++)
+					for (int i = 0; i < 3; i++)
 					{
-						if (m_ProfProtectParam.dTelletia_CCVolBiasSetting2[num9] <= 0.0)
+						if (m_ProfProtectParam.dTelletia_CCVolBiasSetting2[i] <= 0.0)
 						{
 							result = false;
 							break;
@@ -340,9 +340,9 @@ namespace PridaLix
 				}
 				else
 				{
-					for (int num10 = 0; num10 < 3; num10++)
+					for (int i = 0; i < 3; i++)
 					{
-						m_ProfProtectParam.dTelletia_CCVolBiasSetting2[num10] = 0.0;
+						m_ProfProtectParam.dTelletia_CCVolBiasSetting2[i] = 0.0;
 					}
 				}
 				if (m_ProfProtectParam.bCCVBiasSetting3)
@@ -358,9 +358,9 @@ namespace PridaLix
 						MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_VoltFlucDevi) + "2: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 						return false;
 					}
-					for (int num11 = 0; num11 < 3; num11++)
+					for (int i = 0; i < 3; i++)
 					{
-						if (m_ProfProtectParam.dTelletia_CCVolBiasSetting3[num11] <= 0.0)
+						if (m_ProfProtectParam.dTelletia_CCVolBiasSetting3[i] <= 0.0)
 						{
 							result = false;
 							break;
@@ -379,9 +379,9 @@ namespace PridaLix
 				}
 				else
 				{
-					for (int num12 = 0; num12 < 3; num12++)
+					for (int i = 0; i < 3; i++)
 					{
-						m_ProfProtectParam.dTelletia_CCVolBiasSetting3[num12] = 0.0;
+						m_ProfProtectParam.dTelletia_CCVolBiasSetting3[i] = 0.0;
 					}
 				}
 			}
@@ -408,9 +408,9 @@ namespace PridaLix
 				if (m_ProfProtectParam.bCurBiasSetting1)
 				{
 					result = true;
-					for (int num13 = 0; num13 < 3; num13++)
+					for (int i = 0; i < 3; i++)
 					{
-						if (m_ProfProtectParam.dTelletia_PrtCurrBias1[num13] <= 0.0)
+						if (m_ProfProtectParam.dTelletia_PrtCurrBias1[i] <= 0.0)
 						{
 							result = false;
 							break;
@@ -430,9 +430,9 @@ namespace PridaLix
 				}
 				else
 				{
-					for (int num14 = 0; num14 < 3; num14++)
+					for (int i = 0; i < 3; i++)
 					{
-						m_ProfProtectParam.dTelletia_PrtCurrBias1[num14] = 0.0;
+						m_ProfProtectParam.dTelletia_PrtCurrBias1[i] = 0.0;
 					}
 				}
 				if (m_ProfProtectParam.bCurBiasSetting2)
@@ -443,9 +443,9 @@ namespace PridaLix
 						MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_CurrFlucDevi) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 						return false;
 					}
-					for (int num15 = 0; num15 < 3; num15++)
+					for (int i = 0; i < 3; i++)
 					{
-						if (m_ProfProtectParam.dTelletia_PrtCurrBias2[num15] <= 0.0)
+						if (m_ProfProtectParam.dTelletia_PrtCurrBias2[i] <= 0.0)
 						{
 							result = false;
 							break;
@@ -464,9 +464,9 @@ namespace PridaLix
 				}
 				else
 				{
-					for (int num16 = 0; num16 < 3; num16++)
+					for (int i = 0; i < 3; i++)
 					{
-						m_ProfProtectParam.dTelletia_PrtCurrBias2[num16] = 0.0;
+						m_ProfProtectParam.dTelletia_PrtCurrBias2[i] = 0.0;
 					}
 				}
 				if (m_ProfProtectParam.bCurBiasSetting3)
@@ -482,9 +482,9 @@ namespace PridaLix
 						MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_CurrFlucDevi) + "2: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 						return false;
 					}
-					for (int num17 = 0; num17 < 3; num17++)
+					for (int i = 0; i < 3; i++)
 					{
-						if (m_ProfProtectParam.dTelletia_PrtCurrBias3[num17] <= 0.0)
+						if (m_ProfProtectParam.dTelletia_PrtCurrBias3[i] <= 0.0)
 						{
 							result = false;
 							break;
@@ -503,9 +503,9 @@ namespace PridaLix
 				}
 				else
 				{
-					for (int num18 = 0; num18 < 3; num18++)
+					for (int i = 0; i < 3; i++)
 					{
-						m_ProfProtectParam.dTelletia_PrtCurrBias3[num18] = 0.0;
+						m_ProfProtectParam.dTelletia_PrtCurrBias3[i] = 0.0;
 					}
 				}
 			}
@@ -553,9 +553,9 @@ namespace PridaLix
 					if (m_ProfProtectParam.bDCVVDescendSetting1)
 					{
 						result = true;
-						for (int num19 = 0; num19 < 5; num19++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_DCVVoltDescendSetting1[num19] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_DCVVoltDescendSetting1[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -577,9 +577,9 @@ namespace PridaLix
 					else
 					{
 						// A disabled descent slot is zeroed before the next slot is examined.
-						for (int num20 = 0; num20 < 5; num20++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_DCVVoltDescendSetting1[num20] = 0.0;
+							m_ProfProtectParam.dTelletia_DCVVoltDescendSetting1[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bDCVVDescendSetting2)
@@ -592,9 +592,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DCCDecSpeed) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int num21 = 0; num21 < 5; num21++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_DCVVoltDescendSetting2[num21] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_DCVVoltDescendSetting2[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -613,9 +613,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num22 = 0; num22 < 5; num22++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_DCVVoltDescendSetting2[num22] = 0.0;
+							m_ProfProtectParam.dTelletia_DCVVoltDescendSetting2[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bDCVVDescendSetting3)
@@ -632,9 +632,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DCCDecSpeed) + "2: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int num23 = 0; num23 < 5; num23++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_DCVVoltDescendSetting3[num23] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_DCVVoltDescendSetting3[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -653,9 +653,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num24 = 0; num24 < 5; num24++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_DCVVoltDescendSetting3[num24] = 0.0;
+							m_ProfProtectParam.dTelletia_DCVVoltDescendSetting3[i] = 0.0;
 						}
 					}
 				}
@@ -665,16 +665,16 @@ namespace PridaLix
 					{
 						// This uses a separate flag like the charge capacity branch, so result is
 						// untouched by capacity slot 1.
-						bool flag2 = true;
-						for (int num25 = 0; num25 < 5; num25++)
+						bool bAllPositive = true;
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_DCVCapDescendSetting1[num25] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_DCVCapDescendSetting1[i] <= 0.0)
 							{
-								flag2 = false;
+								bAllPositive = false;
 								break;
 							}
 						}
-						if (!flag2)
+						if (!bAllPositive)
 						{
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DCCDecSpeed) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
@@ -689,9 +689,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num26 = 0; num26 < 5; num26++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_DCVCapDescendSetting1[num26] = 0.0;
+							m_ProfProtectParam.dTelletia_DCVCapDescendSetting1[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bDCVCapDescendSetting2)
@@ -703,9 +703,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DCCDecSpeed) + "1: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int num27 = 0; num27 < 5; num27++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_DCVCapDescendSetting2[num27] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_DCVCapDescendSetting2[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -724,9 +724,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num28 = 0; num28 < 5; num28++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_DCVCapDescendSetting2[num28] = 0.0;
+							m_ProfProtectParam.dTelletia_DCVCapDescendSetting2[i] = 0.0;
 						}
 					}
 					if (m_ProfProtectParam.bDCVCapDescendSetting3)
@@ -743,9 +743,9 @@ namespace PridaLix
 							MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_DCCDecSpeed) + "2: " + multLangMng.GetLangStr(EnumLangID.Include_StepDF_NotLessEqualZero));
 							return false;
 						}
-						for (int num29 = 0; num29 < 5; num29++)
+						for (int i = 0; i < 5; i++)
 						{
-							if (m_ProfProtectParam.dTelletia_DCVCapDescendSetting3[num29] <= 0.0)
+							if (m_ProfProtectParam.dTelletia_DCVCapDescendSetting3[i] <= 0.0)
 							{
 								result = false;
 								break;
@@ -764,9 +764,9 @@ namespace PridaLix
 					}
 					else
 					{
-						for (int num30 = 0; num30 < 5; num30++)
+						for (int i = 0; i < 5; i++)
 						{
-							m_ProfProtectParam.dTelletia_DCVCapDescendSetting3[num30] = 0.0;
+							m_ProfProtectParam.dTelletia_DCVCapDescendSetting3[i] = 0.0;
 						}
 					}
 				}
