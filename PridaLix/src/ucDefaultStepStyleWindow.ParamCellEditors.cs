@@ -85,9 +85,9 @@ namespace PridaLix
                 {
                     return;
                 }
-                // t records the unit chosen for column 3: 0 keeps modeArg unchanged, 1 means
+                // btUnit records the unit chosen for column 3: 0 keeps modeArg unchanged, 1 means
                 // current, 2 static rate and 3 dynamic rate.
-                byte t = 0;
+                byte btUnit = 0;
                 if (column == 3)
                 {
                     switch (clickedItem.dwStepType)
@@ -98,58 +98,58 @@ namespace PridaLix
                         case EnumStepType.stCCDischarge:
                             // Current is the default before modeArg is checked. Any other modeArg
                             // on these step types is therefore treated as current.
-                            t = 1;
+                            btUnit = 1;
                             if (clickedItem.modeArg == EnumUnitType.eUnit_Curr)
                             {
-                                t = 1;
+                                btUnit = 1;
                             }
                             else if (clickedItem.modeArg == EnumUnitType.eUnit_RateStatic)
                             {
-                                t = 2;
+                                btUnit = 2;
                             }
                             else if (clickedItem.modeArg == EnumUnitType.eUnit_RateDynamic)
                             {
-                                t = 3;
+                                btUnit = 3;
                             }
                             // The rate check boxes override the unit stored on the step. The
                             // static box is tested first, so it wins if both are checked. With
                             // neither checked, the unit falls back to current. m_strEditUnit is
                             // updated only when the chosen unit differs from the stored one.
-                            if (this.cBoxRateStatic.Checked && (t != 2))
+                            if (this.cBoxRateStatic.Checked && (btUnit != 2))
                             {
-                                t = 2;
+                                btUnit = 2;
                                 this.m_strEditUnit = Misc.UnitStrWithTag(EnumUnitType.eUnit_RateStatic);
                             }
-                            else if (((!this.cBoxRateStatic.Checked && !this.CBoxRateDynamic.Checked) && (t != 1)))
+                            else if (((!this.cBoxRateStatic.Checked && !this.CBoxRateDynamic.Checked) && (btUnit != 1)))
                             {
-                                t = 1;
+                                btUnit = 1;
                                 this.m_strEditUnit = Misc.UnitStrWithTag(EnumUnitType.eUnit_Curr);
                             }
-                            else if (this.CBoxRateDynamic.Checked && (t != 3))
+                            else if (this.CBoxRateDynamic.Checked && (btUnit != 3))
                             {
-                                t = 3;
+                                btUnit = 3;
                                 this.m_strEditUnit = Misc.UnitStrWithTag(EnumUnitType.eUnit_RateDynamic);
                             }
                             break;
 
                         default:
-                            t = 0;
+                            btUnit = 0;
                             break;
                     }
                 }
-                // modeArg is rewritten from t only after the check boxes have been applied. This
+                // modeArg is rewritten from btUnit only after the check boxes have been applied. This
                 // way the conversion below uses the unit the user picked.
-                if (t > 0)
+                if (btUnit > 0)
                 {
-                    if (t == 1)
+                    if (btUnit == 1)
                     {
                         clickedItem.modeArg = EnumUnitType.eUnit_Curr;
                     }
-                    else if (t == 2)
+                    else if (btUnit == 2)
                     {
                         clickedItem.modeArg = EnumUnitType.eUnit_RateStatic;
                     }
-                    else if (t == 3)
+                    else if (btUnit == 3)
                     {
                         clickedItem.modeArg = EnumUnitType.eUnit_RateDynamic;
                     }
@@ -159,12 +159,12 @@ namespace PridaLix
                 // bitMap flag below can change.
                 if (Misc.IsMinusNumber(value))
                 {
-                    double num2 = 0.0;
+                    double dModeArgValue = 0.0;
                     // Cycle steps are converted directly with Convert.ToSingle and use no unit, so
                     // the unit settings do not apply to them.
                     if (EnumStepType.stCycle == clickedItem.dwStepType)
                     {
-                        num2 = Convert.ToSingle(value);
+                        dModeArgValue = Convert.ToSingle(value);
                     }
                     else if (EnumUnitType.eUnit_Curr == clickedItem.modeArg)
                     {
@@ -174,22 +174,22 @@ namespace PridaLix
                         // internal resistance.
                         if (mParamUnit.CurUnit > 0)
                         {
-                            num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CurUnit);
+                            dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CurUnit);
                         }
                         else
                         {
-                            num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Volt == clickedItem.modeArg)
                     {
                         if (mParamUnit.VolUnit > 0)
                         {
-                            num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.VolUnit);
+                            dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.VolUnit);
                         }
                         else
                         {
-                            num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Cap != clickedItem.modeArg)
@@ -198,47 +198,47 @@ namespace PridaLix
                         {
                             if (mParamUnit.PowerUnit > 0)
                             {
-                                num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.PowerUnit);
+                                dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.PowerUnit);
                             }
                             else
                             {
-                                num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
+                                dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
                             }
                         }
                         else if (EnumUnitType.eUnit_IR == clickedItem.modeArg)
                         {
                             if (mParamUnit.IRUnit > 0)
                             {
-                                num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.IRUnit);
+                                dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.IRUnit);
                             }
                             else
                             {
-                                num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
+                                dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
                             }
                         }
                         else
                         {
-                            num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
                         }
                     }
                     else if (mParamUnit.CapUnit > 0)
                     {
-                        num2 = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CapUnit);
+                        dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CapUnit);
                     }
                     else
                     {
-                        num2 = Misc.ChangeToValue(value, clickedItem.modeArg);
+                        dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
                     }
                     // Storing a literal value clears the variable marker on the item, and clears
                     // the matching variable type and index in m_stepTCfg. This keeps the two
                     // stores from disagreeing about the value's source.
                     clickedItem.m_bModeArgValueSetVar = false;
-                    clickedItem.modeArgValue = num2;
+                    clickedItem.modeArgValue = dModeArgValue;
                     this.m_stepTCfg[line - 1].boCtlParamValType = false;
                     this.m_stepTCfg[line - 1].dwCtlParam = 0;
                     // The text is replaced with the converted number. The caller therefore
                     // displays the value as it was stored, not as it was typed.
-                    value = num2.ToString();
+                    value = dModeArgValue.ToString();
                 }
                 // Any non-empty text marks pos_modeParaValue as present. Clearing the text never
                 // removes the flag.
@@ -365,100 +365,100 @@ namespace PridaLix
             this.CpnRecordParam.textBox1.Text = "";
             this.CpnRecordParam.textBox2.Text = "";
             this.CpnRecordParam.textBox3.Text = "";
-            string str = "";
-            int num = stritemText.IndexOf('T');
+            string strPart = "";
+            int index = stritemText.IndexOf('T');
             // Each block cuts the text at its first ';' and continues with the remainder. The
             // blocks must therefore run in T, V, C order. A missing marker leaves its box empty
             // and does not consume any text.
-            if (num != -1)
+            if (index != -1)
             {
-                num = stritemText.IndexOf(';');
-                if (num != -1)
+                index = stritemText.IndexOf(';');
+                if (index != -1)
                 {
-                    str = stritemText.Substring(0, num + 1);
-                    stritemText = stritemText.Substring(num + 1);
-                    num = str.IndexOf(':');
-                    if (num != -1)
+                    strPart = stritemText.Substring(0, index + 1);
+                    stritemText = stritemText.Substring(index + 1);
+                    index = strPart.IndexOf(':');
+                    if (index != -1)
                     {
-                        str = str.Substring(num + 1);
-                        num = str.IndexOf('S');
-                        if (num != -1)
+                        strPart = strPart.Substring(index + 1);
+                        index = strPart.IndexOf('S');
+                        if (index != -1)
                         {
-                            str = str.Substring(0, num);
-                            this.CpnRecordParam.textBox1.Text = str;
+                            strPart = strPart.Substring(0, index);
+                            this.CpnRecordParam.textBox1.Text = strPart;
                         }
                     }
                 }
             }
-            num = stritemText.IndexOf('V');
-            if (num != -1)
+            index = stritemText.IndexOf('V');
+            if (index != -1)
             {
-                num = stritemText.IndexOf(';');
-                if (num != -1)
+                index = stritemText.IndexOf(';');
+                if (index != -1)
                 {
-                    str = stritemText.Substring(0, num + 1);
-                    stritemText = stritemText.Substring(num + 1);
-                    num = str.IndexOf(':');
-                    if (num != -1)
+                    strPart = stritemText.Substring(0, index + 1);
+                    stritemText = stritemText.Substring(index + 1);
+                    index = strPart.IndexOf(':');
+                    if (index != -1)
                     {
-                        str = str.Substring(num + 1);
+                        strPart = strPart.Substring(index + 1);
                         // A unit prefix ends the number before the base unit does. For example,
                         // "5mV" gives "5" by cutting at 'm', not at 'V'.
-                        num = str.IndexOf('m');
-                        if (num == -1)
+                        index = strPart.IndexOf('m');
+                        if (index == -1)
                         {
-                            num = str.IndexOf('V');
-                            if (num != -1)
+                            index = strPart.IndexOf('V');
+                            if (index != -1)
                             {
-                                str = str.Substring(0, num);
-                                this.CpnRecordParam.textBox2.Text = str;
+                                strPart = strPart.Substring(0, index);
+                                this.CpnRecordParam.textBox2.Text = strPart;
                             }
                         }
                         else
                         {
-                            str = str.Substring(0, num);
-                            this.CpnRecordParam.textBox2.Text = str;
+                            strPart = strPart.Substring(0, index);
+                            this.CpnRecordParam.textBox2.Text = strPart;
                         }
                     }
                 }
             }
-            num = stritemText.IndexOf('C');
-            if (num != -1)
+            index = stritemText.IndexOf('C');
+            if (index != -1)
             {
-                num = stritemText.IndexOf(';');
-                if (num != -1)
+                index = stritemText.IndexOf(';');
+                if (index != -1)
                 {
-                    str = stritemText.Substring(0, num + 1);
-                    stritemText = stritemText.Substring(num + 1);
-                    num = str.IndexOf(':');
-                    if (num != -1)
+                    strPart = stritemText.Substring(0, index + 1);
+                    stritemText = stritemText.Substring(index + 1);
+                    index = strPart.IndexOf(':');
+                    if (index != -1)
                     {
-                        str = str.Substring(num + 1);
-                        num = str.IndexOf('m');
-                        if (num == -1)
+                        strPart = strPart.Substring(index + 1);
+                        index = strPart.IndexOf('m');
+                        if (index == -1)
                         {
                             // For current, 'm' is tried first, then 'μ', then 'A'. For example,
                             // "3μA" gives "3".
-                            num = str.IndexOf('μ');
-                            if (num == -1)
+                            index = strPart.IndexOf('μ');
+                            if (index == -1)
                             {
-                                num = str.IndexOf('A');
-                                if (num != -1)
+                                index = strPart.IndexOf('A');
+                                if (index != -1)
                                 {
-                                    str = str.Substring(0, num);
-                                    this.CpnRecordParam.textBox3.Text = str;
+                                    strPart = strPart.Substring(0, index);
+                                    this.CpnRecordParam.textBox3.Text = strPart;
                                 }
                             }
                             else
                             {
-                                str = str.Substring(0, num);
-                                this.CpnRecordParam.textBox3.Text = str;
+                                strPart = strPart.Substring(0, index);
+                                this.CpnRecordParam.textBox3.Text = strPart;
                             }
                         }
                         else
                         {
-                            str = str.Substring(0, num);
-                            this.CpnRecordParam.textBox3.Text = str;
+                            strPart = strPart.Substring(0, index);
+                            this.CpnRecordParam.textBox3.Text = strPart;
                         }
                     }
                 }
@@ -490,9 +490,9 @@ namespace PridaLix
             {
                 if ("" != valueV)
                 {
-                    bool flag = Misc.IsNumber(valueV);
+                    bool bRet = Misc.IsNumber(valueV);
                     this.m_bStepFileEdit = true;
-                    if (flag)
+                    if (bRet)
                     {
                         clickedStepInfo.dwRcrVolt = 0;
                         clickedStepInfo.boRcrVoltType = false;
@@ -524,9 +524,9 @@ namespace PridaLix
                 }
                 if ("" != valueC)
                 {
-                    bool flag2 = Misc.IsNumber(valueC);
+                    bool bRet = Misc.IsNumber(valueC);
                     this.m_bStepFileEdit = true;
-                    if (flag2)
+                    if (bRet)
                     {
                         clickedStepInfo.dwRcrCurr = 0;
                         clickedStepInfo.boRcrCurrType = false;
@@ -568,9 +568,9 @@ namespace PridaLix
                 }
                 else
                 {
-                    bool flag3 = Misc.IsNumber(valueT);
+                    bool bRet = Misc.IsNumber(valueT);
                     this.m_bStepFileEdit = true;
-                    if (flag3)
+                    if (bRet)
                     {
                         clickedStepInfo.dwRcrTime = 0;
                         clickedStepInfo.boRcrTimeType = false;
@@ -771,17 +771,17 @@ namespace PridaLix
             }
             else
             {
-                bool flag = false;
+                bool bProtect = false;
                 switch (column)
                 {
                     case 0x15:
                         if ("" != valueNum)
                         {
-                            bool flag2 = Misc.IsNumber(valueNum);
+                            bool bRet = Misc.IsNumber(valueNum);
                             this.m_bStepFileEdit = true;
-                            if (flag2)
+                            if (bRet)
                             {
-                                flag = true;
+                                bProtect = true;
                                 clickedStepInfo.mProfPrtParam.dTelletia_PrtVolAbs = Misc.ChangeToValue(valueNum, EnumUnitType.eUnit_Volt);
                             }
                             else
@@ -795,11 +795,11 @@ namespace PridaLix
                         }
                         if ("" != valuePer)
                         {
-                            bool flag3 = Misc.IsNumber(valuePer);
+                            bool bRet = Misc.IsNumber(valuePer);
                             this.m_bStepFileEdit = true;
-                            if (flag3)
+                            if (bRet)
                             {
-                                flag = true;
+                                bProtect = true;
                                 clickedStepInfo.mProfPrtParam.dTelletia_PrtVolPerCentage = Misc.ChangeToValue(valuePer, EnumUnitType.eUnit_Volt);
                             }
                             else
@@ -813,7 +813,7 @@ namespace PridaLix
                         }
                         // m_bStepFileEdit is set when the protect flag changes state, in either
                         // direction.
-                        if (flag)
+                        if (bProtect)
                         {
                             if (!clickedStepInfo.mProfPrtParam.bTelletia_PrtVolProtect)
                             {
@@ -832,11 +832,11 @@ namespace PridaLix
                     case 0x16:
                         if ("" != valueNum)
                         {
-                            bool flag4 = Misc.IsNumber(valueNum);
+                            bool bRet = Misc.IsNumber(valueNum);
                             this.m_bStepFileEdit = true;
-                            if (flag4)
+                            if (bRet)
                             {
-                                flag = true;
+                                bProtect = true;
                                 clickedStepInfo.mProfPrtParam.dTelletia_CCPrtCurAbs = Misc.ChangeToValue(valueNum, EnumUnitType.eUnit_Curr);
                             }
                             else
@@ -850,11 +850,11 @@ namespace PridaLix
                         }
                         if ("" != valuePer)
                         {
-                            bool flag5 = Misc.IsNumber(valuePer);
+                            bool bRet = Misc.IsNumber(valuePer);
                             this.m_bStepFileEdit = true;
-                            if (flag5)
+                            if (bRet)
                             {
-                                flag = true;
+                                bProtect = true;
                                 clickedStepInfo.mProfPrtParam.dTelletia_CCPrtCurPerCentage = Misc.ChangeToValue(valuePer, EnumUnitType.eUnit_Curr);
                             }
                             else
@@ -866,7 +866,7 @@ namespace PridaLix
                         {
                             clickedStepInfo.mProfPrtParam.dTelletia_CCPrtCurPerCentage = 0.0;
                         }
-                        if (flag)
+                        if (bProtect)
                         {
                             if (!clickedStepInfo.mProfPrtParam.bTelletia_CCPrtCurProtect)
                             {
