@@ -181,25 +181,25 @@ namespace PridaLix
                 label_VoltLowerUnit.Text = "V";
             }
 
-            string tmp1 = "";
-            string tmp2 = "";
+            string strVoltUpper = "";
+            string strVoltLower = "";
             if (mParamUnit.VolUnit > 0)
             {
-                tmp1 = Misc.ChangeToString(m_stCV.fVoltUpper, (EnumUnitType)(uint)(mParamUnit.VolUnit));
-                tmp2 = Misc.ChangeToString(m_stCV.fVoltLower, (EnumUnitType)(uint)(mParamUnit.VolUnit));
+                strVoltUpper = Misc.ChangeToString(m_stCV.fVoltUpper, (EnumUnitType)(uint)(mParamUnit.VolUnit));
+                strVoltLower = Misc.ChangeToString(m_stCV.fVoltLower, (EnumUnitType)(uint)(mParamUnit.VolUnit));
             }
             else
             {
-                tmp1 = Misc.ChangeToString(m_stCV.fVoltUpper, EnumUnitType.eUnit_Volt);
-                tmp2 = Misc.ChangeToString(m_stCV.fVoltLower, EnumUnitType.eUnit_Volt);
+                strVoltUpper = Misc.ChangeToString(m_stCV.fVoltUpper, EnumUnitType.eUnit_Volt);
+                strVoltLower = Misc.ChangeToString(m_stCV.fVoltLower, EnumUnitType.eUnit_Volt);
             }
             // TrimFloatStr takes the string by reference and also returns it; the returned text is
             // what the boxes show.
-            tmp1 = Misc.TrimFloatStr(ref tmp1);
-            tmp2 = Misc.TrimFloatStr(ref tmp2);
+            strVoltUpper = Misc.TrimFloatStr(ref strVoltUpper);
+            strVoltLower = Misc.TrimFloatStr(ref strVoltLower);
 
-            itextVoltUpper.Text = tmp1;
-            itextVoltLower.Text = tmp2;
+            itextVoltUpper.Text = strVoltUpper;
+            itextVoltLower.Text = strVoltLower;
             // Writes the blank background file that DrawWave loads when there are no preview
             // points, so it has to exist before any redraw.
             SetBkImage();
@@ -359,39 +359,39 @@ namespace PridaLix
                         // to the end of the previous one at the same x.
                         if (m_stCV.uDirection > 0)
                         {
-                            WaveMsg_T item4 = new WaveMsg_T(0);
-                            item4.NumSwgK = m_stCV.fVoltUpper;
-                            item4.time = 0uL;
-                            item4.bValid = true;
-                            m_VecWaveMsg.Add(item4);
-                            WaveMsg_T item5 = new WaveMsg_T(0);
-                            item5.NumSwgK = m_stCV.fVoltLower;
-                            item5.time = uTime;
-                            item5.bValid = true;
-                            m_VecWaveMsg.Add(item5);
-                            WaveMsg_T item6 = new WaveMsg_T(0);
-                            item6.NumSwgK = m_stCV.fVoltUpper;
-                            item6.time = uTime;
-                            item6.bValid = true;
-                            m_VecWaveMsg.Add(item6);
+                            WaveMsg_T startMsg = new WaveMsg_T(0);
+                            startMsg.NumSwgK = m_stCV.fVoltUpper;
+                            startMsg.time = 0uL;
+                            startMsg.bValid = true;
+                            m_VecWaveMsg.Add(startMsg);
+                            WaveMsg_T turnMsg = new WaveMsg_T(0);
+                            turnMsg.NumSwgK = m_stCV.fVoltLower;
+                            turnMsg.time = uTime;
+                            turnMsg.bValid = true;
+                            m_VecWaveMsg.Add(turnMsg);
+                            WaveMsg_T backMsg = new WaveMsg_T(0);
+                            backMsg.NumSwgK = m_stCV.fVoltUpper;
+                            backMsg.time = uTime;
+                            backMsg.bValid = true;
+                            m_VecWaveMsg.Add(backMsg);
                         }
                         else
                         {
-                            WaveMsg_T item = new WaveMsg_T(0);
-                            item.NumSwgK = m_stCV.fVoltLower;
-                            item.time = 0uL;
-                            item.bValid = true;
-                            m_VecWaveMsg.Add(item);
-                            WaveMsg_T item2 = new WaveMsg_T(0);
-                            item2.NumSwgK = m_stCV.fVoltUpper;
-                            item2.time = uTime;
-                            item2.bValid = true;
-                            m_VecWaveMsg.Add(item2);
-                            WaveMsg_T item3 = new WaveMsg_T(0);
-                            item3.NumSwgK = m_stCV.fVoltLower;
-                            item3.time = uTime;
-                            item3.bValid = true;
-                            m_VecWaveMsg.Add(item3);
+                            WaveMsg_T startMsg = new WaveMsg_T(0);
+                            startMsg.NumSwgK = m_stCV.fVoltLower;
+                            startMsg.time = 0uL;
+                            startMsg.bValid = true;
+                            m_VecWaveMsg.Add(startMsg);
+                            WaveMsg_T turnMsg = new WaveMsg_T(0);
+                            turnMsg.NumSwgK = m_stCV.fVoltUpper;
+                            turnMsg.time = uTime;
+                            turnMsg.bValid = true;
+                            m_VecWaveMsg.Add(turnMsg);
+                            WaveMsg_T backMsg = new WaveMsg_T(0);
+                            backMsg.NumSwgK = m_stCV.fVoltLower;
+                            backMsg.time = uTime;
+                            backMsg.bValid = true;
+                            m_VecWaveMsg.Add(backMsg);
                         }
                     }
                 }
@@ -424,8 +424,8 @@ namespace PridaLix
             }
 
             string tmpString = "";
-            ulong lable = 0uL;
-            double lableV = dwYMinusMaxRange;
+            ulong uTimeLabel = 0uL;
+            double dVoltLabel = dwYMinusMaxRange;
             int labelsize = 0;
             Font fnt = new Font("Verdana", 8f);
             SolidBrush fntBrh = new SolidBrush(Color.FromArgb(80, 80, 80));
@@ -441,7 +441,7 @@ namespace PridaLix
             {
                 g.DrawLine(pen, (rc.Right - rc.Left) / 2 + rc.Left, rc.Top, (rc.Right - rc.Left) / 2 + rc.Left,
                     rc.Bottom - 30);
-                tmpString = string.Format("{0}", lableV);
+                tmpString = string.Format("{0}", dVoltLabel);
                 g.DrawString(tmpString, fnt, fntBrh, (rc.Right - rc.Left) / 2 + rc.Left - 2,
                     rc.Bottom - 30);
                 g.DrawLine(pen, rc.Left, (rc.Bottom - rc.Top) / 2 + rc.Top, rc.Right, (rc.Bottom - rc.Top) / 2 + rc.Top);
@@ -458,35 +458,35 @@ namespace PridaLix
             // m_nHNumInc is 17.
             int nHLineDis = width / nHLineNum;
             int x = rc.Left;
-            int label = 0;
+            int nLine = 0;
             while (x <= rc.Right)
             {
                 g.DrawLine(pen, x, rc.Top, x, rc.Bottom - 30);
                 // Nonzero labels are shifted left by three pixels per digit to sit roughly centred
-                // on their line; label counts lines while lable holds the time value written.
-                if (lable != 0)
+                // on their line; nLine counts lines while uTimeLabel holds the time value written.
+                if (uTimeLabel != 0)
                 {
-                    labelsize = getNumSize(lable);
-                    if (nHLineNum > 8 && label % nHLineLabelInt != 0)
+                    labelsize = getNumSize(uTimeLabel);
+                    if (nHLineNum > 8 && nLine % nHLineLabelInt != 0)
                     {
                         tmpString = "";
                     }
                     else
                     {
-                        tmpString = string.Format("{0}", lable);
+                        tmpString = string.Format("{0}", uTimeLabel);
                     }
 
                     g.DrawString(tmpString, fnt, fntBrh, x - 3 * labelsize, rc.Bottom - 30);
                 }
                 else
                 {
-                    tmpString = string.Format("{0}", lable);
+                    tmpString = string.Format("{0}", uTimeLabel);
                     g.DrawString(tmpString, fnt, fntBrh, x - 1, rc.Bottom - 30);
                 }
 
-                lable += m_nHNumInc;
+                uTimeLabel += m_nHNumInc;
                 x += nHLineDis;
-                label++;
+                nLine++;
             }
 
             // Example: height 250 and 11 lines gives 22 pixels, so with a 0.5 step starting at
@@ -508,20 +508,20 @@ namespace PridaLix
                 // Label width in characters: integer digits plus one, one more for a minus sign
                 // and one more for a decimal point except on the bottom line; each character moves
                 // the text four pixels further left of the plot edge.
-                labelsize = getNumSize((ulong)Math.Abs(lableV)) + 1;
-                if (lableV < 0.0)
+                labelsize = getNumSize((ulong)Math.Abs(dVoltLabel)) + 1;
+                if (dVoltLabel < 0.0)
                 {
                     labelsize++;
                 }
 
-                tmpString = string.Format("{0}", lableV);
+                tmpString = string.Format("{0}", dVoltLabel);
                 if (y != rc.Bottom - 30 && tmpString.IndexOf('.') >= 0)
                 {
                     labelsize++;
                 }
 
                 g.DrawString(tmpString, fnt, fntBrh, rc.Left - 5 - 4 * labelsize, y - 4);
-                lableV += m_nVNumInc;
+                dVoltLabel += m_nVNumInc;
                 y -= nVLineDis;
             }
             g.Dispose();
@@ -580,23 +580,23 @@ namespace PridaLix
             Pen Red = new Pen(Color.Red, 1f);
             Graphics g = Graphics.FromImage(wavebmp);
             int counts = 1;
-            double Cuurent = waveMsg.NumSwgK;
+            double dVolt = waveMsg.NumSwgK;
             int width = rc.Right - rc.Left - 30;
             int height = rc.Bottom - rc.Top - 30;
             int X = m_LastPoint.X;
             int Y = 0;
-            if (Cuurent > 0.0)
+            if (dVolt > 0.0)
             {
                 // Both branches compute the same offset, value minus dYMins; height / m_nVLineNum
                 // * m_nVLineNum rounds down to the pixels the grid lines span. With height 250, 11
                 // lines, range 5.5 and dYMins -0.5, a value of 4.2 gives 4.7 * 242 / 5.5 = 206.8,
                 // and 260 - 206.8 truncates to Y = 53.
-                Y = (int)(m_BasePoint.Y - (0.0 - dYMins + Cuurent) * (height / m_nVLineNum * m_nVLineNum) /
+                Y = (int)(m_BasePoint.Y - (0.0 - dYMins + dVolt) * (height / m_nVLineNum * m_nVLineNum) /
                     ((double)counts * range));
             }
             else
             {
-                Y = (int)(m_BasePoint.Y - (Cuurent - dYMins) * (height / m_nVLineNum * m_nVLineNum) / ((double)counts * range));
+                Y = (int)(m_BasePoint.Y - (dVolt - dYMins) * (height / m_nVLineNum * m_nVLineNum) / ((double)counts * range));
             }
 
             // With a total of 102 s and width 721, a point at 17 s lands at 15 + 120.2, truncated
@@ -698,14 +698,14 @@ namespace PridaLix
                             div = (long)Math.Pow(10.0, j / 2);
                         }
 
-                        int num = 10;
-                        if (UpperLimit - DownLimit <= (double)div)
+                        int nDivSteps = 10;
+                        if (UpperLimit - DownLimit <= div)
                         {
-                            m_nVNumInc = div / (double)num;
+                            m_nVNumInc = div / (double)nDivSteps;
                             m_nVLineNum = (int)((UpperLimit - DownLimit) / m_nVNumInc);
                             // Switches to a step of div / 25 when the count is above ten and the
                             // step is at least 50.
-                            if (m_nVLineNum > num && m_nVNumInc / (double)num >= 5.0)
+                            if (m_nVLineNum > nDivSteps && m_nVNumInc / (double)nDivSteps >= 5.0)
                             {
                                 m_nVNumInc = div / 25.0;
                                 m_nVLineNum = (int)((UpperLimit - DownLimit) / m_nVNumInc);
@@ -1099,9 +1099,9 @@ namespace PridaLix
 
             // The value from GetScrollPos is added to the mouse X before both the hit test and the
             // column search.
-            int swhht = mainWindow.GetScrollPos(listView.Handle, 0);
-            int scrollposy = mainWindow.GetScrollPos(listView.Handle, 1);
-            int X = m_PointMouse.X + swhht;
+            int xScrollPos = mainWindow.GetScrollPos(listView.Handle, 0);
+            int yScrollPos = mainWindow.GetScrollPos(listView.Handle, 1);
+            int X = m_PointMouse.X + xScrollPos;
             int Y = m_PointMouse.Y;
             Point point = new Point(X, Y);
             ListViewItem itemSelect = listView.HitTest(point).Item;
@@ -1119,11 +1119,11 @@ namespace PridaLix
                     return;
                 }
 
-                ListView previousListView = (ListView)sender;
-                int top = previousListView.Columns[0].ImageList.ImageSize.Height;
-                top += previousListView.Margin.Top;
-                top *= 2;
-                if (Y > top)
+                ListView lv = (ListView)sender;
+                int headHeight = lv.Columns[0].ImageList.ImageSize.Height;
+                headHeight += lv.Margin.Top;
+                headHeight *= 2;
+                if (Y > headHeight)
                 {
                     return;
                 }
