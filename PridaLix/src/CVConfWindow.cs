@@ -299,8 +299,7 @@ namespace PridaLix
         {
             Bitmap Bmp = new Bitmap(100, 100);
             Graphics g = Graphics.FromImage(Bmp);
-            Color backcolor = Color.FromArgb(240, 240, 240);
-            g.Clear(backcolor);
+            g.Clear(Color.FromArgb(240, 240, 240));
             Bmp.Save("CV_BK.bmp");
             g.Dispose();
             Bmp.Dispose();
@@ -433,8 +432,7 @@ namespace PridaLix
             pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
             pen.DashPattern = new float[2] { 5f, 5f };
             Graphics g = Graphics.FromImage(wavebmp);
-            Color backcolor = Color.FromArgb(240, 240, 240);
-            g.Clear(backcolor);
+            g.Clear(Color.FromArgb(240, 240, 240));
             // No time scale: draws a centred cross and writes the lowest value at its foot and
             // left end, which is what the empty preview shows with -100.
             if (nHLineNum == 0)
@@ -1456,10 +1454,7 @@ namespace PridaLix
                 // written over the same slots.
                 for (int k = m_currRow; k < m_stCV.uScanSpeedCnt; k++)
                 {
-                    st_CVPrm.st_CVScanPrm item;
-                    item = default(st_CVPrm.st_CVScanPrm);
-                    item = m_stCV.CVScanPrm[k].CopyClone();
-                    tScanPrm.Add(item);
+                    tScanPrm.Add(m_stCV.CVScanPrm[k].CopyClone());
                 }
                 for (int i = 0; i < mCopySPrm.Count; i++)
                 {
@@ -1599,11 +1594,10 @@ namespace PridaLix
                 return false;
             }
 
-            int tRow = nCurrRow;
             bool bExitsInList = false;
             for (int j = 0; j < m_vcRowCtrl.Count(); j++)
             {
-                if (tRow == m_vcRowCtrl[j])
+                if (nCurrRow == m_vcRowCtrl[j])
                 {
                     bExitsInList = true;
                     m_vcRowCtrl.RemoveAt(j);
@@ -1612,7 +1606,7 @@ namespace PridaLix
 
             if (!bExitsInList)
             {
-                m_vcRowCtrl.Add(tRow);
+                m_vcRowCtrl.Add(nCurrRow);
             }
 
             int tempIndex = -1;
@@ -1645,11 +1639,10 @@ namespace PridaLix
                 return false;
             }
 
-            int tRow = nCurrRow;
             bool bExitsInList = false;
             for (int j = 0; j < m_vcRowCtrl.Count(); j++)
             {
-                if (tRow == m_vcRowCtrl[j])
+                if (nCurrRow == m_vcRowCtrl[j])
                 {
                     bExitsInList = true;
                 }
@@ -1661,7 +1654,7 @@ namespace PridaLix
                 {
                     m_vcRowCtrl.Clear();
                 }
-                m_vcRowCtrl.Add(tRow);
+                m_vcRowCtrl.Add(nCurrRow);
             }
 
             int tempIndex = -1;
@@ -1693,10 +1686,7 @@ namespace PridaLix
                 row = m_vcRowCtrl[j];
                 if (row >= 0 && row < m_stCV.uScanSpeedCnt)
                 {
-                    st_CVPrm.st_CVScanPrm item;
-                    item = default(st_CVPrm.st_CVScanPrm);
-                    item = m_stCV.CVScanPrm[row].CopyClone();
-                    mCopySPrm.Add(item);
+                    mCopySPrm.Add(m_stCV.CVScanPrm[row].CopyClone());
                 }
             }
             for (int i = m_vcRowCtrl.Count - 1; i >= 0; i--)
@@ -1737,10 +1727,7 @@ namespace PridaLix
                 row = m_vcRowCtrl[j];
                 if (row >= 0 && row < m_stCV.uScanSpeedCnt)
                 {
-                    st_CVPrm.st_CVScanPrm item;
-                    item = default(st_CVPrm.st_CVScanPrm);
-                    item = m_stCV.CVScanPrm[row].CopyClone();
-                    mCopySPrm.Add(item);
+                    mCopySPrm.Add(m_stCV.CVScanPrm[row].CopyClone());
                 }
             }
             m_vcRowCtrl.Clear();
