@@ -1097,8 +1097,8 @@ namespace PridaLix
 
             // The value from GetScrollPos is added to the mouse X before both the hit test and the
             // column search.
-            int xScrollPos = mainWindow.GetScrollPos(listView.Handle, 0);
-            int yScrollPos = mainWindow.GetScrollPos(listView.Handle, 1);
+            int xScrollPos = mainWindow.GetScrollPos(listView.Handle, (int)ScrollBarType.SbHorz);
+            int yScrollPos = mainWindow.GetScrollPos(listView.Handle, (int)ScrollBarType.SbVert);
             int X = m_PointMouse.X + xScrollPos;
             int Y = m_PointMouse.Y;
             Point point = new Point(X, Y);
