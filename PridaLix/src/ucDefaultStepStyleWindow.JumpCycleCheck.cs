@@ -12,90 +12,90 @@ namespace PridaLix
         /// </summary>
         private bool CheckJumpCycleIsValid(StepInfoTS stepInfos, ref List<st_ErrorRcr> vcstrError)
         {
-            bool flag = false;
-            bool flag2 = true;
-            int num = stepInfos.m_vcStep.Count;
+            bool bHasStopCond = false;
+            bool bUsefull = true;
+            int nStepCount = stepInfos.m_vcStep.Count;
             for (int i = 0; i < stepInfos.m_vcStep.Count; i++)
             {
-                StepInfoT stepInfoT = stepInfos.m_vcStep[i];
-                if (stepInfoT.btStepType == EnumStepType.stCycle)
+                StepInfoT stepInfo = stepInfos.m_vcStep[i];
+                if (stepInfo.btStepType == EnumStepType.stCycle)
                 {
-                    if (!stepInfoT.boCtlParamValType)
+                    if (!stepInfo.boCtlParamValType)
                     {
                         // A fixed start step must lie strictly before this cycle step: for step ID
                         // 5, only values 1 to 4 pass, so 0 or 5 are rejected.
-                        if (stepInfoT.dCtlParamValue >= (double)stepInfoT.dwStepID || stepInfoT.dCtlParamValue <= 0.0)
+                        if (stepInfo.dCtlParamValue >= (double)stepInfo.dwStepID || stepInfo.dCtlParamValue <= 0.0)
                         {
-                            st_ErrorRcr item = default(st_ErrorRcr);
-                            item.strErrType = 1;
+                            st_ErrorRcr err = default(st_ErrorRcr);
+                            err.strErrType = 1;
                             // The row is stored as a byte, so plans beyond 255 steps wrap to a
                             // wrong row number.
-                            item.strStepRow = (byte)(i + 1);
-                            item.strStepCol = 4;
-                            item.strError = multLangMng.GetLangStr(EnumLangID.Include_StepDF_InvldStartID);
-                            flag2 = false;
-                            vcstrError.Add(item);
+                            err.strStepRow = (byte)(i + 1);
+                            err.strStepCol = 4;
+                            err.strError = multLangMng.GetLangStr(EnumLangID.Include_StepDF_InvldStartID);
+                            bUsefull = false;
+                            vcstrError.Add(err);
                         }
                     }
                     // The count is checked only when control bit 2 is enabled and the value is
                     // fixed; a count of zero or below is rejected.
-                    if (stepInfoT.IsEnableCtrlPrmBit(2) && !stepInfoT.boCtlVoltValType && stepInfoT.dCtlVoltValue <= 0.0)
+                    if (stepInfo.IsEnableCtrlPrmBit(2) && !stepInfo.boCtlVoltValType && stepInfo.dCtlVoltValue <= 0.0)
                     {
-                        st_ErrorRcr item2 = default(st_ErrorRcr);
-                        item2.strErrType = 1;
-                        item2.strStepRow = (byte)(i + 1);
-                        item2.strStepCol = 4;
-                        item2.strError = multLangMng.GetLangStr(EnumLangID.Include_StepDF_CycleCountZero);
-                        flag2 = false;
-                        vcstrError.Add(item2);
+                        st_ErrorRcr err = default(st_ErrorRcr);
+                        err.strErrType = 1;
+                        err.strStepRow = (byte)(i + 1);
+                        err.strStepCol = 4;
+                        err.strError = multLangMng.GetLangStr(EnumLangID.Include_StepDF_CycleCountZero);
+                        bUsefull = false;
+                        vcstrError.Add(err);
                     }
                 }
-                for (int j = 0; j < stepInfoT.m_vcStopParamS.m_vcStopCondParam.Length; j++)
+                for (int j = 0; j < stepInfo.m_vcStopParamS.m_vcStopCondParam.Length; j++)
                 {
-                    if (stepInfoT.IsEnableStopCondPrmBit(j) && stepInfoT.m_vcStopParamS.m_vcStopCondParam[j].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)
+                    if (stepInfo.IsEnableStopCondPrmBit(j) && stepInfo.m_vcStopParamS.m_vcStopCondParam[j].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)
                     {
                         // A jump target must be a step number from 1 to the plan length and must
                         // not be the step's own ID, so a jump cannot loop on itself.
-                        if (stepInfoT.m_vcStopParamS.m_vcStopCondParam[j].dwJumpNo <= 0 || stepInfoT.m_vcStopParamS.m_vcStopCondParam[j].dwJumpNo > num || (long)stepInfoT.m_vcStopParamS.m_vcStopCondParam[j].dwJumpNo == stepInfoT.dwStepID)
+                        if (stepInfo.m_vcStopParamS.m_vcStopCondParam[j].dwJumpNo <= 0 || stepInfo.m_vcStopParamS.m_vcStopCondParam[j].dwJumpNo > nStepCount || (long)stepInfo.m_vcStopParamS.m_vcStopCondParam[j].dwJumpNo == stepInfo.dwStepID)
                         {
-                            st_ErrorRcr item3 = default(st_ErrorRcr);
-                            item3.strErrType = 1;
-                            item3.strStepRow = (byte)(i + 1);
-                            item3.strStepCol = 9;
-                            item3.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + " " + (i + 1) + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr(EnumLangID.BuildTest_JumpStepNoErr);
-                            flag2 = false;
-                            vcstrError.Add(item3);
+                            st_ErrorRcr err = default(st_ErrorRcr);
+                            err.strErrType = 1;
+                            err.strStepRow = (byte)(i + 1);
+                            err.strStepCol = 9;
+                            err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + " " + (i + 1) + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr(EnumLangID.BuildTest_JumpStepNoErr);
+                            bUsefull = false;
+                            vcstrError.Add(err);
                         }
                     }
                 }
                 // Reset per step so a cut-off found on an earlier step cannot hide a missing one
                 // here.
-                flag = false;
+                bHasStopCond = false;
                 // These step types may run without any stop condition; every other type needs at
                 // least one enabled cut-off or it would never end.
-                if (stepInfoT.btStepType != EnumStepType.stCycle && stepInfoT.btStepType != EnumStepType.stStop && stepInfoT.btStepType != EnumStepType.stPause && stepInfoT.btStepType != EnumStepType.stPulse && stepInfoT.btStepType != EnumStepType.stSim && stepInfoT.btStepType != EnumStepType.stCycVolt && stepInfoT.btStepType != EnumStepType.stMeasureRes)
+                if (stepInfo.btStepType != EnumStepType.stCycle && stepInfo.btStepType != EnumStepType.stStop && stepInfo.btStepType != EnumStepType.stPause && stepInfo.btStepType != EnumStepType.stPulse && stepInfo.btStepType != EnumStepType.stSim && stepInfo.btStepType != EnumStepType.stCycVolt && stepInfo.btStepType != EnumStepType.stMeasureRes)
                 {
-                    for (int k = 0; k < stepInfoT.m_vcStopParamS.m_vcStopCondParam.Length; k++)
+                    for (int k = 0; k < stepInfo.m_vcStopParamS.m_vcStopCondParam.Length; k++)
                     {
-                        if (stepInfoT.IsEnableStopCondPrmBit(k))
+                        if (stepInfo.IsEnableStopCondPrmBit(k))
                         {
-                            flag = true;
+                            bHasStopCond = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!bHasStopCond)
                     {
-                        st_ErrorRcr item4 = default(st_ErrorRcr);
-                        item4.strErrType = 1;
-                        item4.strStepRow = (byte)(i + 1);
-                        item4.strStepCol = 5;
-                        item4.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + " " + (i + 1) + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_CutConLess);
-                        flag2 = false;
-                        vcstrError.Add(item4);
+                        st_ErrorRcr err = default(st_ErrorRcr);
+                        err.strErrType = 1;
+                        err.strStepRow = (byte)(i + 1);
+                        err.strStepCol = 5;
+                        err.strError = multLangMng.GetLangStr(EnumLangID.BuildTest_Sec) + " " + (i + 1) + " " + multLangMng.GetLangStr(EnumLangID.BuildTest_NoStep) + multLangMng.GetLangStr(EnumLangID.Include_StepDF_CutConLess);
+                        bUsefull = false;
+                        vcstrError.Add(err);
                     }
                 }
             }
-            return flag2;
+            return bUsefull;
         }
     }
 }
