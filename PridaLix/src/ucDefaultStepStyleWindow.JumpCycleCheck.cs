@@ -39,7 +39,7 @@ namespace PridaLix
                     }
                     // The count is checked only when control bit 2 is enabled and the value is
                     // fixed; a count of zero or below is rejected.
-                    if (stepInfo.IsEnableCtrlPrmBit(2) && !stepInfo.boCtlVoltValType && stepInfo.dCtlVoltValue <= 0.0)
+                    if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CYCLE_END) && !stepInfo.boCtlVoltValType && stepInfo.dCtlVoltValue <= 0.0)
                     {
                         st_ErrorRcr err = default(st_ErrorRcr);
                         err.strErrType = 1;
