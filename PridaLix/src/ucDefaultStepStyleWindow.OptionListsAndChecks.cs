@@ -13,7 +13,7 @@ namespace PridaLix
             // SearchStepLineNo evidently returns a 1-based line number; subtracting 1 gives the
             // index of the step's first row in m_dataAdv.
             int startIndex = this.SearchStepLineNo(this.m_dataAdv[this.m_currRow].dwStepID) - 1;
-            int num2 = this.Adv_GetStepLineCountByIndex(startIndex);
+            int stepLineNum = this.Adv_GetStepLineCountByIndex(startIndex);
             this.listStepParam.Clear();
             switch (this.m_dataAdv[startIndex].dwStepType)
             {
@@ -121,7 +121,7 @@ namespace PridaLix
             // The bound is inclusive, so it visits line count plus one rows from the first line of
             // the step; the lines of the step must stay within m_dataAdv for this index to be
             // valid.
-            for (int j = 0; j <= num2; j++)
+            for (int j = 0; j <= stepLineNum; j++)
             {
                 if ((this.m_dataAdv[startIndex + j].bitMap & bts_single_new.pos_modePara) != 0)
                 {
@@ -356,10 +356,10 @@ namespace PridaLix
                     dictionary.Remove(this.listStopCond[i]);
                 }
             }
-            ChlParamUnitVal val = this.mainForm.m_ParamUnit;
+            ChlParamUnitVal mainUnit = this.mainForm.m_ParamUnit;
             this.listStopCond.Clear();
             this.cbxStopCond.Items.Clear();
-            bool flag = false;
+            bool bCondSet = false;
             ITEM_VALUE_SINGLE item_single = this.m_dataAdv[this.m_currRow];
             using (Dictionary<EnumUnitType, EnumUnitType>.Enumerator enumerator = dictionary.GetEnumerator())
             {
@@ -382,9 +382,9 @@ namespace PridaLix
                         {
                             if (EnumUnitType.eUnit_Curr == current.Key)
                             {
-                                if (val.CurUnit > 0)
+                                if (mainUnit.CurUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.CurUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.CurUnit);
                                 }
                                 else
                                 {
@@ -393,9 +393,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Volt == current.Key)
                             {
-                                if (val.VolUnit > 0)
+                                if (mainUnit.VolUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.VolUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.VolUnit);
                                 }
                                 else
                                 {
@@ -404,9 +404,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Cap == current.Key)
                             {
-                                if (val.CapUnit > 0)
+                                if (mainUnit.CapUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.CapUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.CapUnit);
                                 }
                                 else
                                 {
@@ -415,9 +415,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Power == current.Key)
                             {
-                                if (val.PowerUnit > 0)
+                                if (mainUnit.PowerUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.PowerUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.PowerUnit);
                                 }
                                 else
                                 {
@@ -426,9 +426,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_IR == current.Key)
                             {
-                                if (val.IRUnit > 0)
+                                if (mainUnit.IRUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.IRUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.IRUnit);
                                 }
                                 else
                                 {
@@ -437,9 +437,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Eng == current.Key)
                             {
-                                if (val.EngUnit > 0)
+                                if (mainUnit.EngUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.EngUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.EngUnit);
                                 }
                                 else
                                 {
@@ -472,14 +472,14 @@ namespace PridaLix
                                 }
                             }
                             this.cbxStopCond.Text = str;
-                            flag = true;
+                            bCondSet = true;
                         }
                     }
                 }
             }
             // If the stored condition was not found, the first entry is selected. If the list is
             // empty, the condition and its operator are cleared and the enable bit is reset.
-            if (!flag)
+            if (!bCondSet)
             {
                 if (this.listStopCond.Count > 0)
                 {
