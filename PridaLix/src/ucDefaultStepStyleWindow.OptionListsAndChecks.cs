@@ -375,8 +375,7 @@ namespace PridaLix
                     }
                     else
                     {
-                        string str = "";
-                        str = Misc.EnumUnitTypeToStr(current.Key);
+                        string str = Misc.EnumUnitTypeToStr(current.Key);
                         // Time, cycle ID and other-variable entries get no unit suffix.
                         if (((EnumUnitType.eUnit_Time != current.Key) && (EnumUnitType.eUnit_CycleID != current.Key)) && (EnumUnitType.eUnit_OtherVar != current.Key))
                         {
@@ -462,8 +461,7 @@ namespace PridaLix
                             // label is kept.
                             if (item_single.endCond == EnumUnitType.eUnit_OtherVar)
                             {
-                                string strName = "";
-                                strName = this.getParamNameByIDNoTips(item_single.endCondID);
+                                string strName = this.getParamNameByIDNoTips(item_single.endCondID);
                                 if (!strName.Equals(""))
                                 {
                                     str = strName;
