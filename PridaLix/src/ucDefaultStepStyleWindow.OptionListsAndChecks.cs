@@ -368,7 +368,7 @@ namespace PridaLix
                     KeyValuePair<EnumUnitType, EnumUnitType> current = enumerator.Current;
                     // Value 0 is shown as an empty entry so that "no stop condition" can be
                     // chosen.
-                    if (0 == current.Key)
+                    if (EnumUnitType.eUnit_Invld == current.Key)
                     {
                         this.cbxStopCond.Items.Add("");
                         this.listStopCond.Add(current.Key);
@@ -775,7 +775,7 @@ namespace PridaLix
                             // Control bits 5 and 6 mark the value as a rate rather than an
                             // absolute current, so it must be scaled by capacity before the range
                             // check.
-                            if (stepInfo.IsEnableCtrlPrmBit(5) || stepInfo.IsEnableCtrlPrmBit(6))
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_STATIC) || stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_DYNATIC))
                             {
                                 // The rate is multiplied by the spec capacity over 3600, so a 7200
                                 // value and a rate of 0.5 give an effective current of 1.0 to
@@ -821,7 +821,7 @@ namespace PridaLix
                     case EnumStepType.stChgCurrVolt:
                     case EnumStepType.stDChgCurrVolt:
                         {
-                            if (stepInfo.IsEnableCtrlPrmBit(5) || stepInfo.IsEnableCtrlPrmBit(6))
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_STATIC) || stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_DYNATIC))
                             {
                                 // Same rate-to-current conversion as the constant-current case:
                                 // for example a 3600 capacity and a rate of 2 give 2.0, which is
@@ -879,7 +879,7 @@ namespace PridaLix
                         {
                             // For a cycle-voltage step, only the upper voltage is checked, and
                             // only when control bit 9 is set.
-                            if (stepInfo.IsEnableCtrlPrmBit(9) == true
+                            if (stepInfo.IsEnableCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_BIT_FOR_CV) == true
                               && Math.Abs(stepInfo.stCVPrm.fVoltUpper) > Math.Abs(mainForm.fChlRangeMaxVolt))
                             {
                                 st_ErrorRcr err = new st_ErrorRcr();
@@ -896,7 +896,7 @@ namespace PridaLix
                         {
                             // For a custom step, control bit 1 enables the voltage check and bit 8
                             // the current check; rate scaling is not applied here.
-                            if (stepInfo.IsEnableCtrlPrmBit(1) == true && stepInfo.dCtlVoltValue != 0
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT) == true && stepInfo.dCtlVoltValue != 0
                                 && Math.Abs(stepInfo.dCtlVoltValue) > Math.Abs(mainForm.fChlRangeMaxVolt))
                             {
                                 st_ErrorRcr err = new st_ErrorRcr();
@@ -907,7 +907,7 @@ namespace PridaLix
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
-                            if (stepInfo.IsEnableCtrlPrmBit(8) == true && stepInfo.dCtlParamValue != 0
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_CUR) == true && stepInfo.dCtlParamValue != 0
                                 && Math.Abs(stepInfo.dCtlParamValue) > Math.Abs(mainForm.fChlRangeMaxCurr))
                             {
                                 st_ErrorRcr err = new st_ErrorRcr();
