@@ -31,7 +31,7 @@ namespace PridaLix
             }
             // Units chosen by the user. Any unit field greater than 0 overrides the step's own
             // unit in the column headers below.
-            ChlParamUnitVal m_tmpParamUnit = this.mainForm.m_ParamUnit;
+            ChlParamUnitVal mainUnit = this.mainForm.m_ParamUnit;
 
             // BeginUpdate/EndUpdate bracket the clear and refill, so the list repaints once
             // instead of once per row.
@@ -55,7 +55,7 @@ namespace PridaLix
                 // NEW_COL_PRT_AUXVOLTUP, so SubItems[1..3] below always exist.
                 for (i = 0; i < this.m_dataAdv.Count; i++)
                 {
-                    ITEM_VALUE_SINGLE iTEM_VALUE_SINGLE = this.m_dataAdv[i];
+                    ITEM_VALUE_SINGLE dataItem = this.m_dataAdv[i];
                     ListViewItem item = this.listDftStyleStepCfg.Items.Add("");
                     item = this.listDftStyleStepCfg.Items[(int)i];
                     for (int j = 0; j <= NEW_COL_PRT_AUXVOLTUP; j++)
@@ -68,16 +68,16 @@ namespace PridaLix
                     string str = "";
                     // Condition rows belong to the main step above them, so they show no step
                     // number. Only the main row of a step carries the visible ID.
-                    if ((iTEM_VALUE_SINGLE.dwStepType == EnumStepType.stCondition) || (iTEM_VALUE_SINGLE.dwStepType == EnumStepType.stConditionAdd))
+                    if ((dataItem.dwStepType == EnumStepType.stCondition) || (dataItem.dwStepType == EnumStepType.stConditionAdd))
                     {
                         str = "";
                     }
                     else
                     {
-                        str = string.Format("{0}", iTEM_VALUE_SINGLE.dwStepID);
+                        str = string.Format("{0}", dataItem.dwStepID);
                     }
                     item.SubItems[1].Text = str;
-                    EnumStepType dwStepType = iTEM_VALUE_SINGLE.dwStepType;
+                    EnumStepType dwStepType = dataItem.dwStepType;
                     // Step number colour: charge steps are blue, discharge steps red. Other types
                     // keep the default colour.
                     switch (dwStepType)
@@ -99,7 +99,7 @@ namespace PridaLix
                             item.SubItems[1].ForeColor = Color.Red;
                             break;
                     }
-                    dwStepType = iTEM_VALUE_SINGLE.dwStepType;
+                    dwStepType = dataItem.dwStepType;
                     // Every case below ends in continue. Only a step type listed in no case
                     // reaches the "unknown step mode" message after the switch.
                     switch (dwStepType)
@@ -120,9 +120,9 @@ namespace PridaLix
                         case EnumStepType.stChgPowerVolt:
                         case EnumStepType.stDChgPowerVolt:
                         case EnumStepType.stConstom:
-                            str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                            str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                             item.SubItems[2].Text = str;
-                            switch (iTEM_VALUE_SINGLE.dwStepType)
+                            switch (dataItem.dwStepType)
                             {
                                 case EnumStepType.stChgCurr:
                                 case EnumStepType.stChgVolt:
@@ -147,75 +147,75 @@ namespace PridaLix
                             }
                             // The mode column is filled only when the pos_modePara bit is set;
                             // otherwise it is left blank.
-                            if ((iTEM_VALUE_SINGLE.bitMap & bts_single_new.pos_modePara) != 0)
+                            if ((dataItem.bitMap & bts_single_new.pos_modePara) != 0)
                             {
                                 // The header is the unit-type name plus a unit tag. The tag comes
                                 // from the user's unit when one is set (value > 0), else from the
                                 // step's own modeArg.
-                                if (iTEM_VALUE_SINGLE.modeArg == EnumUnitType.eUnit_Curr)
+                                if (dataItem.modeArg == EnumUnitType.eUnit_Curr)
                                 {
-                                    if (m_tmpParamUnit.CurUnit > 0)
+                                    if (mainUnit.CurUnit > 0)
                                     {
-                                        str = Misc.EnumUnitTypeToStr(iTEM_VALUE_SINGLE.modeArg) + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.CurUnit));
+                                        str = Misc.EnumUnitTypeToStr(dataItem.modeArg) + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.CurUnit));
                                     }
                                     else
                                     {
-                                        str = Misc.EnumUnitTypeToStr(iTEM_VALUE_SINGLE.modeArg) + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                        str = Misc.EnumUnitTypeToStr(dataItem.modeArg) + Misc.UnitStrWithTag(dataItem.modeArg);
                                     }
                                 }
                                 else
                                 {
-                                    str = Misc.EnumUnitTypeToStr(iTEM_VALUE_SINGLE.modeArg);
+                                    str = Misc.EnumUnitTypeToStr(dataItem.modeArg);
                                     // Time gets no unit tag here.
-                                    if (EnumUnitType.eUnit_Time != iTEM_VALUE_SINGLE.modeArg)
+                                    if (EnumUnitType.eUnit_Time != dataItem.modeArg)
                                     {
-                                        if (EnumUnitType.eUnit_Volt == iTEM_VALUE_SINGLE.modeArg)
+                                        if (EnumUnitType.eUnit_Volt == dataItem.modeArg)
                                         {
-                                            if (m_tmpParamUnit.VolUnit > 0)
+                                            if (mainUnit.VolUnit > 0)
                                             {
-                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.VolUnit));
+                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.VolUnit));
                                             }
                                             else
                                             {
-                                                str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                                str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                             }
                                         }
-                                        else if (EnumUnitType.eUnit_Cap == iTEM_VALUE_SINGLE.modeArg)
+                                        else if (EnumUnitType.eUnit_Cap == dataItem.modeArg)
                                         {
-                                            if (m_tmpParamUnit.CapUnit > 0)
+                                            if (mainUnit.CapUnit > 0)
                                             {
-                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.CapUnit));
+                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.CapUnit));
                                             }
                                             else
                                             {
-                                                str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                                str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                             }
                                         }
-                                        else if (EnumUnitType.eUnit_Power == iTEM_VALUE_SINGLE.modeArg)
+                                        else if (EnumUnitType.eUnit_Power == dataItem.modeArg)
                                         {
-                                            if (m_tmpParamUnit.PowerUnit > 0)
+                                            if (mainUnit.PowerUnit > 0)
                                             {
-                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.PowerUnit));
+                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.PowerUnit));
                                             }
                                             else
                                             {
-                                                str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                                str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                             }
                                         }
-                                        else if (EnumUnitType.eUnit_IR == iTEM_VALUE_SINGLE.modeArg)
+                                        else if (EnumUnitType.eUnit_IR == dataItem.modeArg)
                                         {
-                                            if (m_tmpParamUnit.IRUnit > 0)
+                                            if (mainUnit.IRUnit > 0)
                                             {
-                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.IRUnit));
+                                                str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.IRUnit));
                                             }
                                             else
                                             {
-                                                str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                                str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                             }
                                         }
                                         else
                                         {
-                                            str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                            str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                         }
                                     }
                                 }
@@ -227,63 +227,63 @@ namespace PridaLix
                             item.SubItems[3].Text = str;
                             // RefreshStepTText_ADV may change the row value through ref, so the
                             // result is written back into m_dataAdv.
-                            this.RefreshStepTText_ADV(ref iTEM_VALUE_SINGLE, ref item, i);
-                            this.m_dataAdv[i] = iTEM_VALUE_SINGLE;
+                            this.RefreshStepTText_ADV(ref dataItem, ref item, i);
+                            this.m_dataAdv[i] = dataItem;
                             continue;
 
                         // A cycle step shows the "step start" label as its mode text instead of a
                         // unit.
                         case EnumStepType.stCycle:
-                            str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                            str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                             item.SubItems[2].Text = str;
                             str = multLangMng.GetLangStr(EnumLangID.BuildTest_StepStart);
                             item.SubItems[3].Text = str;
-                            this.RefreshStepTText_ADV(ref iTEM_VALUE_SINGLE, ref item, i);
-                            this.m_dataAdv[i] = iTEM_VALUE_SINGLE;
+                            this.RefreshStepTText_ADV(ref dataItem, ref item, i);
+                            this.m_dataAdv[i] = dataItem;
                             continue;
 
                         case EnumStepType.stSim:
                             {
-                                string[] strArray;
+                                string[] strPathParts;
                                 int length;
-                                str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                                str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                                 item.SubItems[2].Text = str;
                                 // Only the last path segment of the simulation file name is shown.
                                 // RemoveEmptyEntries drops the empty pieces from leading, trailing
                                 // or doubled separators. If the split yields nothing, the raw
                                 // decoded string is kept.
                                 str = Encoding.Default.GetString(this.m_stepTCfg[i].vcSimFileName);
-                                strArray = str.Split(new string[] { "\\", "/" }, StringSplitOptions.RemoveEmptyEntries);
-                                if ((length = strArray.Length) > 0) str = strArray[length - 1];
+                                strPathParts = str.Split(new string[] { "\\", "/" }, StringSplitOptions.RemoveEmptyEntries);
+                                if ((length = strPathParts.Length) > 0) str = strPathParts[length - 1];
                                 
                                 item.SubItems[3].Text = str;
-                                this.RefreshStepTText_ADV(ref iTEM_VALUE_SINGLE, ref item, i);
-                                this.m_dataAdv[i] = iTEM_VALUE_SINGLE;
+                                this.RefreshStepTText_ADV(ref dataItem, ref item, i);
+                                this.m_dataAdv[i] = dataItem;
                                 continue;
                             }
                         // This case and the pause, PCCCV, stop and condition-add cases skip
                         // RefreshStepTText_ADV or the write-back, so those rows show only their
                         // type text (or nothing).
                         case EnumStepType.stDChgVolt:
-                            str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                            str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                             item.SubItems[2].Text = str;
                             item.SubItems[2].ForeColor = Color.Red;
                             continue;
 
                         case EnumStepType.stPause:
-                            str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                            str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                             item.SubItems[2].Text = str;
-                            this.RefreshStepTText_ADV(ref iTEM_VALUE_SINGLE, ref item, i);
-                            this.m_dataAdv[i] = iTEM_VALUE_SINGLE;
+                            this.RefreshStepTText_ADV(ref dataItem, ref item, i);
+                            this.m_dataAdv[i] = dataItem;
                             continue;
 
                         case EnumStepType.stPCCCV:
-                            str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                            str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                             item.SubItems[2].Text = str;
                             continue;
 
                         case EnumStepType.stStop:
-                            str = Misc.EnumStepTypeToStr(iTEM_VALUE_SINGLE.dwStepType);
+                            str = Misc.EnumStepTypeToStr(dataItem.dwStepType);
                             item.SubItems[2].Text = str;
                             continue;
 
@@ -294,71 +294,71 @@ namespace PridaLix
                         case EnumStepType.stCondition:
                             str = "";
                             item.SubItems[2].Text = str;
-                            if ((iTEM_VALUE_SINGLE.bitMap & bts_single_new.pos_modePara) != 0)
+                            if ((dataItem.bitMap & bts_single_new.pos_modePara) != 0)
                             {
-                                str = Misc.EnumUnitTypeToStr(iTEM_VALUE_SINGLE.modeArg);
+                                str = Misc.EnumUnitTypeToStr(dataItem.modeArg);
                                 // A condition on time or on cycle end shows the bare unit-type
                                 // name with no unit tag.
-                                if ((EnumUnitType.eUnit_Time != iTEM_VALUE_SINGLE.modeArg) && (EnumUnitType.eUnit_CycleEnd != iTEM_VALUE_SINGLE.modeArg))
+                                if ((EnumUnitType.eUnit_Time != dataItem.modeArg) && (EnumUnitType.eUnit_CycleEnd != dataItem.modeArg))
                                 {
-                                    if (EnumUnitType.eUnit_Curr == iTEM_VALUE_SINGLE.modeArg)
+                                    if (EnumUnitType.eUnit_Curr == dataItem.modeArg)
                                     {
-                                        if (m_tmpParamUnit.CurUnit > 0)
+                                        if (mainUnit.CurUnit > 0)
                                         {
-                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.CurUnit));
+                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.CurUnit));
                                         }
                                         else
                                         {
-                                            str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                            str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                         }
                                     }
-                                    else if (EnumUnitType.eUnit_Volt == iTEM_VALUE_SINGLE.modeArg)
+                                    else if (EnumUnitType.eUnit_Volt == dataItem.modeArg)
                                     {
-                                        if (m_tmpParamUnit.VolUnit > 0)
+                                        if (mainUnit.VolUnit > 0)
                                         {
-                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.VolUnit));
+                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.VolUnit));
                                         }
                                         else
                                         {
-                                            str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                            str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                         }
                                     }
-                                    else if (EnumUnitType.eUnit_Cap == iTEM_VALUE_SINGLE.modeArg)
+                                    else if (EnumUnitType.eUnit_Cap == dataItem.modeArg)
                                     {
-                                        if (m_tmpParamUnit.CapUnit > 0)
+                                        if (mainUnit.CapUnit > 0)
                                         {
-                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.CapUnit));
+                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.CapUnit));
                                         }
                                         else
                                         {
-                                            str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                            str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                         }
                                     }
-                                    else if (EnumUnitType.eUnit_Power == iTEM_VALUE_SINGLE.modeArg)
+                                    else if (EnumUnitType.eUnit_Power == dataItem.modeArg)
                                     {
-                                        if (m_tmpParamUnit.PowerUnit > 0)
+                                        if (mainUnit.PowerUnit > 0)
                                         {
-                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.PowerUnit));
+                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.PowerUnit));
                                         }
                                         else
                                         {
-                                            str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                            str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                         }
                                     }
-                                    else if (EnumUnitType.eUnit_IR == iTEM_VALUE_SINGLE.modeArg)
+                                    else if (EnumUnitType.eUnit_IR == dataItem.modeArg)
                                     {
-                                        if (m_tmpParamUnit.IRUnit > 0)
+                                        if (mainUnit.IRUnit > 0)
                                         {
-                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)m_tmpParamUnit.IRUnit));
+                                            str = str + Misc.UnitStrWithTag((EnumUnitType)((uint)mainUnit.IRUnit));
                                         }
                                         else
                                         {
-                                            str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                            str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                         }
                                     }
                                     else
                                     {
-                                        str = str + Misc.UnitStrWithTag(iTEM_VALUE_SINGLE.modeArg);
+                                        str = str + Misc.UnitStrWithTag(dataItem.modeArg);
                                     }
                                 }
                             }
@@ -367,8 +367,8 @@ namespace PridaLix
                                 str = "";
                             }
                             item.SubItems[3].Text = str;
-                            this.RefreshStepTText_ADV(ref iTEM_VALUE_SINGLE, ref item, i);
-                            this.m_dataAdv[i] = iTEM_VALUE_SINGLE;
+                            this.RefreshStepTText_ADV(ref dataItem, ref item, i);
+                            this.m_dataAdv[i] = dataItem;
                             continue;
                     }
                     // Only reached for a step type that no case above handles. One message is
@@ -394,19 +394,19 @@ namespace PridaLix
         {
             // m_stepsCopy and m_dataAdvCopy are parallel lists; entry k of one matches entry k of
             // the other.
-            int num = -1;
+            int nSelRow = -1;
 
             this.m_stepsCopy.Clear();
             this.m_dataAdvCopy.Clear();
             for (int i = 0; i < this.m_vcRowCtrl.Count; i++)
             {
-                num = this.m_vcRowCtrl[i];
+                nSelRow = this.m_vcRowCtrl[i];
                 // The last data row is never a copy source. The forward scan below stops only at a
                 // row with a different step ID, so a row must follow the copied group.
-                if ((num >= 0) && (num < (this.m_dataAdv.Count - 1)))
+                if ((nSelRow >= 0) && (nSelRow < (this.m_dataAdv.Count - 1)))
                 {
-                    int iStepID = this.m_dataAdv[num].dwStepID;
-                    int iStepRowIndex = num;
+                    int iStepID = this.m_dataAdv[nSelRow].dwStepID;
+                    int iStepRowIndex = nSelRow;
                     // Walk back to the first row of this step. The rows of one step are
                     // contiguous.
                     for (; iStepRowIndex > 0; iStepRowIndex--)
@@ -439,11 +439,11 @@ namespace PridaLix
         private void CutStep()
         {
            
-            int num = -1;
-            int num2 = -1;
-            // num2 is the number of selected rows. It is used as the shift for targets stored
+            int nSelRow = -1;
+            int nSelCount = -1;
+            // nSelCount is the number of selected rows. It is used as the shift for targets stored
             // inside the cut steps.
-            num2 = this.m_vcRowCtrl.Count;
+            nSelCount = this.m_vcRowCtrl.Count;
             this.m_stepsCopy.Clear();
             this.m_dataAdvCopy.Clear();
 
@@ -454,11 +454,11 @@ namespace PridaLix
             // removed yet, so every index in m_vcRowCtrl still points at its original row.
             for (int i = 0; i < this.m_vcRowCtrl.Count; i++)
             {
-                num = this.m_vcRowCtrl[i];
-                if ((num >= 0) && (num < (this.m_dataAdv.Count - 1)))
+                nSelRow = this.m_vcRowCtrl[i];
+                if ((nSelRow >= 0) && (nSelRow < (this.m_dataAdv.Count - 1)))
                 {
-                    int iStepID = this.m_dataAdv[num].dwStepID;
-                    int iStepRowIndex = num;
+                    int iStepID = this.m_dataAdv[nSelRow].dwStepID;
+                    int iStepRowIndex = nSelRow;
                     for (; iStepRowIndex > 0; iStepRowIndex--)
                     {
                         if (this.m_dataAdv[iStepRowIndex - 1].dwStepID != iStepID)
@@ -477,35 +477,35 @@ namespace PridaLix
                             this.m_vRest.Add(item);
                         }
                         // A cycle step with a numeric target (boCtlParamValType false) at or past
-                        // this step moves down by num2. It moves only while the result stays above
+                        // this step moves down by nSelCount. It moves only while the result stays above
                         // 0. Example: 3 rows cut, target 7 becomes 4; target 2 stays 2.
                         if (((this.m_stepTCfg[j].btStepType == EnumStepType.stCycle) && !this.m_stepTCfg[j].boCtlParamValType) && (this.m_stepTCfg[j].dCtlParamValue >= iStepID))
                         {
-                            if (this.m_stepTCfg[j].dCtlParamValue > num2)
+                            if (this.m_stepTCfg[j].dCtlParamValue > nSelCount)
                             {
-                                this.m_stepTCfg[j].dCtlParamValue -= num2;
+                                this.m_stepTCfg[j].dCtlParamValue -= nSelCount;
                             }
                             // The displayed row value mirrors the target in modeArgValue and is
                             // shifted the same way, so table and config stay equal.
-                            ITEM_VALUE_SINGLE iTEM_VALUE_SINGLE = this.m_dataAdv[j];
-                            if (iTEM_VALUE_SINGLE.modeArgValue > num2)
+                            ITEM_VALUE_SINGLE cycleValue = this.m_dataAdv[j];
+                            if (cycleValue.modeArgValue > nSelCount)
                             {
-                                iTEM_VALUE_SINGLE.modeArgValue -= num2;
+                                cycleValue.modeArgValue -= nSelCount;
                             }
-                            this.m_dataAdv[j] = iTEM_VALUE_SINGLE;
+                            this.m_dataAdv[j] = cycleValue;
                         }
                         // The same shift applies to a jump target of stop condition 0, both in the
                         // config and in the displayed dwJumpNo.
                         if ((this.m_stepTCfg[j].IsEnableStopCondPrmBit(0) && (this.m_stepTCfg[j].m_vcStopParamS.m_vcStopCondParam[0].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)) && (((long)this.m_stepTCfg[j].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) >= iStepID))
                         {
-                            if (((long)this.m_stepTCfg[j].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) > num2)
+                            if (((long)this.m_stepTCfg[j].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) > nSelCount)
                             {
-                                this.m_stepTCfg[j].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo -= (uint)num2;
+                                this.m_stepTCfg[j].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo -= (uint)nSelCount;
                             }
                             ITEM_VALUE_SINGLE jumpValue = this.m_dataAdv[j];
-                            if (((long)jumpValue.dwJumpNo) > num2)
+                            if (((long)jumpValue.dwJumpNo) > nSelCount)
                             {
-                                jumpValue.dwJumpNo -= (uint)num2;
+                                jumpValue.dwJumpNo -= (uint)nSelCount;
                             }
                             this.m_dataAdv[j] = jumpValue;
                         }
@@ -522,13 +522,13 @@ namespace PridaLix
             this.m_vcMainStepIDCtrl.Clear();
             for (int i = this.m_vcRowCtrl.Count() - 1; i >= 0; i--)
             {
-                num = this.m_vcRowCtrl[i];
-                if ((num >= 0) && (num < (this.m_dataAdv.Count - 1)))
+                nSelRow = this.m_vcRowCtrl[i];
+                if ((nSelRow >= 0) && (nSelRow < (this.m_dataAdv.Count - 1)))
                 {
-                    int iStepID = this.m_dataAdv[num].dwStepID;
+                    int iStepID = this.m_dataAdv[nSelRow].dwStepID;
                     // The removed step IDs are kept for the renumbering pass that follows.
                     this.m_vcMainStepIDCtrl.Add(iStepID);
-                    int iStepRowIndex = num;
+                    int iStepRowIndex = nSelRow;
                     for (; iStepRowIndex > 0; iStepRowIndex--)
                     {
                         if (this.m_dataAdv[iStepRowIndex - 1].dwStepID != iStepID)
@@ -653,16 +653,16 @@ namespace PridaLix
             {
                 index = 0;
             }
-            // num3 counts only main steps in the clipboard, since condition rows do not take a
+            // nPasteStepCount counts only main steps in the clipboard, since condition rows do not take a
             // step number. This is how far later step IDs move.
-            int num3 = 0;
+            int nPasteStepCount = 0;
 
             
             foreach (StepInfoT step in this.m_stepsCopy)
             {
                 if (bIsMainStep(step.btStepType))
                 {
-                    num3++;
+                    nPasteStepCount++;
                     if (this.m_bResetStep)
                     {
                         RestAction item = new RestAction();
@@ -674,27 +674,27 @@ namespace PridaLix
             }
 
 
-            // Existing targets at or past the paste point move up by num3. Example: pasting 2
+            // Existing targets at or past the paste point move up by nPasteStepCount. Example: pasting 2
             // steps at step 4 turns a jump to 6 into a jump to 8, and a jump to 3 stays 3.
             for (int n = 0; n < this.m_stepTCfg.Count; n++)
             {
                 if (((this.m_stepTCfg[n].btStepType == EnumStepType.stCycle) && !this.m_stepTCfg[n].boCtlParamValType) && (this.m_stepTCfg[n].dCtlParamValue >= iCurrStepID))
                 {
-                    this.m_stepTCfg[n].dCtlParamValue += num3;
+                    this.m_stepTCfg[n].dCtlParamValue += nPasteStepCount;
                 }
                 if ((this.m_stepTCfg[n].IsEnableStopCondPrmBit(0) && (this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)) && (((long)this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) >= iCurrStepID))
                 {
-                    this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo += (uint)num3;
+                    this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo += (uint)nPasteStepCount;
                 }
             }
 
             int iPasteIndex = index;
             // Every pasted step is a fresh deep clone, so the same clipboard can be pasted more
             // than once.
-            foreach (StepInfoT step2 in this.m_stepsCopy)
+            foreach (StepInfoT step in this.m_stepsCopy)
             {
                 StepInfoT turnStep = new StepInfoT();
-                step2.DeepCloneBySelf(ref turnStep);
+                step.DeepCloneBySelf(ref turnStep);
                 if ((turnStep.btStepType == EnumStepType.stCondition) || bIsMainStep(turnStep.btStepType))
                 {
                     if (turnStep.IsEnableStopCondPrmBit(0))
@@ -703,7 +703,7 @@ namespace PridaLix
                         // ones.
                         if ((turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP) && (((long)turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) >= iCurrStepID))
                         {
-                            turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo += (uint)num3;
+                            turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo += (uint)nPasteStepCount;
                         }
                         // A pasted condition that sets an SMB receives its own copy of the SMB
                         // entry rather than sharing the original. The new ID is the index the copy
@@ -711,15 +711,15 @@ namespace PridaLix
                         // dwUniqueIndex 4.
                         if (turnStep.m_vcStopParamS.m_vcStopCondParam[0].m_bSetSMB)
                         {
-                            SetSMBStS m_SetSMBsts = this.mainForm.m_SetSMBsts;
-                            if (m_SetSMBsts.m_vcSetSMBStS.Count > turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwSetSMBID)
+                            SetSMBStS setSMBsts = this.mainForm.m_SetSMBsts;
+                            if (setSMBsts.m_vcSetSMBStS.Count > turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwSetSMBID)
                             {
-                                SetSMBSt copyFrom = m_SetSMBsts.m_vcSetSMBStS[(int)turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwSetSMBID];
+                                SetSMBSt copyFrom = setSMBsts.m_vcSetSMBStS[(int)turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwSetSMBID];
                                 SetSMBSt copyTo = new SetSMBSt();
                                 copyFrom.Clone(ref copyTo);
-                                copyTo.dwUniqueIndex = (uint)(m_SetSMBsts.m_vcSetSMBStS.Count + 1);
-                                turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwSetSMBID = (uint)m_SetSMBsts.m_vcSetSMBStS.Count;
-                                m_SetSMBsts.m_vcSetSMBStS.Add(copyTo);
+                                copyTo.dwUniqueIndex = (uint)(setSMBsts.m_vcSetSMBStS.Count + 1);
+                                turnStep.m_vcStopParamS.m_vcStopCondParam[0].dwSetSMBID = (uint)setSMBsts.m_vcSetSMBStS.Count;
+                                setSMBsts.m_vcSetSMBStS.Add(copyTo);
                             }
                         }
                     }
@@ -803,11 +803,11 @@ namespace PridaLix
                     return;
                 }
                 // With no selection, the new step goes before the last step in the table.
-                int num3 = this.m_dataAdv[this.m_dataAdv.Count - 1].dwStepID;
+                int nLastStepID = this.m_dataAdv[this.m_dataAdv.Count - 1].dwStepID;
                 index = this.m_dataAdv.Count - 1;
                 while (index >= 0)
                 {
-                    if (this.m_dataAdv[index].dwStepID != num3)
+                    if (this.m_dataAdv[index].dwStepID != nLastStepID)
                     {
                         index++;
                         break;
@@ -839,17 +839,17 @@ namespace PridaLix
             int curr_step_id = 0;
             curr_step_id = item.dwStepID;
 
-            StepInfoT item2 = new StepInfoT();
-            GetStepInfoTFromListItem(ref item2, item);
-            this.m_stepTCfg.Insert(index, item2);
+            StepInfoT stepInfo = new StepInfoT();
+            GetStepInfoTFromListItem(ref stepInfo, item);
+            this.m_stepTCfg.Insert(index, stepInfo);
 
 
             if (this.m_bResetStep)
             {
-                RestAction item3 = new RestAction();
-                item3.btAction = 1;
-                item3.nStepID = item.dwStepID;
-                this.m_vRest.Add(item3);
+                RestAction restAction = new RestAction();
+                restAction.btAction = 1;
+                restAction.nStepID = item.dwStepID;
+                this.m_vRest.Add(restAction);
             }
             // Targets at or past the new step's ID move up by one, so they keep pointing at the
             // same step after renumbering.
@@ -873,9 +873,9 @@ namespace PridaLix
             item.bitMap = (bts_single_new)0;
             item.dwJumpType = TagCondActType.ENUM_COND_ACT_NEXT_STEP;
             this.m_dataAdv.Insert(index + 1, item);
-            item2 = new StepInfoT();
-            GetStepInfoTFromListItem(ref item2, item);
-            this.m_stepTCfg.Insert(index + 1, item2);
+            stepInfo = new StepInfoT();
+            GetStepInfoTFromListItem(ref stepInfo, item);
+            this.m_stepTCfg.Insert(index + 1, stepInfo);
 
 
 
@@ -899,59 +899,59 @@ namespace PridaLix
         /// </summary>
         private void menuItemDelRow_Click(object sender, EventArgs e)
         {
-            int num = -1;
-            int num2 = -1;
+            int nSelRow = -1;
+            int nMinStepID = -1;
             for (int i = this.m_vcRowCtrl.Count() - 1; i >= 0; i--)
             {
-                num = this.m_vcRowCtrl[i];
+                nSelRow = this.m_vcRowCtrl[i];
 
                 // Condition-add rows cannot be deleted on their own.
-                if ((num >= 0) && (m_dataAdv[num].dwStepType != EnumStepType.stConditionAdd))
+                if ((nSelRow >= 0) && (m_dataAdv[nSelRow].dwStepType != EnumStepType.stConditionAdd))
                 {
-                    // num2 tracks the smallest step ID touched, for scrolling after the delete.
-                    if (num2 < 0)
+                    // nMinStepID tracks the smallest step ID touched, for scrolling after the delete.
+                    if (nMinStepID < 0)
                     {
-                        num2 = this.m_dataAdv[num].dwStepID;
+                        nMinStepID = this.m_dataAdv[nSelRow].dwStepID;
                     }
-                    else if (num2 > this.m_dataAdv[num].dwStepID)
+                    else if (nMinStepID > this.m_dataAdv[nSelRow].dwStepID)
                     {
-                        num2 = this.m_dataAdv[num].dwStepID;
+                        nMinStepID = this.m_dataAdv[nSelRow].dwStepID;
                     }
-                    if (m_dataAdv[num].dwStepType == EnumStepType.stCondition)
+                    if (m_dataAdv[nSelRow].dwStepType == EnumStepType.stCondition)
                     {
-                        data_DeleteItem(num);
+                        data_DeleteItem(nSelRow);
                     }
                     else
                     {
-                        int iStepID = m_dataAdv[num].dwStepID;
-                        // Deletes rows at position num while they still carry this step ID. Each
-                        // delete shifts the next row into num.
-                        while (num < m_dataAdv.Count)
+                        int iStepID = m_dataAdv[nSelRow].dwStepID;
+                        // Deletes rows at position nSelRow while they still carry this step ID. Each
+                        // delete shifts the next row into nSelRow.
+                        while (nSelRow < m_dataAdv.Count)
                         {
-                            if (m_dataAdv[num].dwStepID != iStepID)
+                            if (m_dataAdv[nSelRow].dwStepID != iStepID)
                                 break;
-                            data_DeleteItem(num);
+                            data_DeleteItem(nSelRow);
                         }
                     }
 
-                    // After the removal, m_dataAdv[num] is the row that moved into position num.
+                    // After the removal, m_dataAdv[nSelRow] is the row that moved into position nSelRow.
                     // Its step ID is the one logged and compared below.
-                    if (this.m_bResetStep && (num < m_dataAdv.Count))
+                    if (this.m_bResetStep && (nSelRow < m_dataAdv.Count))
                     {
                         RestAction item = new RestAction();
                         item.btAction = 2;
-                        item.nStepID = m_dataAdv[num].dwStepID;
+                        item.nStepID = m_dataAdv[nSelRow].dwStepID;
                         this.m_vRest.Add(item);
                     }
-                    for (int n = 0; (num < m_dataAdv.Count) && (n < this.m_stepTCfg.Count); n++)
+                    for (int n = 0; (nSelRow < m_dataAdv.Count) && (n < this.m_stepTCfg.Count); n++)
                     {
                         // Targets at or past that ID move down by one. A target below 2 is never
                         // lowered, so it stays at least 1.
-                        if ((((this.m_stepTCfg[n].btStepType == EnumStepType.stCycle) && !this.m_stepTCfg[n].boCtlParamValType) && (this.m_stepTCfg[n].dCtlParamValue >= this.m_dataAdv[num].dwStepID)) && (this.m_stepTCfg[n].dCtlParamValue >= 2.0))
+                        if ((((this.m_stepTCfg[n].btStepType == EnumStepType.stCycle) && !this.m_stepTCfg[n].boCtlParamValType) && (this.m_stepTCfg[n].dCtlParamValue >= this.m_dataAdv[nSelRow].dwStepID)) && (this.m_stepTCfg[n].dCtlParamValue >= 2.0))
                         {
                             this.m_stepTCfg[n].dCtlParamValue--;
                         }
-                        if (((this.m_stepTCfg[n].IsEnableStopCondPrmBit(0) && (this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)) && (((long)this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) >= m_dataAdv[num].dwStepID)) && (this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo >= 2))
+                        if (((this.m_stepTCfg[n].IsEnableStopCondPrmBit(0) && (this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpType == TagCondActType.ENUM_COND_ACT_JUMP)) && (((long)this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo) >= m_dataAdv[nSelRow].dwStepID)) && (this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo >= 2))
                         {
                             this.m_stepTCfg[n].m_vcStopParamS.m_vcStopCondParam[0].dwJumpNo--;
                         }
@@ -965,7 +965,7 @@ namespace PridaLix
             this.listDftStyleStepTCfg_DrawAllItems();
 
             int step_count = 0;
-            step_count = SearchStepLineNo(num2);
+            step_count = SearchStepLineNo(nMinStepID);
             setStepTPos(step_count);
             this.m_vcRowCtrl.Clear();
             this.m_bCtrl = false;
