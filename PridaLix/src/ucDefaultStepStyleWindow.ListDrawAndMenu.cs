@@ -57,7 +57,7 @@ namespace PridaLix
                 {
                     ITEM_VALUE_SINGLE dataItem = this.m_dataAdv[i];
                     ListViewItem item = this.listDftStyleStepCfg.Items.Add("");
-                    item = this.listDftStyleStepCfg.Items[(int)i];
+                    item = this.listDftStyleStepCfg.Items[i];
                     for (int j = 0; j <= NEW_COL_PRT_AUXVOLTUP; j++)
                     {
                         item.SubItems.Add("");
@@ -77,10 +77,9 @@ namespace PridaLix
                         str = string.Format("{0}", dataItem.dwStepID);
                     }
                     item.SubItems[1].Text = str;
-                    EnumStepType dwStepType = dataItem.dwStepType;
                     // Step number colour: charge steps are blue, discharge steps red. Other types
                     // keep the default colour.
-                    switch (dwStepType)
+                    switch (dataItem.dwStepType)
                     {
                         case EnumStepType.stChgCurr:
                         case EnumStepType.stChgVolt:
@@ -99,10 +98,9 @@ namespace PridaLix
                             item.SubItems[1].ForeColor = Color.Red;
                             break;
                     }
-                    dwStepType = dataItem.dwStepType;
                     // Every case below ends in continue. Only a step type listed in no case
                     // reaches the "unknown step mode" message after the switch.
-                    switch (dwStepType)
+                    switch (dataItem.dwStepType)
                     {
                         case EnumStepType.stChgCurr:
                         case EnumStepType.stDChgCurr:
@@ -373,9 +371,7 @@ namespace PridaLix
                     }
                     // Only reached for a step type that no case above handles. One message is
                     // shown per such row.
-                    string text = multLangMng.GetLangStr(EnumLangID.BuildTest_UnknowStepMode);
-                    string caption = multLangMng.GetLangStr(EnumLangID.BuildTest_ErrHit);
-                    MessageBox.Show(text, caption);
+                    MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_UnknowStepMode), multLangMng.GetLangStr(EnumLangID.BuildTest_ErrHit));
                 }
             }
             this.listDftStyleStepCfg.EndUpdate();
@@ -625,9 +621,7 @@ namespace PridaLix
             // the limit is rejected too.
             if ((this.m_stepsCopy.Count + this.m_dataAdv.Count) >= this.m_nCurMaxLine)
             {
-                string text = multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
-                string caption = multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
-                MessageBox.Show(text, caption);
+                MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum), multLangMng.GetLangStr(EnumLangID.BuildTest_Hit));
                 return;
             }
             int iCurrStepID = this.m_dataAdv[this.m_currRow].dwStepID;
@@ -743,11 +737,9 @@ namespace PridaLix
             this.setTSubItemDftValue();
             this.listDftStyleStepTCfg_DrawAllItems();
 
-            int step_count = 0;
             // Scrolls to the first row of the pasted block, which now carries the old current step
             // ID.
-            step_count = SearchStepLineNo(iCurrStepID);
-            setStepTPos(step_count);
+            setStepTPos(SearchStepLineNo(iCurrStepID));
             this.m_vcRowCtrl.Clear();
             this.m_bCtrl = false;
             this.m_bStepFileEdit = true;
@@ -765,9 +757,7 @@ namespace PridaLix
                 // needed.
                 if ((2 + this.m_dataAdv.Count) >= this.m_nCurMaxLine)
                 {
-                    string text = multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
-                    string caption = multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
-                    MessageBox.Show(text, caption);
+                    MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum), multLangMng.GetLangStr(EnumLangID.BuildTest_Hit));
                     return;
                 }
                 int iCurrStepID = this.m_dataAdv[this.m_currRow].dwStepID;
@@ -797,9 +787,7 @@ namespace PridaLix
             {
                 if ((2 + this.m_dataAdv.Count) >= this.m_nCurMaxLine)
                 {
-                    string str4 = multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum);
-                    string str5 = multLangMng.GetLangStr(EnumLangID.BuildTest_Hit);
-                    MessageBox.Show(str4, str5);
+                    MessageBox.Show(multLangMng.GetLangStr(EnumLangID.BuildTest_InserMaxNum), multLangMng.GetLangStr(EnumLangID.BuildTest_Hit));
                     return;
                 }
                 // With no selection, the new step goes before the last step in the table.
@@ -836,8 +824,7 @@ namespace PridaLix
             // the two lists aligned.
             this.m_dataAdv.Insert(index, item);
 
-            int curr_step_id = 0;
-            curr_step_id = item.dwStepID;
+            int curr_step_id = item.dwStepID;
 
             StepInfoT stepInfo = new StepInfoT();
             GetStepInfoTFromListItem(ref stepInfo, item);
@@ -883,10 +870,8 @@ namespace PridaLix
             this.setTSubItemDftValue();
             this.listDftStyleStepTCfg_DrawAllItems();
 
-            int step_count = 0;
             // Scrolls to the new step's first row.
-            step_count = SearchStepLineNo(curr_step_id);
-            setStepTPos(step_count);
+            setStepTPos(SearchStepLineNo(curr_step_id));
 
             this.m_vcRowCtrl.Clear();
             this.m_bCtrl = false;
@@ -964,9 +949,7 @@ namespace PridaLix
             }
             this.listDftStyleStepTCfg_DrawAllItems();
 
-            int step_count = 0;
-            step_count = SearchStepLineNo(nMinStepID);
-            setStepTPos(step_count);
+            setStepTPos(SearchStepLineNo(nMinStepID));
             this.m_vcRowCtrl.Clear();
             this.m_bCtrl = false;
             this.m_bStepFileEdit = true;
