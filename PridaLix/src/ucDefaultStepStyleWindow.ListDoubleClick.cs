@@ -38,20 +38,20 @@ namespace PridaLix
 			}
 			// Horizontal scroll offset of the list; it is added to the mouse X below so that
 			// columns scrolled off to the left still count toward the column width sum.
-			int scrollPosH = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, 0);
+			int xScrollPos = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, 0);
 			_ = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, 1);
 			int x = m_PointMouse.X;
 			int y = m_PointMouse.Y;
-			Point point = new Point(x, y);
-			ListViewItem item = listDftStyleStepCfg.HitTest(point).Item;
-			int num = -1;
-			if (item != null)
+			Point pt = new Point(x, y);
+			ListViewItem hitItem = listDftStyleStepCfg.HitTest(pt).Item;
+			int lineID = -1;
+			if (hitItem != null)
 			{
-				num = listDftStyleStepCfg.Items.IndexOf(item);
+				lineID = listDftStyleStepCfg.Items.IndexOf(hitItem);
 			}
-			if (num < m_dataAdv.Count && num >= 0)
+			if (lineID < m_dataAdv.Count && lineID >= 0)
 			{
-				m_currRow = num;
+				m_currRow = lineID;
 			}
 			else
 			{
@@ -61,34 +61,34 @@ namespace PridaLix
 					{
 						menuOnList.Items[5].Visible = true;
 						menuOnList.Items[6].Visible = true;
-						menuOnList.Show(listDftStyleStepCfg, point.X, point.Y);
+						menuOnList.Show(listDftStyleStepCfg, pt.X, pt.Y);
 					}
 					m_bInitStep = true;
 					return;
 				}
-				ListView listView = listDftStyleStepCfg;
+				ListView lv = listDftStyleStepCfg;
 				// Height limit for a click on an empty list: two rows of (image height + top
 				// margin). For example, a 16 pixel image with a 3 pixel margin gives 38, so only
 				// clicks within the top 38 pixels start the default steps.
-				int num2 = listView.Columns[0].ImageList.ImageSize.Height;
-				num2 += listView.Margin.Top;
-				num2 *= 2;
-				if (point.Y > num2)
+				int headHeight = lv.Columns[0].ImageList.ImageSize.Height;
+				headHeight += lv.Margin.Top;
+				headHeight *= 2;
+				if (pt.Y > headHeight)
 				{
 					m_bInitStep = true;
 					return;
 				}
 				m_currRow = 0;
 			}
-			int num3 = 0;
+			int sumClmWidth = 0;
 			int i;
 			// Sums column widths from the left until the total passes the click X plus scroll
 			// offset. For widths 40, 80 and 60 with X = 100 and scroll 0, the sums are 40, 120, so
 			// column 1 is chosen.
 			for (i = 0; i < listDftStyleStepCfg.Columns.Count; i++)
 			{
-				num3 += listDftStyleStepCfg.Columns[i].Width;
-				if (num3 > point.X + scrollPosH)
+				sumClmWidth += listDftStyleStepCfg.Columns[i].Width;
+				if (sumClmWidth > pt.X + xScrollPos)
 				{
 					break;
 				}
@@ -137,22 +137,22 @@ namespace PridaLix
 					}
 					menuOnList.Items[5].Visible = true;
 					menuOnList.Items[6].Visible = true;
-					menuOnList.Show(listDftStyleStepCfg, point.X, point.Y);
+					menuOnList.Show(listDftStyleStepCfg, pt.X, pt.Y);
 				}
 			}
 			else
 			{
-				bool flag = false;
-				bool flag2 = false;
+				bool bModify = false;
+				bool bInsBla = false;
 				// A click on column 2 of row 0 in an empty, editable list creates a first step
 				// here and two more after the step ID check, which is the same three-row layout
 				// that AddDefaultSteps builds.
 				if (m_currRow == 0 && m_currClm == 2 && m_nRowCnt == 0 && !m_bReadOnly)
 				{
 					m_nRowCnt++;
-					flag2 = true;
+					bInsBla = true;
 					data_AddItem(m_nRowCnt, false);
-					flag = true;
+					bModify = true;
 				}
 				// Steps with an ID of 255 or more are not edited here. This return restores
 				// m_bInitStep first.
@@ -161,26 +161,26 @@ namespace PridaLix
 					m_bInitStep = true;
 					return;
 				}
-				if (flag2 && !m_bReadOnly)
+				if (bInsBla && !m_bReadOnly)
 				{
 					m_nRowCnt++;
 					data_AddItem(m_nRowCnt, true);
 					m_nRowCnt++;
 					data_AddItem(m_nRowCnt, false);
-					flag = true;
+					bModify = true;
 				}
-				bool flag3 = false;
-				int num4 = -1;
-				int num5 = -1;
+				bool bInsCondition = false;
+				int stepLineID = -1;
+				int stepLineNO = -1;
 				if (m_currRow < m_dataAdv.Count)
 				{
-					num4 = m_dataAdv[m_currRow].dwStepID;
-					// SearchStepLineNo returns a 1-based line number, so num5 - 1 indexes the
+					stepLineID = m_dataAdv[m_currRow].dwStepID;
+					// SearchStepLineNo returns a 1-based line number, so stepLineNO - 1 indexes the
 					// step's main row in m_dataAdv and m_stepTCfg. Condition rows below a step
 					// share that step's ID.
-					num5 = SearchStepLineNo(num4);
-					m_currMainRow = num5;
-					m_currStepType = m_dataAdv[num5 - 1].dwStepType;
+					stepLineNO = SearchStepLineNo(stepLineID);
+					m_currMainRow = stepLineNO;
+					m_currStepType = m_dataAdv[stepLineNO - 1].dwStepType;
 					if (m_currClm == 0 && m_currStepType != EnumStepType.stStop && mainForm.m_type != 3)
 					{
 						itxtStartStepIdx.Text = "";
@@ -196,48 +196,48 @@ namespace PridaLix
 						setStepTPos(m_currMainRow);
 						m_lastMainRow = m_currMainRow;
 					}
-					int num7 = Adv_GetStepLineCountByIndex(num5 - 1);
-					EnumStepType dwStepType = m_dataAdv[num5 - 1].dwStepType;
-					bool flag4 = false;
-					// flag4 marks columns where a condition row may be turned into a new
+					int stepLineNum = Adv_GetStepLineCountByIndex(stepLineNO - 1);
+					EnumStepType dwStepType = m_dataAdv[stepLineNO - 1].dwStepType;
+					bool IsAddCondition = false;
+					// IsAddCondition marks columns where a condition row may be turned into a new
 					// condition: column 3 for a few step types when the step has fewer than 2
 					// lines (fewer than 3 for stConstom), or column 5 for any type.
-					if (m_currClm == 3 && num7 < 2 && (dwStepType == EnumStepType.stChgCurrVolt || dwStepType == EnumStepType.stDChgCurrVolt || dwStepType == EnumStepType.stCycle || dwStepType == EnumStepType.stChgPowerVolt || dwStepType == EnumStepType.stDChgPowerVolt))
+					if (m_currClm == 3 && stepLineNum < 2 && (dwStepType == EnumStepType.stChgCurrVolt || dwStepType == EnumStepType.stDChgCurrVolt || dwStepType == EnumStepType.stCycle || dwStepType == EnumStepType.stChgPowerVolt || dwStepType == EnumStepType.stDChgPowerVolt))
 					{
-						flag4 = true;
+						IsAddCondition = true;
 					}
 					if (m_currClm == 5)
 					{
-						flag4 = true;
+						IsAddCondition = true;
 					}
-					if (!flag4 && m_currClm == 3 && num7 < 3 && dwStepType == EnumStepType.stConstom)
+					if (!IsAddCondition && m_currClm == 3 && stepLineNum < 3 && dwStepType == EnumStepType.stConstom)
 					{
-						flag4 = true;
+						IsAddCondition = true;
 					}
-					if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepType == EnumStepType.stConditionAdd && flag4 && dwStepType != EnumStepType.stPause && dwStepType != EnumStepType.stStop && dwStepType != EnumStepType.stMeasureRes)
+					if (m_currRow < m_nRowCnt && m_dataAdv[m_currRow].dwStepType == EnumStepType.stConditionAdd && IsAddCondition && dwStepType != EnumStepType.stPause && dwStepType != EnumStepType.stStop && dwStepType != EnumStepType.stMeasureRes)
 					{
-						flag3 = true;
+						bInsCondition = true;
 					}
 				}
-				if (flag3 && !m_bReadOnly)
+				if (bInsCondition && !m_bReadOnly)
 				{
 					m_vptSelected.Clear();
 					Point item2 = new Point(m_currRow, m_currClm);
 					m_vptSelected.Add(item2);
-					ITEM_VALUE_SINGLE iTEM_VALUE_SINGLE = new ITEM_VALUE_SINGLE(0);
-					iTEM_VALUE_SINGLE.dwLineID = m_currRow + 1;
-					iTEM_VALUE_SINGLE.dwStepID = m_dataAdv[m_currRow].dwStepID;
-					iTEM_VALUE_SINGLE.dwStepType = EnumStepType.stCondition;
-					iTEM_VALUE_SINGLE.dwJumpType = TagCondActType.ENUM_COND_ACT_NEXT_STEP;
+					ITEM_VALUE_SINGLE tStepIDInfo = new ITEM_VALUE_SINGLE(0);
+					tStepIDInfo.dwLineID = m_currRow + 1;
+					tStepIDInfo.dwStepID = m_dataAdv[m_currRow].dwStepID;
+					tStepIDInfo.dwStepType = EnumStepType.stCondition;
+					tStepIDInfo.dwJumpType = TagCondActType.ENUM_COND_ACT_NEXT_STEP;
 					// A new stCondition row is inserted above the clicked stConditionAdd row, and
 					// a matching StepInfoT is inserted at the same index so that m_dataAdv and
 					// m_stepTCfg stay aligned. IDs are then renumbered.
-					m_dataAdv.Insert(m_currRow, iTEM_VALUE_SINGLE);
+					m_dataAdv.Insert(m_currRow, tStepIDInfo);
 					m_nRowCnt++;
-					StepInfoT vcStepInfo = new StepInfoT();
-					GetStepInfoTFromListItem(ref vcStepInfo, iTEM_VALUE_SINGLE);
-					m_stepTCfg.Insert(m_currRow, vcStepInfo);
-					flag = true;
+					StepInfoT tStepInfo = new StepInfoT();
+					GetStepInfoTFromListItem(ref tStepInfo, tStepIDInfo);
+					m_stepTCfg.Insert(m_currRow, tStepInfo);
+					bModify = true;
 					Adv_SortStepIDAndLineID();
 				}
 				// In mode 2 the clicked step's ID is also shown as the start step index.
@@ -265,104 +265,104 @@ namespace PridaLix
 					}
 					if (!m_bEditing)
 					{
-						if (EnumStepType.stMeasureRes == m_dataAdv[num5 - 1].dwStepType)
+						if (EnumStepType.stMeasureRes == m_dataAdv[stepLineNO - 1].dwStepType)
 						{
 							if (3 == m_currClm || 4 == m_currClm)
 							{
-								StepInfoT stepInfoT = m_stepTCfg[num5 - 1];
+								StepInfoT tmStepCfg = m_stepTCfg[stepLineNO - 1];
 								st_DCRPrm stDCRPrm = new st_DCRPrm(0);
 								// Control parameter bit 3 shows that the stored resistance
 								// settings are valid; otherwise the dialog opens with defaults. On
 								// OK, all bits are cleared and only bit 3 is set.
-								if (stepInfoT.IsEnableCtrlPrmBit(3))
+								if (tmStepCfg.IsEnableCtrlPrmBit(3))
 								{
-									stDCRPrm = stepInfoT.stDCRPrm;
+									stDCRPrm = tmStepCfg.stDCRPrm;
 								}
 								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
 								List<ParamName> vcParamNameS = mainForm.m_vcParamNameS;
 								MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
 								ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
-								DCRConfWindow dCRConfWindow = new DCRConfWindow(stDCRPrm, msgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, paramUnit, m_bReadOnly);
-								if (dCRConfWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
+								DCRConfWindow DCRWindow = new DCRConfWindow(stDCRPrm, msgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, paramUnit, m_bReadOnly);
+								if (DCRWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 								{
-									stepInfoT.ClearCtrlPrmBit();
-									stepInfoT.SetCtrlPrmBit(3, true);
-									stepInfoT.stDCRPrm = dCRConfWindow.m_stDCRPrm;
+									tmStepCfg.ClearCtrlPrmBit();
+									tmStepCfg.SetCtrlPrmBit(3, true);
+									tmStepCfg.stDCRPrm = DCRWindow.m_stDCRPrm;
 								}
 							}
 						}
-						if (EnumStepType.stPulse == m_dataAdv[num5 - 1].dwStepType && (3 == m_currClm || 4 == m_currClm))
+						if (EnumStepType.stPulse == m_dataAdv[stepLineNO - 1].dwStepType && (3 == m_currClm || 4 == m_currClm))
 						{
-							StepInfoT stepInfoT2 = m_stepTCfg[num5 - 1];
+							StepInfoT tmStepCfg = m_stepTCfg[stepLineNO - 1];
 							st_PulsePrm stPulsePrm = new st_PulsePrm(16);
-							bool bReadOnly = false;
+							bool bPulseReadOnly = false;
 							// The pulse dialog opens read-only only when stored pulse data exists
 							// (bit 4). New data always opens editable, but it is still saved only
 							// when the control is not read-only.
-							if (stepInfoT2.IsEnableCtrlPrmBit(4))
+							if (tmStepCfg.IsEnableCtrlPrmBit(4))
 							{
-								stPulsePrm = stepInfoT2.stPulsePrm;
-								bReadOnly = m_bReadOnly;
+								stPulsePrm = tmStepCfg.stPulsePrm;
+								bPulseReadOnly = m_bReadOnly;
 							}
-							ConstomVarS addConstomVarS2 = mainForm.m_AddConstomVarS;
-							List<ParamName> vcParamNameS2 = mainForm.m_vcParamNameS;
-							MsgSubPackTAddS msgSubPackTAddS2 = mainForm.m_MsgSubPackTAddS;
-							ChlParamUnitVal paramUnit2 = mainForm.m_ParamUnit;
-							PulseConfWindow pulseConfWindow = new PulseConfWindow(stPulsePrm, msgSubPackTAddS2, ref addConstomVarS2, ref vcParamNameS2, mainForm.m_btVarDBCMode, paramUnit2, bReadOnly);
-							pulseConfWindow.setTestInfo(Encoding.Default.GetString(m_testInfo.szDesc), Encoding.Default.GetString(m_testInfo.szBatteryModel), Encoding.Default.GetString(m_testInfo.szBatch), m_testInfo.fMaterialQuality, m_testInfo.fSpecCap);
-							if (pulseConfWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
+							ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
+							List<ParamName> vcParamNameS = mainForm.m_vcParamNameS;
+							MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
+							ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
+							PulseConfWindow PulseWindow = new PulseConfWindow(stPulsePrm, msgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, paramUnit, bPulseReadOnly);
+							PulseWindow.setTestInfo(Encoding.Default.GetString(m_testInfo.szDesc), Encoding.Default.GetString(m_testInfo.szBatteryModel), Encoding.Default.GetString(m_testInfo.szBatch), m_testInfo.fMaterialQuality, m_testInfo.fSpecCap);
+							if (PulseWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
-								stepInfoT2.ClearCtrlPrmBit();
-								stepInfoT2.SetCtrlPrmBit(4, true);
-								stepInfoT2.stPulsePrm = pulseConfWindow.m_stPulse;
+								tmStepCfg.ClearCtrlPrmBit();
+								tmStepCfg.SetCtrlPrmBit(4, true);
+								tmStepCfg.stPulsePrm = PulseWindow.m_stPulse;
 							}
 						}
-						if (EnumStepType.stCycVolt == m_dataAdv[num5 - 1].dwStepType && (3 == m_currClm || 4 == m_currClm))
+						if (EnumStepType.stCycVolt == m_dataAdv[stepLineNO - 1].dwStepType && (3 == m_currClm || 4 == m_currClm))
 						{
-							StepInfoT stepInfoT3 = m_stepTCfg[num5 - 1];
+							StepInfoT tmStepCfg = m_stepTCfg[stepLineNO - 1];
 							st_CVPrm stCV = new st_CVPrm(256);
-							bool bReadOnly2 = false;
-							if (stepInfoT3.IsEnableCtrlPrmBit(9))
+							bool bCVReadOnly = false;
+							if (tmStepCfg.IsEnableCtrlPrmBit(9))
 							{
 								// A deep copy is passed to the dialog so that cancelling it leaves
 								// the step's sweep settings unchanged. Bit 9 marks them valid.
-								stepInfoT3.stCVPrm.DeepClone(ref stCV);
-								bReadOnly2 = m_bReadOnly;
+								tmStepCfg.stCVPrm.DeepClone(ref stCV);
+								bCVReadOnly = m_bReadOnly;
 							}
-							ChlParamUnitVal paramUnit3 = mainForm.m_ParamUnit;
-							CVConfWindow cVConfWindow = new CVConfWindow(stCV, paramUnit3, mainForm.fChlRangeMaxVolt, bReadOnly2);
-							cVConfWindow.StartPosition = FormStartPosition.CenterParent;
-							if (cVConfWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
+							ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
+							CVConfWindow CVWindow = new CVConfWindow(stCV, paramUnit, mainForm.fChlRangeMaxVolt, bCVReadOnly);
+							CVWindow.StartPosition = FormStartPosition.CenterParent;
+							if (CVWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
-								stepInfoT3.ClearCtrlPrmBit();
-								stepInfoT3.SetCtrlPrmBit(9, true);
-								cVConfWindow.m_stCV.DeepClone(ref stepInfoT3.stCVPrm);
+								tmStepCfg.ClearCtrlPrmBit();
+								tmStepCfg.SetCtrlPrmBit(9, true);
+								CVWindow.m_stCV.DeepClone(ref tmStepCfg.stCVPrm);
 							}
 						}
-						if (EnumStepType.stSim == m_dataAdv[num5 - 1].dwStepType && 3 == m_currClm)
+						if (EnumStepType.stSim == m_dataAdv[stepLineNO - 1].dwStepType && 3 == m_currClm)
 						{
-							StepInfoT stepInfoT4 = m_stepTCfg[num5 - 1];
-							string strFile = Encoding.Default.GetString(stepInfoT4.vcSimFileName);
+							StepInfoT tmStepCfg = m_stepTCfg[stepLineNO - 1];
+							string strFile = Encoding.Default.GetString(tmStepCfg.vcSimFileName);
 							// The file name is held in a fixed-size byte buffer; trailing NUL
 							// bytes are trimmed before it is shown or edited.
 							strFile = strFile.Trim("\0".ToCharArray());
-							int num8 = 0;
+							int transCounts = 0;
 							Array.Clear(m_fSIMData, 0, nMaxPointCnt);
 							// Simulation point data is shared across steps, keyed by its CRC. A
 							// CRC of 0 means no data is stored.
-							if (stepInfoT4.dwSIMCRC > 0 && dictSIMDatas.ContainsKey(stepInfoT4.dwSIMCRC))
+							if (tmStepCfg.dwSIMCRC > 0 && dictSIMDatas.ContainsKey(tmStepCfg.dwSIMCRC))
 							{
-								num8 = dictSIMDatas[stepInfoT4.dwSIMCRC].m_nTransCnt;
-								Array.Copy(dictSIMDatas[stepInfoT4.dwSIMCRC].m_fSIMData, m_fSIMData, num8);
+								transCounts = dictSIMDatas[tmStepCfg.dwSIMCRC].m_nTransCnt;
+								Array.Copy(dictSIMDatas[tmStepCfg.dwSIMCRC].m_fSIMData, m_fSIMData, transCounts);
 							}
-							SIMFile sIMPros = new SIMFile();
-							sIMPros = stepInfoT4.stSIMFile.CopyClone();
-							uint uSIMUnit = stepInfoT4.dwSIMRes0;
-							winFormAddSIMLoad winFormAddSIMLoad = new winFormAddSIMLoad(strFile, sIMPros, ref m_fSIMData, ref num8, ref uSIMUnit, mainForm.fChlRangeMaxVolt, mainForm.fChlRangeMaxCurr, m_bReadOnly);
-							winFormAddSIMLoad.StartPosition = FormStartPosition.CenterParent;
-							if (winFormAddSIMLoad.ShowDialog() == DialogResult.OK && !m_bReadOnly && !m_bReadOnly)
+							SIMFile stSIMPro = new SIMFile();
+							stSIMPro = tmStepCfg.stSIMFile.CopyClone();
+							uint uSIMUnit = tmStepCfg.dwSIMRes0;
+							winFormAddSIMLoad SIMLoadForm = new winFormAddSIMLoad(strFile, stSIMPro, ref m_fSIMData, ref transCounts, ref uSIMUnit, mainForm.fChlRangeMaxVolt, mainForm.fChlRangeMaxCurr, m_bReadOnly);
+							SIMLoadForm.StartPosition = FormStartPosition.CenterParent;
+							if (SIMLoadForm.ShowDialog() == DialogResult.OK && !m_bReadOnly && !m_bReadOnly)
 							{
-								strFile = winFormAddSIMLoad.m_strFile;
+								strFile = SIMLoadForm.m_strFile;
 								byte[] bytes = new byte[1];
 								// The name is cut to 255 characters to fit the byte buffer. With
 								// multibyte encodings the byte count can still exceed 255, so the
@@ -371,44 +371,44 @@ namespace PridaLix
 								{
 									strFile = strFile.Substring(0, 255);
 								}
-								uint num9 = 0u;
-								num8 = winFormAddSIMLoad.m_nTransCnt;
-								num9 = CalcSIM_CRC(ref m_fSIMData, num8);
-								stepInfoT4.dwSIMCRC = num9;
-								stepInfoT4.stSIMFile = winFormAddSIMLoad.stSIMPros;
-								stepInfoT4.dwSIMRes0 = winFormAddSIMLoad.m_uSIMUnit;
+								uint newCrc = 0u;
+								transCounts = SIMLoadForm.m_nTransCnt;
+								newCrc = CalcSIM_CRC(ref m_fSIMData, transCounts);
+								tmStepCfg.dwSIMCRC = newCrc;
+								tmStepCfg.stSIMFile = SIMLoadForm.stSIMPros;
+								tmStepCfg.dwSIMRes0 = SIMLoadForm.m_uSIMUnit;
 								bytes = Encoding.Default.GetBytes(strFile);
-								Array.Clear(stepInfoT4.vcSimFileName, 0, stepInfoT4.vcSimFileName.Length);
-								Array.Copy(bytes, stepInfoT4.vcSimFileName, Math.Min(bytes.Length, stepInfoT4.vcSimFileName.Length));
+								Array.Clear(tmStepCfg.vcSimFileName, 0, tmStepCfg.vcSimFileName.Length);
+								Array.Copy(bytes, tmStepCfg.vcSimFileName, Math.Min(bytes.Length, tmStepCfg.vcSimFileName.Length));
 								// Only the first data set stored under a given CRC is kept; later
 								// steps with the same CRC reuse that entry.
-								if (num9 > 0 && !dictSIMDatas.ContainsKey(num9))
+								if (newCrc > 0 && !dictSIMDatas.ContainsKey(newCrc))
 								{
-									SIMDesSt sIMDesSt = new SIMDesSt();
-									sIMDesSt.m_nSIMCRC = num9;
-									sIMDesSt.m_nTransCnt = num8;
-									Array.Copy(m_fSIMData, sIMDesSt.m_fSIMData, sIMDesSt.m_nTransCnt);
-									dictSIMDatas.Add(num9, sIMDesSt);
+									SIMDesSt tmpSIMData = new SIMDesSt();
+									tmpSIMData.m_nSIMCRC = newCrc;
+									tmpSIMData.m_nTransCnt = transCounts;
+									Array.Copy(m_fSIMData, tmpSIMData.m_fSIMData, tmpSIMData.m_nTransCnt);
+									dictSIMDatas.Add(newCrc, tmpSIMData);
 								}
 								// Only the last path segment is shown in the cell, while the full
 								// path stays in vcSimFileName.
-								string[] array = strFile.Split(new string[2]
+								string[] strPathParts = strFile.Split(new string[2]
 								{
 									"\\", "/"
 								}, StringSplitOptions.RemoveEmptyEntries);
-								int num10 = array.Length;
-								if (num10 > 0)
+								int length = strPathParts.Length;
+								if (length > 0)
 								{
-									strFile = array[num10 - 1];
+									strFile = strPathParts[length - 1];
 								}
-								stepInfoT4.btSimMode = 1;
-								if (listDftStyleStepCfg.Items[num5 - 1].SubItems.Count > m_currClm)
+								tmStepCfg.btSimMode = 1;
+								if (listDftStyleStepCfg.Items[stepLineNO - 1].SubItems.Count > m_currClm)
 								{
-									listDftStyleStepCfg.Items[num5 - 1].SubItems[m_currClm].Text = strFile;
+									listDftStyleStepCfg.Items[stepLineNO - 1].SubItems[m_currClm].Text = strFile;
 								}
 								else
 								{
-									listDftStyleStepCfg.Items[num5 - 1].SubItems.Add(strFile);
+									listDftStyleStepCfg.Items[stepLineNO - 1].SubItems.Add(strFile);
 								}
 							}
 						}
@@ -416,20 +416,20 @@ namespace PridaLix
 						{
 							// The column 4 control value can be bound to a variable only for types
 							// other than the ones listed, and only when modeArg is nonzero.
-							if (EnumStepType.stChgRes != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stPause != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stSim != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stRest != m_dataAdv[num5 - 1].dwStepType && 4 == m_currClm && (4 != m_currClm || m_dataAdv[m_currRow].modeArg != 0))
+							if (EnumStepType.stChgRes != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPause != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stRest != m_dataAdv[stepLineNO - 1].dwStepType && 4 == m_currClm && (4 != m_currClm || m_dataAdv[m_currRow].modeArg != 0))
 							{
-								ConstomVarS addConstomVarS3 = mainForm.m_AddConstomVarS;
-								MsgSubPackTAddS msgSubPackTAddS3 = mainForm.m_MsgSubPackTAddS;
-								StepInfoT stepInfoT5 = m_stepTCfg[m_currRow];
-								winFromSelConstom winFromSelConstom = new winFromSelConstom(msgSubPackTAddS3, addConstomVarS3, mainForm.m_btVarDBCMode, 1);
-								winFromSelConstom.StartPosition = FormStartPosition.CenterParent;
-								if (winFromSelConstom.ShowDialog() == DialogResult.OK && !m_bReadOnly && winFromSelConstom.m_bSelSta)
+								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
+								MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
+								StepInfoT tmStepCfg = m_stepTCfg[m_currRow];
+								winFromSelConstom SysVarWindow = new winFromSelConstom(msgSubPackTAddS, addConstomVarS, mainForm.m_btVarDBCMode, 1);
+								SysVarWindow.StartPosition = FormStartPosition.CenterParent;
+								if (SysVarWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly && SysVarWindow.m_bSelSta)
 								{
-									if (!winFromSelConstom.m_bAuxVar)
+									if (!SysVarWindow.m_bAuxVar)
 									{
-										if (winFromSelConstom.m_btMode == 1)
+										if (SysVarWindow.m_btMode == 1)
 										{
-											ConstomVar constomSel = winFromSelConstom.m_ConstomSel;
+											ConstomVar constomSel = SysVarWindow.m_ConstomSel;
 											if (!m_bReadOnly)
 											{
 												if (listDftStyleStepCfg.Items[m_currRow].SubItems.Count > m_currClm)
@@ -443,19 +443,19 @@ namespace PridaLix
 												}
 											}
 										}
-										else if (winFromSelConstom.m_btMode == 2)
+										else if (SysVarWindow.m_btMode == 2)
 										{
-											MsgSubPackT msgSubPackT = winFromSelConstom.m_MsgSubPack;
+											MsgSubPackT msgSubPack = SysVarWindow.m_MsgSubPack;
 											if (!m_bReadOnly)
 											{
 												if (listDftStyleStepCfg.Items[m_currRow].SubItems.Count > m_currClm)
 												{
-													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = new string(msgSubPackT.m_vcchName);
+													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = new string(msgSubPack.m_vcchName);
 													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].ForeColor = Color.Black;
 												}
 												else
 												{
-													listDftStyleStepCfg.Items[m_currRow].SubItems.Add(new string(msgSubPackT.m_vcchName));
+													listDftStyleStepCfg.Items[m_currRow].SubItems.Add(new string(msgSubPack.m_vcchName));
 												}
 											}
 										}
@@ -464,23 +464,23 @@ namespace PridaLix
 										// list row record this.
 										if (!m_bReadOnly && 4 == m_currClm)
 										{
-											stepInfoT5.dCtlParamValue = 0.0;
-											stepInfoT5.boCtlParamValType = true;
-											stepInfoT5.dwCtlParam = gGetParamNameIDBywinSel(ref winFromSelConstom, ref strVarNameOut);
+											tmStepCfg.dCtlParamValue = 0.0;
+											tmStepCfg.boCtlParamValType = true;
+											tmStepCfg.dwCtlParam = gGetParamNameIDBywinSel(ref SysVarWindow, ref strVarNameOut);
 										}
 										// ITEM_VALUE_SINGLE is copied out, changed, and written
 										// back, which is needed if it is a struct.
-										ITEM_VALUE_SINGLE iTEM_VALUE_SINGLE2 = m_dataAdv[m_currRow];
+										ITEM_VALUE_SINGLE tmpItem = m_dataAdv[m_currRow];
 										if (m_currClm == 4)
 										{
-											iTEM_VALUE_SINGLE2.modeArgValue = 0.0;
-											iTEM_VALUE_SINGLE2.m_bModeArgValueSetVar = true;
+											tmpItem.modeArgValue = 0.0;
+											tmpItem.m_bModeArgValueSetVar = true;
 										}
-										m_dataAdv[m_currRow] = iTEM_VALUE_SINGLE2;
+										m_dataAdv[m_currRow] = tmpItem;
 									}
 									else
 									{
-										listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = winFromSelConstom.strAuxName;
+										listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = SysVarWindow.strAuxName;
 										ListViewItem.ListViewSubItem subItem = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
 										if (m_currClm == 4)
 										{
@@ -491,90 +491,90 @@ namespace PridaLix
 							}
 							// Same variable binding as above, but for the first stop condition
 							// value in column 7, which needs a nonzero endCond.
-							if (EnumStepType.stChgRes != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stPause != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stSim != m_dataAdv[num5 - 1].dwStepType && 7 == m_currClm && (7 != m_currClm || m_dataAdv[m_currRow].endCond != 0))
+							if (EnumStepType.stChgRes != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPause != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && 7 == m_currClm && (7 != m_currClm || m_dataAdv[m_currRow].endCond != 0))
 							{
-								ConstomVarS addConstomVarS4 = mainForm.m_AddConstomVarS;
-								MsgSubPackTAddS msgSubPackTAddS4 = mainForm.m_MsgSubPackTAddS;
-								StepInfoT stepInfoT6 = m_stepTCfg[m_currRow];
-								winFromSelConstom winFromSelConstom2 = new winFromSelConstom(msgSubPackTAddS4, addConstomVarS4, mainForm.m_btVarDBCMode, 1);
-								winFromSelConstom2.StartPosition = FormStartPosition.CenterParent;
-								if (winFromSelConstom2.ShowDialog() == DialogResult.OK && !m_bReadOnly && winFromSelConstom2.m_bSelSta)
+								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
+								MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
+								StepInfoT tmStepCfg = m_stepTCfg[m_currRow];
+								winFromSelConstom SysVarWindow = new winFromSelConstom(msgSubPackTAddS, addConstomVarS, mainForm.m_btVarDBCMode, 1);
+								SysVarWindow.StartPosition = FormStartPosition.CenterParent;
+								if (SysVarWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly && SysVarWindow.m_bSelSta)
 								{
-									if (!winFromSelConstom2.m_bAuxVar)
+									if (!SysVarWindow.m_bAuxVar)
 									{
-										if (winFromSelConstom2.m_btMode == 1)
+										if (SysVarWindow.m_btMode == 1)
 										{
-											ConstomVar constomSel2 = winFromSelConstom2.m_ConstomSel;
+											ConstomVar constomSel = SysVarWindow.m_ConstomSel;
 											if (!m_bReadOnly)
 											{
 												if (listDftStyleStepCfg.Items[m_currRow].SubItems.Count > m_currClm)
 												{
-													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = new string(constomSel2.m_vcchName);
+													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = new string(constomSel.m_vcchName);
 													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].ForeColor = Color.Black;
 												}
 												else
 												{
-													listDftStyleStepCfg.Items[m_currRow].SubItems.Add(new string(constomSel2.m_vcchName));
+													listDftStyleStepCfg.Items[m_currRow].SubItems.Add(new string(constomSel.m_vcchName));
 												}
 											}
 										}
-										else if (winFromSelConstom2.m_btMode == 2)
+										else if (SysVarWindow.m_btMode == 2)
 										{
-											MsgSubPackT msgSubPackT2 = winFromSelConstom2.m_MsgSubPack;
+											MsgSubPackT msgSubPack = SysVarWindow.m_MsgSubPack;
 											if (!m_bReadOnly)
 											{
 												if (listDftStyleStepCfg.Items[m_currRow].SubItems.Count > m_currClm)
 												{
-													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = new string(msgSubPackT2.m_vcchName);
+													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = new string(msgSubPack.m_vcchName);
 													listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].ForeColor = Color.Black;
 												}
 												else
 												{
-													listDftStyleStepCfg.Items[m_currRow].SubItems.Add(new string(msgSubPackT2.m_vcchName));
+													listDftStyleStepCfg.Items[m_currRow].SubItems.Add(new string(msgSubPack.m_vcchName));
 												}
 											}
 										}
 										if (!m_bReadOnly && 7 == m_currClm)
 										{
-											stepInfoT6.m_vcStopParamS.m_vcStopCondParam[0].endCondValue = 0.0;
-											stepInfoT6.m_vcStopParamS.m_vcStopCondParam[0].m_bEndCondValueType = true;
-											stepInfoT6.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = gGetParamNameIDBywinSel(ref winFromSelConstom2, ref strVarNameOut);
+											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValue = 0.0;
+											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[0].m_bEndCondValueType = true;
+											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = gGetParamNameIDBywinSel(ref SysVarWindow, ref strVarNameOut);
 										}
-										ITEM_VALUE_SINGLE iTEM_VALUE_SINGLE3 = m_dataAdv[m_currRow];
+										ITEM_VALUE_SINGLE tmpItem = m_dataAdv[m_currRow];
 										if (m_currClm == 7)
 										{
-											iTEM_VALUE_SINGLE3.endCondValue = 0.0;
-											iTEM_VALUE_SINGLE3.m_bEndCondValueSetVar = true;
-											iTEM_VALUE_SINGLE3.endCondValVarID = gGetParamNameIDBywinSel(ref winFromSelConstom2, ref strVarNameOut);
+											tmpItem.endCondValue = 0.0;
+											tmpItem.m_bEndCondValueSetVar = true;
+											tmpItem.endCondValVarID = gGetParamNameIDBywinSel(ref SysVarWindow, ref strVarNameOut);
 										}
-										m_dataAdv[m_currRow] = iTEM_VALUE_SINGLE3;
+										m_dataAdv[m_currRow] = tmpItem;
 									}
 									else
 									{
-										listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = winFromSelConstom2.strAuxName;
-										ListViewItem.ListViewSubItem subItem2 = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
+										listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm].Text = SysVarWindow.strAuxName;
+										ListViewItem.ListViewSubItem subItem = listDftStyleStepCfg.Items[m_currRow].SubItems[m_currClm];
 										if (m_currClm == 7)
 										{
-											editStopCondValueItem(subItem2, m_clkTxtBackColor);
+											editStopCondValueItem(subItem, m_clkTxtBackColor);
 										}
 									}
 								}
 							}
-							if (EnumStepType.stChgRes != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stPause != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[num5 - 1].dwStepType && EnumStepType.stSim != m_dataAdv[num5 - 1].dwStepType && 5 == m_currClm && (5 != m_currClm || EnumUnitType.eUnit_OtherVar == m_dataAdv[m_currRow].endCond))
+							if (EnumStepType.stChgRes != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPause != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && 5 == m_currClm && (5 != m_currClm || EnumUnitType.eUnit_OtherVar == m_dataAdv[m_currRow].endCond))
 							{
-								ListViewItem.ListViewSubItem subItem3 = listDftStyleStepCfg.Items[num].SubItems[m_currClm];
-								editStopCondItem(subItem3, m_clkTxtBackColor);
+								ListViewItem.ListViewSubItem subItem = listDftStyleStepCfg.Items[lineID].SubItems[m_currClm];
+								editStopCondItem(subItem, m_clkTxtBackColor);
 							}
-							if ((EnumStepType.stSim != m_dataAdv[num5 - 1].dwStepType && (m_dataAdv[m_currRow].endCond != 0 || m_dataAdv[m_currRow].modeArg != 0) && NEW_COL_SET_VALUE == m_currClm) || (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_INIT_STEP == m_currClm))
+							if ((EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && (m_dataAdv[m_currRow].endCond != 0 || m_dataAdv[m_currRow].modeArg != 0) && NEW_COL_SET_VALUE == m_currClm) || (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_INIT_STEP == m_currClm))
 							{
 								while (listDftStyleStepCfg.Items[m_currRow].SubItems.Count <= m_currClm)
 								{
 									listDftStyleStepCfg.Items[m_currRow].SubItems.Add("");
 								}
-								ListViewItem.ListViewSubItem subItem4 = listDftStyleStepCfg.Items[num].SubItems[m_currClm];
-								List<ParamName> vcParamNameS3 = mainForm.m_vcParamNameS;
-								ConstomVarS addConstomVarS5 = mainForm.m_AddConstomVarS;
-								uint num11 = 0u;
+								ListViewItem.ListViewSubItem subItem = listDftStyleStepCfg.Items[lineID].SubItems[m_currClm];
+								List<ParamName> vcParamNameS = mainForm.m_vcParamNameS;
+								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
+								uint varID = 0u;
 								cbxUpdateVar.Items.Clear();
 								listUpdateVarID.Clear();
 								// The update-variable choices begin with a blank entry and five
@@ -592,60 +592,60 @@ namespace PridaLix
 								listUpdateVarID.Add(1234567893u);
 								cbxUpdateVar.Items.Add("SetAuxOff");
 								listUpdateVarID.Add(1234567894u);
-								for (int i2 = 0; i2 < addConstomVarS5.m_vcConstomVar.Count(); i2++)
+								for (int nVarIndex = 0; nVarIndex < addConstomVarS.m_vcConstomVar.Count(); nVarIndex++)
 								{
-									if (addConstomVarS5.m_vcConstomVar[i2].m_btUpdateTime == EnumVarUpdateTime.eVarUpdateTime_Call)
+									if (addConstomVarS.m_vcConstomVar[nVarIndex].m_btUpdateTime == EnumVarUpdateTime.eVarUpdateTime_Call)
 									{
-										string text = "";
-										text = new string(addConstomVarS5.m_vcConstomVar[i2].m_vcchName);
-										string text2 = new string(addConstomVarS5.m_vcConstomVar[i2].m_vcchExpStr);
-										if (!(text2 == ""))
+										string strVarName = "";
+										strVarName = new string(addConstomVarS.m_vcConstomVar[nVarIndex].m_vcchName);
+										string strVarExpStr = new string(addConstomVarS.m_vcConstomVar[nVarIndex].m_vcchExpStr);
+										if (!(strVarExpStr == ""))
 										{
-											string text3 = "";
-											if (addConstomVarS5.m_vcConstomVar[i2].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
+											string strItem = "";
+											if (addConstomVarS.m_vcConstomVar[nVarIndex].m_btVarSrc == EnumConstomType.eConstomType_ConstomerVar)
 											{
-												text3 = text + " = " + text2;
+												strItem = strVarName + " = " + strVarExpStr;
 											}
-											else if (addConstomVarS5.m_vcConstomVar[i2].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
+											else if (addConstomVarS.m_vcConstomVar[nVarIndex].m_btVarSrc == EnumConstomType.eConstomType_ConstomerFun)
 											{
-												text3 = text;
+												strItem = strVarName;
 											}
-											cbxUpdateVar.Items.Add(text3);
+											cbxUpdateVar.Items.Add(strItem);
 											// The new variable's ID is its index in the shared
 											// parameter-name list, which gains an entry each time
 											// this runs.
-											num11 = (uint)vcParamNameS3.Count();
+											varID = (uint)vcParamNameS.Count();
 											ParamName paramName = new ParamName();
-											paramName.strName = text;
+											paramName.strName = strVarName;
 											paramName.nType = 1;
-											vcParamNameS3.Add(paramName);
-											listUpdateVarID.Add(num11);
+											vcParamNameS.Add(paramName);
+											listUpdateVarID.Add(varID);
 										}
 									}
 								}
-								m_btCtrlBindRow = num;
-								editUpdateVarItem(subItem4);
+								m_btCtrlBindRow = lineID;
+								editUpdateVarItem(subItem);
 							}
 							if (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_REC_PARAM == m_currClm)
 							{
-								ChlParamUnitVal paramUnit4 = mainForm.m_ParamUnit;
-								winFormRecordParam winFormRecordParam = new winFormRecordParam(m_stepTCfg, paramUnit4, m_currRow);
-								winFormRecordParam.StartPosition = FormStartPosition.CenterParent;
-								winFormRecordParam.ShowDialog();
+								ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
+								winFormRecordParam recordParamForm = new winFormRecordParam(m_stepTCfg, paramUnit, m_currRow);
+								recordParamForm.StartPosition = FormStartPosition.CenterParent;
+								recordParamForm.ShowDialog();
 							}
 							if (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_PRT_AUXVOLTUP == m_currClm)
 							{
-								ChlParamUnitVal paramUnit5 = mainForm.m_ParamUnit;
+								ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
 								CDefPrmPrt defPrmPrt = m_defPrmPrt;
 								bool bReadOnly3 = mainForm.m_bReadOnly;
-								winFormPrtParam winFormPrtParam = new winFormPrtParam(m_stepTCfg, paramUnit5, defPrmPrt, bReadOnly3, m_currRow);
-								winFormPrtParam.StartPosition = FormStartPosition.CenterParent;
-								winFormPrtParam.ShowDialog();
+								winFormPrtParam prtParamForm = new winFormPrtParam(m_stepTCfg, paramUnit, defPrmPrt, bReadOnly3, m_currRow);
+								prtParamForm.StartPosition = FormStartPosition.CenterParent;
+								prtParamForm.ShowDialog();
 							}
 						}
 					}
 				}
-				if ((flag && !m_bReadOnly) || !m_bCtrl)
+				if ((bModify && !m_bReadOnly) || !m_bCtrl)
 				{
 					listDftStyleStepTCfg_DrawAllItems();
 				}
