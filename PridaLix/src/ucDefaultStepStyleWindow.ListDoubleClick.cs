@@ -38,8 +38,8 @@ namespace PridaLix
 			}
 			// Horizontal scroll offset of the list; it is added to the mouse X below so that
 			// columns scrolled off to the left still count toward the column width sum.
-			int xScrollPos = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, 0);
-			_ = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, 1);
+			int xScrollPos = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, (int)ScrollBarType.SbHorz);
+			_ = mainWindow.GetScrollPos(listDftStyleStepCfg.Handle, (int)ScrollBarType.SbVert);
 			int x = m_PointMouse.X;
 			int y = m_PointMouse.Y;
 			Point pt = new Point(x, y);
@@ -274,7 +274,7 @@ namespace PridaLix
 								// Control parameter bit 3 shows that the stored resistance
 								// settings are valid; otherwise the dialog opens with defaults. On
 								// OK, all bits are cleared and only bit 3 is set.
-								if (tmStepCfg.IsEnableCtrlPrmBit(3))
+								if (tmStepCfg.IsEnableCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_PARA_DCR))
 								{
 									stDCRPrm = tmStepCfg.stDCRPrm;
 								}
@@ -286,7 +286,7 @@ namespace PridaLix
 								if (DCRWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 								{
 									tmStepCfg.ClearCtrlPrmBit();
-									tmStepCfg.SetCtrlPrmBit(3, true);
+									tmStepCfg.SetCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_PARA_DCR, true);
 									tmStepCfg.stDCRPrm = DCRWindow.m_stDCRPrm;
 								}
 							}
@@ -299,7 +299,7 @@ namespace PridaLix
 							// The pulse dialog opens read-only only when stored pulse data exists
 							// (bit 4). New data always opens editable, but it is still saved only
 							// when the control is not read-only.
-							if (tmStepCfg.IsEnableCtrlPrmBit(4))
+							if (tmStepCfg.IsEnableCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_BIT_UPPULSE))
 							{
 								stPulsePrm = tmStepCfg.stPulsePrm;
 								bPulseReadOnly = m_bReadOnly;
@@ -313,7 +313,7 @@ namespace PridaLix
 							if (PulseWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
 								tmStepCfg.ClearCtrlPrmBit();
-								tmStepCfg.SetCtrlPrmBit(4, true);
+								tmStepCfg.SetCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_BIT_UPPULSE, true);
 								tmStepCfg.stPulsePrm = PulseWindow.m_stPulse;
 							}
 						}
@@ -322,7 +322,7 @@ namespace PridaLix
 							StepInfoT tmStepCfg = m_stepTCfg[stepLineNO - 1];
 							st_CVPrm stCV = new st_CVPrm(256);
 							bool bCVReadOnly = false;
-							if (tmStepCfg.IsEnableCtrlPrmBit(9))
+							if (tmStepCfg.IsEnableCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_BIT_FOR_CV))
 							{
 								// A deep copy is passed to the dialog so that cancelling it leaves
 								// the step's sweep settings unchanged. Bit 9 marks them valid.
@@ -335,7 +335,7 @@ namespace PridaLix
 							if (CVWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
 								tmStepCfg.ClearCtrlPrmBit();
-								tmStepCfg.SetCtrlPrmBit(9, true);
+								tmStepCfg.SetCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_BIT_FOR_CV, true);
 								CVWindow.m_stCV.DeepClone(ref tmStepCfg.stCVPrm);
 							}
 						}
@@ -427,7 +427,7 @@ namespace PridaLix
 								{
 									if (!SysVarWindow.m_bAuxVar)
 									{
-										if (SysVarWindow.m_btMode == 1)
+										if (SysVarWindow.m_btMode == (byte)EnumParamMode.eParamModeVar)
 										{
 											ConstomVar constomSel = SysVarWindow.m_ConstomSel;
 											if (!m_bReadOnly)
@@ -443,7 +443,7 @@ namespace PridaLix
 												}
 											}
 										}
-										else if (SysVarWindow.m_btMode == 2)
+										else if (SysVarWindow.m_btMode == (byte)EnumParamMode.eParamModeMsg)
 										{
 											MsgSubPackT msgSubPack = SysVarWindow.m_MsgSubPack;
 											if (!m_bReadOnly)
@@ -502,7 +502,7 @@ namespace PridaLix
 								{
 									if (!SysVarWindow.m_bAuxVar)
 									{
-										if (SysVarWindow.m_btMode == 1)
+										if (SysVarWindow.m_btMode == (byte)EnumParamMode.eParamModeVar)
 										{
 											ConstomVar constomSel = SysVarWindow.m_ConstomSel;
 											if (!m_bReadOnly)
@@ -518,7 +518,7 @@ namespace PridaLix
 												}
 											}
 										}
-										else if (SysVarWindow.m_btMode == 2)
+										else if (SysVarWindow.m_btMode == (byte)EnumParamMode.eParamModeMsg)
 										{
 											MsgSubPackT msgSubPack = SysVarWindow.m_MsgSubPack;
 											if (!m_bReadOnly)
@@ -536,9 +536,9 @@ namespace PridaLix
 										}
 										if (!m_bReadOnly && 7 == m_currClm)
 										{
-											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValue = 0.0;
-											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[0].m_bEndCondValueType = true;
-											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = gGetParamNameIDBywinSel(ref SysVarWindow, ref strVarNameOut);
+											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].endCondValue = 0.0;
+											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].m_bEndCondValueType = true;
+											tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].endCondValID = gGetParamNameIDBywinSel(ref SysVarWindow, ref strVarNameOut);
 										}
 										ITEM_VALUE_SINGLE tmpItem = m_dataAdv[m_currRow];
 										if (m_currClm == 7)
