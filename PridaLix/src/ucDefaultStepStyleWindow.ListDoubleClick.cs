@@ -222,8 +222,7 @@ namespace PridaLix
 				if (bInsCondition && !m_bReadOnly)
 				{
 					m_vptSelected.Clear();
-					Point item2 = new Point(m_currRow, m_currClm);
-					m_vptSelected.Add(item2);
+					m_vptSelected.Add(new Point(m_currRow, m_currClm));
 					ITEM_VALUE_SINGLE tStepIDInfo = new ITEM_VALUE_SINGLE(0);
 					tStepIDInfo.dwLineID = m_currRow + 1;
 					tStepIDInfo.dwStepID = m_dataAdv[m_currRow].dwStepID;
@@ -280,9 +279,7 @@ namespace PridaLix
 								}
 								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
 								List<ParamName> vcParamNameS = mainForm.m_vcParamNameS;
-								MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
-								ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
-								DCRConfWindow DCRWindow = new DCRConfWindow(stDCRPrm, msgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, paramUnit, m_bReadOnly);
+								DCRConfWindow DCRWindow = new DCRConfWindow(stDCRPrm, mainForm.m_MsgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, mainForm.m_ParamUnit, m_bReadOnly);
 								if (DCRWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 								{
 									tmStepCfg.ClearCtrlPrmBit();
@@ -306,9 +303,7 @@ namespace PridaLix
 							}
 							ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
 							List<ParamName> vcParamNameS = mainForm.m_vcParamNameS;
-							MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
-							ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
-							PulseConfWindow PulseWindow = new PulseConfWindow(stPulsePrm, msgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, paramUnit, bPulseReadOnly);
+							PulseConfWindow PulseWindow = new PulseConfWindow(stPulsePrm, mainForm.m_MsgSubPackTAddS, ref addConstomVarS, ref vcParamNameS, mainForm.m_btVarDBCMode, mainForm.m_ParamUnit, bPulseReadOnly);
 							PulseWindow.setTestInfo(Encoding.Default.GetString(m_testInfo.szDesc), Encoding.Default.GetString(m_testInfo.szBatteryModel), Encoding.Default.GetString(m_testInfo.szBatch), m_testInfo.fMaterialQuality, m_testInfo.fSpecCap);
 							if (PulseWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
@@ -329,8 +324,7 @@ namespace PridaLix
 								tmStepCfg.stCVPrm.DeepClone(ref stCV);
 								bCVReadOnly = m_bReadOnly;
 							}
-							ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
-							CVConfWindow CVWindow = new CVConfWindow(stCV, paramUnit, mainForm.fChlRangeMaxVolt, bCVReadOnly);
+							CVConfWindow CVWindow = new CVConfWindow(stCV, mainForm.m_ParamUnit, mainForm.fChlRangeMaxVolt, bCVReadOnly);
 							CVWindow.StartPosition = FormStartPosition.CenterParent;
 							if (CVWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly)
 							{
@@ -418,10 +412,8 @@ namespace PridaLix
 							// other than the ones listed, and only when modeArg is nonzero.
 							if (EnumStepType.stChgRes != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPause != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stRest != m_dataAdv[stepLineNO - 1].dwStepType && 4 == m_currClm && (4 != m_currClm || m_dataAdv[m_currRow].modeArg != 0))
 							{
-								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
-								MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
 								StepInfoT tmStepCfg = m_stepTCfg[m_currRow];
-								winFromSelConstom SysVarWindow = new winFromSelConstom(msgSubPackTAddS, addConstomVarS, mainForm.m_btVarDBCMode, 1);
+								winFromSelConstom SysVarWindow = new winFromSelConstom(mainForm.m_MsgSubPackTAddS, mainForm.m_AddConstomVarS, mainForm.m_btVarDBCMode, 1);
 								SysVarWindow.StartPosition = FormStartPosition.CenterParent;
 								if (SysVarWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly && SysVarWindow.m_bSelSta)
 								{
@@ -493,10 +485,8 @@ namespace PridaLix
 							// value in column 7, which needs a nonzero endCond.
 							if (EnumStepType.stChgRes != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPause != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && 7 == m_currClm && (7 != m_currClm || m_dataAdv[m_currRow].endCond != 0))
 							{
-								ConstomVarS addConstomVarS = mainForm.m_AddConstomVarS;
-								MsgSubPackTAddS msgSubPackTAddS = mainForm.m_MsgSubPackTAddS;
 								StepInfoT tmStepCfg = m_stepTCfg[m_currRow];
-								winFromSelConstom SysVarWindow = new winFromSelConstom(msgSubPackTAddS, addConstomVarS, mainForm.m_btVarDBCMode, 1);
+								winFromSelConstom SysVarWindow = new winFromSelConstom(mainForm.m_MsgSubPackTAddS, mainForm.m_AddConstomVarS, mainForm.m_btVarDBCMode, 1);
 								SysVarWindow.StartPosition = FormStartPosition.CenterParent;
 								if (SysVarWindow.ShowDialog() == DialogResult.OK && !m_bReadOnly && SysVarWindow.m_bSelSta)
 								{
@@ -562,8 +552,7 @@ namespace PridaLix
 							}
 							if (EnumStepType.stChgRes != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPause != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stPulse != m_dataAdv[stepLineNO - 1].dwStepType && EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && 5 == m_currClm && (5 != m_currClm || EnumUnitType.eUnit_OtherVar == m_dataAdv[m_currRow].endCond))
 							{
-								ListViewItem.ListViewSubItem subItem = listDftStyleStepCfg.Items[lineID].SubItems[m_currClm];
-								editStopCondItem(subItem, m_clkTxtBackColor);
+								editStopCondItem(listDftStyleStepCfg.Items[lineID].SubItems[m_currClm], m_clkTxtBackColor);
 							}
 							if ((EnumStepType.stSim != m_dataAdv[stepLineNO - 1].dwStepType && (m_dataAdv[m_currRow].endCond != 0 || m_dataAdv[m_currRow].modeArg != 0) && NEW_COL_SET_VALUE == m_currClm) || (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_INIT_STEP == m_currClm))
 							{
@@ -596,8 +585,7 @@ namespace PridaLix
 								{
 									if (addConstomVarS.m_vcConstomVar[nVarIndex].m_btUpdateTime == EnumVarUpdateTime.eVarUpdateTime_Call)
 									{
-										string strVarName = "";
-										strVarName = new string(addConstomVarS.m_vcConstomVar[nVarIndex].m_vcchName);
+										string strVarName = new string(addConstomVarS.m_vcConstomVar[nVarIndex].m_vcchName);
 										string strVarExpStr = new string(addConstomVarS.m_vcConstomVar[nVarIndex].m_vcchExpStr);
 										if (!(strVarExpStr == ""))
 										{
@@ -628,17 +616,13 @@ namespace PridaLix
 							}
 							if (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_REC_PARAM == m_currClm)
 							{
-								ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
-								winFormRecordParam recordParamForm = new winFormRecordParam(m_stepTCfg, paramUnit, m_currRow);
+								winFormRecordParam recordParamForm = new winFormRecordParam(m_stepTCfg, mainForm.m_ParamUnit, m_currRow);
 								recordParamForm.StartPosition = FormStartPosition.CenterParent;
 								recordParamForm.ShowDialog();
 							}
 							if (EnumStepType.stCondition != m_dataAdv[m_currRow].dwStepType && EnumStepType.stConditionAdd != m_dataAdv[m_currRow].dwStepType && NEW_COL_PRT_AUXVOLTUP == m_currClm)
 							{
-								ChlParamUnitVal paramUnit = mainForm.m_ParamUnit;
-								CDefPrmPrt defPrmPrt = m_defPrmPrt;
-								bool bReadOnly3 = mainForm.m_bReadOnly;
-								winFormPrtParam prtParamForm = new winFormPrtParam(m_stepTCfg, paramUnit, defPrmPrt, bReadOnly3, m_currRow);
+								winFormPrtParam prtParamForm = new winFormPrtParam(m_stepTCfg, mainForm.m_ParamUnit, m_defPrmPrt, mainForm.m_bReadOnly, m_currRow);
 								prtParamForm.StartPosition = FormStartPosition.CenterParent;
 								prtParamForm.ShowDialog();
 							}
@@ -695,10 +679,8 @@ namespace PridaLix
 				listDftStyleStepCfg.Items[m_currRow].Selected = true;
 				listDftStyleStepCfg.Focus();
 			}
-			int num = 0;
 			// Loads the position data for the step with ID 1.
-			num = SearchStepLineNo(1);
-			setStepTPos(num);
+			setStepTPos(SearchStepLineNo(1));
 			m_lastRow = m_currRow;
 		}
 	}
