@@ -13,7 +13,7 @@ namespace PridaLix
             // SearchStepLineNo evidently returns a 1-based line number; subtracting 1 gives the
             // index of the step's first row in m_dataAdv.
             int startIndex = this.SearchStepLineNo(this.m_dataAdv[this.m_currRow].dwStepID) - 1;
-            int num2 = this.Adv_GetStepLineCountByIndex(startIndex);
+            int stepLineNum = this.Adv_GetStepLineCountByIndex(startIndex);
             this.listStepParam.Clear();
             switch (this.m_dataAdv[startIndex].dwStepType)
             {
@@ -121,7 +121,7 @@ namespace PridaLix
             // The bound is inclusive, so it visits line count plus one rows from the first line of
             // the step; the lines of the step must stay within m_dataAdv for this index to be
             // valid.
-            for (int j = 0; j <= num2; j++)
+            for (int j = 0; j <= stepLineNum; j++)
             {
                 if ((this.m_dataAdv[startIndex + j].bitMap & bts_single_new.pos_modePara) != 0)
                 {
@@ -356,10 +356,10 @@ namespace PridaLix
                     dictionary.Remove(this.listStopCond[i]);
                 }
             }
-            ChlParamUnitVal val = this.mainForm.m_ParamUnit;
+            ChlParamUnitVal mainUnit = this.mainForm.m_ParamUnit;
             this.listStopCond.Clear();
             this.cbxStopCond.Items.Clear();
-            bool flag = false;
+            bool bCondSet = false;
             ITEM_VALUE_SINGLE item_single = this.m_dataAdv[this.m_currRow];
             using (Dictionary<EnumUnitType, EnumUnitType>.Enumerator enumerator = dictionary.GetEnumerator())
             {
@@ -368,23 +368,22 @@ namespace PridaLix
                     KeyValuePair<EnumUnitType, EnumUnitType> current = enumerator.Current;
                     // Value 0 is shown as an empty entry so that "no stop condition" can be
                     // chosen.
-                    if (0 == current.Key)
+                    if (EnumUnitType.eUnit_Invld == current.Key)
                     {
                         this.cbxStopCond.Items.Add("");
                         this.listStopCond.Add(current.Key);
                     }
                     else
                     {
-                        string str = "";
-                        str = Misc.EnumUnitTypeToStr(current.Key);
+                        string str = Misc.EnumUnitTypeToStr(current.Key);
                         // Time, cycle ID and other-variable entries get no unit suffix.
                         if (((EnumUnitType.eUnit_Time != current.Key) && (EnumUnitType.eUnit_CycleID != current.Key)) && (EnumUnitType.eUnit_OtherVar != current.Key))
                         {
                             if (EnumUnitType.eUnit_Curr == current.Key)
                             {
-                                if (val.CurUnit > 0)
+                                if (mainUnit.CurUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.CurUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.CurUnit);
                                 }
                                 else
                                 {
@@ -393,9 +392,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Volt == current.Key)
                             {
-                                if (val.VolUnit > 0)
+                                if (mainUnit.VolUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.VolUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.VolUnit);
                                 }
                                 else
                                 {
@@ -404,9 +403,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Cap == current.Key)
                             {
-                                if (val.CapUnit > 0)
+                                if (mainUnit.CapUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.CapUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.CapUnit);
                                 }
                                 else
                                 {
@@ -415,9 +414,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Power == current.Key)
                             {
-                                if (val.PowerUnit > 0)
+                                if (mainUnit.PowerUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.PowerUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.PowerUnit);
                                 }
                                 else
                                 {
@@ -426,9 +425,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_IR == current.Key)
                             {
-                                if (val.IRUnit > 0)
+                                if (mainUnit.IRUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.IRUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.IRUnit);
                                 }
                                 else
                                 {
@@ -437,9 +436,9 @@ namespace PridaLix
                             }
                             else if (EnumUnitType.eUnit_Eng == current.Key)
                             {
-                                if (val.EngUnit > 0)
+                                if (mainUnit.EngUnit > 0)
                                 {
-                                    str = str + Misc.UnitStrWithTag((EnumUnitType)val.EngUnit);
+                                    str = str + Misc.UnitStrWithTag((EnumUnitType)mainUnit.EngUnit);
                                 }
                                 else
                                 {
@@ -462,8 +461,7 @@ namespace PridaLix
                             // label is kept.
                             if (item_single.endCond == EnumUnitType.eUnit_OtherVar)
                             {
-                                string strName = "";
-                                strName = this.getParamNameByIDNoTips(item_single.endCondID);
+                                string strName = this.getParamNameByIDNoTips(item_single.endCondID);
                                 if (!strName.Equals(""))
                                 {
                                     str = strName;
@@ -472,14 +470,14 @@ namespace PridaLix
                                 }
                             }
                             this.cbxStopCond.Text = str;
-                            flag = true;
+                            bCondSet = true;
                         }
                     }
                 }
             }
             // If the stored condition was not found, the first entry is selected. If the list is
             // empty, the condition and its operator are cleared and the enable bit is reset.
-            if (!flag)
+            if (!bCondSet)
             {
                 if (this.listStopCond.Count > 0)
                 {
@@ -777,7 +775,7 @@ namespace PridaLix
                             // Control bits 5 and 6 mark the value as a rate rather than an
                             // absolute current, so it must be scaled by capacity before the range
                             // check.
-                            if (stepInfo.IsEnableCtrlPrmBit(5) || stepInfo.IsEnableCtrlPrmBit(6))
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_STATIC) || stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_DYNATIC))
                             {
                                 // The rate is multiplied by the spec capacity over 3600, so a 7200
                                 // value and a rate of 0.5 give an effective current of 1.0 to
@@ -823,7 +821,7 @@ namespace PridaLix
                     case EnumStepType.stChgCurrVolt:
                     case EnumStepType.stDChgCurrVolt:
                         {
-                            if (stepInfo.IsEnableCtrlPrmBit(5) || stepInfo.IsEnableCtrlPrmBit(6))
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_STATIC) || stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_DYNATIC))
                             {
                                 // Same rate-to-current conversion as the constant-current case:
                                 // for example a 3600 capacity and a rate of 2 give 2.0, which is
@@ -881,7 +879,7 @@ namespace PridaLix
                         {
                             // For a cycle-voltage step, only the upper voltage is checked, and
                             // only when control bit 9 is set.
-                            if (stepInfo.IsEnableCtrlPrmBit(9) == true
+                            if (stepInfo.IsEnableCtrlPrmBit((int)CONTROL_PARA_BIT.ENUM_CTRL_BIT_FOR_CV) == true
                               && Math.Abs(stepInfo.stCVPrm.fVoltUpper) > Math.Abs(mainForm.fChlRangeMaxVolt))
                             {
                                 st_ErrorRcr err = new st_ErrorRcr();
@@ -898,7 +896,7 @@ namespace PridaLix
                         {
                             // For a custom step, control bit 1 enables the voltage check and bit 8
                             // the current check; rate scaling is not applied here.
-                            if (stepInfo.IsEnableCtrlPrmBit(1) == true && stepInfo.dCtlVoltValue != 0
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_VOLT) == true && stepInfo.dCtlVoltValue != 0
                                 && Math.Abs(stepInfo.dCtlVoltValue) > Math.Abs(mainForm.fChlRangeMaxVolt))
                             {
                                 st_ErrorRcr err = new st_ErrorRcr();
@@ -909,7 +907,7 @@ namespace PridaLix
                                 bUsefull = false;
                                 vcstrError.Add(err);
                             }
-                            if (stepInfo.IsEnableCtrlPrmBit(8) == true && stepInfo.dCtlParamValue != 0
+                            if (stepInfo.IsEnableCtrlPrmBit((byte)EnumCtrlParam_EnableBit.CTRL_PARA_CC_CUR) == true && stepInfo.dCtlParamValue != 0
                                 && Math.Abs(stepInfo.dCtlParamValue) > Math.Abs(mainForm.fChlRangeMaxCurr))
                             {
                                 st_ErrorRcr err = new st_ErrorRcr();
