@@ -15,7 +15,7 @@ namespace PridaLix.Tests
     {
         static string NewDir()
         {
-            return Path.Combine(Path.GetTempPath(), "partg-" + Guid.NewGuid().ToString("N"));
+            return Path.Combine(Path.GetTempPath(), "downloadfile-" + Guid.NewGuid().ToString("N"));
         }
 
         [Fact]
