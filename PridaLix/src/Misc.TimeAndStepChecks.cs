@@ -134,6 +134,11 @@ namespace PridaLix
                 if (UnitToShowRate(eUnitType, ref dRate, ref strDotNum))
                 {
                     dValue = Convert.ToDouble(strValue) / dRate;
+                    if (EnumUnitType.eUnit_Tempture_F == eUnitType)
+                    {
+                        // C = (F - 32) / 1.8
+                        dValue -= 32 / dRate;
+                    }
                 }
                 else
                 {

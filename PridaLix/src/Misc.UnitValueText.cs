@@ -261,8 +261,8 @@ namespace PridaLix
                     strDecimal = "0.0";
                     break;
                 case EnumUnitType.eUnit_Tempture_F:
-                    // This is a plain multiplying factor; no offset is added.
-                    dRate = 33.8;
+                    // The factor alone; UnitValueToShow and ShowValueToUnit add the offset of 32.
+                    dRate = 1.8;
                     strDecimal = "0.0";
                     break;
 
@@ -513,6 +513,11 @@ namespace PridaLix
             {
                 // A unit without a display rate returns an empty string.
                 return strRet;
+            }
+            if (EnumUnitType.eUnit_Tempture_F == eUnitType)
+            {
+                // Fahrenheit takes an offset as well: F = C * 1.8 + 32.
+                dValue += 32 / dUnitRate;
             }
 
 
