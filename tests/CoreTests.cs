@@ -34,6 +34,26 @@ namespace PridaLix.Tests
         }
 
         [Fact]
+        public void FahrenheitShownWithItsOffsetAndReadBack()
+        {
+            Assert.Equal("212.0", Misc.ChangeToString(100, EnumUnitType.eUnit_Tempture_F));
+            double dValue = 0;
+            Assert.True(Misc.ShowValueToUnit(EnumUnitType.eUnit_Tempture_F, "32", ref dValue));
+            Assert.Equal(0, dValue, 9);
+        }
+
+        [Fact]
+        public void ExportedCellStyledWithTheGeneralNumberFormat()
+        {
+            using (var package = new OfficeOpenXml.ExcelPackage())
+            {
+                var sheet = package.Workbook.Worksheets.Add("Data");
+                BuildTestData.SetStyleExcel(sheet.Cells["A1"]);
+                Assert.Equal(0, sheet.Cells["A1"].Style.Numberformat.NumFmtID);
+            }
+        }
+
+        [Fact]
         public void EnglishPackLoadedAndMissingLanguageFallsBackToChinese()
         {
             string strPack = Application.StartupPath + "\\" + btsDefines.eCnst_strBTSLangFileName;

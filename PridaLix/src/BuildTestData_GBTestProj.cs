@@ -27,9 +27,9 @@ public static partial class BuildTestData
         rngSet.Style.Border.Top.Style = ExcelBorderStyle.Thin; //实线
         rngSet.Style.Border.Top.Color.SetColor(Color.Black); // 黑色
 
-        // "G" is the general number format, so numbers show as stored without a fixed decimal
+        // "General" is the general number format, so numbers show as stored without a fixed decimal
         // count.
-        rngSet.Style.Numberformat.Format = "G";
+        rngSet.Style.Numberformat.Format = "General";
     }
 
     /// <summary>
