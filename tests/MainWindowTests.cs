@@ -197,6 +197,18 @@ namespace PridaLix.Tests
             win.Dispose();
         }
 
+        // Text that is no number, typed in the cycle step's parameter cell, keeps the number the
+        // cell had, as the delay cell keeps its delay.
+        [Fact]
+        public void CycleStepCellTextThatIsNoNumberKeepsItsValue()
+        {
+            Start();
+            BuildPlan("1");
+            Click(4, 4); Type("txtStepParam", "one");
+            Assert.Equal("1", list.Items[4].SubItems[4].Text);
+            win.Dispose();
+        }
+
         [Fact]
         public void StandaloneStartLeavesStartDisabled()
         {

@@ -142,10 +142,11 @@ namespace PridaLix
                             txtStepParam.Visible = false;
                             m_btCtrlBindRow = -1;
                         }
-                        // Convert.ToSingle throws on empty text before the length check below, and
-                        // it throws on non-numeric text as well. The loop count is stored as a
-                        // float widened into modeArgValue.
-                        clickedItem.modeArgValue = Convert.ToSingle(value);
+                        // Text that does not parse as a number keeps the previous value. The loop
+                        // count is stored as a float widened into modeArgValue.
+                        float fLoopCount;
+                        if (float.TryParse(value, out fLoopCount))
+                            clickedItem.modeArgValue = fLoopCount;
                         if (value.Length > 0)
                             clickedItem.bitMap |= bts_single_new.pos_modeParaValue;
                         else
