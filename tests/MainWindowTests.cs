@@ -209,6 +209,20 @@ namespace PridaLix.Tests
             win.Dispose();
         }
 
+        // The save hands the edited cell its value in the unit the column shows, here amps.
+        [Fact]
+        public void StepCurrentTypedInAmpsGivenBackInAmps()
+        {
+            Start();
+            win.m_ParamUnit.CurUnit = (int)EnumUnitType.eUnit_Curr_A;
+            Click(0, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr));
+            Click(0, 4);
+            var cell = (ListViewItem.ListViewSubItem)((TextBox)Field("txtStepParam")).Tag;
+            Type("txtStepParam", "0.5");
+            Assert.Equal(0.5, double.Parse(cell.Text));
+            win.Dispose();
+        }
+
         [Fact]
         public void StandaloneStartLeavesStartDisabled()
         {

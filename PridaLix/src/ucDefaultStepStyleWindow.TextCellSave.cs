@@ -256,10 +256,12 @@ namespace PridaLix
                         if (tmpParam.CurUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.CurUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.CurUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Volt == clickedItem.modeArg)
@@ -267,10 +269,12 @@ namespace PridaLix
                         if (tmpParam.VolUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.VolUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.VolUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Cap == clickedItem.modeArg)
@@ -278,10 +282,12 @@ namespace PridaLix
                         if (tmpParam.CapUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.CapUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.CapUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Power == clickedItem.modeArg)
@@ -289,10 +295,12 @@ namespace PridaLix
                         if (tmpParam.PowerUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.PowerUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.PowerUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_IR == clickedItem.modeArg)
@@ -300,16 +308,19 @@ namespace PridaLix
                         if (tmpParam.IRUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.IRUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.IRUnit);
                         }
                         else
                         {
 
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else
                     {
                         dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                        value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                     }
 
                     clickedItem.m_bModeArgValueSetVar = false;
@@ -319,9 +330,6 @@ namespace PridaLix
                     // earlier would stay in effect.
                     m_stepTCfg[line].boCtlParamValType = false;
                     m_stepTCfg[line].dwCtlParam = 0;
-                    // The cell text is replaced with the converted number in base units, so the
-                    // displayed text and modeArgValue agree after the edit.
-                    value = dValue.ToString();
                 }
                 else
                 {
