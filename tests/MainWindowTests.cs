@@ -223,6 +223,41 @@ namespace PridaLix.Tests
             win.Dispose();
         }
 
+        // A click in the voltage cut-off value cell opens the variable picker; given a custom
+        // variable, as its double-click gives one, twice (the choice made again), the row and the
+        // step keep the same variable ID.
+        [Fact]
+        public void CutOffVariablePickedInValueCellKeptByRowAndStep()
+        {
+            Start();
+            BuildPlan("1");
+            ConstomVar float1 = win.m_AddConstomVarS.gGetConstomVarByName("float1");
+            var picker = new System.Windows.Forms.Timer { Interval = 200 };
+            picker.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is winFromSelConstom sel)
+                    {
+                        sel.m_btMode = 1;
+                        sel.m_bSelSta = true;
+                        sel.m_ConstomSel = float1;
+                        sel.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                }
+            };
+            picker.Start();
+            Click(2, 7);
+            Raise((TextBox)Field("txtStopOpr"), "OnClick", EventArgs.Empty);
+            Raise((TextBox)Field("txtStopOpr"), "OnClick", EventArgs.Empty);
+            picker.Dispose();
+            ITEM_VALUE_SINGLE row = ((List<ITEM_VALUE_SINGLE>)Field("m_dataAdv"))[2];
+            StepInfoT step = ((List<StepInfoT>)Field("m_stepTCfg"))[2];
+            Assert.Equal(step.m_vcStopParamS.m_vcStopCondParam[0].endCondValID, row.endCondValVarID);
+            win.Dispose();
+        }
+
         [Fact]
         public void StandaloneStartLeavesStartDisabled()
         {

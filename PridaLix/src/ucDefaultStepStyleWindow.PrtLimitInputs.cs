@@ -228,23 +228,20 @@ namespace PridaLix
                                 // reason.
                                 DataAdv.m_bEndCondValueSetVar = true;
 
-                                // endCondValVarID is copied from stop slot 0 before that slot's ID
-                                // is overwritten a few lines below. It therefore holds the
-                                // previous ID, not the new selection.
-                                DataAdv.endCondValVarID = currStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValID;
+                                // gGetParamNameIDBywinSel returns the chosen variable's ID and
+                                // fills vcchEndCondValIDName through the ref argument. The name is
+                                // not used afterwards.
+                                DataAdv.endCondValVarID = gGetParamNameIDBywinSel(ref ConstomWin, ref vcchEndCondValIDName);
                                 // The edited copy is written back to m_dataAdv. Without this
                                 // write-back the edits would be lost.
                                 m_dataAdv[m_currRow] = DataAdv;
 
                                 // Stop slot 0 gets the same treatment: the value is zeroed, the
-                                // type is marked as a variable, and the ID is taken from the
-                                // picker.
+                                // type is marked as a variable, and the ID is the one the row took
+                                // from the picker.
                                 currStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValue = 0;
                                 currStepCfg.m_vcStopParamS.m_vcStopCondParam[0].m_bEndCondValueType = true;
-                                // gGetParamNameIDBywinSel returns the chosen variable's ID and
-                                // fills vcchEndCondValIDName through the ref argument. The name is
-                                // not used afterwards.
-                                currStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = gGetParamNameIDBywinSel(ref ConstomWin, ref vcchEndCondValIDName);
+                                currStepCfg.m_vcStopParamS.m_vcStopCondParam[0].endCondValID = DataAdv.endCondValVarID;
                                 // Refreshes the stop-condition editor and then returns, ending the
                                 // handler.
                                 editStopCondValueItem(subItem, m_clkTxtBackColor);
