@@ -142,10 +142,11 @@ namespace PridaLix
                             txtStepParam.Visible = false;
                             m_btCtrlBindRow = -1;
                         }
-                        // Convert.ToSingle throws on empty text before the length check below, and
-                        // it throws on non-numeric text as well. The loop count is stored as a
-                        // float widened into modeArgValue.
-                        clickedItem.modeArgValue = Convert.ToSingle(value);
+                        // Text that does not parse as a number keeps the previous value. The loop
+                        // count is stored as a float widened into modeArgValue.
+                        float fLoopCount;
+                        if (float.TryParse(value, out fLoopCount))
+                            clickedItem.modeArgValue = fLoopCount;
                         if (value.Length > 0)
                             clickedItem.bitMap |= bts_single_new.pos_modeParaValue;
                         else
@@ -255,10 +256,12 @@ namespace PridaLix
                         if (tmpParam.CurUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.CurUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.CurUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Volt == clickedItem.modeArg)
@@ -266,10 +269,12 @@ namespace PridaLix
                         if (tmpParam.VolUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.VolUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.VolUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Cap == clickedItem.modeArg)
@@ -277,10 +282,12 @@ namespace PridaLix
                         if (tmpParam.CapUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.CapUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.CapUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Power == clickedItem.modeArg)
@@ -288,10 +295,12 @@ namespace PridaLix
                         if (tmpParam.PowerUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.PowerUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.PowerUnit);
                         }
                         else
                         {
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_IR == clickedItem.modeArg)
@@ -299,16 +308,19 @@ namespace PridaLix
                         if (tmpParam.IRUnit > 0)
                         {
                             dValue = Misc.ChangeToValue(value, (EnumUnitType)tmpParam.IRUnit);
+                            value = Misc.ChangeToString(dValue, (EnumUnitType)tmpParam.IRUnit);
                         }
                         else
                         {
 
                             dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                         }
                     }
                     else
                     {
                         dValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                        value = Misc.ChangeToString(dValue, clickedItem.modeArg);
                     }
 
                     clickedItem.m_bModeArgValueSetVar = false;
@@ -318,9 +330,6 @@ namespace PridaLix
                     // earlier would stay in effect.
                     m_stepTCfg[line].boCtlParamValType = false;
                     m_stepTCfg[line].dwCtlParam = 0;
-                    // The cell text is replaced with the converted number in base units, so the
-                    // displayed text and modeArgValue agree after the edit.
-                    value = dValue.ToString();
                 }
                 else
                 {
