@@ -35,5 +35,31 @@ namespace PridaLix.Tests
                 File.WriteAllBytes(ini, saved);
             }
         }
+
+        // In the special set's list, a current typed in amps is shown back in amps.
+        [Fact]
+        public void SpecialStyleStepCurrentTypedInAmpsShownInAmps()
+        {
+            string ini = Path.Combine(Application.StartupPath, "defTypeConf.ini");
+            byte[] saved = File.ReadAllBytes(ini);
+            try
+            {
+                Start();
+                ((ComboBox)Field("cmbBulidStyle")).SelectedIndex = 1;
+                win.m_ParamUnit.CurUnit = (int)EnumUnitType.eUnit_Curr_A;
+                Click(0, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr));
+                Click(0, 3);
+                TextBox box = ((CtrlParamEditor)Field("CpnCtrlParam")).textBox1;
+                var cell = (ListViewItem.ListViewSubItem)box.Tag;
+                box.Text = "0.5";
+                Raise(box, "OnLeave", System.EventArgs.Empty);
+                Assert.StartsWith("0.5", cell.Text);
+            }
+            finally
+            {
+                win?.Dispose();
+                File.WriteAllBytes(ini, saved);
+            }
+        }
     }
 }

@@ -165,6 +165,7 @@ namespace PridaLix
                     if (EnumStepType.stCycle == clickedItem.dwStepType)
                     {
                         dModeArgValue = Convert.ToSingle(value);
+                        value = dModeArgValue.ToString();
                     }
                     else if (EnumUnitType.eUnit_Curr == clickedItem.modeArg)
                     {
@@ -175,10 +176,12 @@ namespace PridaLix
                         if (mParamUnit.CurUnit > 0)
                         {
                             dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CurUnit);
+                            value = Misc.ChangeToString(dModeArgValue, (EnumUnitType)mParamUnit.CurUnit);
                         }
                         else
                         {
                             dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dModeArgValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Volt == clickedItem.modeArg)
@@ -186,10 +189,12 @@ namespace PridaLix
                         if (mParamUnit.VolUnit > 0)
                         {
                             dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.VolUnit);
+                            value = Misc.ChangeToString(dModeArgValue, (EnumUnitType)mParamUnit.VolUnit);
                         }
                         else
                         {
                             dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dModeArgValue, clickedItem.modeArg);
                         }
                     }
                     else if (EnumUnitType.eUnit_Cap != clickedItem.modeArg)
@@ -199,10 +204,12 @@ namespace PridaLix
                             if (mParamUnit.PowerUnit > 0)
                             {
                                 dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.PowerUnit);
+                                value = Misc.ChangeToString(dModeArgValue, (EnumUnitType)mParamUnit.PowerUnit);
                             }
                             else
                             {
                                 dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                                value = Misc.ChangeToString(dModeArgValue, clickedItem.modeArg);
                             }
                         }
                         else if (EnumUnitType.eUnit_IR == clickedItem.modeArg)
@@ -210,24 +217,29 @@ namespace PridaLix
                             if (mParamUnit.IRUnit > 0)
                             {
                                 dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.IRUnit);
+                                value = Misc.ChangeToString(dModeArgValue, (EnumUnitType)mParamUnit.IRUnit);
                             }
                             else
                             {
                                 dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                                value = Misc.ChangeToString(dModeArgValue, clickedItem.modeArg);
                             }
                         }
                         else
                         {
                             dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                            value = Misc.ChangeToString(dModeArgValue, clickedItem.modeArg);
                         }
                     }
                     else if (mParamUnit.CapUnit > 0)
                     {
                         dModeArgValue = Misc.ChangeToValue(value, (EnumUnitType)mParamUnit.CapUnit);
+                        value = Misc.ChangeToString(dModeArgValue, (EnumUnitType)mParamUnit.CapUnit);
                     }
                     else
                     {
                         dModeArgValue = Misc.ChangeToValue(value, clickedItem.modeArg);
+                        value = Misc.ChangeToString(dModeArgValue, clickedItem.modeArg);
                     }
                     // Storing a literal value clears the variable marker on the item, and clears
                     // the matching variable type and index in m_stepTCfg. This keeps the two
@@ -236,9 +248,8 @@ namespace PridaLix
                     clickedItem.modeArgValue = dModeArgValue;
                     this.m_stepTCfg[line - 1].boCtlParamValType = false;
                     this.m_stepTCfg[line - 1].dwCtlParam = 0;
-                    // The text is replaced with the converted number. The caller therefore
-                    // displays the value as it was stored, not as it was typed.
-                    value = dModeArgValue.ToString();
+                    // The text is replaced with the number in the unit it was typed in, which the
+                    // caller shows with that unit.
                 }
                 // Any non-empty text marks pos_modeParaValue as present. Clearing the text never
                 // removes the flag.
