@@ -759,9 +759,8 @@ namespace PridaLix
                                                     {
                                                         tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].endCondValue = 0;
                                                         tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].m_bEndCondValueType = true;
-                                                        // The dialog ID lookup runs twice, once for the step
-                                                        // config and once for the row. Both must end up with
-                                                        // the same ID.
+                                                        // The dialog ID lookup runs once, for the step config;
+                                                        // the row takes the same ID below.
                                                         tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].endCondValID = gGetParamNameIDBywinSel(ref SysVarWindow, ref strNULL);
                                                     }
                                                 }
@@ -771,7 +770,7 @@ namespace PridaLix
                                                 {
                                                     tmpItem.endCondValue = 0;
                                                     tmpItem.m_bEndCondValueSetVar = true;
-                                                    tmpItem.endCondValVarID = gGetParamNameIDBywinSel(ref SysVarWindow, ref strNULL);
+                                                    tmpItem.endCondValVarID = tmStepCfg.m_vcStopParamS.m_vcStopCondParam[(int)ENUM_WORK_END.ENUM_WORK_END1].endCondValID;
                                                 }
                                                 m_dataAdv[m_currRow] = tmpItem;
                                             }
