@@ -239,6 +239,34 @@ namespace PridaLix.Tests
         }
 
         [Fact]
+        public void ProfileWithTooLongAGapIsRefused()
+        {
+            float[] data = new float[1997287];
+            int count = 0;
+            uint unit = 0;
+            // Each refusal is reported in a message box, which this closes.
+            using (var dlg = new winFormAddSIMLoad("", new SIMFile(), ref data, ref count, ref unit, 5000f, 5000f))
+            using (var closer = new Timer { Interval = 200 })
+            {
+                dlg.Show();
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg) { f.Close(); return; } } };
+                closer.Start();
+                // A jump of three million steps needs more points than the dialog holds.
+                string path = Path.Combine(Path.GetTempPath(), "StepDialog_refused.txt");
+                File.WriteAllLines(path, new[] { "0,100", "10,200", "30000000,300" });
+                Assert.False((bool)Call(dlg, "LoadSIM", path, data, 0, false, 1997287));
+                string book = Path.Combine(Path.GetTempPath(), "StepDialog_refused.xlsx");
+                File.Delete(book);
+                using (var package = new ExcelPackage(new FileInfo(book)))
+                {
+                    package.Workbook.Worksheets.Add("Gap").Cells["A1"].LoadFromArrays(new[] { new object[] { 0, 1.5 }, new object[] { 0.1, 2 }, new object[] { 300000, 2.5 } });
+                    package.Save();
+                }
+                Assert.False((bool)Call(dlg, "LoadSIM_Excel", book, "Gap", data, 0, false, 1997287));
+            }
+        }
+
+        [Fact]
         public void OtherParamDialogWritesAProtectionLimitBackOnOkOnly()
         {
             var main = new mainWindow();

@@ -548,6 +548,11 @@ namespace PridaLix
                                                             dPosPlick = Math.Round(dPosPlick, 3, MidpointRounding.AwayFromZero);
                                                             fTransData[nSize] = fTransData[nSize - 1];//补充数据
                                                             nSize += 1;
+                                                            if (nSize >= nMaxSize - 1)
+                                                            {
+                                                                MessageBox.Show("File too Large, load failed!");
+                                                                return false;
+                                                            }
                                                         } while (dPosPlick > 0.001);
                                                     }
                                                 }
@@ -883,6 +888,11 @@ namespace PridaLix
                                             dPosPlick = Math.Round(dPosPlick, 3, MidpointRounding.AwayFromZero);
                                             fTransData[nSize] = fTransData[nSize - 1];//补充数据
                                             nSize += 1;
+                                            if (nSize >= nMaxSize - 1)
+                                            {
+                                                MessageBox.Show("File too Large, load failed!");
+                                                return false;
+                                            }
                                         } while (dPosPlick > 0.001);
                                     }
                                 }
