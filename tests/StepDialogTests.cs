@@ -239,7 +239,7 @@ namespace PridaLix.Tests
         }
 
         [Fact]
-        public void ProfileWithTooLongAGapIsRefused()
+        public void ProfileWithTooLongAGapOrAWordForAValueIsRefused()
         {
             float[] data = new float[1997287];
             int count = 0;
@@ -251,18 +251,26 @@ namespace PridaLix.Tests
                 dlg.Show();
                 closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg) { f.Close(); return; } } };
                 closer.Start();
-                // A jump of three million steps needs more points than the dialog holds.
+                // A jump of three million steps needs more points than the dialog holds; "None" is
+                // no number.
                 string path = Path.Combine(Path.GetTempPath(), "StepDialog_refused.txt");
-                File.WriteAllLines(path, new[] { "0,100", "10,200", "30000000,300" });
-                Assert.False((bool)Call(dlg, "LoadSIM", path, data, 0, false, 1997287));
+                foreach (string last in new[] { "30000000,300", "20,None", "None" })
+                {
+                    File.WriteAllLines(path, new[] { "0,100", "10,200", last });
+                    Assert.False((bool)Call(dlg, "LoadSIM", path, data, 0, false, 1997287));
+                }
                 string book = Path.Combine(Path.GetTempPath(), "StepDialog_refused.xlsx");
                 File.Delete(book);
                 using (var package = new ExcelPackage(new FileInfo(book)))
                 {
                     package.Workbook.Worksheets.Add("Gap").Cells["A1"].LoadFromArrays(new[] { new object[] { 0, 1.5 }, new object[] { 0.1, 2 }, new object[] { 300000, 2.5 } });
+                    package.Workbook.Worksheets.Add("Word").Cells["A1"].LoadFromArrays(new[] { new object[] { 0, 1.5 }, new object[] { 0.1, "None" } });
                     package.Save();
                 }
-                Assert.False((bool)Call(dlg, "LoadSIM_Excel", book, "Gap", data, 0, false, 1997287));
+                foreach (string sheet in new[] { "Gap", "Word" })
+                {
+                    Assert.False((bool)Call(dlg, "LoadSIM_Excel", book, sheet, data, 0, false, 1997287));
+                }
             }
         }
 

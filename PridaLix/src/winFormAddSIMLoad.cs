@@ -564,7 +564,7 @@ namespace PridaLix
                                         string sValue;
                                         sValue = row[nTitleLength].ToString();
                                         sValue = sValue.Trim();
-                                        if (Misc.IsMinusNumber(sValue)||(sValue.Contains("E"))||(sValue.Contains("e")))
+                                        if (Misc.IsMinusNumber(sValue)||(((sValue.Contains("E"))||(sValue.Contains("e"))) && double.TryParse(sValue, out _)))
                                         {
                                             double dValue = Convert.ToDouble(sValue);
                                             fTransData[nSize] = (float)dValue;
@@ -901,7 +901,7 @@ namespace PridaLix
                             // 读取电流数据
                             string sValue = sep[1].Trim();
                             sValue = sValue.Trim();
-                            if (Misc.IsMinusNumber(sValue) || (sValue.Contains("E")) || (sValue.Contains("e")))
+                            if (Misc.IsMinusNumber(sValue) || (((sValue.Contains("E")) || (sValue.Contains("e"))) && double.TryParse(sValue, out _)))
                             {
                                 double dValue = Convert.ToDouble(sValue);
                                 fTransData[nSize] = (float)dValue;
@@ -927,7 +927,7 @@ namespace PridaLix
                             sValue = sValue.Trim();
                             // A single token is a bare value, appended without any time check or
                             // gap filling; this is the layout btnSaveAs_Click writes.
-                            if (Misc.IsMinusNumber(sValue) || (sValue.Contains("E")) || (sValue.Contains("e")))
+                            if (Misc.IsMinusNumber(sValue) || (((sValue.Contains("E")) || (sValue.Contains("e"))) && double.TryParse(sValue, out _)))
                             {
                                 double dValue = Convert.ToDouble(sValue);
                                 fTransData[nSize] = (float)dValue;
