@@ -548,6 +548,11 @@ namespace PridaLix
                                                             dPosPlick = Math.Round(dPosPlick, 3, MidpointRounding.AwayFromZero);
                                                             fTransData[nSize] = fTransData[nSize - 1];//补充数据
                                                             nSize += 1;
+                                                            if (nSize >= nMaxSize - 1)
+                                                            {
+                                                                MessageBox.Show("File too Large, load failed!");
+                                                                return false;
+                                                            }
                                                         } while (dPosPlick > 0.001);
                                                     }
                                                 }
@@ -559,7 +564,7 @@ namespace PridaLix
                                         string sValue;
                                         sValue = row[nTitleLength].ToString();
                                         sValue = sValue.Trim();
-                                        if (Misc.IsMinusNumber(sValue)||(sValue.Contains("E"))||(sValue.Contains("e")))
+                                        if (Misc.IsMinusNumber(sValue)||(((sValue.Contains("E"))||(sValue.Contains("e"))) && double.TryParse(sValue, out _)))
                                         {
                                             double dValue = Convert.ToDouble(sValue);
                                             fTransData[nSize] = (float)dValue;
@@ -883,6 +888,11 @@ namespace PridaLix
                                             dPosPlick = Math.Round(dPosPlick, 3, MidpointRounding.AwayFromZero);
                                             fTransData[nSize] = fTransData[nSize - 1];//补充数据
                                             nSize += 1;
+                                            if (nSize >= nMaxSize - 1)
+                                            {
+                                                MessageBox.Show("File too Large, load failed!");
+                                                return false;
+                                            }
                                         } while (dPosPlick > 0.001);
                                     }
                                 }
@@ -891,7 +901,7 @@ namespace PridaLix
                             // 读取电流数据
                             string sValue = sep[1].Trim();
                             sValue = sValue.Trim();
-                            if (Misc.IsMinusNumber(sValue) || (sValue.Contains("E")) || (sValue.Contains("e")))
+                            if (Misc.IsMinusNumber(sValue) || (((sValue.Contains("E")) || (sValue.Contains("e"))) && double.TryParse(sValue, out _)))
                             {
                                 double dValue = Convert.ToDouble(sValue);
                                 fTransData[nSize] = (float)dValue;
@@ -917,7 +927,7 @@ namespace PridaLix
                             sValue = sValue.Trim();
                             // A single token is a bare value, appended without any time check or
                             // gap filling; this is the layout btnSaveAs_Click writes.
-                            if (Misc.IsMinusNumber(sValue) || (sValue.Contains("E")) || (sValue.Contains("e")))
+                            if (Misc.IsMinusNumber(sValue) || (((sValue.Contains("E")) || (sValue.Contains("e"))) && double.TryParse(sValue, out _)))
                             {
                                 double dValue = Convert.ToDouble(sValue);
                                 fTransData[nSize] = (float)dValue;
