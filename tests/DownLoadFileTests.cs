@@ -43,6 +43,25 @@ namespace PridaLix.Tests
             Assert.StartsWith("IC configuration of product LAA160Y318EF", File.ReadAllText(Path.Combine(icDir, "LAA160Y318EF_ICConfig.ini")));
         }
 
+        // With the barcode's IC configuration gone from the server, LoadFile fails with that
+        // download's message, though the test file is there.
+        [Fact]
+        public void LoadFileReportsAMissingICConfiguration()
+        {
+            string ini = Path.Combine(Application.StartupPath, "../../../../DownLoadFile/ftproot/ICConfig/LAA213Y24ELN/LAA213Y24ELN_ICConfig.ini");
+            File.Move(ini, ini + ".away");
+            try
+            {
+                string msg;
+                Assert.False(new CDownLoadFile().LoadFile("BC213Y24ELN0001", NewDir(), NewDir(), out msg));
+                Assert.Contains("550", msg);
+            }
+            finally
+            {
+                File.Move(ini + ".away", ini);
+            }
+        }
+
         // The download that LoadFile makes of each path it finds: directory and name split at '/'
         // (the first part is left out), fetched by FTP into the local folder.
         [Fact]

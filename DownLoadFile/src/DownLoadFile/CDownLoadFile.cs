@@ -68,6 +68,10 @@ namespace DownLoadFile
             }
 
             bool IsDownloaded = Analysis(ICCongfigFile, LocalICConfigPath,out Msg);
+            if (!IsDownloaded)
+            {
+                return false;
+            }
 
             IsDownloaded=Analysis(TestFile,LocalTestFilePath,out Msg);
             return IsDownloaded;
