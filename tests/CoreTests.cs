@@ -82,6 +82,14 @@ namespace PridaLix.Tests
             }
         }
 
+        // A colour setting is held as "0x" and hex digits, full RGB values included.
+        [Fact]
+        public void ColorSettingIsReadAsHexDigits()
+        {
+            var item = new CnfgItem { m_strPath = "BuildTest\\ColorChg", m_strValue = "0xFF8000" };
+            Assert.Equal(0xFF8000ul, item.ToValueColor());
+        }
+
         [Fact]
         public void StepPlanEncodesAndDecodesBack()
         {

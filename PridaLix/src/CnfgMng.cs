@@ -67,15 +67,15 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Skips the first two characters as a prefix and parses the rest as a decimal UInt16.
-        /// Anything over 65535, or any non-decimal digit, throws.
+        /// Skips the first two characters as a prefix ("0x") and parses the rest as hex digits,
+        /// up to a full 32-bit colour value.
         /// </summary>
         public UInt64 ToValueColor()
         {
             if ((m_strPath == "") || (m_strValue == ""))
                 return 0;
 
-            return Convert.ToUInt16(m_strValue.Substring(2));
+            return Convert.ToUInt32(m_strValue.Substring(2), 16);
         }
 
         /// <summary>
