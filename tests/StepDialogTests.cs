@@ -344,6 +344,47 @@ namespace PridaLix.Tests
             Assert.Null(steps[2].m_vcStopParamS.m_vcStopCondParam[0]);
         }
 
+        [Fact]
+        public void OtherParamDialogResetsTheStopConditionOnCtrlDOnly()
+        {
+            var main = new mainWindow();
+            main.dftStyleWindow = new ucDefaultStepStyleWindow(main);
+            main.m_vcParamNameS.Add(new ParamName());
+            var dict = new Dictionary<int, bool>();
+            for (int i = 10; i <= 22; i++)
+            {
+                dict[i] = false;
+            }
+            var steps = new List<StepInfoT>();
+            var step = new StepInfoT();
+            step.btStepType = EnumStepType.stRest;
+            step.wStepLineID = 1;
+            steps.Add(step);
+            var dlg = new winFormStepOtherParam(new MsgSubPackTAddS(), new ConstomVarS(), 0, steps, new ChlParamUnitVal(0),
+                new CDefPrmPrt(), false, 0, new SetSMBStS(), main.dftStyleWindow, dict);
+            dlg.Show();
+            var list = Field<ListView>(dlg, "listView_EndCond");
+            int h = list.Columns[0].ImageList.ImageSize.Height;
+            dlg.GetType().GetField("m_PointMouse", Any).SetValue(dlg, new System.Drawing.Point(list.Columns[0].Width + 5, 2 + list.Margin.Top + h + h / 2));
+            Call(dlg, "listView_EndCond_Click", list, EventArgs.Empty);
+            var cbx = Field<ComboBox>(dlg, "cbxStopCond");
+            cbx.SelectedIndex = 1;
+            try
+            {
+                // Ctrl+C, then a plain D: the condition stays as picked and its editor open.
+                Call(dlg, "cbxStopCond_KeyDown", cbx, new KeyEventArgs(Keys.Control | Keys.C));
+                Call(dlg, "cbxStopCond_KeyDown", cbx, new KeyEventArgs(Keys.D));
+                Assert.Equal(1, cbx.SelectedIndex);
+                // Ctrl+D resets it to the first entry and commits it, which closes the editor.
+                Call(dlg, "cbxStopCond_KeyDown", cbx, new KeyEventArgs(Keys.Control | Keys.D));
+                Assert.False(cbx.Visible);
+            }
+            finally
+            {
+                dlg.Close();
+            }
+        }
+
         static stepCheckWindow CheckWindow(params byte[] errTypes)
         {
             var errs = new List<st_ErrorRcr>();

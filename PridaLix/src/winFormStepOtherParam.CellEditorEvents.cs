@@ -671,15 +671,12 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Ctrl+D resets the stop condition to item 0 and commits at once. The Ctrl flag stays set
-        /// until D arrives, so a later plain D after any Ctrl press also triggers it.
+        /// Ctrl+D resets the stop condition to item 0 and commits at once. The Ctrl flag follows
+        /// each key press, so only a D pressed with Ctrl held triggers it.
         /// </summary>
         private void cbxStopCond_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control)
-            {
-                bStopCondCtrl = true;
-            }
+            bStopCondCtrl = e.Control;
 
             if (e.KeyCode == Keys.D && bStopCondCtrl)
             {
