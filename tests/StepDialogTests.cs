@@ -385,6 +385,33 @@ namespace PridaLix.Tests
             }
         }
 
+        // The percentages are shown as plain numbers; the load writes them back unchanged, also
+        // where voltages are shown in mV.
+        [Fact]
+        public void SpecialProtectionKeepsItsPercentagesOnLoad()
+        {
+            var data = new bts_DATA_EDITOR();
+            data.bts_DATA_EDITOR_init();
+            data.bTelletia_CCPrtCurProtect = true;
+            data.dTelletia_CCPrtCurPerCentage = 5;
+            data.bTelletia_PrtVolProtect = true;
+            data.dTelletia_PrtVolPerCentage = 10;
+            Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Volt] = EnumUnitType.eUnit_Volt_mV;
+            try
+            {
+                var dlg = new TELLETIAConfWindow(ref data, false);
+                dlg.Show();
+                dlg.Close();
+                Assert.Equal("5", Field<TextBox>(dlg, "tBoxPercentageValue").Text);
+                Assert.Equal(5, dlg.m_telletiaData.dTelletia_CCPrtCurPerCentage);
+                Assert.Equal(10, dlg.m_telletiaData.dTelletia_PrtVolPerCentage);
+            }
+            finally
+            {
+                Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Volt] = EnumUnitType.eUnit_Volt_V;
+            }
+        }
+
         static stepCheckWindow CheckWindow(params byte[] errTypes)
         {
             var errs = new List<st_ErrorRcr>();

@@ -997,7 +997,7 @@ namespace PridaLix
 
             if (this.cBoxCurrProtect.Checked)
             {
-                m_telletiaData.dTelletia_CCPrtCurPerCentage = Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                m_telletiaData.dTelletia_CCPrtCurPerCentage = Misc.ChangeToValue(value, EnumUnitType.eUnit_None);
                 m_telletiaData.bTelletia_CCPrtCurProtect = true;
             }
             else
@@ -1282,7 +1282,7 @@ namespace PridaLix
 
             if (this.cBoxVoltageProtect.Checked)
             {
-                m_telletiaData.dTelletia_PrtVolPerCentage = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_Volt);
+                m_telletiaData.dTelletia_PrtVolPerCentage = (Int64)Misc.ChangeToValue(value, EnumUnitType.eUnit_None);
                 m_telletiaData.bTelletia_PrtVolProtect = true;
             }
             else
