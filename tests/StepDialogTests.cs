@@ -386,7 +386,7 @@ namespace PridaLix.Tests
         }
 
         // The percentages are shown as plain numbers; the load writes them back unchanged, also
-        // where voltages are shown in mV.
+        // where voltages are shown in mV and currents in A.
         [Fact]
         public void SpecialProtectionKeepsItsPercentagesOnLoad()
         {
@@ -396,7 +396,9 @@ namespace PridaLix.Tests
             data.dTelletia_CCPrtCurPerCentage = 5;
             data.bTelletia_PrtVolProtect = true;
             data.dTelletia_PrtVolPerCentage = 10;
+            EnumUnitType curr = Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Curr];
             Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Volt] = EnumUnitType.eUnit_Volt_mV;
+            Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Curr] = EnumUnitType.eUnit_Curr_A;
             try
             {
                 var dlg = new TELLETIAConfWindow(ref data, false);
@@ -405,10 +407,19 @@ namespace PridaLix.Tests
                 Assert.Equal("5", Field<TextBox>(dlg, "tBoxPercentageValue").Text);
                 Assert.Equal(5, dlg.m_telletiaData.dTelletia_CCPrtCurPerCentage);
                 Assert.Equal(10, dlg.m_telletiaData.dTelletia_PrtVolPerCentage);
+
+                // The step's protection dialog shows and keeps them the same way.
+                var prt = new ProfessialProtectParam { bTelletia_CCPrtCurProtect = true, dTelletia_CCPrtCurPerCentage = 5, bTelletia_PrtVolProtect = true, dTelletia_PrtVolPerCentage = 10 };
+                var prtDlg = new winFormProtectParam(new StepInfoT(), ref prt);
+                prtDlg.Show();
+                prtDlg.Close();
+                Assert.Equal(new[] { "10", "5" }, new[] { Field<TextBox>(prtDlg, "tBoxVoltagePercent").Text, Field<TextBox>(prtDlg, "tBoxCurrentPercent").Text });
+                Assert.Equal(new[] { 5.0, 10.0 }, new[] { prt.dTelletia_CCPrtCurPerCentage, prt.dTelletia_PrtVolPerCentage });
             }
             finally
             {
                 Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Volt] = EnumUnitType.eUnit_Volt_V;
+                Misc.BTS_vcUnit[(int)EnumUnitType.eUnit_Curr] = curr;
             }
         }
 

@@ -47,9 +47,8 @@ namespace PridaLix
             }
             if (this.cBoxVoltageProtect.Checked)
             {
-                // The percentage goes through the same conversion as the absolute voltage, with
-                // the volt unit.
-                this.m_ProfProtectParam.dTelletia_PrtVolPerCentage = Misc.ChangeToValue(text, EnumUnitType.eUnit_Volt);
+                // The percentage is a plain number, shown and read without a unit.
+                this.m_ProfProtectParam.dTelletia_PrtVolPerCentage = Misc.ChangeToValue(text, EnumUnitType.eUnit_None);
                 this.m_ProfProtectParam.bTelletia_PrtVolProtect = true;
             }
             else
@@ -72,7 +71,7 @@ namespace PridaLix
             // here.
             if (this.cBoxCurrProtect.Checked)
             {
-                this.m_ProfProtectParam.dTelletia_CCPrtCurPerCentage = Misc.ChangeToValue(text, EnumUnitType.eUnit_Curr);
+                this.m_ProfProtectParam.dTelletia_CCPrtCurPerCentage = Misc.ChangeToValue(text, EnumUnitType.eUnit_None);
                 this.m_ProfProtectParam.bTelletia_CCPrtCurProtect = true;
             }
             else

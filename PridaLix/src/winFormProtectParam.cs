@@ -293,14 +293,14 @@ namespace PridaLix
             if (bBoolValue != false)   //启用  电压保护
             {
                 tBoxVoltageAbsoluteValue.Text = Misc.ChangeToString(m_ProfProtectParam.dTelletia_PrtVolAbs, EnumUnitType.eUnit_Volt);
-                tBoxVoltagePercent.Text = Misc.ChangeToString(m_ProfProtectParam.dTelletia_PrtVolPerCentage, EnumUnitType.eUnit_Volt);
+                tBoxVoltagePercent.Text = m_ProfProtectParam.dTelletia_PrtVolPerCentage.ToString();
             }
             bBoolValue = m_ProfProtectParam.bTelletia_CCPrtCurProtect;
             cBoxCurrProtect.Checked = bBoolValue;
             if (bBoolValue != false)   //启用 电流保护
             {
                 tBoxCurrentAbsoluteValue.Text = Misc.ChangeToString(m_ProfProtectParam.dTelletia_CCPrtCurAbs, EnumUnitType.eUnit_Curr);
-                tBoxCurrentPercent.Text = Misc.ChangeToString(m_ProfProtectParam.dTelletia_CCPrtCurPerCentage, EnumUnitType.eUnit_Volt);
+                tBoxCurrentPercent.Text = m_ProfProtectParam.dTelletia_CCPrtCurPerCentage.ToString();
             }
 
             //电压偏差
