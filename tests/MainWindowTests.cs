@@ -258,6 +258,24 @@ namespace PridaLix.Tests
             win.Dispose();
         }
 
+        // A plain D after an earlier Ctrl key leaves the picked stop condition; only Ctrl+D resets it.
+        [Fact]
+        public void StopConditionResetOnlyByCtrlD()
+        {
+            Start();
+            try
+            {
+                Click(0, 2); Pick("cbxStepName", Misc.EnumStepTypeToStr(EnumStepType.stChgCurr));
+                Click(0, 5);
+                ComboBox box = (ComboBox)Field("cbxStopCond");
+                box.SelectedIndex = 1;
+                Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+                Raise(box, "OnKeyDown", new KeyEventArgs(Keys.D));
+                Assert.Equal(1, box.SelectedIndex);
+            }
+            finally { win.Dispose(); }
+        }
+
         [Fact]
         public void StandaloneStartLeavesStartDisabled()
         {

@@ -1092,15 +1092,12 @@ namespace PridaLix
         }
 
         /// <summary>
-        /// Pressing Ctrl sets bStopCondCtrl, and the flag stays set until D is pressed. So Ctrl
-        /// followed later by D also triggers the reset.
+        /// bStopCondCtrl follows each key press, so only a D pressed with Ctrl held triggers the
+        /// reset.
         /// </summary>
         private void cbxStopCond_KeyDown(object sender, KeyEventArgs e)//Ctrl+D 重置截至条件选项
         {
-            if (e.Control)
-            {
-                bStopCondCtrl = true;
-            }
+            bStopCondCtrl = e.Control;
             if (e.KeyCode == Keys.D && bStopCondCtrl == true)
             {
                 // Index 0 is the stop condition the reset goes back to.
