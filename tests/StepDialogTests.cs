@@ -90,7 +90,7 @@ namespace PridaLix.Tests
             Assert.Equal("1000", Field<TextBox>(dlg, "tBoxCycleCount").Text);
             // A cleared record-gap box is refused with a message, which this closes, not thrown on.
             var closer = new Timer { Interval = 200 };
-            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg) { f.Close(); return; } } };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg && f.Modal) { f.Close(); return; } } };
             closer.Start();
             Field<TextBox>(dlg, "tBoxPulseCycleRecGaps").Text = "";
             Click(dlg, "btnPulseConfOK_Click");
@@ -249,7 +249,7 @@ namespace PridaLix.Tests
             using (var closer = new Timer { Interval = 200 })
             {
                 dlg.Show();
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg) { f.Close(); return; } } };
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) { if (f != dlg && f.Modal) { f.Close(); return; } } };
                 closer.Start();
                 // A jump of three million steps needs more points than the dialog holds; "None" is
                 // no number.
